@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using Mercury.Framework;
+
+namespace Forooshgah
+{
+    [EntityInfo(Name = "SanadKharid")]
+    public class SanadKharid : SanadKala
+    {
+        #region Property TaminKonandeh
+
+        [EntityPropertyInfo(Name = "TaminKonandeh", ManyToOneColumns = "TaminKonandehID")]
+        [Required]
+        public virtual TarafHesab TaminKonandeh
+        {
+            get
+            {
+                return _TaminKonandeh;
+            }
+
+            set
+            {
+                object oldValue = _TaminKonandeh;
+                _TaminKonandeh = value;
+
+                // When the foreign-key flag is off, the ID column is kept in step with the
+                // assigned supplier, and clearing the supplier clears the ID. When it is on, the
+                // ID is left as it is.
+                if (!EntityObject.ForeignKeyInsertUpdate)
+                {
+                    if (_TaminKonandeh != null)
+                        this.TaminKonandehID = _TaminKonandeh.ID;
+                    else
+                        this.TaminKonandehID = null;
+                }
+
+                // The supplier is validated on every assignment, so a missing supplier is reported
+                // at the moment it is set.
+                Validate_Entity("TaminKonandeh", this.TaminKonandeh);
+                OnPropertyChanged("TaminKonandeh", oldValue, value);
+            }
+        }
+        private TarafHesab _TaminKonandeh;
+
+        #endregion
+
+        #region ForeignKeyPart TaminKonandehID
+
+        /// <summary>
+        /// Nullable because clearing TaminKonandeh writes null here.
+        /// </summary>
+        [EntityPropertyInfo(Name = "TaminKonandehID", IsForeignKeyProperty = true)]
+        public virtual int? TaminKonandehID
+        {
+            get;
+            set;
+        }
+
+        #endregion
+        
+        #region Property MegdarDarDaryaftAmani
+
+        [EntityPropertyInfo(Name = "MegdarDarDaryaftAmani")]
+        public virtual decimal MegdarDarDaryaftAmani
+        {
+            get
+            {
+                return _MegdarDarDaryaftAmani;
+            }
+
+            set
+            {
+                object oldValue = _MegdarDarDaryaftAmani;
+                _MegdarDarDaryaftAmani = value;
+                OnPropertyChanged("MegdarDarDaryaftAmani", oldValue, value);
+            }
+        }
+        private decimal _MegdarDarDaryaftAmani;
+
+        #endregion
+
+        #region Property TaminKonandehAvailable
+
+        public virtual bool TaminKonandehAvailable
+        {
+            get
+            {
+                return this.TaminKonandeh != null;
+            }
+        }
+
+        #endregion
+        #region Property MegdarDarDaryaftAmaniAvailable
+        public virtual bool MegdarDarDaryaftAmaniAvailable
+        {
+            get
+            {
+                // Zero counts as absent; any non-zero amount, negative included, counts as
+                // present.
+                return this.MegdarDarDaryaftAmani != 0;
+            }
+        }
+
+        #endregion
+
+        public SanadKharid()
+        {
+        }
+        /// <summary>
+        /// Checks the supplier again here, because it may never have been assigned and so its
+        /// setter never ran.
+        /// </summary>
+        public override void Validate()
+        {
+            Validate_Entity("TaminKonandeh", this.TaminKonandeh);
+            base.Validate();
+        }
+        protected override void Copy<TSourceRadif, TTargetRaif>(SanadKala target, SanadKala source,
+            Action<TSourceRadif, TTargetRaif> changeRadif = null)
+        {
+            // The base copy runs first, and the header fields are set on the target after it.
+            base.Copy<TSourceRadif, TTargetRaif>(target, source, changeRadif);
+            var sanad = target as SanadKharid;
+            sanad.TaminKonandeh = this.TaminKonandeh;
+            sanad.MablaghTakhfif = this.MablaghTakhfif;
+            sanad.KerayehHaml = this.KerayehHaml;
+            sanad.Arz = this.Arz;
+            sanad.NerkhArz = this.NerkhArz;
+        }
+
+        /// <summary>
+        /// These are the related paths to load with the document: its rows, the customer and the
+        /// supplier.
+        /// </summary>
+        [FetchPath()]
+        public static List<string> GetFetchPath()
+        {
+            var list = new List<string>();
+            list.Add("PersistentRadifha");
+            list.Add("Moshtari");
+            list.Add("TaminKonandeh");
+            return list;
+        }
+    }
+}
