@@ -172,8 +172,8 @@ namespace Forooshgah
 			// true only when the count is zero.
 			int count = (from sanad in ForooshgahContext.Sanad
 						 where sanad.DorehMaliID == nextDorehMali.ID
-						 && ((sanad.NoeSanad != (int)NoeSanad.SanadAnbar)
-						 || (sanad.NoeSanad == (int)NoeSanad.SanadAnbar && ((SanadAnbar)sanad).NoeSanadAnbar.Code != "EftetahiyehAnbar"))
+						 && ((sanad.NoeSanad != Forooshgah.NoeSanad.SanadAnbar)
+						 || (sanad.NoeSanad == Forooshgah.NoeSanad.SanadAnbar && ((SanadAnbar)sanad).NoeSanadAnbar.Code != "EftetahiyehAnbar"))
 						 select sanad).Count();
 			if (count != 0)
 				return false;
@@ -189,10 +189,10 @@ namespace Forooshgah
 			List<Sanad> sanadha = (from sanad in ForooshgahContext.SanadWithoutFetch where sanad.State == EntityState.Saved || sanad.State == EntityState.Deleted
 								   where sanad.SanadHesabSandooghdar == null
 										&& sanad.Type != "SanadMaliat" && sanad.Type != "SanadHesabSandooghdar" && sanad.Type != "SanadAnbar"
-										&& sanad.NoeSanad != (int)NoeSanad.SandooghBeBank && sanad.NoeSanad != (int)NoeSanad.SanadHazineh
-										&& sanad.NoeSanad != (int)NoeSanad.BankBeSandoogh && sanad.NoeSanad != (int)NoeSanad.SanadEnteghali
-										&& sanad.NoeSanad != (int)NoeSanad.SanadDaramad && sanad.NoeSanad != (int)NoeSanad.HesabBeHesab
-										&& sanad.NoeSanad != (int)NoeSanad.SharjSandoogh
+										&& sanad.NoeSanad != Forooshgah.NoeSanad.SandooghBeBank && sanad.NoeSanad != Forooshgah.NoeSanad.SanadHazineh
+										&& sanad.NoeSanad != Forooshgah.NoeSanad.BankBeSandoogh && sanad.NoeSanad != Forooshgah.NoeSanad.SanadEnteghali
+										&& sanad.NoeSanad != Forooshgah.NoeSanad.SanadDaramad && sanad.NoeSanad != Forooshgah.NoeSanad.HesabBeHesab
+										&& sanad.NoeSanad != Forooshgah.NoeSanad.SharjSandoogh
 										&& sanad.Tarikh >= TarikhShoro && sanad.Tarikh <= TarikhPayan
 								   select sanad).ToList();
 			if (sanadha.Count != 0)

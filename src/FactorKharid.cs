@@ -514,7 +514,7 @@ namespace Forooshgah
                 // Calculated properties are refreshed for both the foreign price and the currency
                 // after each row changes.
                 radifSanad.CallCalculateProperties(nameof(RadifSanadKala.BahayeVahedArzi));
-                radifSanad.CallCalculateProperties(nameof(RadifSanadKala.Arz));
+                radifSanad.CallCalculateProperties("Arz");
             });
             return this;
         }

@@ -45,7 +45,7 @@ namespace Forooshgah
 		public override void AfterCreation()
 		{
 			base.AfterCreation();
-			this.NoeSanad = NoeSanad.Daryaft;
+			this.NoeSanad = Forooshgah.NoeSanad.Daryaft;
 		}
 		
 		public override void AfterConfirm()
@@ -58,7 +58,7 @@ namespace Forooshgah
 				
 			// Receipts from a customer always settle their open invoices automatically, whatever
 			// the flag held before.
-			if(this.NoeSanad == NoeSanad.DaryaftAzMoshtari)
+			if(this.NoeSanad == Forooshgah.NoeSanad.DaryaftAzMoshtari)
 				KasrAzTalabAutomatically = true;
 			
 			// Income-type receipts raise a mirrored income document instead of settling invoices;
@@ -131,11 +131,11 @@ namespace Forooshgah
 					// A cheque on a plain receipt that was not marked as received is only reported
 					// as changed; received cheques, and all cheques on receipts from others, are
 					// moved to the till state with today's date.
-					if(this.NoeSanad == NoeSanad.Daryaft && ((DaryaftPardakhtChek)radifPardakht).Chek.IsDaryafti == false)
+					if(this.NoeSanad == Forooshgah.NoeSanad.Daryaft && ((DaryaftPardakhtChek)radifPardakht).Chek.IsDaryafti == false)
 					{
 						OnRelatedEntityChanged(((DaryaftPardakhtChek)radifPardakht).Chek);
 					}
-					else if(this.NoeSanad == NoeSanad.Daryaft || this.NoeSanad == NoeSanad.DaryaftAzSayer)
+					else if(this.NoeSanad == Forooshgah.NoeSanad.Daryaft || this.NoeSanad == Forooshgah.NoeSanad.DaryaftAzSayer)
 					{
 						((DaryaftPardakhtChek)radifPardakht).Chek.AkharinVazeyatChek = VazeyatChek.NazdSandoogh;
 						((DaryaftPardakhtChek)radifPardakht).Chek.TarikhAkharinVazeyatChek = MercuryContext.CurrentDate;
@@ -159,7 +159,7 @@ namespace Forooshgah
 			
 			// The income document swaps the two parties, so its first party is this receipt's
 			// counterparty and the reverse.
-			sanadDaramad.NoeSanad = NoeSanad.SanadDaramad;
+			sanadDaramad.NoeSanad = Forooshgah.NoeSanad.SanadDaramad;
 			sanadDaramad.TarafMoghabel = this.TarafAval;
 			sanadDaramad.TarafAval = this.TarafMoghabel;
 			
@@ -195,7 +195,7 @@ namespace Forooshgah
 					case NoeVajh.ElamiehVarizYaBardasht:
 						// Bank-to-till and account-to-account transfers carry bank slips across as
 						// cash lines.
-						if(this.NoeSanad == NoeSanad.BankBeSandoogh || this.NoeSanad == NoeSanad.HesabBeHesab)
+						if(this.NoeSanad == Forooshgah.NoeSanad.BankBeSandoogh || this.NoeSanad == Forooshgah.NoeSanad.HesabBeHesab)
 							radifPardakht = new Naghdi { NoeVajh = Forooshgah.NoeVajh.Naghdi };
 						else
 							radifPardakht = new ElamiehVarizYaBardasht();
@@ -204,7 +204,7 @@ namespace Forooshgah
 					case Forooshgah.NoeVajh.Chek:
 						// Account-to-account transfers carry cheques across as cash lines;
 						// otherwise the new cheque line keeps the same cheque object.
-						if(this.NoeSanad == NoeSanad.HesabBeHesab)
+						if(this.NoeSanad == Forooshgah.NoeSanad.HesabBeHesab)
 							radifPardakht = new Naghdi { NoeVajh = Forooshgah.NoeVajh.Naghdi };
 						else
 							radifPardakht = new DaryaftPardakhtChek { Chek = radif.DaryaftPardakhtChek.Chek};
@@ -493,7 +493,7 @@ namespace Forooshgah
 		{
 			base.CustomValidate();
 
-			if (this.NoeVajh == NoeVajh.Chek && ShomarehMadrak == null)
+			if (this.NoeVajh == Forooshgah.NoeVajh.Chek && ShomarehMadrak == null)
 				SetPropertyError("ShomarehMadrak", "شماره چک نمی تواند خالی باشد.");
 			else
 				SetPropertyError("ShomarehMadrak", null);

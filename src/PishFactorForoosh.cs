@@ -82,7 +82,7 @@ namespace Forooshgah
 					nameof(Anbar),
 					nameof(NoeForoosh),
 					nameof(PersistentRadifha) + "." + nameof(Kala),
-					nameof(PersistentRadifha) + "." + nameof(Vahed)
+					nameof(PersistentRadifha) + "." + nameof(RadifSanadKala.Vahed)
 					};
         }
 

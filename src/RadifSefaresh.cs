@@ -28,7 +28,7 @@ namespace Forooshgah
             // otherwise any discount passes.
             if (ForooshgahContext.TakhfifUserSettings.ControlMaxTakhfif == true)
             {
-                if (this.NoeTakhfif == NoeTakhfif.Darsadi)
+                if (this.NoeTakhfif == Forooshgah.NoeTakhfif.Darsadi)
                 {
                     // A percentage discount is compared straight with MaxTakhfif, e.g. a limit of
                     // 10 rejects 12.5 percent.

@@ -153,7 +153,7 @@ namespace Forooshgah
       }
       // Receipt side. A receipt that was itself generated for an overpaid payment is skipped, so
       // generated documents never create another counter document in turn.
-      if (NoeSanad == NoeSanad.Daryaft)
+      if (NoeSanad == Forooshgah.NoeSanad.Daryaft)
       {
         if (!((Daryaft) this).GeneratedBecauseOfEzafehPardakhti)
         {
@@ -244,7 +244,7 @@ namespace Forooshgah
         }
         // Underpayment on a payment. The signs are the reverse of the receipt branch: sales
         // invoices and purchase returns add to the remainder, and other invoice kinds use it up.
-        if (Majmoo < Mablagh && (NoeSanad == NoeSanad.Pardakht || NoeSanad == NoeSanad.PardakhtAzTasvieh))
+        if (Majmoo < Mablagh && (NoeSanad == Forooshgah.NoeSanad.Pardakht || NoeSanad == Forooshgah.NoeSanad.PardakhtAzTasvieh))
         {
           decimal baghimandeh = Majmoo;
           SanadTasvieh.Radifha.ForEach(delegate (RadifSanadTasvieh radifTasvieh)
@@ -273,7 +273,7 @@ namespace Forooshgah
       {
         // Only DaryaftAzTasvieh is reworked here. It uses the receipt signs, and later rows are
         // zeroed but not removed.
-        if (NoeSanad == NoeSanad.DaryaftAzTasvieh)
+        if (NoeSanad == Forooshgah.NoeSanad.DaryaftAzTasvieh)
         {
           decimal baghimandeh = Majmoo;
           SanadTasvieh.Radifha.ForEach(delegate (RadifSanadTasvieh radifTasvieh)
@@ -363,16 +363,16 @@ namespace Forooshgah
     {
       get
       {
-        if (NoeSanad == NoeSanad.Daryaft ||
-            NoeSanad == NoeSanad.DaryaftAzMoshtari ||
-            NoeSanad == NoeSanad.DaryaftAzTaminKonandeh ||
-            NoeSanad == NoeSanad.DaryaftAzSayer ||
-            NoeSanad == NoeSanad.Pardakht ||
-            NoeSanad == NoeSanad.PardakhtBeMoshtari ||
-            NoeSanad == NoeSanad.PardakhtBeTaminKonandeh ||
-            NoeSanad == NoeSanad.PardakhtBeSayer ||
-            NoeSanad == NoeSanad.HesabBeHesab ||
-            NoeSanad == NoeSanad.BankBeSandoogh)
+        if (NoeSanad == Forooshgah.NoeSanad.Daryaft ||
+            NoeSanad == Forooshgah.NoeSanad.DaryaftAzMoshtari ||
+            NoeSanad == Forooshgah.NoeSanad.DaryaftAzTaminKonandeh ||
+            NoeSanad == Forooshgah.NoeSanad.DaryaftAzSayer ||
+            NoeSanad == Forooshgah.NoeSanad.Pardakht ||
+            NoeSanad == Forooshgah.NoeSanad.PardakhtBeMoshtari ||
+            NoeSanad == Forooshgah.NoeSanad.PardakhtBeTaminKonandeh ||
+            NoeSanad == Forooshgah.NoeSanad.PardakhtBeSayer ||
+            NoeSanad == Forooshgah.NoeSanad.HesabBeHesab ||
+            NoeSanad == Forooshgah.NoeSanad.BankBeSandoogh)
           return true;
         return false;
       }
@@ -386,16 +386,16 @@ namespace Forooshgah
     {
       get
       {
-        if (NoeSanad == NoeSanad.Daryaft ||
-            NoeSanad == NoeSanad.DaryaftAzMoshtari ||
-            NoeSanad == NoeSanad.DaryaftAzTaminKonandeh ||
-            NoeSanad == NoeSanad.DaryaftAzSayer ||
-            NoeSanad == NoeSanad.Pardakht ||
-            NoeSanad == NoeSanad.PardakhtBeMoshtari ||
-            NoeSanad == NoeSanad.PardakhtBeTaminKonandeh ||
-            NoeSanad == NoeSanad.PardakhtBeSayer ||
-            NoeSanad == NoeSanad.SandooghBeSandooghMarkazi ||
-            NoeSanad == NoeSanad.SharjSandoogh)
+        if (NoeSanad == Forooshgah.NoeSanad.Daryaft ||
+            NoeSanad == Forooshgah.NoeSanad.DaryaftAzMoshtari ||
+            NoeSanad == Forooshgah.NoeSanad.DaryaftAzTaminKonandeh ||
+            NoeSanad == Forooshgah.NoeSanad.DaryaftAzSayer ||
+            NoeSanad == Forooshgah.NoeSanad.Pardakht ||
+            NoeSanad == Forooshgah.NoeSanad.PardakhtBeMoshtari ||
+            NoeSanad == Forooshgah.NoeSanad.PardakhtBeTaminKonandeh ||
+            NoeSanad == Forooshgah.NoeSanad.PardakhtBeSayer ||
+            NoeSanad == Forooshgah.NoeSanad.SandooghBeSandooghMarkazi ||
+            NoeSanad == Forooshgah.NoeSanad.SharjSandoogh)
           return true;
         return false;
       }
@@ -408,8 +408,8 @@ namespace Forooshgah
     {
       get
       {
-        if (NoeSanad == NoeSanad.Daryaft || 
-            NoeSanad == NoeSanad.DaryaftAzMoshtari)
+        if (NoeSanad == Forooshgah.NoeSanad.Daryaft || 
+            NoeSanad == Forooshgah.NoeSanad.DaryaftAzMoshtari)
           return true;
         return false;
       }
@@ -419,15 +419,15 @@ namespace Forooshgah
     {
       get
       {
-        if (NoeSanad == NoeSanad.Daryaft ||
-            NoeSanad == NoeSanad.DaryaftAzMoshtari ||
-            NoeSanad == NoeSanad.DaryaftAzTaminKonandeh ||
-            NoeSanad == NoeSanad.DaryaftAzSayer ||
-            NoeSanad == NoeSanad.Pardakht ||
-            NoeSanad == NoeSanad.PardakhtBeTaminKonandeh ||
-            NoeSanad == NoeSanad.HesabBeHesab ||
-            NoeSanad == NoeSanad.SandooghBeBank ||
-            NoeSanad == NoeSanad.PardakhtBeSayer)
+        if (NoeSanad == Forooshgah.NoeSanad.Daryaft ||
+            NoeSanad == Forooshgah.NoeSanad.DaryaftAzMoshtari ||
+            NoeSanad == Forooshgah.NoeSanad.DaryaftAzTaminKonandeh ||
+            NoeSanad == Forooshgah.NoeSanad.DaryaftAzSayer ||
+            NoeSanad == Forooshgah.NoeSanad.Pardakht ||
+            NoeSanad == Forooshgah.NoeSanad.PardakhtBeTaminKonandeh ||
+            NoeSanad == Forooshgah.NoeSanad.HesabBeHesab ||
+            NoeSanad == Forooshgah.NoeSanad.SandooghBeBank ||
+            NoeSanad == Forooshgah.NoeSanad.PardakhtBeSayer)
           return true;
         return false;
       }
@@ -439,7 +439,7 @@ namespace Forooshgah
       {
         // The type test catches documents of type Pardakht whatever their NoeSanad, as well as
         // documents whose NoeSanad is Pardakht.
-        if (NoeSanad == NoeSanad.Pardakht || GetType() == typeof (Pardakht))
+        if (NoeSanad == Forooshgah.NoeSanad.Pardakht || GetType() == typeof (Pardakht))
           return true;
         return false;
       }
@@ -449,14 +449,14 @@ namespace Forooshgah
     {
       get
       {
-        if (NoeSanad == NoeSanad.Daryaft ||
-            NoeSanad == NoeSanad.DaryaftAzMoshtari ||
-            NoeSanad == NoeSanad.DaryaftAzTaminKonandeh ||
-            NoeSanad == NoeSanad.DaryaftAzSayer ||
-            NoeSanad == NoeSanad.Pardakht ||
-            NoeSanad == NoeSanad.PardakhtBeMoshtari ||
-            NoeSanad == NoeSanad.PardakhtBeTaminKonandeh ||
-            NoeSanad == NoeSanad.PardakhtBeSayer)
+        if (NoeSanad == Forooshgah.NoeSanad.Daryaft ||
+            NoeSanad == Forooshgah.NoeSanad.DaryaftAzMoshtari ||
+            NoeSanad == Forooshgah.NoeSanad.DaryaftAzTaminKonandeh ||
+            NoeSanad == Forooshgah.NoeSanad.DaryaftAzSayer ||
+            NoeSanad == Forooshgah.NoeSanad.Pardakht ||
+            NoeSanad == Forooshgah.NoeSanad.PardakhtBeMoshtari ||
+            NoeSanad == Forooshgah.NoeSanad.PardakhtBeTaminKonandeh ||
+            NoeSanad == Forooshgah.NoeSanad.PardakhtBeSayer)
           return true;
         return false;
       }
@@ -530,40 +530,40 @@ namespace Forooshgah
       switch (NoeSanad)
       {
         // Plain receipts are posted like receipts from a customer.
-        case NoeSanad.Daryaft:
-        case NoeSanad.DaryaftAzMoshtari:
+        case Forooshgah.NoeSanad.Daryaft:
+        case Forooshgah.NoeSanad.DaryaftAzMoshtari:
           CreatingSanadMaliForDaryaftAzMoshtari(hesabMoeins);
             break;
-        case NoeSanad.DaryaftAzTaminKonandeh:
+        case Forooshgah.NoeSanad.DaryaftAzTaminKonandeh:
           CreatingSanadMaliForDaryaftAzTaminKonandeh(hesabMoeins);
             break;
-        case NoeSanad.DaryaftAzSayer:
+        case Forooshgah.NoeSanad.DaryaftAzSayer:
             CreatingSanadMaliForDaryaftAzSayer(hesabMoeins);
             break;
         // Plain payments are posted like payments to a supplier.
-        case NoeSanad.Pardakht:
-        case NoeSanad.PardakhtBeTaminKonandeh:
+        case Forooshgah.NoeSanad.Pardakht:
+        case Forooshgah.NoeSanad.PardakhtBeTaminKonandeh:
             CreatingSanadMaliForPardakhtBeTaminKonandeh(hesabMoeins);
             break;
-        case NoeSanad.PardakhtBeMoshtari:
+        case Forooshgah.NoeSanad.PardakhtBeMoshtari:
             CreatingSanadMaliForPardakhtBeMoshtari(hesabMoeins);
             break;
-        case NoeSanad.PardakhtBeSayer:
+        case Forooshgah.NoeSanad.PardakhtBeSayer:
             CreatingSanadMaliForPardakhtBeSayer(hesabMoeins);
             break;
-        case NoeSanad.HesabBeHesab:
+        case Forooshgah.NoeSanad.HesabBeHesab:
             CreatingSanadMaliForHesabBeHesab(hesabMoeins);
             break;
-        case NoeSanad.BankBeSandoogh:
+        case Forooshgah.NoeSanad.BankBeSandoogh:
             CreatingSanadMaliForBankBeSandoogh(hesabMoeins);
             break;
-        case NoeSanad.SandooghBeBank:
+        case Forooshgah.NoeSanad.SandooghBeBank:
             CreatingSanadMaliForSandooghBeBank(hesabMoeins);
             break;
-        case NoeSanad.SandooghBeSandooghMarkazi:
+        case Forooshgah.NoeSanad.SandooghBeSandooghMarkazi:
             CreatingSanadMaliForSandooghBeSandooghMarkazi(hesabMoeins);
             break;
-        case NoeSanad.SharjSandoogh:
+        case Forooshgah.NoeSanad.SharjSandoogh:
             CreatingSanadMaliForSharjSandoogh(hesabMoeins);
             break;
       }
@@ -1216,10 +1216,10 @@ namespace Forooshgah
     {
       if (IsClosed)
         return false;
-      if (NoeSanad == NoeSanad.Daryaft ||
-          NoeSanad == NoeSanad.Pardakht ||
-          NoeSanad == NoeSanad.PardakhtAzTasvieh ||
-          NoeSanad == NoeSanad.DaryaftAzTasvieh)
+      if (NoeSanad == Forooshgah.NoeSanad.Daryaft ||
+          NoeSanad == Forooshgah.NoeSanad.Pardakht ||
+          NoeSanad == Forooshgah.NoeSanad.PardakhtAzTasvieh ||
+          NoeSanad == Forooshgah.NoeSanad.DaryaftAzTasvieh)
         return false;
       // The cheque test compares the runtime type name as a string. Renaming or subclassing
       // DaryaftPardakhtChek changes this result.
@@ -1655,7 +1655,7 @@ namespace Forooshgah
       base.OnPropertyChanged(name);
       // For receipts from and payments to others, NoeDaryaftPardakhtID is checked after every
       // property change, so a missing kind is reported as soon as any field is edited.
-      if (NoeSanad == NoeSanad.DaryaftAzSayer || NoeSanad == NoeSanad.PardakhtBeSayer)
+      if (NoeSanad == Forooshgah.NoeSanad.DaryaftAzSayer || NoeSanad == Forooshgah.NoeSanad.PardakhtBeSayer)
         Validate_Integer("NoeDaryaftPardakht", NoeDaryaftPardakhtID);
     }
     #endregion

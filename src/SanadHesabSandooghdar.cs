@@ -831,7 +831,7 @@ namespace Forooshgah
             // documents up to 10:00 on day 6.
             asnad = session.Session.Query<Sanad>().Where(sanad => sanad.State == EntityState.New || sanad.State == EntityState.Modified)
                         .Where(sanad => sanad.SanadHesabSandooghdarID == null)
-                        .Where(sanad => sanad.NoeSanad != NoeSanad.SanadHesabSandooghdar)
+                        .Where(sanad => sanad.NoeSanad != Forooshgah.NoeSanad.SanadHesabSandooghdar)
                         .Where(sanad => sanad.Tarikh >= azTarikh && sanad.Tarikh <= taTarikh.AddDays(1))
                         .Where(sanad => sanad.SandooghdarID ==selectedSandooghdar.ID)
                         .ToList();
@@ -856,15 +856,15 @@ namespace Forooshgah
             // Summary rows are added in a fixed order: the five document types first, then other
             // receipts, then other payments. Later totals find rows by their title text, so these
             // titles must match the strings used in the sums below exactly.
-            returnValue = GetKholaseh<FactorForoosh>(returnValue, asnad, selectedSandooghdar, "فاکتور فروش", NoeSanad.FactorForoosh, azTarikh, taTarikh,
+            returnValue = GetKholaseh<FactorForoosh>(returnValue, asnad, selectedSandooghdar, "فاکتور فروش", Forooshgah.NoeSanad.FactorForoosh, azTarikh, taTarikh,
                out factorForooshHa);
-            returnValue = GetKholaseh<Sefaresh>(returnValue, asnad, selectedSandooghdar, "سفارش", NoeSanad.Sefaresh, azTarikh, taTarikh,
+            returnValue = GetKholaseh<Sefaresh>(returnValue, asnad, selectedSandooghdar, "سفارش", Forooshgah.NoeSanad.Sefaresh, azTarikh, taTarikh,
                out sefareshHa);
-            returnValue = GetKholaseh<FactorKharid>(returnValue, asnad, selectedSandooghdar, "فاکتور خرید", NoeSanad.FactorKharid, azTarikh, taTarikh,
+            returnValue = GetKholaseh<FactorKharid>(returnValue, asnad, selectedSandooghdar, "فاکتور خرید", Forooshgah.NoeSanad.FactorKharid, azTarikh, taTarikh,
                out factorKharidHa);
-            returnValue = GetKholaseh<OdatKharid>(returnValue, asnad, selectedSandooghdar, "مرجوعی خرید", NoeSanad.OdatKharid, azTarikh, taTarikh,
+            returnValue = GetKholaseh<OdatKharid>(returnValue, asnad, selectedSandooghdar, "مرجوعی خرید", Forooshgah.NoeSanad.OdatKharid, azTarikh, taTarikh,
                out odatKharidHa);
-            returnValue = GetKholaseh<BargashtAzForoosh>(returnValue, asnad, selectedSandooghdar, "برگشت از فروش", NoeSanad.BargashtAzForoosh, azTarikh, taTarikh,
+            returnValue = GetKholaseh<BargashtAzForoosh>(returnValue, asnad, selectedSandooghdar, "برگشت از فروش", Forooshgah.NoeSanad.BargashtAzForoosh, azTarikh, taTarikh,
                out bargashtAzForooshHa);
 
             // Receipts must run after the sale, order and purchase-return summaries, and payments
@@ -972,7 +972,7 @@ namespace Forooshgah
       {
          Pardakht sandooghBeSandooghMarkazi = new Pardakht();
          sandooghBeSandooghMarkazi.AfterCreation();
-         sandooghBeSandooghMarkazi.NoeSanad = NoeSanad.SandooghBeSandooghMarkazi;
+         sandooghBeSandooghMarkazi.NoeSanad = Forooshgah.NoeSanad.SandooghBeSandooghMarkazi;
          sandooghBeSandooghMarkazi.TarafAval = selectedSandooghdar;
          // The central cash counterparty is picked by a fixed ID; First throws if no such party
          // exists.
@@ -1073,8 +1073,8 @@ namespace Forooshgah
          // out of this summary.
          var newTasviehList = tasviehSandooghdar.Where(tasvieh => tasvieh.State == EntityState.New).Where(tasvieh => tasvieh.SanadHesabSandooghdarID == null).ToList();
 
-         var daryaftHayeTasviehedSandooghdar = newTasviehList.Where(tasvieh => tasvieh.SanadDaryaft != null && tasvieh.SanadDaryaft.NoeSanad == NoeSanad.Daryaft).Select(tasvieh => tasvieh.SanadDaryaft).ToList();
-         var pardakhtHayeTasviehedSandooghdar = newTasviehList.Where(tasvieh => tasvieh.SanadPardakht != null && tasvieh.SanadPardakht.NoeSanad == NoeSanad.Pardakht).Select(tasvieh => tasvieh.SanadPardakht).ToList();
+         var daryaftHayeTasviehedSandooghdar = newTasviehList.Where(tasvieh => tasvieh.SanadDaryaft != null && tasvieh.SanadDaryaft.NoeSanad == Forooshgah.NoeSanad.Daryaft).Select(tasvieh => tasvieh.SanadDaryaft).ToList();
+         var pardakhtHayeTasviehedSandooghdar = newTasviehList.Where(tasvieh => tasvieh.SanadPardakht != null && tasvieh.SanadPardakht.NoeSanad == Forooshgah.NoeSanad.Pardakht).Select(tasvieh => tasvieh.SanadPardakht).ToList();
 
          List<DaryaftPardakhtChek> listDaryaftPardakhtChek = new List<DaryaftPardakhtChek>();
          List<ElamiehVarizYaBardasht> listDaryafthayeElamieh = new List<ElamiehVarizYaBardasht>();
@@ -1129,10 +1129,10 @@ namespace Forooshgah
          // Only the four payment types listed are counted, so SharjSandoogh is never in this list;
          // the SharjSandoogh test below never changes the cash total.
          var pardakhtha = ForooshgahContext.SanadDaryaftPardakht.Where(pardakht => pardakht.CloseDateString == null)
-            .Where(pardakht => pardakht.NoeSanad == NoeSanad.PardakhtBeTaminKonandeh ||
-                               pardakht.NoeSanad == NoeSanad.PardakhtBeMoshtari ||
-                               pardakht.NoeSanad == NoeSanad.PardakhtAzTasvieh ||
-                               pardakht.NoeSanad == NoeSanad.PardakhtBeSayer)
+            .Where(pardakht => pardakht.NoeSanad == Forooshgah.NoeSanad.PardakhtBeTaminKonandeh ||
+                               pardakht.NoeSanad == Forooshgah.NoeSanad.PardakhtBeMoshtari ||
+                               pardakht.NoeSanad == Forooshgah.NoeSanad.PardakhtAzTasvieh ||
+                               pardakht.NoeSanad == Forooshgah.NoeSanad.PardakhtBeSayer)
 	         .Where(pardakht => pardakht.TarafAvalID == sandooghdar.ID)
 	         .Where(pardakht => pardakht.SanadHesabSandooghdarID == null)
 	         .Where(pardakht => pardakht.TarafAvalID == sandooghdar.ID || pardakht.TarafMoghabelID == sandooghdar.ID)
@@ -1168,7 +1168,7 @@ namespace Forooshgah
                SarJam = pardakhtha.Sum(pardakht => pardakht.Majmoo),
                MablaghTasvieh = 0,
                Mandeh = 0,
-               MablaghNaghd = pardakhtha.Where(pardakht => pardakht.NoeSanad != NoeSanad.SharjSandoogh).Sum(pardakht => pardakht.MablaghNaghd),
+               MablaghNaghd = pardakhtha.Where(pardakht => pardakht.NoeSanad != Forooshgah.NoeSanad.SharjSandoogh).Sum(pardakht => pardakht.MablaghNaghd),
                MablaghChek = pardakhtha.Sum(pardakht => pardakht.MablaghChek),
                MablaghVariz = pardakhtha.Sum(pardakht => pardakht.MablaghVariz),
                MablaghKart = pardakhtha.Sum(pardakht => pardakht.MablaghKart),
@@ -1189,11 +1189,11 @@ namespace Forooshgah
          // state, not on open documents.
          var daryafths = ForooshgahContext.SanadDaryaftPardakht
             .Where(daryaft => daryaft.State == EntityState.New)
-            .Where(daryaft => (daryaft.NoeSanad == NoeSanad.SharjAzSandoogh && daryaft.TarafAvalID == sandooghdar.ID) ||
-                              daryaft.NoeSanad == NoeSanad.DaryaftAzMoshtari ||
-                              daryaft.NoeSanad == NoeSanad.DaryaftAzTaminKonandeh ||
-                              daryaft.NoeSanad == NoeSanad.DaryaftAzTasvieh ||
-                              daryaft.NoeSanad == NoeSanad.DaryaftAzSayer)
+            .Where(daryaft => (daryaft.NoeSanad == Forooshgah.NoeSanad.SharjAzSandoogh && daryaft.TarafAvalID == sandooghdar.ID) ||
+                              daryaft.NoeSanad == Forooshgah.NoeSanad.DaryaftAzMoshtari ||
+                              daryaft.NoeSanad == Forooshgah.NoeSanad.DaryaftAzTaminKonandeh ||
+                              daryaft.NoeSanad == Forooshgah.NoeSanad.DaryaftAzTasvieh ||
+                              daryaft.NoeSanad == Forooshgah.NoeSanad.DaryaftAzSayer)
             .Where(daryaft => daryaft.SanadHesabSandooghdarID == null)
             .Where(daryaft => daryaft.TarafAvalID == sandooghdar.ID || daryaft.TarafMoghabelID == sandooghdar.ID)
             .Where(pardakht => pardakht.Tarikh >= azTarikh && pardakht.Tarikh <= taTarikh.AddDays(1))
@@ -1237,7 +1237,7 @@ namespace Forooshgah
                                                                                                }));
             // Count over the lazy query, so each cheque line on a received document adds one to
             // the cheques on hand.
-            chekCount += listDaryaftPardakhtChek.Count;
+            chekCount += listDaryaftPardakhtChek.Count();
          });
 
          sanadHesabSandooghdar.TedadKolChekHayeNazdSandoogh += chekCount;
@@ -1321,7 +1321,7 @@ namespace Forooshgah
          });
 
          // SingleOrDefault throws if more than one hand-over payment matches this settlement.
-         Pardakht sandoogh = ForooshgahContext.PardakhtWithoutFetch.SingleOrDefault(sandoogh => sandoogh.Sandooghdar.ID == this.SandooghdarID && sandoogh.SanadHesabSandooghdar.ID == this.ID && sandoogh.NoeSanad == NoeSanad.SandooghBeSandooghMarkazi);
+         Pardakht sandoogh = ForooshgahContext.PardakhtWithoutFetch.SingleOrDefault(sandoogh => sandoogh.Sandooghdar.ID == this.SandooghdarID && sandoogh.SanadHesabSandooghdar.ID == this.ID && sandoogh.NoeSanad == Forooshgah.NoeSanad.SandooghBeSandooghMarkazi);
          if (sandoogh != null) sandoogh.Delete();
 
          using (SessionHandler session = new SessionHandler())

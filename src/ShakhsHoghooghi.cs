@@ -37,7 +37,7 @@ namespace Forooshgah
 		/// The field starts as Sherkat, matching the DefaultValue attribute on the property; both
 		/// need changing together.
 		/// </summary>
-		private NoeMalekiyat? _NoeMalekiyat = NoeMalekiyat.Sherkat;
+		private NoeMalekiyat? _NoeMalekiyat = Forooshgah.NoeMalekiyat.Sherkat;
 		
 		[EntityPropertyInfo(Name = "ShomarehEghtesadi")]
 		public virtual string ShomarehEghtesadi
@@ -100,7 +100,7 @@ namespace Forooshgah
 		}
 		
 		[EntityPropertyInfo(Name = "NoeMalekiyat")]
-		[DefaultValue(NoeMalekiyat.Sherkat)]
+		[DefaultValue(Forooshgah.NoeMalekiyat.Sherkat)]
 		public virtual NoeMalekiyat? NoeMalekiyat
 		{
 			get { return _NoeMalekiyat; }

@@ -101,9 +101,9 @@ namespace Forooshgah
         /// Starts as Faal so a new party passes the Required check without the user choosing a
         /// status.
         /// </summary>
-        private Vazeyat? _Vazeyat = Vazeyat.Faal;
+        private Vazeyat? _Vazeyat = Forooshgah.Vazeyat.Faal;
         [EntityPropertyInfo(Name = "Vazeyat")]
-        [Required, DefaultValue(Vazeyat.Faal)]
+        [Required, DefaultValue(Forooshgah.Vazeyat.Faal)]
         public virtual Vazeyat? Vazeyat
         {
             get
