@@ -46,6 +46,7 @@ namespace Commons.Database
                 using (var command = new NpgsqlCommand(script, connection))
                     command.ExecuteNonQuery();
             }
+            MercuryContext.ResetSession();
         }
     }
 

@@ -61,7 +61,7 @@ namespace Mercury.Framework
 
     public abstract class EntityObject : IEntityObject, INotifyPropertyChanged
     {
-        public const string RequiredError = "مقدار این فیلد الزامی است";
+        public const string RequiredError = "Required";
 
         /// <summary>When true, reference setters leave the XxxID key as it is.</summary>
         public static bool ForeignKeyInsertUpdate { get; set; }
@@ -194,17 +194,12 @@ namespace Mercury.Framework
         public virtual void SetPropertyError(string propertyName, Func<bool> hasError, string error)
             => SetPropertyError(propertyName, hasError() ? error : null);
 
-        private void SetRequired(string propertyName, bool missing)
-        {
-            if (missing)
-                SetPropertyError(propertyName, RequiredError);
-            else if (propertyErrors.TryGetValue(propertyName, out var text) && text == RequiredError)
-                propertyErrors.Remove(propertyName);
-        }
+        /// <summary>A missing value is an error; a value present clears any earlier error on the property.</summary>
+        private void SetRequired(string propertyName, bool missing) => SetPropertyError(propertyName, missing ? RequiredError : null);
 
         protected void Validate_String(string propertyName, string value) => SetRequired(propertyName, string.IsNullOrWhiteSpace(value));
         protected void Validate_DateTime(string propertyName, DateTime? value) => SetRequired(propertyName, value == null);
-        protected void Validate_Decimal(string propertyName, decimal? value) => SetRequired(propertyName, value == null);
+        protected void Validate_Decimal(string propertyName, decimal? value) => SetRequired(propertyName, value == null || value == 0);
         protected void Validate_Entity(string propertyName, object value) => SetRequired(propertyName, value == null);
         protected void Validate_Enum(string propertyName, object value) => SetRequired(propertyName, value == null);
         protected void Validate_Integer(string propertyName, int? value) => SetRequired(propertyName, value == null || value == 0);
@@ -217,7 +212,8 @@ namespace Mercury.Framework
                     && property.GetCustomAttribute<EntityPropertyInfoAttribute>() is EntityPropertyInfoAttribute epi && !epi.Identifier)
                 {
                     var value = property.GetValue(this);
-                    SetRequired(epi.Name ?? property.Name, value == null || value is string text && text.Trim() == "");
+                    if (value == null || value is string text && text.Trim() == "")
+                        SetRequired(epi.Name ?? property.Name, true);
                 }
         }
 

@@ -97,6 +97,7 @@ namespace Mercury.Framework
         /// <summary>Discards the calling thread's ambient session, so the next use reads everything anew.</summary>
         public static void ResetSession()
         {
+            ParameterStore.Clear();
             ambientTransaction?.Dispose();
             ambientTransaction = null;
             ambientDepth = 0;
@@ -257,11 +258,17 @@ namespace Mercury.Framework
     /// <summary>Settings and states stored as JSON in UserSetting rows (UserID 0 for the shared ones), on their own autocommitted connection.</summary>
     internal static class ParameterStore
     {
+        /// <summary>One object per settings type and user, as the framework's singletons are; emptied when the session is reset.</summary>
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<(Type, int), Parameters> cache = new System.Collections.Concurrent.ConcurrentDictionary<(Type, int), Parameters>();
+
+        public static void Clear() => cache.Clear();
+
         private static IEnumerable<PropertyInfo> StoredProperties(Type type) => type.GetProperties()
             .Where(p => p.CanWrite && p.GetSetMethod() != null && p.GetIndexParameters().Length == 0 && p.IsDefined(typeof(EntityPropertyInfoAttribute), true));
 
         public static void Write(Parameters settings, int userId)
         {
+            cache[(settings.GetType(), userId)] = settings;
             var values = StoredProperties(settings.GetType()).ToDictionary(p => p.Name, p => p.GetValue(settings));
             string json = System.Text.Json.JsonSerializer.Serialize(values);
             using (var connection = new NpgsqlConnection(MercuryContext.ConnectionString))
@@ -285,6 +292,10 @@ namespace Mercury.Framework
         }
 
         public static T Read<T>(int userId) where T : Parameters, new()
+            => (T)cache.GetOrAdd((typeof(T), userId), key => Load<T>(userId));
+
+        /// <summary>The stored object; a user without their own falls back to the shared one (user 0).</summary>
+        private static T Load<T>(int userId) where T : Parameters, new()
         {
             var settings = new T();
             string json;
@@ -299,7 +310,7 @@ namespace Mercury.Framework
                 }
             }
             if (json == null)
-                return settings;
+                return userId != 0 ? Load<T>(0) : settings;
             var values = System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, System.Text.Json.JsonElement>>(json);
             settings.Loading = true;
             foreach (var property in StoredProperties(typeof(T)))

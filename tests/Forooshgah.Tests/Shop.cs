@@ -1,0 +1,54 @@
+using System.Linq;
+using Forooshgah;
+using Mercury.Framework;
+
+namespace Forooshgah.Tests
+{
+    /// <summary>Master data that the job tests share: a unit, a warehouse, a logged-in cashier and goods.</summary>
+    public static class Shop
+    {
+        private static int next = 1000;
+
+        public static int Next() => ++next;
+
+        public static VahedKala Vahed()
+        {
+            var vahed = new VahedKala { Code = Next(), Onvan = "عدد " + next };
+            vahed.Save();
+            return vahed;
+        }
+
+        public static Anbar Anbar()
+        {
+            var anbar = new Anbar { Code = Next(), Onvan = "انبار " + next };
+            anbar.Save();
+            return anbar;
+        }
+
+        /// <summary>A cashier with a login, logged in, as the host does after sign-in.</summary>
+        public static Karmand LogIn()
+        {
+            ForooshgahContext.LoggedInSandooghdar = ForooshgahContext.Karmand.First(k => k.ID == 4);
+            var karmand = new Karmand { Nam = "صندوقدار", NamKhanevadegi = "شماره " + Next(), Sandooghdar = true };
+            karmand.AfterCreation();
+            karmand.User = new User { Name = "user" + next, Password = "pw" };
+            karmand.ConfirmPassword = "pw";
+            karmand.SaveUser();
+            karmand.Confirm();
+            ForooshgahContext.LoggedInSandooghdar = karmand;
+            return karmand;
+        }
+
+        public static Kala Kala(decimal gheymatForoosh, decimal gheymat = 0)
+        {
+            var vahed = Vahed();
+            var kala = new Kala { Code = Next(), Onvan = "کالا " + next, Vahed = vahed, VahedAnbar = vahed, ZaribTabdilVahed = 1, GheymatForoosh = gheymatForoosh, Gheymat = gheymat };
+            kala.AfterCreation();
+            kala.Save();
+            return kala;
+        }
+
+        public static decimal Mojoodi(Kala kala, Anbar anbar)
+            => ForooshgahContext.MojoodijAnbar.Where(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID).Select(m => m.Mojoodi).ToList().Sum();
+    }
+}
