@@ -148,7 +148,7 @@ namespace Mercury.Framework
                 }
                 if (!view)
                 {
-                    c.Property("State", m => m.Access(typeof(EntityPropertyAccessor)));
+                    c.Property("State", m => m.Access(typeof(StateAccessor)));
                     c.Property("ConfirmDate", m => m.Access(typeof(EntityPropertyAccessor)));
                 }
                 if (type.GetProperty("IsClosed") != null && type.GetProperty("SanadHesabSandooghdarID") != null)
@@ -296,6 +296,41 @@ namespace Mercury.Framework
                 if (property.CanWrite)
                     property.SetValue(target, value);
             }
+        }
+    }
+
+    /// <summary>
+    /// The State column: a row is inserted as New and keeps its stored value while the entity is only Unchanged or
+    /// Modified in memory; an explicit state (Abtal, Update, ...) is written as it is. Read back, New and Modified
+    /// become Unchanged in memory.
+    /// </summary>
+    public sealed class StateAccessor : IPropertyAccessor, IGetter, ISetter
+    {
+        public bool CanAccessThroughReflectionOptimizer => false;
+        public IGetter GetGetter(Type theClass, string propertyName) => this;
+        public ISetter GetSetter(Type theClass, string propertyName) => this;
+        public Type ReturnType => typeof(EntityState?);
+        public string PropertyName => "State";
+        public MethodInfo Method => null;
+
+        public object Get(object target)
+        {
+            var entity = (EntityObject)target;
+            return EntityObject.IsTracking(entity.State) ? entity.StoredState ?? EntityState.New : entity.State;
+        }
+
+        public object GetForInsert(object owner, IDictionary mergeMap, ISessionImplementor session)
+        {
+            var entity = (EntityObject)owner;
+            return EntityObject.IsTracking(entity.State) ? EntityState.New : entity.State;
+        }
+
+        public void Set(object target, object value)
+        {
+            var entity = (EntityObject)target;
+            var state = (EntityState?)value;
+            entity.StoredState = state;
+            entity.State = EntityObject.IsTracking(state) ? EntityState.Unchanged : state;
         }
     }
 }

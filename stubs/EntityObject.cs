@@ -77,7 +77,17 @@ namespace Mercury.Framework
         public event PropertyChangedEventHandler PropertyChanged;
 
         public virtual int ID { get; set; }
+        /// <summary>
+        /// The object's state. In memory a saved or loaded entity is Unchanged; the State column records how its row
+        /// was written (New when inserted), unless a state such as Abtal or Update is set explicitly.
+        /// </summary>
         public virtual EntityState? State { get; set; }
+
+        /// <summary>The State column's value as last read or written.</summary>
+        internal EntityState? StoredState;
+
+        internal static bool IsTracking(EntityState? state)
+            => state == null || state == EntityState.New || state == EntityState.Unchanged || state == EntityState.Modified;
         public virtual DateTime? ConfirmDate { get; set; }
         public virtual bool AnyPropertyChanged { get; set; }
         public virtual bool DisableCalculateProperties { get; set; }
@@ -278,13 +288,14 @@ namespace Mercury.Framework
                         ConfirmDate = MercuryContext.Now;
                     }
                     if (ID == 0)
-                    {
                         BeforeInsert();
-                        if (State == null)
-                            State = EntityState.New;
-                    }
                     if (MercuryContext.Persistence)
                         handler.Session.SaveOrUpdate(this);
+                    if (IsTracking(State))
+                    {
+                        StoredState = StoredState ?? EntityState.New;
+                        State = EntityState.Unchanged;
+                    }
                     AnyPropertyChanged = false;
                     AfterSave();
                     if (confirm)
