@@ -50,6 +50,7 @@ namespace Mercury.Framework
                 db.KeywordsAutoImport = Hbm2DDLKeyWords.None;
             });
             configuration.SetProperty(NHibernate.Cfg.Environment.DefaultSchema, "dbo");
+            configuration.SetProperty(NHibernate.Cfg.Environment.MaxFetchDepth, "0");
             configuration.AddMapping(mapper.CompileMappingForAllExplicitlyAddedEntities());
             configuration.AppendListeners(NHibernate.Event.ListenerType.PostLoad, new NHibernate.Event.IPostLoadEventListener[] { new LoadListener() });
             return configuration;
@@ -145,6 +146,8 @@ namespace Mercury.Framework
                 {
                     c.Discriminator(d => { d.Column("Type"); d.Length(100); });
                     c.DiscriminatorValue(type.Name);
+                    if (type.GetProperty("Type")?.GetSetMethod() != null && !MappedProperties(type).Any(p => p.Name == "Type"))
+                        c.Property("Type", m => { m.Column("Type"); m.Insert(false); m.Update(false); m.Access(typeof(EntityPropertyAccessor)); });
                 }
                 if (!view)
                 {
@@ -225,6 +228,7 @@ namespace Mercury.Framework
                 m.Column(ReferenceColumn(property));
                 m.Access(typeof(EntityPropertyAccessor));
                 m.Lazy(LazyRelation.NoLazy);
+                m.Fetch(FetchKind.Select);
                 m.NotFound(NotFoundMode.Ignore);
                 if (epi?.OwnerRelation == true) m.Cascade(Cascade.Persist);
                 if (IsView(RootOf(property.DeclaringType))) { m.Insert(false); m.Update(false); }
@@ -239,6 +243,7 @@ namespace Mercury.Framework
                 m.Inverse(true);
                 m.Access(typeof(EntityPropertyAccessor));
                 m.Lazy(toView ? CollectionLazy.Lazy : CollectionLazy.NoLazy);
+                m.Fetch(CollectionFetchMode.Select);
                 if (epi.ParentChildRelation && !toView) m.Cascade(Cascade.All | Cascade.DeleteOrphans);
                 if (toView) m.Mutable(false);
             }, r => r.OneToMany());
@@ -252,6 +257,7 @@ namespace Mercury.Framework
                 m.Key(k => k.Column(epi.KeyColumns));
                 m.Access(typeof(EntityPropertyAccessor));
                 m.Lazy(CollectionLazy.NoLazy);
+                m.Fetch(CollectionFetchMode.Select);
             }, r => r.ManyToMany(mm => mm.Column(epi.ManyToManyColumns)));
         }
     }

@@ -61,7 +61,7 @@ namespace Mercury.Framework
 
     public abstract class EntityObject : IEntityObject, INotifyPropertyChanged
     {
-        public const string RequiredError = "Required";
+        public const string RequiredError = "اجباری است";
 
         /// <summary>When true, reference setters leave the XxxID key as it is.</summary>
         public static bool ForeignKeyInsertUpdate { get; set; }

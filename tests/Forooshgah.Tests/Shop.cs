@@ -42,7 +42,7 @@ namespace Forooshgah.Tests
         public static Kala Kala(decimal gheymatForoosh, decimal gheymat = 0)
         {
             var vahed = Vahed();
-            var kala = new Kala { Code = Next(), Onvan = "کالا " + next, Vahed = vahed, VahedAnbar = vahed, ZaribTabdilVahed = 1, GheymatForoosh = gheymatForoosh, Gheymat = gheymat };
+            var kala = new Kala { Code = Next(), Onvan = "کالا " + next, Vahed = vahed, VahedAnbar = vahed, ZaribTabdilVahed = 1, GheymatForoosh = gheymatForoosh, Gheymat = gheymat, Barcode = "" };
             kala.AfterCreation();
             kala.Save();
             return kala;
