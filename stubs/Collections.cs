@@ -15,6 +15,8 @@ namespace Commons.Reactive
         public EListCore(IList items) { Items = items; }
         public IList Items { get; }
         public List<IEListView> Views { get; } = new List<IEListView>();
+        /// <summary>The view an item was added through: the one that listens to the item's changes.</summary>
+        public Dictionary<object, IEListView> Hooks { get; } = new Dictionary<object, IEListView>(ReferenceEqualityComparer.Instance);
     }
 
     internal interface IEListView
@@ -45,7 +47,7 @@ namespace Commons.Reactive
     /// <summary>
     /// Observable list. Typed views made with Cast/OfType/ToEList(true) share one underlying list and each
     /// raises ListChanged for a change made through any of them; item changes are raised once, by the
-    /// first view of the list.
+    /// view the item was added through (the first view for items it was made with).
     /// </summary>
     public class EList<T> : BindingList<T>, IEListView
     {
@@ -65,7 +67,7 @@ namespace Commons.Reactive
 
         protected override void OnListChanged(ListChangedEventArgs e)
         {
-            if (e.ListChangedType == ListChangedType.ItemChanged && core.Views[0] != this)
+            if (e.ListChangedType == ListChangedType.ItemChanged && (core.Hooks.TryGetValue(this[e.NewIndex], out var hook) ? hook : core.Views[0]) != this)
                 return;
             base.OnListChanged(e);
             foreach (var view in core.Views.ToArray())
@@ -74,6 +76,24 @@ namespace Commons.Reactive
         }
 
         void IEListView.Relay(ListChangedEventArgs e) => base.OnListChanged(e);
+
+        protected override void InsertItem(int index, T item)
+        {
+            base.InsertItem(index, item);
+            if (item != null) core.Hooks.TryAdd(item, this);
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            if (this[index] != null) core.Hooks.Remove(this[index]);
+            base.RemoveItem(index);
+        }
+
+        protected override void ClearItems()
+        {
+            core.Hooks.Clear();
+            base.ClearItems();
+        }
 
         public EList<TResult> Cast<TResult>(bool fromPersistentItems = false) => new EList<TResult>(core);
 
