@@ -37,7 +37,7 @@ namespace Forooshgah
             daryaftPardakhtHa.ForEach(daryaftPardakht=>
             {
                 // Each input line becomes one voucher row with its side, account, cost centre and
-                // amount copied unchanged. An empty list saves a voucher with no rows.
+                // amount copied unchanged.
                 var radifSanadMali = new RadifSanadMali
                 {
                     IsBedehkar = daryaftPardakht.IsBedehkar,
@@ -47,8 +47,10 @@ namespace Forooshgah
                 };
                 sanadMali.Radifha.Add(radifSanadMali);
             });
-            // Saving happens inside this method, so callers must not save the voucher again.
-            sanadMali.Save();
+            // Saving happens inside this method, so callers must not save the voucher again. An
+            // empty list (e.g. a generated top-up) saves nothing: a voucher needs at least one row.
+            if (sanadMali.Radifha.Count != 0)
+                sanadMali.Save();
         }
         /// <summary>
         /// 
