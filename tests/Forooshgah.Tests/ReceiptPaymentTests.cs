@@ -1,0 +1,404 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Forooshgah;
+using Mercury.Framework;
+using NHibernate.Linq;
+using Xunit;
+
+namespace Forooshgah.Tests
+{
+    /// <summary>Receipts, payments, transfers, settlements, cheque events and their automatic vouchers.</summary>
+    [Collection("Database")]
+    public class ReceiptPaymentTests
+    {
+        private static ShakhsHaghighi Shakhs()
+        {
+            var shakhs = new ShakhsHaghighi { Nam = "طرف", NamKhanevadegi = "شماره " + Shop.Next() };
+            shakhs.AfterCreation();
+            shakhs.Save();
+            return shakhs;
+        }
+
+        private static HesabBanki Hesab()
+        {
+            var bank = new Bank { ShenasehBank = "B" + Shop.Next(), NamBank = "بانک " + Shop.Next() };
+            bank.Save();
+            var shobeh = new ShobehBank { CodeShobeh = "S" + Shop.Next(), NamShobeh = "شعبه", Bank = bank };
+            shobeh.Save();
+            var noe = new NoeHesabBanki { Onvan = "جاری", DastehChekDarad = true };
+            noe.Save();
+            var hesab = new HesabBanki { ShomarehHesabBanki = "H" + Shop.Next(), NoeHesabBanki = noe, Shobeh = shobeh, NamSahbHesab1 = "فروشگاه" };
+            hesab.AfterCreation();
+            hesab.Save();
+            return hesab;
+        }
+
+        private static T Sanad<T>(TarafHesab tarafAval, TarafHesab tarafMoghabel, NoeSanad? noeSanad = null) where T : SanadDaryaftPardakht, new()
+        {
+            var sanad = new T();
+            sanad.AfterCreation();
+            if (noeSanad != null) sanad.NoeSanad = noeSanad.Value;
+            sanad.TarafAval = tarafAval;
+            sanad.TarafMoghabel = tarafMoghabel;
+            return sanad;
+        }
+
+        private static RadifSanadDaryaftPardakht Radif(SanadDaryaftPardakht sanad, NoeVajh noeVajh, decimal mablagh, HesabBanki hesab = null)
+        {
+            var radif = new RadifSanadDaryaftPardakht();
+            sanad.Radifha.Add(radif);
+            radif.NoeVajh = noeVajh;
+            radif.Mablagh = mablagh;
+            radif.ShomarehHesabMa = hesab;
+            return radif;
+        }
+
+        /// <summary>A cheque row as the user fills it: the cheque's number, amount, bank, account, direction and place.</summary>
+        private static Chek ChekRadif(SanadDaryaftPardakht sanad, decimal mablagh, HesabBanki hesab, bool daryafti, TarafHesab saderKonandeh = null)
+        {
+            var radif = Radif(sanad, NoeVajh.Chek, mablagh);
+            var chek = radif.DaryaftPardakhtChek.Chek;
+            chek.Mablagh = mablagh;
+            chek.ShomarehMadrak = "C" + Shop.Next();
+            chek.ShomarehHesabChek = hesab;
+            chek.Bank = hesab.Shobeh.Bank;
+            chek.CodeShobeh = hesab.Shobeh.CodeShobeh;
+            chek.SharhChek = "چک";
+            chek.Tarikh = MercuryContext.CurrentDate;
+            chek.IsDaryafti = daryafti;
+            chek.SaderKonandehChek = saderKonandeh;
+            // The row's new cheque starts at NazdSandoogh, so DaryaftPardakhtChek never fills direction and place itself.
+            chek.MahalChek = daryafti ? ForooshgahContext.LoggedInSandooghdar : null;
+            return chek;
+        }
+
+        private static Chek ReceivedChek(Karmand sandooghdar, TarafHesab moshtari, HesabBanki hesab, decimal mablagh)
+        {
+            var daryaft = Sanad<Daryaft>(sandooghdar, moshtari);
+            var chek = ChekRadif(daryaft, mablagh, hesab, true, moshtari);
+            daryaft.Confirm();
+            return Load(chek);
+        }
+
+        private static Chek Load(Chek chek)
+        {
+            MercuryContext.ResetSession();
+            return ForooshgahContext.Chek.First(c => c.ID == chek.ID);
+        }
+
+        /// <summary>Raises a cheque event the way the host does: the event's own record (if any) is confirmed, then the cheque is moved and saved.</summary>
+        private static Chek Raise(Chek chek, string eventName, EntityObject transaction = null)
+        {
+            var condition = ((IEntityWithEvents)chek).GetEventsConditions()[eventName];
+            Assert.True((bool)condition.Compile().DynamicInvoke(chek));
+            Assert.Empty(chek.GetNonRaisableEventReason(eventName).Items);
+            transaction?.Confirm();
+            chek.RaiseEvent(eventName);
+            chek.Save();
+            return Load(chek);
+        }
+
+        private static int LastSanadMali()
+            => MercuryContext.CurrentSession.Query<SanadMali>().Select(s => s.ID).ToList().DefaultIfEmpty(0).Max();
+
+        /// <summary>The voucher rows posted after the given voucher, as "D|C moein markaz amount".</summary>
+        private static List<string> Vouchers(int after)
+        {
+            MercuryContext.ResetSession();
+            return MercuryContext.CurrentSession.Query<RadifSanadMali>().Where(r => r.Sanad.ID > after).ToList()
+                .Select(r => $"{(r.IsBedehkar == true ? "D" : "C")} {r.Moein?.ID} {r.Markaz?.ID} {r.Mablagh:0}").OrderBy(s => s, StringComparer.Ordinal).ToList();
+        }
+
+        private static void SanadMaliAutomatic(bool on)
+        {
+            var settings = ForooshgahContext.OmoomiSettings;
+            settings.SanadMaliAutomatic = on;
+            MercuryContext.CurrentSession.SaveSettings(settings);
+        }
+
+        private static FactorForoosh Factor(TarafHesab moshtari, decimal gheymat)
+        {
+            var factor = new FactorForoosh();
+            factor.AfterCreation();
+            factor.Anbar = Shop.Anbar();
+            factor.Moshtari = moshtari;
+            var radif = new RadifFactorForoosh();
+            factor.Radifha.Add(radif);
+            var vahed = Shop.Vahed();
+            var kala = new Kala { Code = Shop.Next(), Onvan = "کالا " + Shop.Next(), Barcode = "K" + Shop.Next(), Vahed = vahed, VahedAnbar = vahed, ZaribTabdilVahed = 1, GheymatForoosh = gheymat };
+            kala.AfterCreation();
+            kala.Save();
+            radif.Kala = kala;
+            radif.Meghdar = 1;
+            factor.Confirm();
+            return factor;
+        }
+
+        [Fact]
+        public void ReceiptWithEveryLineKindIsTotalledTypedAndPutsChequeAtTheTill()
+        {
+            var sandooghdar = Shop.LogIn();
+            var hesab = Hesab();
+            var daryaft = Sanad<Daryaft>(sandooghdar, Shakhs());
+            Radif(daryaft, NoeVajh.Naghdi, 100);
+            var chek = ChekRadif(daryaft, 50, hesab, true);
+            Radif(daryaft, NoeVajh.DaryaftiKartKhan, 30).DaryaftiKartKhan.KartKhan.HesabBanki = hesab;
+            Radif(daryaft, NoeVajh.ElamiehVarizYaBardasht, 20, hesab);
+            Radif(daryaft, NoeVajh.TakhfifNaghdi, 10);
+            daryaft.Confirm();
+            Assert.Equal(new[] { 100m, 30, 50, 20, 10, 200, 210 }, new[] { daryaft.MablaghNaghd, daryaft.MablaghKart, daryaft.MablaghChek, daryaft.MablaghVariz, daryaft.MablaghTakhfifNaghdi, daryaft.MablaghVagheeiDaryaftiPardakhti, daryaft.Majmoo });
+            MercuryContext.ResetSession();
+            var saved = ForooshgahContext.Daryaft.First(d => d.ID == daryaft.ID);
+            Assert.Equal(new[] { "DaryaftPardakhtChek", "DaryaftiKartKhan", "ElamiehVarizYaBardasht", "Naghdi", "TakhfifNaghdi" },
+                saved.Radifha.Select(r => r.GetType().Name).OrderBy(n => n, StringComparer.Ordinal));
+            Assert.Equal(VazeyatChek.NazdSandoogh, Load(chek).AkharinVazeyatChek);
+        }
+
+        [Fact]
+        public void LineKindsOfferedFollowTheDocumentKind()
+        {
+            Shop.LogIn();
+            var daryaft = Sanad<Daryaft>(null, null);
+            Assert.True(daryaft.ChekAvailable && daryaft.NaghdiAvailable && daryaft.KartKhanAvailable && daryaft.ElamiehVarizYaBardashtAvailable && daryaft.TakhfifNaghdiAvailable);
+            var enteghal = Sanad<Pardakht>(null, null, NoeSanad.HesabBeHesab);
+            Assert.False(enteghal.NaghdiAvailable || enteghal.KartKhanAvailable || enteghal.TakhfifNaghdiAvailable);
+            Assert.True(enteghal.ChekAvailable && enteghal.ElamiehVarizYaBardashtAvailable);
+            var sharj = Sanad<Pardakht>(null, null, NoeSanad.SharjSandoogh);
+            Assert.True(sharj.NaghdiAvailable);
+            Assert.False(sharj.ChekAvailable || sharj.ElamiehVarizYaBardashtAvailable);
+        }
+
+        [Fact]
+        public void ReceiptAndPaymentPostTheirAutomaticVouchers()
+        {
+            var sandooghdar = Shop.LogIn();
+            var moshtari = Shakhs();
+            var hesab = Hesab();
+            var last = LastSanadMali();
+            SanadMaliAutomatic(true);
+            try
+            {
+                var daryaft = Sanad<Daryaft>(sandooghdar, moshtari, NoeSanad.DaryaftAzMoshtari);
+                Radif(daryaft, NoeVajh.Naghdi, 100);
+                Radif(daryaft, NoeVajh.ElamiehVarizYaBardasht, 40, hesab);
+                daryaft.Confirm();
+                var pardakht = Sanad<Pardakht>(sandooghdar, moshtari, NoeSanad.PardakhtBeTaminKonandeh);
+                Radif(pardakht, NoeVajh.Naghdi, 70);
+                Radif(pardakht, NoeVajh.TakhfifNaghdi, 5);
+                pardakht.Confirm();
+            }
+            finally { SanadMaliAutomatic(false); }
+            int s = sandooghdar.ID, m = moshtari.ID, h = hesab.ID;
+            Assert.Equal(new[] { $"C 13  5", $"C 2 {s} 70", $"C 7 {m} 100", $"C 7 {m} 40", $"D 1 {h} 40", $"D 10 {m} 5", $"D 10 {m} 70", $"D 2 {s} 100" }.OrderBy(x => x, StringComparer.Ordinal), Vouchers(last));
+        }
+
+        [Fact]
+        public void PaymentHandsOverOwnChequeAndSpendsTheTillsCheque()
+        {
+            var sandooghdar = Shop.LogIn();
+            var moshtari = Shakhs();
+            var taminKonandeh = Shakhs();
+            var hesab = Hesab();
+            var daryafti = ReceivedChek(sandooghdar, moshtari, hesab, 300);
+            Assert.False(Sanad<Pardakht>(sandooghdar, taminKonandeh).DeleteAvailable());
+            var pardakht = Sanad<Pardakht>(sandooghdar, taminKonandeh);
+            Radif(pardakht, NoeVajh.Naghdi, 50);
+            var khodi = ChekRadif(pardakht, 200, hesab, false);
+            var radif = Radif(pardakht, NoeVajh.Chek, 0);
+            radif.DaryaftPardakhtChek.Chek = daryafti;
+            radif.DaryaftPardakhtChek.AzSandoogh = true;
+            pardakht.Confirm();
+            Assert.Equal(550, pardakht.Majmoo);
+            khodi = Load(khodi);
+            Assert.Equal((VazeyatChek.TahvilShodeh, taminKonandeh.ID), (khodi.AkharinVazeyatChek.Value, khodi.MahalChek.ID));
+            daryafti = Load(daryafti);
+            Assert.Equal((VazeyatChek.KharjShodeh, taminKonandeh.ID), (daryafti.AkharinVazeyatChek.Value, daryafti.MahalChek.ID));
+            Assert.False(daryafti.VirayeshAvailable());
+        }
+
+        [Fact]
+        public void TransfersAndTopUpsRaiseTheirMirroredReceipt()
+        {
+            var sandooghdar = Shop.LogIn();
+            var mabda = Hesab();
+            var maghsad = Hesab();
+            var enteghal = Sanad<Pardakht>(sandooghdar, maghsad, NoeSanad.SandooghBeBank);
+            Radif(enteghal, NoeVajh.ElamiehVarizYaBardasht, 500, maghsad);
+            enteghal.Confirm();
+            var sharj = Sanad<Pardakht>(ForooshgahContext.SandooghMarkazi.First(), sandooghdar, NoeSanad.SharjSandoogh);
+            Radif(sharj, NoeVajh.Naghdi, 80);
+            sharj.Confirm();
+            MercuryContext.ResetSession();
+            var mirror = ForooshgahContext.Daryaft.First(d => d.DaryaftPardakhtMortabetID == enteghal.ID);
+            Assert.Equal((NoeSanad.SanadEnteghali, maghsad.ID, sandooghdar.ID, 500m), (mirror.NoeSanad, mirror.TarafAval.ID, mirror.TarafMoghabel.ID, mirror.Majmoo));
+            Assert.IsType<Naghdi>(mirror.Radifha.Single());
+            var sharjAz = ForooshgahContext.Daryaft.First(d => d.DaryaftPardakhtMortabetID == sharj.ID);
+            Assert.Equal((NoeSanad.SharjAzSandoogh, sandooghdar.ID, 3, 80m), (sharjAz.NoeSanad, sharjAz.TarafAval.ID, sharjAz.TarafMoghabel.ID, sharjAz.Majmoo));
+            var yeksan = Sanad<Pardakht>(mabda, mabda, NoeSanad.HesabBeHesab);
+            Radif(yeksan, NoeVajh.ElamiehVarizYaBardasht, 10, mabda);
+            Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => yeksan.Confirm());
+        }
+
+        [Fact]
+        public void DeletingATopUpDeletesItsMirror()
+        {
+            var sandooghdar = Shop.LogIn();
+            var sharj = Sanad<Pardakht>(ForooshgahContext.SandooghMarkazi.First(), sandooghdar, NoeSanad.SharjSandoogh);
+            Radif(sharj, NoeVajh.Naghdi, 60);
+            sharj.Confirm();
+            MercuryContext.ResetSession();
+            var saved = ForooshgahContext.Pardakht.First(p => p.ID == sharj.ID);
+            Assert.True(saved.DeleteAvailable());
+            saved.Delete();
+            MercuryContext.ResetSession();
+            Assert.False(ForooshgahContext.SanadDaryaftPardakht.Any(d => d.ID == sharj.ID || d.DaryaftPardakhtMortabetID == sharj.ID));
+        }
+
+        [Fact]
+        public void SettlementReceiptPaysTheChosenInvoices()
+        {
+            var sandooghdar = Shop.LogIn();
+            var moshtari = Shakhs();
+            var aval = Factor(moshtari, 3000);
+            var dovom = Factor(moshtari, 2000);
+            var tasvieh = FactorForoosh.TasviehGoroohi(new[] { aval, dovom });
+            Assert.Equal((true, 5000m, moshtari.ID), (tasvieh.ShouldCreateDaryaft, tasvieh.MablaghDastoorDaryaftPardakht, tasvieh.TarafMoghabel.ID));
+            Assert.True(tasvieh.DaryaftAvailable());
+            var daryaft = tasvieh.Daryaft();
+            daryaft.TarafAval = sandooghdar;
+            Radif(daryaft, NoeVajh.Naghdi, 5000);
+            daryaft.Confirm();
+            MercuryContext.ResetSession();
+            foreach (var id in new[] { aval.ID, dovom.ID })
+            {
+                var factor = ForooshgahContext.FactorForoosh.First(f => f.ID == id);
+                Assert.Equal((0m, VazeyatTasvieh.TasviehShodeh), (factor.Mandeh, factor.VazeyatTasvieh));
+            }
+            Assert.Throws<Forooshgah.ValidationException>(() => FactorForoosh.TasviehGoroohi(new[] { ForooshgahContext.FactorForoosh.First(f => f.ID == aval.ID) }));
+        }
+
+        [Fact]
+        public void PartialReceiptAgainstAnInvoiceLeavesItsBalance()
+        {
+            var sandooghdar = Shop.LogIn();
+            var moshtari = Shakhs();
+            var factor = Factor(moshtari, 1000);
+            var tasvieh = new SanadTasvieh();
+            tasvieh.AfterCreation();
+            var radif = new RadifSanadTasvieh();
+            tasvieh.Radifha.Add(radif);
+            radif.Factor = factor;
+            radif.MablaghTasviehAinFactor = 1000;
+            var daryaft = tasvieh.Daryaft();
+            daryaft.TarafAval = sandooghdar;
+            Radif(daryaft, NoeVajh.Naghdi, 400);
+            daryaft.Confirm();
+            MercuryContext.ResetSession();
+            var saved = ForooshgahContext.FactorForoosh.First(f => f.ID == factor.ID);
+            Assert.Equal((600m, 400m, VazeyatTasvieh.TasviehNashodeh), (saved.Mandeh, saved.MablaghTasvieh, saved.VazeyatTasvieh));
+        }
+
+        [Fact]
+        public void DepositedChequeIsCollectedWithVouchers()
+        {
+            var sandooghdar = Shop.LogIn();
+            var moshtari = Shakhs();
+            var hesab = Hesab();
+            var chek = ReceivedChek(sandooghdar, moshtari, hesab, 700);
+            var last = LastSanadMali();
+            SanadMaliAutomatic(true);
+            try
+            {
+                var vagozari = new VagozariTransaction { HesabBanki = hesab, TarikhVagozari = MercuryContext.CurrentDate };
+                vagozari.AfterCreation();
+                vagozari.Chek = chek;
+                chek = Raise(chek, "Vagozari", vagozari);
+                Assert.Equal((VazeyatChek.VagozarShodeh, hesab.ID), (chek.AkharinVazeyatChek.Value, chek.MahalChek.ID));
+                var vosool = new VosoolTransaction { HesabBanki = hesab, TarikhVosool = MercuryContext.CurrentDate };
+                vosool.AfterCreation();
+                vosool.Chek = chek;
+                chek = Raise(chek, "Vosool", vosool);
+            }
+            finally { SanadMaliAutomatic(false); }
+            Assert.Equal((VazeyatChek.VosoolShodeh, hesab.ID), (chek.AkharinVazeyatChek.Value, chek.MahalChek.ID));
+            int h = hesab.ID, m = moshtari.ID;
+            Assert.Equal(new[] { $"C 4 {m} 700", $"C 5 {h} 700", $"D 1 {h} 700", $"D 5 {h} 700" }, Vouchers(last));
+        }
+
+        [Fact]
+        public void BouncedAndReturnedChequesComeBackToTheTill()
+        {
+            var sandooghdar = Shop.LogIn();
+            var moshtari = Shakhs();
+            var hesab = Hesab();
+            foreach (var (eventName, vazeyat) in new[] { ("Bargasht", VazeyatChek.BargashtShodeh), ("Odat", VazeyatChek.OdatShodeh) })
+            {
+                var chek = ReceivedChek(sandooghdar, moshtari, hesab, 90);
+                Assert.NotEmpty(chek.GetNonRaisableEventReason(eventName).Items);
+                var vagozari = new VagozariTransaction { HesabBanki = hesab, TarikhVagozari = MercuryContext.CurrentDate };
+                vagozari.AfterCreation();
+                vagozari.Chek = chek;
+                chek = Raise(chek, "Vagozari", vagozari);
+                EntityObject transaction = eventName == "Bargasht"
+                    ? new BargashtTransaction { Chek = chek, TarikhBargasht = MercuryContext.CurrentDate }
+                    : new OdatTransaction { Chek = chek, TarikhOdat = MercuryContext.CurrentDate };
+                chek = Raise(chek, eventName, transaction);
+                Assert.Equal((vazeyat, sandooghdar.ID), (chek.AkharinVazeyatChek.Value, chek.MahalChek.ID));
+                Assert.True(chek.GhabelEsterdad);
+            }
+        }
+
+        [Fact]
+        public void ChequeCashedAtTheTillTopsUpTheCashierWithVoucher()
+        {
+            var sandooghdar = Shop.LogIn();
+            var moshtari = Shakhs();
+            var chek = ReceivedChek(sandooghdar, moshtari, Hesab(), 250);
+            var last = LastSanadMali();
+            SanadMaliAutomatic(true);
+            try
+            {
+                chek = Raise(chek, "VosoolMostaghim", new VosoolMostaghimTransaction { Chek = chek, TarikhVosoolMostaghim = MercuryContext.CurrentDate });
+            }
+            finally { SanadMaliAutomatic(false); }
+            Assert.Equal(VazeyatChek.NaghdShodeh, chek.AkharinVazeyatChek);
+            var sharj = ForooshgahContext.Pardakht.Where(p => p.NoeSanad == NoeSanad.SharjSandoogh && p.TarafMoghabelID == sandooghdar.ID).ToList().Single();
+            Assert.Equal((3, 250m), (sharj.TarafAval.ID, sharj.Majmoo));
+            Assert.Equal(new[] { $"C 4 {moshtari.ID} 250", $"D 2 {sandooghdar.ID} 250" }, Vouchers(last));
+        }
+
+        [Fact]
+        public void ChequesAreReturnedToTheirIssuerOrTakenBack()
+        {
+            var sandooghdar = Shop.LogIn();
+            var moshtari = Shakhs();
+            var hesab = Hesab();
+            var daryafti = ReceivedChek(sandooghdar, moshtari, hesab, 120);
+            daryafti = Raise(daryafti, "Esterdad");
+            Assert.Equal((VazeyatChek.MostaradShodeh, moshtari.ID), (daryafti.AkharinVazeyatChek.Value, daryafti.MahalChek.ID));
+            Assert.Single(ForooshgahContext.Pardakht.Where(p => p.TarafMoghabelID == moshtari.ID).ToList());
+
+            var taminKonandeh = Shakhs();
+            var pardakht = Sanad<Pardakht>(sandooghdar, taminKonandeh);
+            var sadereh = ChekRadif(pardakht, 80, hesab, false);
+            pardakht.Confirm();
+            sadereh = Load(sadereh);
+            Assert.Throws<KeyNotFoundException>(() => ((IEntityWithEvents)sadereh).GetEventsConditions()["Nothing"]);
+            sadereh = Raise(sadereh, "Esterdad");
+            Assert.Equal((VazeyatChek.MostaradShodeh, sandooghdar.ID), (sadereh.AkharinVazeyatChek.Value, sadereh.MahalChek.ID));
+            Assert.Single(ForooshgahContext.Daryaft.Where(d => d.TarafMoghabelID == taminKonandeh.ID).ToList());
+        }
+
+        [Fact]
+        public void SpendAndHandOverEventsMoveTheChequeOnly()
+        {
+            var sandooghdar = Shop.LogIn();
+            var chek = ReceivedChek(sandooghdar, Shakhs(), Hesab(), 40);
+            Assert.False((bool)((IEntityWithEvents)chek).GetEventsConditions()["Tahvil"].Compile().DynamicInvoke(chek));
+            chek = Raise(chek, "Kharj");
+            Assert.Equal(VazeyatChek.KharjShodeh, chek.AkharinVazeyatChek);
+            Assert.NotEmpty(chek.GetNonRaisableEventReason("Tahvil").Items);
+        }
+    }
+}
