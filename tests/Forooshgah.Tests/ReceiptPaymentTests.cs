@@ -117,6 +117,15 @@ namespace Forooshgah.Tests
             MercuryContext.CurrentSession.SaveSettings(settings);
         }
 
+        private static Kala Kala(decimal gheymat)
+        {
+            var vahed = Shop.Vahed();
+            var kala = new Kala { Code = Shop.Next(), Onvan = "کالا " + Shop.Next(), Barcode = "K" + Shop.Next(), Vahed = vahed, VahedAnbar = vahed, ZaribTabdilVahed = 1, GheymatForoosh = gheymat };
+            kala.AfterCreation();
+            kala.Save();
+            return kala;
+        }
+
         private static FactorForoosh Factor(TarafHesab moshtari, decimal gheymat)
         {
             var factor = new FactorForoosh();
@@ -125,14 +134,34 @@ namespace Forooshgah.Tests
             factor.Moshtari = moshtari;
             var radif = new RadifFactorForoosh();
             factor.Radifha.Add(radif);
-            var vahed = Shop.Vahed();
-            var kala = new Kala { Code = Shop.Next(), Onvan = "کالا " + Shop.Next(), Barcode = "K" + Shop.Next(), Vahed = vahed, VahedAnbar = vahed, ZaribTabdilVahed = 1, GheymatForoosh = gheymat };
-            kala.AfterCreation();
-            kala.Save();
-            radif.Kala = kala;
+            radif.Kala = Kala(gheymat);
             radif.Meghdar = 1;
             factor.Confirm();
             return factor;
+        }
+
+        private static FactorKharid FactorKharid(TarafHesab taminKonandeh, decimal gheymat)
+        {
+            var factor = new FactorKharid();
+            factor.AfterCreation();
+            factor.Anbar = Shop.Anbar();
+            factor.TaminKonandeh = taminKonandeh;
+            var radif = new RadifFactorKharid();
+            factor.Radifha.Add(radif);
+            radif.Kala = Kala(gheymat);
+            radif.Meghdar = 1;
+            radif.BahayeVahed = gheymat;
+            factor.Confirm();
+            return factor;
+        }
+
+        private static NoeDaryaftPardakht Noe(GoroohDaryaftPardakht gorooh)
+        {
+            var dasteh = new DastehDaryaftPardakht { Onvan = "دسته " + Shop.Next(), GoroohDaryaftPardakht = gorooh };
+            dasteh.Save();
+            var noe = new NoeDaryaftPardakht { Onvan = "نوع " + Shop.Next(), DastehDaryaftPardakht = dasteh };
+            noe.Save();
+            return noe;
         }
 
         [Fact]
@@ -399,6 +428,103 @@ namespace Forooshgah.Tests
             chek = Raise(chek, "Kharj");
             Assert.Equal(VazeyatChek.KharjShodeh, chek.AkharinVazeyatChek);
             Assert.NotEmpty(chek.GetNonRaisableEventReason("Tahvil").Items);
+        }
+
+        [Fact]
+        public void OverpaidInvoiceReceiptRefundsTheSurplusInCash()
+        {
+            var sandooghdar = Shop.LogIn();
+            var moshtari = Shakhs();
+            var factor = Factor(moshtari, 3000);
+            var daryaft = factor.DaryaftGheyrNaghdi();
+            Assert.Equal(3000, daryaft.Mablagh);
+            daryaft.EzafehVariziPardakhtShavad = true;
+            Radif(daryaft, NoeVajh.Naghdi, 3500);
+            daryaft.Confirm();
+            MercuryContext.ResetSession();
+            Assert.Equal((0m, VazeyatTasvieh.TasviehShodeh), ForooshgahContext.FactorForoosh.Where(f => f.ID == factor.ID).Select(f => new { f.Mandeh, f.VazeyatTasvieh }).ToList().Select(f => (f.Mandeh, f.VazeyatTasvieh.Value)).Single());
+            var bazgasht = ForooshgahContext.Pardakht.Where(p => p.TarafMoghabelID == moshtari.ID).ToList().Single();
+            Assert.Equal((500m, sandooghdar.ID), (bazgasht.Majmoo, bazgasht.TarafAval.ID));
+        }
+
+        [Fact]
+        public void CustomerReceiptSettlesOpenInvoicesByItself()
+        {
+            var sandooghdar = Shop.LogIn();
+            var moshtari = Shakhs();
+            var factor = Factor(moshtari, 3000);
+            var daryaft = Sanad<Daryaft>(sandooghdar, moshtari, NoeSanad.DaryaftAzMoshtari);
+            Radif(daryaft, NoeVajh.Naghdi, 2000);
+            daryaft.Confirm();
+            MercuryContext.ResetSession();
+            var saved = ForooshgahContext.FactorForoosh.First(f => f.ID == factor.ID);
+            Assert.Equal((1000m, 2000m), (saved.Mandeh, saved.MablaghTasvieh));
+            Assert.Equal(0, ForooshgahContext.Daryaft.First(d => d.ID == daryaft.ID).Mandeh);
+        }
+
+        [Fact]
+        public void GroupPaymentOfPurchaseInvoicesStopsWhereTheMoneyEnds()
+        {
+            var sandooghdar = Shop.LogIn();
+            var taminKonandeh = Shakhs();
+            var aval = FactorKharid(taminKonandeh, 3000);
+            var dovom = FactorKharid(taminKonandeh, 2000);
+            var tasvieh = Forooshgah.FactorKharid.TasviehGoroohi(new[] { aval, dovom });
+            Assert.Equal((false, 5000m), (tasvieh.ShouldCreateDaryaft, tasvieh.MablaghDastoorDaryaftPardakht));
+            var pardakht = tasvieh.Pardakht();
+            pardakht.TarafAval = sandooghdar;
+            Radif(pardakht, NoeVajh.Naghdi, 4000);
+            pardakht.Confirm();
+            MercuryContext.ResetSession();
+            Assert.Equal(new[] { 0m, 1000m }, new[] { aval.ID, dovom.ID }.Select(id => ForooshgahContext.FactorKharid.First(f => f.ID == id).Mandeh));
+        }
+
+        [Fact]
+        public void IncomeReceiptsAndExpensePaymentsRaiseTheirMirror()
+        {
+            var sandooghdar = Shop.LogIn();
+            var sayer = Shakhs();
+            var daramad = Sanad<Daryaft>(sandooghdar, sayer, NoeSanad.DaryaftAzSayer);
+            daramad.NoeDaryaftPardakht = Noe(GoroohDaryaftPardakht.Daramad);
+            Radif(daramad, NoeVajh.Naghdi, 700);
+            daramad.Confirm();
+            var hazineh = Sanad<Pardakht>(sandooghdar, sayer, NoeSanad.PardakhtBeSayer);
+            hazineh.NoeDaryaftPardakht = Noe(GoroohDaryaftPardakht.Hazineh);
+            Radif(hazineh, NoeVajh.Naghdi, 300);
+            hazineh.Confirm();
+            MercuryContext.ResetSession();
+            var sanadDaramad = ForooshgahContext.Pardakht.First(p => p.DaryaftPardakhtMortabetID == daramad.ID);
+            Assert.Equal((NoeSanad.SanadDaramad, sayer.ID, sandooghdar.ID, 700m), (sanadDaramad.NoeSanad, sanadDaramad.TarafAval.ID, sanadDaramad.TarafMoghabel.ID, sanadDaramad.Majmoo));
+            var sanadHazineh = ForooshgahContext.Daryaft.First(d => d.DaryaftPardakhtMortabetID == hazineh.ID);
+            Assert.Equal((NoeSanad.SanadHazineh, sayer.ID, sandooghdar.ID, 300m), (sanadHazineh.NoeSanad, sanadHazineh.TarafAval.ID, sanadHazineh.TarafMoghabel.ID, sanadHazineh.Majmoo));
+        }
+
+        [Fact]
+        public void TransfersPostTheirVouchersAndCashOwnCheque()
+        {
+            var sandooghdar = Shop.LogIn();
+            var mabda = Hesab();
+            var maghsad = Hesab();
+            var last = LastSanadMali();
+            Chek chek;
+            SanadMaliAutomatic(true);
+            try
+            {
+                var enteghal = Sanad<Pardakht>(mabda, maghsad, NoeSanad.HesabBeHesab);
+                Radif(enteghal, NoeVajh.ElamiehVarizYaBardasht, 500, mabda);
+                enteghal.Confirm();
+                var sharj = Sanad<Pardakht>(ForooshgahContext.SandooghMarkazi.First(), sandooghdar, NoeSanad.SharjSandoogh);
+                Radif(sharj, NoeVajh.Naghdi, 80);
+                sharj.Confirm();
+                var bardasht = Sanad<Pardakht>(mabda, sandooghdar, NoeSanad.BankBeSandoogh);
+                chek = ChekRadif(bardasht, 60, mabda, false);
+                bardasht.Confirm();
+            }
+            finally { SanadMaliAutomatic(false); }
+            int s = sandooghdar.ID, a = mabda.ID, b = maghsad.ID;
+            Assert.Equal(new[] { $"C 1 {a} 500", $"C 1 {a} 60", "C 2 3 80", $"D 1 {b} 500", $"D 2 {s} 60", $"D 2 {s} 80" }.OrderBy(x => x, StringComparer.Ordinal), Vouchers(last));
+            chek = Load(chek);
+            Assert.Equal((VazeyatChek.VosoolShodeh, a), (chek.AkharinVazeyatChek.Value, chek.MahalChek.ID));
         }
     }
 }
