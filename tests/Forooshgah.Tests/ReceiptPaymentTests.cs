@@ -404,7 +404,8 @@ namespace Forooshgah.Tests
             var moshtari = Shakhs();
             var hesab = Hesab();
             var daryafti = ReceivedChek(sandooghdar, moshtari, hesab, 120);
-            daryafti = Raise(daryafti, "Esterdad");
+            var last = LastSanadMali();
+            daryafti = Raise(daryafti, "Esterdad", new EsterdadTransaction { Chek = daryafti, TarafMoghabel = moshtari, TarikhEsterdad = MercuryContext.CurrentDate });
             Assert.Equal((VazeyatChek.MostaradShodeh, moshtari.ID), (daryafti.AkharinVazeyatChek.Value, daryafti.MahalChek.ID));
             Assert.Single(ForooshgahContext.Pardakht.Where(p => p.TarafMoghabelID == moshtari.ID).ToList());
 
@@ -414,9 +415,10 @@ namespace Forooshgah.Tests
             pardakht.Confirm();
             sadereh = Load(sadereh);
             Assert.Throws<KeyNotFoundException>(() => ((IEntityWithEvents)sadereh).GetEventsConditions()["Nothing"]);
-            sadereh = Raise(sadereh, "Esterdad");
+            sadereh = Raise(sadereh, "Esterdad", new EsterdadTransaction { Chek = sadereh, TarafMoghabel = taminKonandeh, TarikhEsterdad = MercuryContext.CurrentDate });
             Assert.Equal((VazeyatChek.MostaradShodeh, sandooghdar.ID), (sadereh.AkharinVazeyatChek.Value, sadereh.MahalChek.ID));
             Assert.Single(ForooshgahContext.Daryaft.Where(d => d.TarafMoghabelID == taminKonandeh.ID).ToList());
+            Assert.Equal(new[] { "C 10  80", "C 4  120", $"D 1 {hesab.ID} 80", "D 7  120" }, Vouchers(last));
         }
 
         [Fact]
@@ -525,6 +527,41 @@ namespace Forooshgah.Tests
             Assert.Equal(new[] { $"C 1 {a} 500", $"C 1 {a} 60", "C 2 3 80", $"D 1 {b} 500", $"D 2 {s} 60", $"D 2 {s} 80" }.OrderBy(x => x, StringComparer.Ordinal), Vouchers(last));
             chek = Load(chek);
             Assert.Equal((VazeyatChek.VosoolShodeh, a), (chek.AkharinVazeyatChek.Value, chek.MahalChek.ID));
+        }
+
+        [Fact]
+        public void ReturnsAndOrdersAreSettledInGroupInTheirDirection()
+        {
+            var sandooghdar = Shop.LogIn();
+            var moshtari = Shakhs();
+            var bargasht = Factor(moshtari, 3000).BargashtAzForoosh();
+            bargasht.Radifha.Single().Meghdar = 1;
+            bargasht.Confirm();
+            var odat = FactorKharid(Shakhs(), 2000).Odat();
+            odat.Radifha.Single().Meghdar = 1;
+            odat.Confirm();
+            var sefaresh = new Sefaresh();
+            sefaresh.AfterCreation();
+            sefaresh.Anbar = Shop.Anbar();
+            sefaresh.Moshtari = moshtari;
+            var radif = new RadifSefaresh();
+            sefaresh.Radifha.Add(radif);
+            radif.Kala = Kala(4000);
+            radif.Meghdar = 1;
+            sefaresh.Confirm();
+            foreach (var (tasvieh, daryaft, mablagh) in new[] { (BargashtAzForoosh.TasviehGoroohi(new[] { bargasht }), false, 3000m), (OdatKharid.TasviehGoroohi(new[] { odat }), true, 2000m), (Sefaresh.TasviehGoroohi(new[] { sefaresh }), true, 4000m) })
+            {
+                Assert.Equal((daryaft, mablagh), (tasvieh.ShouldCreateDaryaft, tasvieh.MablaghDastoorDaryaftPardakht));
+                SanadDaryaftPardakht sanad = daryaft ? tasvieh.Daryaft() : tasvieh.Pardakht();
+                sanad.TarafAval = sandooghdar;
+                Radif(sanad, NoeVajh.Naghdi, mablagh);
+                sanad.Confirm();
+                var factorId = tasvieh.Radifha.Single().Factor.ID;
+                MercuryContext.ResetSession();
+                var factor = ForooshgahContext.SanadKala.First(f => f.ID == factorId);
+                Assert.Equal((0m, mablagh, VazeyatTasvieh.TasviehShodeh), (factor.Mandeh, factor.MablaghTasvieh, factor.VazeyatTasvieh.Value));
+            }
+            Assert.Equal(VazeyatSefaresh.PishDaryaftShodeh, ForooshgahContext.Sefaresh.First(f => f.ID == sefaresh.ID).AkharinVazeyatSefaresh);
         }
     }
 }
