@@ -1178,8 +1178,8 @@ namespace Forooshgah
 		{
 			base.ValidateSemantics();
 
-			// Every document except the cashier account document must have at least one row.
-			if (!(this is SanadHesabSandooghdar))
+			// Every document except the cashier account document and the tax report (its rows are Asnad) must have at least one row.
+			if (!(this is SanadHesabSandooghdar) && !(this is SanadMaliat))
 				SetPropertyError("Radifha", () => this.Radifha.Count == 0, "سند باید حداقل یک ردیف داشته باشد");
 		}
 

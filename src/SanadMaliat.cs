@@ -128,7 +128,7 @@ namespace Forooshgah {
 
 			// The template is copied over savingPath and replaces any file already there, so every
 			// export starts from an empty template.
-			File.Copy(basicPath + "\\TTMS.mdb", savingPath, true);
+			File.Copy(Path.Combine(basicPath, "TTMS.mdb"), savingPath, true);
 			// Rows are written straight to the copy with no transaction. If an insert or
 			// conversion fails partway, the file keeps the rows written so far.
 			var oleDbConnection = new OleDbConnection("Provider=Microsoft.Jet.OleDb.4.0;" + "Data Source=" + savingPath);
@@ -274,10 +274,10 @@ namespace Forooshgah {
 		}
 		/// <summary>
 		/// Returns true only when the given document is the last one in
-		/// ForooshgahContext.SanadMaliat; null gives false. Last() throws when no document exists.
+		/// ForooshgahContext.SanadMaliat (highest ID); null gives false. First() throws when no document exists.
 		/// </summary>
 		public static bool DeleteAvailable(SanadMaliat sanadMaliat) {
-			var LastSanadMaliat = ForooshgahContext.SanadMaliat.Last();
+			var LastSanadMaliat = ForooshgahContext.SanadMaliat.OrderByDescending(sanad => sanad.ID).First();
 			if (sanadMaliat != null)
 				if (LastSanadMaliat.ID == sanadMaliat.ID)
 					return true;

@@ -74,3 +74,69 @@ SELECT setval(pg_get_serial_sequence('dbo.noeforoosh', 'id'), (SELECT max(ID) FR
 SELECT setval(pg_get_serial_sequence('dbo.noesanadanbar', 'id'), (SELECT max(ID) FROM dbo.NoeSanadAnbar));
 SELECT setval(pg_get_serial_sequence('dbo.hesabmoein', 'id'), (SELECT max(ID) FROM dbo.HesabMoein));
 SELECT setval(pg_get_serial_sequence('dbo.dorehmali', 'id'), (SELECT max(ID) FROM dbo.DorehMali));
+
+-- ==== Tax (TTMS export) ====
+-- The Jalali date yyyy/MM/dd of a timestamp, for documents whose TarikhShamsi was not set (it is set only by automatic numbering).
+CREATE OR REPLACE FUNCTION dbo.MaliatTarikhShamsi(t timestamp) RETURNS varchar LANGUAGE plpgsql IMMUTABLE AS $$
+DECLARE
+  gy int := extract(year FROM t); gm int := extract(month FROM t); gd int := extract(day FROM t);
+  gy2 int := CASE WHEN extract(month FROM t) > 2 THEN extract(year FROM t) + 1 ELSE extract(year FROM t) END;
+  days int; jy int; jm int; jd int;
+BEGIN
+  IF t IS NULL THEN RETURN NULL; END IF;
+  days := 355666 + 365 * gy + (gy2 + 3) / 4 - (gy2 + 99) / 100 + (gy2 + 399) / 400 + gd
+          + (ARRAY[0, 31, 59, 90, 120, 151, 181, 212, 243, 273, 304, 334])[gm];
+  jy := -1595 + 33 * (days / 12053); days := days % 12053;
+  jy := jy + 4 * (days / 1461); days := days % 1461;
+  IF days > 365 THEN jy := jy + (days - 1) / 365; days := (days - 1) % 365; END IF;
+  IF days < 186 THEN jm := 1 + days / 31; jd := 1 + days % 31;
+  ELSE jm := 7 + (days - 186) / 30; jd := 1 + (days - 186) % 30; END IF;
+  RETURN lpad(jy::text, 4, '0') || '/' || lpad(jm::text, 2, '0') || '/' || lpad(jd::text, 2, '0');
+END $$;
+
+-- One row per goods line of the invoices in a tax report (RadifSanadMaliat.FactorID), with the party's tax fields.
+-- MablaghGozaresh is the line before its discount (BahayeKol + Takhfif); MablaghTakhfif the discount; Bargashti 1 for returns.
+-- NoeKharidar / NoeForooshandeh: 1 natural person, 2 company (as NoeSherkat); NoeKharid / NoeMaliatKharidar: the party's NoeMaliat.
+DROP VIEW IF EXISTS dbo.MaliatRadifView CASCADE;
+CREATE VIEW dbo.MaliatRadifView AS
+SELECT r.ID, rm.SanadMaliatID, s.Type AS NoeFactor,
+  row_number() OVER (PARTITION BY rm.SanadMaliatID, s.Type IN ('FactorForoosh', 'BargashtAzForoosh') ORDER BY s.Tarikh, s.ID, r.ID) AS Radif,
+  k.Onvan,
+  CASE WHEN s.Type IN ('BargashtAzForoosh', 'OdatKharid') THEN 1 ELSE 0 END AS Bargashti,
+  round(coalesce(r.BahayeKol, 0) + coalesce(r.Takhfif, 0)) AS MablaghGozaresh,
+  round(coalesce(r.Maliat, 0)) AS JamMaliat,
+  round(coalesce(r.Avarez, 0)) AS JamAvarez,
+  round(coalesce(r.Takhfif, 0)) AS MablaghTakhfif,
+  CASE WHEN t.Type = 'ShakhsHoghooghi' THEN 2 ELSE 1 END AS NoeTarafHesab,
+  t.NoeMaliat,
+  t.CodePosti,
+  coalesce(t.PishShomareh, sh.PishShomareh) AS PishCodeShahrestan,
+  t.Telephone, t.Adress, t.Nam,
+  CASE WHEN t.Type = 'ShakhsHoghooghi' THEN t.Nam ELSE t.NamKhanevadegi END AS NamSherkatNamKhanevadegi,
+  t.ShomarehEghtesadi,
+  coalesce(t.CodeMeli, t.ShenasehMelli) AS CodeMeli,
+  os.CodeVezaratDaraei AS CodeOstan,
+  sh.CodeVezaratDaraei AS CodeShahr,
+  s.ShomarehSanad,
+  coalesce(s.TarikhShamsi, dbo.MaliatTarikhShamsi(s.Tarikh)) AS TarikhShamsi
+FROM dbo.RadifSanadMaliat rm
+JOIN dbo.Sanad s ON s.ID = rm.FactorID
+JOIN dbo.RadifSanad r ON r.SanadID = s.ID AND r.KalaID IS NOT NULL
+JOIN dbo.Kala k ON k.ID = r.KalaID
+LEFT JOIN dbo.TarafHesab t ON t.ID = coalesce(s.MoshtariID, s.TaminKonandehID)
+LEFT JOIN dbo.MahalJoghrafiaei sh ON sh.ID = t.ShahrID
+LEFT JOIN dbo.MahalJoghrafiaei os ON os.ID = sh.OstanID;
+
+DROP VIEW IF EXISTS dbo.MaliatForooshView CASCADE;
+CREATE VIEW dbo.MaliatForooshView AS
+SELECT ID, SanadMaliatID, Radif, Onvan, Bargashti, MablaghGozaresh, JamMaliat, JamAvarez, MablaghTakhfif,
+  NoeTarafHesab AS NoeKharidar, CodePosti, PishCodeShahrestan, Telephone, Adress, Nam, NamSherkatNamKhanevadegi,
+  ShomarehEghtesadi, CodeMeli, NoeMaliat AS NoeKharid, CodeOstan, CodeShahr, ShomarehSanad, TarikhShamsi
+FROM dbo.MaliatRadifView WHERE NoeFactor IN ('FactorForoosh', 'BargashtAzForoosh');
+
+DROP VIEW IF EXISTS dbo.MaliatKharidView CASCADE;
+CREATE VIEW dbo.MaliatKharidView AS
+SELECT ID, SanadMaliatID, Radif, Onvan, Bargashti, MablaghGozaresh, JamMaliat, JamAvarez, MablaghTakhfif,
+  NoeTarafHesab AS NoeForooshandeh, CodePosti, PishCodeShahrestan, Telephone, Adress, Nam, NamSherkatNamKhanevadegi,
+  ShomarehEghtesadi, CodeMeli, NoeMaliat AS NoeMaliatKharidar, CodeOstan, CodeShahr, ShomarehSanad, TarikhShamsi
+FROM dbo.MaliatRadifView WHERE NoeFactor IN ('FactorKharid', 'OdatKharid');
