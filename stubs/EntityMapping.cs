@@ -131,6 +131,7 @@ namespace Mercury.Framework
             {
                 c.Table(view ? info.View : type.GetCustomAttribute<TableAttribute>()?.Name ?? info.Name);
                 c.Lazy(false);
+                c.DynamicUpdate(true);
                 c.Id(id.Name, m =>
                 {
                     m.Column(Column(id));
