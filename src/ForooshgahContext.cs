@@ -149,8 +149,15 @@ namespace Forooshgah
         public static List<KholasehMoroorGardeshMaliTarafHesab> KholasehMoroorGardeshMaliTarafHesab(DateTime azTarikh, DateTime taTarikh, int shobeh)
             => throw new NotSupportedException("Comes with the issue: Cashier close-out, fiscal periods, opening balances and installment booklets work end to end");
 
+        /// <summary>
+        /// The turnover summary of one party (dbo.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh); null when there is
+        /// no such party. The row is keyed by the party's ID, so it is read as a fresh object outside the session cache.
+        /// </summary>
         public static KholasehMoroorGardeshMaliTarafHesab KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(DateTime azTarikh, DateTime taTarikh, int tarafHesabId, int shobeh)
-            => throw new NotSupportedException("Comes with the issue: Master data, users and roles, settings and labels work end to end");
+            => Session.CreateSQLQuery("select * from dbo.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(:az, :ta, :id, :shobeh)")
+                .SetResultTransformer(NHibernate.Transform.Transformers.AliasToBean<KholasehMoroorGardeshMaliTarafHesab>())
+                .SetParameter("az", azTarikh).SetParameter("ta", taTarikh).SetParameter("id", tarafHesabId).SetParameter("shobeh", shobeh)
+                .List<KholasehMoroorGardeshMaliTarafHesab>().FirstOrDefault();
 
         public static List<KholasehMoroorGardeshMaliHesabBanki> KholasehMoroorGardeshMaliHesabBanki(DateTime azTarikh, DateTime taTarikh, int shobeh, int? hesabBanki)
             => throw new NotSupportedException("Comes with the issue: Cashier close-out, fiscal periods, opening balances and installment booklets work end to end");

@@ -74,3 +74,48 @@ SELECT setval(pg_get_serial_sequence('dbo.noeforoosh', 'id'), (SELECT max(ID) FR
 SELECT setval(pg_get_serial_sequence('dbo.noesanadanbar', 'id'), (SELECT max(ID) FROM dbo.NoeSanadAnbar));
 SELECT setval(pg_get_serial_sequence('dbo.hesabmoein', 'id'), (SELECT max(ID) FROM dbo.HesabMoein));
 SELECT setval(pg_get_serial_sequence('dbo.dorehmali', 'id'), (SELECT max(ID) FROM dbo.DorehMali));
+
+-- ==== Master data: a party's turnover summary (TarafHesab.Mandeh) ====
+-- One row for party p_tarafhesab in branch p_shobeh: opening debit/credit before p_az, debit/credit in [p_az, p_ta],
+-- closing balance (+ = the party owes). Debit: sales invoices and purchase returns (SarJam), payments to the party
+-- (Majmoo). Credit: sales returns and purchase invoices (SarJam), receipts from the party (Majmoo). Only confirmed
+-- documents that are not cancelled count. The opening balance is AvvalDorehTarafHesab.Mablagh (signed, + = debit) of
+-- the fiscal period that holds p_az, plus the movements from that period's start up to p_az. MandehTajamoeiKolDoreh is
+-- the balance at the end of that fiscal period.
+CREATE OR REPLACE FUNCTION dbo.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(p_az timestamp, p_ta timestamp, p_tarafhesab int, p_shobeh int)
+RETURNS TABLE (ID int, TarafHesabID int, OnvanTarafHesab varchar, BedehkariTeyDoreh numeric, BestankariTeyDoreh numeric,
+  BedehkariAvalDoreh numeric, BestankariAvalDoreh numeric, MandehTajamoeiPayanDoreh numeric, MandehTajamoeiKolDoreh numeric)
+LANGUAGE sql STABLE AS $$
+  WITH doreh AS (
+    SELECT d.ID, d.TarikhShoro, d.TarikhPayan FROM dbo.DorehMali d
+    WHERE d.TarikhShoro <= p_az ORDER BY d.TarikhShoro DESC LIMIT 1),
+  gardesh AS (
+    SELECT s.Tarikh,
+      CASE WHEN s.Type IN ('FactorForoosh', 'OdatKharid') THEN s.SarJam WHEN s.Type = 'Pardakht' THEN s.Majmoo ELSE 0 END AS Bedehkar,
+      CASE WHEN s.Type IN ('BargashtAzForoosh', 'FactorKharid') THEN s.SarJam WHEN s.Type = 'Daryaft' THEN s.Majmoo ELSE 0 END AS Bestankar
+    FROM dbo.Sanad s
+    WHERE s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) NOT IN (13, 14) AND s.ShobehID = p_shobeh
+      AND s.Tarikh <= coalesce((SELECT TarikhPayan FROM doreh), p_ta)
+      AND s.Tarikh >= coalesce((SELECT TarikhShoro FROM doreh), '-infinity')
+      AND ((s.Type IN ('FactorForoosh', 'BargashtAzForoosh') AND s.MoshtariID = p_tarafhesab)
+        OR (s.Type IN ('FactorKharid', 'OdatKharid') AND s.TaminKonandehID = p_tarafhesab)
+        OR (s.Type IN ('Daryaft', 'Pardakht') AND s.TarafMoghabelID = p_tarafhesab))),
+  jam AS (
+    SELECT
+      coalesce((SELECT sum(a.Mablagh) FROM dbo.AvvalDorehTarafHesab a
+        WHERE a.TarafHesabID = p_tarafhesab AND a.DorehMaliID = (SELECT ID FROM doreh) AND coalesce(a.ShobehID, p_shobeh) = p_shobeh
+          AND coalesce(a.State, 0) NOT IN (13, 14)), 0) AS AvvalDoreh,
+      coalesce(sum(g.Bedehkar) FILTER (WHERE g.Tarikh < p_az), 0) AS BedehkarGhabl,
+      coalesce(sum(g.Bestankar) FILTER (WHERE g.Tarikh < p_az), 0) AS BestankarGhabl,
+      coalesce(sum(g.Bedehkar) FILTER (WHERE g.Tarikh >= p_az AND g.Tarikh <= p_ta), 0) AS BedehkarTey,
+      coalesce(sum(g.Bestankar) FILTER (WHERE g.Tarikh >= p_az AND g.Tarikh <= p_ta), 0) AS BestankarTey,
+      coalesce(sum(g.Bedehkar - g.Bestankar), 0) AS KolDoreh
+    FROM gardesh g)
+  SELECT t.ID, t.ID, trim(coalesce(t.Nam, '') || ' ' || coalesce(t.NamKhanevadegi, ''))::varchar,
+    j.BedehkarTey, j.BestankarTey,
+    greatest(j.AvvalDoreh, 0) + j.BedehkarGhabl, greatest(-j.AvvalDoreh, 0) + j.BestankarGhabl,
+    j.AvvalDoreh + j.BedehkarGhabl - j.BestankarGhabl + j.BedehkarTey - j.BestankarTey,
+    j.AvvalDoreh + j.KolDoreh
+  FROM dbo.TarafHesab t CROSS JOIN jam j
+  WHERE t.ID = p_tarafhesab
+$$;
