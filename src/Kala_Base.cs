@@ -926,11 +926,11 @@ namespace Forooshgah
 			else
 				SetPropertyError("ShomarehHafezehTarazo", null);
 			
-			// Barcode uniqueness is checked only when ControlBarcodeTekrari is false. Rows whose
-			// stored barcode is an empty string never count as duplicates. When the setting is
+			// Barcode uniqueness is checked only when ControlBarcodeTekrari is false. An empty or
+			// missing barcode, entered or stored, never counts as a duplicate. When the setting is
 			// true, this property error is neither set nor cleared here.
 			if (ForooshgahContext.ValidationSettings.ControlBarcodeTekrari == false)
-				SetPropertyError("Barcode", ForooshgahContext.Kala.Where(kala => kala.Barcode == Barcode && (ID == 0 || kala.ID != ID) && kala.Barcode != "").Count() != 0 ? "بارکد نمی تواند تکراری باشد." : null);
+				SetPropertyError("Barcode", !string.IsNullOrEmpty(Barcode) && ForooshgahContext.Kala.Where(kala => kala.Barcode == Barcode && (ID == 0 || kala.ID != ID) && kala.Barcode != "").Count() != 0 ? "بارکد نمی تواند تکراری باشد." : null);
 
 			// The blank-title check runs only if no "required" error is already present for Onvan.
 			// A title made only of spaces is treated as missing.
