@@ -183,33 +183,112 @@ namespace Forooshgah.Tests
             Assert.NotNull(Error(binam, binam.Save, "Onvan"));
         }
 
+        private static void Sanad(SanadDaryaftPardakht sanad, Karmand sandooghdar, TarafHesab taraf, decimal mablagh, bool confirm = true)
+        {
+            sanad.AfterCreation();
+            sanad.TarafAval = sandooghdar;
+            sanad.TarafMoghabel = taraf;
+            var radif = new RadifSanadDaryaftPardakht();
+            sanad.Radifha.Add(radif);
+            radif.NoeVajh = NoeVajh.Naghdi;
+            radif.Mablagh = mablagh;
+            if (confirm) sanad.Confirm(); else sanad.Save();
+        }
+
         [Fact]
-        public void PartyBalanceSumsConfirmedDocumentsOfThePartyInTheBranch()
+        public void PartyBalanceSumsOpeningAndConfirmedDocumentsOfThePartyInTheBranch()
         {
             var sandooghdar = Shop.LogIn();
             var shakhs = Shakhs();
             Assert.Equal(0, shakhs.Mandeh);
-            Foroosh(shakhs, 1000, 3);
-            Assert.Equal(3000, shakhs.Mandeh);
-            var daryaft = new Daryaft();
-            daryaft.AfterCreation();
-            daryaft.TarafAval = sandooghdar;
-            daryaft.TarafMoghabel = shakhs;
-            var radif = new RadifSanadDaryaftPardakht();
-            daryaft.Radifha.Add(radif);
-            radif.NoeVajh = NoeVajh.Naghdi;
-            radif.Mablagh = 1200;
-            daryaft.Confirm();
-            Assert.Equal(1800, shakhs.Mandeh);
             var doreh = ForooshgahContext.DorehMaliFaal.First();
-            var kholaseh = ForooshgahContext.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(doreh.TarikhShoro.Value, MercuryContext.CurrentDate.Value, shakhs.ID, 1);
-            Assert.Equal((3000m, 1200m, 0m, 0m), (kholaseh.BedehkariTeyDoreh, kholaseh.BestankariTeyDoreh, kholaseh.BedehkariAvalDoreh, kholaseh.BestankariAvalDoreh));
-            Assert.Equal(shakhs.ID, kholaseh.TarafHesabID);
-            Assert.Equal(shakhs.Nam + " " + shakhs.NamKhanevadegi, kholaseh.OnvanTarafHesab);
-            kholaseh = ForooshgahContext.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(MercuryContext.CurrentDate.Value.AddDays(1), MercuryContext.CurrentDate.Value.AddDays(2), shakhs.ID, 1);
-            Assert.Equal((0m, 0m, 3000m, 1200m, 1800m), (kholaseh.BedehkariTeyDoreh, kholaseh.BestankariTeyDoreh, kholaseh.BedehkariAvalDoreh, kholaseh.BestankariAvalDoreh, kholaseh.MandehTajamoeiPayanDoreh));
-            Assert.Equal(0, ForooshgahContext.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(doreh.TarikhShoro.Value, MercuryContext.CurrentDate.Value, shakhs.ID, 2).MandehTajamoeiPayanDoreh);
-            Assert.Null(ForooshgahContext.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(doreh.TarikhShoro.Value, MercuryContext.CurrentDate.Value, -1, 1));
+            shakhs.MandehAvvalDoreh = 500;
+            AvvalDorehTarafHesab.CreatingAvvalDorehTarafHesab(doreh, doreh, shakhs);
+            Assert.Equal(-500, shakhs.Mandeh);
+            Foroosh(shakhs, 1000, 3);
+            Sanad(new Pardakht(), sandooghdar, shakhs, 300, confirm: false);
+            Assert.Equal(2500, shakhs.Mandeh);
+            Sanad(new Pardakht(), sandooghdar, shakhs, 300);
+            Sanad(new Daryaft(), sandooghdar, shakhs, 1900);
+            Assert.Equal(900, shakhs.Mandeh);
+            var emrooz = MercuryContext.CurrentDate.Value;
+            var kholaseh = ForooshgahContext.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(doreh.TarikhShoro.Value, emrooz, shakhs.ID, 1);
+            Assert.Equal((3300m, 1900m, 0m, 500m, 900m), (kholaseh.BedehkariTeyDoreh, kholaseh.BestankariTeyDoreh, kholaseh.BedehkariAvalDoreh, kholaseh.BestankariAvalDoreh, kholaseh.MandehTajamoeiPayanDoreh));
+            Assert.Equal((shakhs.ID, shakhs.Nam + " " + shakhs.NamKhanevadegi), (kholaseh.TarafHesabID, kholaseh.OnvanTarafHesab));
+            kholaseh = ForooshgahContext.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(emrooz.AddDays(1), emrooz.AddDays(2), shakhs.ID, 1);
+            Assert.Equal((0m, 0m, 3300m, 2400m, 900m), (kholaseh.BedehkariTeyDoreh, kholaseh.BestankariTeyDoreh, kholaseh.BedehkariAvalDoreh, kholaseh.BestankariAvalDoreh, kholaseh.MandehTajamoeiPayanDoreh));
+            kholaseh = ForooshgahContext.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(doreh.TarikhShoro.Value, emrooz.AddDays(-1), shakhs.ID, 1);
+            Assert.Equal((-500m, 900m), (kholaseh.MandehTajamoeiPayanDoreh, kholaseh.MandehTajamoeiKolDoreh));
+            Assert.Equal(-500, ForooshgahContext.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(doreh.TarikhShoro.Value, emrooz, shakhs.ID, 2).MandehTajamoeiPayanDoreh);
+            Assert.Null(ForooshgahContext.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(doreh.TarikhShoro.Value, emrooz, -1, 1));
+        }
+
+        [Fact]
+        public void PersonAndCompanyChecksFollowTheValidationSettings()
+        {
+            var shakhs = new ShakhsHaghighi();
+            shakhs.AfterCreation();
+            shakhs.Nam = "رضا";
+            shakhs.CodeMeli = "12345";
+            shakhs.Telephone = "123456789012";
+            shakhs.TelephoneHamrah = "09a";
+            shakhs.CodePosti = "123";
+            shakhs.TarikhTavalod = MercuryContext.CurrentDate.Value.AddDays(1);
+            Assert.Throws<Refused>(shakhs.Save);
+            Assert.Equal(new[] { "Required", "باید 10 رقم باشد", "نمی تواند بیش از 11 رقم باشد", "باید عدد باشد", "باید 10 رقم باشد", "تاریخ تولد نمی تواند از تاریخ جاری بزرگتر باشد" },
+                new[] { "NamKhanevadegi", "CodeMeli", "Telephone", "TelephoneHamrah", "CodePosti", "TarikhTavalod" }.Select(p => shakhs.PropertyErrors[p]));
+
+            var sherkat = new ShakhsHoghooghi();
+            sherkat.AfterCreation();
+            sherkat.Nam = "شرکت " + Shop.Next();
+            sherkat.ShomarehEghtesadi = "512345678901";
+            sherkat.Telephone = "123456789";
+            sherkat.ShomarehSabt = "1234567";
+            Assert.Throws<Refused>(sherkat.Save);
+            Assert.Equal(new[] { "باید با عدد 4 شروع شود", "نمی تواند بیش از 8 رقم باشد", "نمی تواند بیش از 6 رقم باشد" },
+                new[] { "ShomarehEghtesadi", "Telephone", "ShomarehSabt" }.Select(p => sherkat.PropertyErrors[p]));
+            sherkat = new ShakhsHoghooghi { Nam = "شرکت " + Shop.Next(), ShomarehEghtesadi = "4123456789012345", Telephone = "12345678", NoeFaaliyat = NoeFaaliyat.Moshtari };
+            sherkat.Save();
+            Assert.Equal("4123456789012345", Reloaded<ShakhsHoghooghi>(sherkat.ID).ShomarehEghtesadi);
+
+            var settings = ForooshgahContext.ValidationSettings;
+            var (codeMeliEjbari, controlHamrah) = (settings.CodeMeliEjbari, settings.ControlTelephoneHamrahTekrari);
+            try
+            {
+                var hamrah = "09" + (100000000 + Shop.Next());
+                var aval = Shakhs();
+                aval.TelephoneHamrah = hamrah;
+                aval.Save();
+                settings.CodeMeliEjbari = true;
+                settings.ControlTelephoneHamrahTekrari = true;
+                var dovom = new ShakhsHaghighi { Nam = "سارا", NamKhanevadegi = "دوم", TelephoneHamrah = hamrah };
+                Assert.Equal("تلفن همراه نمی تواند تکراری باشد.", Error(dovom, dovom.Save, "TelephoneHamrah"));
+                Assert.Equal("Required", dovom.PropertyErrors["CodeMeli"]);
+                aval.CodeMeli = "0";
+                aval.Save();
+                settings.CodeMeliEjbari = false;
+                settings.ControlTelephoneHamrahTekrari = false;
+                dovom = new ShakhsHaghighi { Nam = "سارا", NamKhanevadegi = "دوم", TelephoneHamrah = hamrah, CodeMeli = "0" };
+                dovom.Save();
+            }
+            finally { (settings.CodeMeliEjbari, settings.ControlTelephoneHamrahTekrari) = (codeMeliEjbari, controlHamrah); }
+        }
+
+        [Fact]
+        public void PartyGroupTreeHoldsSubgroupsAndParties()
+        {
+            var rishe = new GoroohTarafHesab { Code = Shop.Next(), Onvan = "مشتریان" };
+            rishe.Save();
+            var zir = new GoroohTarafHesab { Code = Shop.Next(), Onvan = "عمده", GoroohPedar = rishe };
+            zir.Save();
+            var shakhs = Shakhs();
+            shakhs.Gorooh = zir;
+            shakhs.Save();
+            var khandeh = Reloaded<GoroohTarafHesab>(rishe.ID);
+            Assert.Equal(new[] { zir.ID }, khandeh.ZeirGorohha.Select(g => g.ID));
+            Assert.Equal(new[] { shakhs.ID }, khandeh.ZeirGorohha[0].TarafHesabHa.Select(t => t.ID));
+            var binam = new GoroohTarafHesab { Code = Shop.Next() };
+            Assert.Equal(EntityObject.RequiredError, Error(binam, binam.Save, "Onvan"));
         }
 
     }
