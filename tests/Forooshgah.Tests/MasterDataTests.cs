@@ -183,6 +183,114 @@ namespace Forooshgah.Tests
             Assert.NotNull(Error(binam, binam.Save, "Onvan"));
         }
 
+        [Fact]
+        public void GeographyTaxOfficesBanksAndAccountsAreStoredWithTheirRules()
+        {
+            var keshvar = new Keshvar { Nam = "ایران", PishShomareh = "98" };
+            keshvar.Save();
+            var ostan = new Ostan { Nam = "تهران", Keshvar = keshvar, CodeVezaratDaraei = "23" };
+            ostan.Save();
+            var shahr = new Shahr { Nam = "ری", Ostan = ostan, PishShomareh = "021" };
+            shahr.Save();
+            var edareh = new EdarehKolOmoorMaliati { Code = Shop.Next(), Onvan = "اداره کل", Ostan = ostan };
+            edareh.Save();
+            var khandeh = Reloaded<MahalJoghrafiaei>(shahr.ID);
+            Assert.Equal(("ری", "تهران", "ایران"), (khandeh.Nam, ((Shahr)khandeh).Ostan.Nam, ((Shahr)khandeh).Ostan.Keshvar.Nam));
+            Assert.Equal("23", Reloaded<EdarehKolOmoorMaliati>(edareh.ID).Ostan.CodeVezaratDaraei);
+
+            var bank = new Bank { ShenasehBank = "10", NamBank = "مرکزی" };
+            bank.Save();
+            Assert.True(bank.IsBankMarkazi);
+            var shobeh = new ShobehBank { NamShobeh = "شعبه " + Shop.Next() };
+            shobeh.Bank = bank;
+            shobeh.CodeShobeh = "123";
+            Assert.Equal("01000123", shobeh.ShenasehShobeh);
+            shobeh.Save();
+            Assert.Equal(new[] { shobeh.ID }, Reloaded<Bank>(bank.ID).ShobehHa.Select(sh => sh.ID));
+            var bishobeh = new ShobehBank { Bank = bank, CodeShobeh = "1" };
+            Assert.Equal(EntityObject.RequiredError, Error(bishobeh, bishobeh.Save, "NamShobeh"));
+
+            var noe = new NoeHesabBanki { Onvan = "جاری", DastehChekDarad = true };
+            noe.Save();
+            var hesab = new HesabBanki();
+            hesab.AfterCreation();
+            hesab.ShomarehHesabBanki = "0101" + Shop.Next();
+            hesab.NoeHesabBanki = noe;
+            hesab.Shobeh = ForooshgahContext.CurrentSession.Get<ShobehBank>(shobeh.ID);
+            Assert.Equal(EntityObject.RequiredError, Error(hesab, hesab.Save, "NamSahbHesab1"));
+            hesab.NamSahbHesab1 = "فروشگاه";
+            hesab.Save();
+            Assert.Equal(hesab.ShomarehHesabBanki, Reloaded<TarafHesab>(hesab.ID).Nam);
+            var kartKhan = new KartKhan { Onvan = "کارتخوان", ShomarehTerminal = "77" };
+            Assert.Equal(EntityObject.RequiredError, Error(kartKhan, kartKhan.Save, "HesabBanki"));
+            kartKhan.HesabBanki = ForooshgahContext.HesabBanki.First(h => h.ID == hesab.ID);
+            kartKhan.Save();
+            Assert.Equal(hesab.ShomarehHesabBanki, Reloaded<KartKhan>(kartKhan.ID).HesabBanki.ShomarehHesabBanki);
+        }
+
+        [Fact]
+        public void WarehousesCashBoxesCurrenciesAndCatalogsAreStored()
+        {
+            var masool = Shop.LogIn();
+            var anbar = new Anbar { Code = Shop.Next(), Onvan = "انبار " + Shop.Next(), MasoolAnbar = masool };
+            anbar.Save();
+            Assert.Equal(masool.ID, Reloaded<Anbar>(anbar.ID).MasoolAnbar.ID);
+            var bicode = new Anbar { Onvan = "بی کد" };
+            Assert.Equal(EntityObject.RequiredError, Error(bicode, bicode.Save, "Code"));
+            var sandoogh = new Sandoogh { Onvan = "صندوق " + Shop.Next() };
+            sandoogh.Save();
+
+            var arz = new Arz { Onvan = "یورو " + Shop.Next(), Nerkh = 600000, Tarikh = MercuryContext.CurrentDate };
+            arz.Save();
+            var arzTekrari = new Arz { Onvan = arz.Onvan, Nerkh = 1, Tarikh = MercuryContext.CurrentDate };
+            Assert.Equal("عنوان ارز نمی تواند تکراری باشد.", Error(arzTekrari, arzTekrari.Save, "Onvan"));
+            arz.Nerkh = 610000;
+            arz.Save();
+            Assert.Equal(610000, Reloaded<Arz>(arz.ID).Nerkh);
+
+            var noeForoosh = new NoeForoosh { Onvan = "عمده " + Shop.Next(), NoeGheymat = NoeGheymat.GheymatOmdeh };
+            noeForoosh.Save();
+            var noeAnbar = new NoeSanadAnbar { Onvan = "ضایعات", Code = "Zayeat" + Shop.Next(), Voroodi = -1, Systemi = false };
+            noeAnbar.Save();
+            var dasteh = new DastehDaryaftPardakht { Onvan = "هزینه ها", GoroohDaryaftPardakht = GoroohDaryaftPardakht.Hazineh };
+            dasteh.Save();
+            var noeDaryaft = new NoeDaryaftPardakht { Onvan = "اجاره" };
+            Assert.Equal(EntityObject.RequiredError, Error(noeDaryaft, noeDaryaft.Save, "DastehDaryaftPardakht"));
+            noeDaryaft.DastehDaryaftPardakht = dasteh;
+            noeDaryaft.Save();
+            var moein = new HesabMoein { Onvan = "سایر", Moein = 1000 + Shop.Next() };
+            moein.Save();
+            MercuryContext.ResetSession();
+            Assert.Equal(NoeGheymat.GheymatOmdeh, ForooshgahContext.DefaultNoeForoosh.First(n => n.ID == noeForoosh.ID).NoeGheymat);
+            Assert.Equal(-1, ForooshgahContext.NoeSanadAnbar.First(n => n.Code == noeAnbar.Code).Voroodi);
+            Assert.Equal(GoroohDaryaftPardakht.Hazineh, Reloaded<NoeDaryaftPardakht>(noeDaryaft.ID).DastehDaryaftPardakht.GoroohDaryaftPardakht);
+            Assert.Equal(moein.Moein, ForooshgahContext.HesabMoein.First(h => h.ID == moein.ID).Moein);
+            Assert.Equal(13, ForooshgahContext.HesabMoein.First(h => h.ID == 13).Moein);
+        }
+
+        [Fact]
+        public void BranchProfileIsTheUsersBranchForNewDocuments()
+        {
+            var karmand = Shop.LogIn();
+            var vahedSenfi = new VahedSenfi { CodeEghtesadiJadid = "411111111111", Tabeiat = Tabeiat.Irani };
+            Assert.Equal(EntityObject.RequiredError, Error(vahedSenfi, vahedSenfi.Save, "Nam"));
+            vahedSenfi.Nam = "شعبه " + Shop.Next();
+            vahedSenfi.Save();
+            Assert.Equal(vahedSenfi.Nam, Reloaded<VahedSenfi>(vahedSenfi.ID).Nam);
+            var shobehUser = ForooshgahContext.ShobehUserSettings;
+            shobehUser.ShobehJari = vahedSenfi.ID;
+            MercuryContext.CurrentSession.SaveUserSettings(shobehUser, karmand.User);
+            var factor = new FactorForoosh();
+            factor.AfterCreation();
+            Assert.Equal(vahedSenfi.ID, factor.Shobeh.ID);
+            var shakhs = Shakhs();
+            Foroosh(shakhs, 7000, 1);
+            Assert.Equal(7000, shakhs.Mandeh);
+            ForooshgahContext.LoggedInSandooghdar = ForooshgahContext.Karmand.First(k => k.ID == 4);
+            Assert.Equal(1, ForooshgahContext.ShobehUserSettings.ShobehJari);
+            Assert.Equal(0, shakhs.Mandeh);
+        }
+
         private static void Sanad(SanadDaryaftPardakht sanad, Karmand sandooghdar, TarafHesab taraf, decimal mablagh, bool confirm = true)
         {
             sanad.AfterCreation();
