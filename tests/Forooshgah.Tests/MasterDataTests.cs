@@ -291,6 +291,154 @@ namespace Forooshgah.Tests
             Assert.Equal(0, shakhs.Mandeh);
         }
 
+        private static Karmand Karmand(string password, string confirm, bool sandooghdar = true)
+        {
+            var karmand = new Karmand();
+            karmand.AfterCreation();
+            karmand.Nam = "کارمند";
+            karmand.NamKhanevadegi = "شماره " + Shop.Next();
+            karmand.Sandooghdar = sandooghdar;
+            karmand.User = new User { Name = "user" + Shop.Next(), Password = password };
+            karmand.ConfirmPassword = confirm;
+            return karmand;
+        }
+
+        [Fact]
+        public void EmployeeLoginGetsRoleAndPeriodAndIsDeletedWithIt()
+        {
+            Shop.LogIn();
+            var foroosh = new Permission { Name = "Foroosh", Active = true };
+            foroosh.Save();
+            var ebtal = new Permission { Name = "Foroosh.Ebtal", Active = true, Parent = foroosh };
+            ebtal.Save();
+            var forooshandeh = new SMERole { Name = "فروشنده " + Shop.Next() };
+            forooshandeh.RolePermissions.Add(foroosh);
+            forooshandeh.Save();
+            var modir = new SMERole { Name = "مدیر " + Shop.Next() };
+            modir.Save();
+            Assert.Equal(new[] { foroosh.ID }, Reloaded<SMERole>(forooshandeh.ID).RolePermissions.Select(p => p.ID));
+            Assert.Equal(new[] { ebtal.ID }, Reloaded<Permission>(foroosh.ID).Childs.Select(p => p.ID));
+
+            var karmand = Karmand("pw", "pw");
+            karmand.SaveUser(forooshandeh);
+            karmand.Confirm();
+            Assert.Equal(forooshandeh.ID, karmand.User.GetRole().ID);
+            Assert.Equal(ForooshgahContext.DorehMaliFaal.First().ID, MercuryContext.CurrentSession.GetSettings<DorehMaliUserSettings>(karmand.User).DorehMaliJari);
+            karmand.SaveUser(modir);
+            var user = karmand.User;
+            Assert.Equal(new[] { modir.ID }, ForooshgahContext.UserRole.Where(r => r.UserID == user.ID).Select(r => r.Role.ID).ToList());
+            Assert.Equal(karmand.ID, ForooshgahContext.Karmand.Single(k => k.User.ID == user.ID).ID);
+
+            karmand.DeleteUser();
+            Assert.False(ForooshgahContext.Karmand.Any(k => k.ID == karmand.ID));
+            Assert.False(ForooshgahContext.UserRole.Any(r => r.UserID == user.ID));
+            Assert.False(ForooshgahContext.UserSetting.Any(u => u.UserID == user.ID));
+            Assert.Null(Reloaded<User>(user.ID));
+            Assert.Null(new User { ID = -1 }.GetRole());
+        }
+
+        [Fact]
+        public void EmployeeChecksCoverNamesDatesRolesAndTheLogin()
+        {
+            var user = new User { Password = "a" };
+            user.Validation("b");
+            Assert.Equal(("Required", "کلمه عبور و تکرار آن یکسان نمی باشد"), (user.PropertyErrors["Name"], user.PropertyErrors["Password"]));
+            user.Name = "x";
+            user.Validation("a");
+            Assert.True(user.IsValid);
+
+            var sayer = Karmand("pw", "pw");
+            sayer.Sayer = true;
+            sayer.TarikhTaahol = MercuryContext.CurrentDate.Value.AddDays(1);
+            sayer.Nam = "";
+            Assert.Throws<Refused>(sayer.Save);
+            Assert.Equal(new[] { "Required", "تاریخ ازدواج نمی تواند از تاریخ جاری بزرگتر باشد.", "در صورتیکه سایر انتخاب شود، امکان انتخاب صندوقدار و فروشنده وجود ندارد." },
+                new[] { "Nam", "TarikhTaahol", "Sayer" }.Select(p => sayer.PropertyErrors[p]));
+
+            var aval = Karmand("pw", "pw");
+            aval.SaveUser();
+            aval.Confirm();
+            var tekrari = Karmand("pw", "pw");
+            tekrari.User.Name = aval.User.Name;
+            tekrari.Validate();
+            Assert.Equal("نام کاربری نمی تواند تکراری باشد.", tekrari.User.PropertyErrors["Name"]);
+            var ghalat = Karmand("pw", "pp");
+            ghalat.Validate();
+            Assert.Equal("کلمه عبور و تکرار آن یکسان نمی باشد", ghalat.User.PropertyErrors["Password"]);
+            var peyk = Karmand(null, "x", sandooghdar: false);
+            peyk.User = null;
+            peyk.Peyk = true;
+            peyk.Sayer = true;
+            peyk.Save();
+            Assert.Equal((true, true), (Reloaded<Karmand>(peyk.ID).Peyk, Reloaded<Karmand>(peyk.ID).Sayer));
+        }
+
+        [Fact]
+        public void SettingsAreValidatedStoredAndReadBack()
+        {
+            Shop.LogIn();
+            var sanad = ForooshgahContext.SanadSettings;
+            var (maliat, avarez) = (sanad.DarsadMaliat, sanad.DarsadAvarez);
+            var shomareh = ForooshgahContext.ShomarehSanadSettings;
+            var (manual, az, ta) = (shomareh.ManualRange, shomareh.AzShomarehSanad, shomareh.TaShomarehSanad);
+            var anbarSettings = ForooshgahContext.AnbarSettings;
+            var (takAnbareh, pishfarz) = (anbarSettings.TakAnbareh, anbarSettings.AnbarPishfarzID);
+            try
+            {
+                sanad.DarsadMaliat = 5;
+                sanad.DarsadAvarez = 1.5m;
+                sanad.Validate();
+                Assert.Equal(("درصد مالیات نمی تواند از 100 بیشتر باشد.", "درصد عوارض نمی تواند از 100 بیشتر باشد."), (sanad.PropertyErrors["DarsadMaliat"], sanad.PropertyErrors["DarsadAvarez"]));
+                sanad.DarsadMaliat = 0.06m;
+                sanad.DarsadAvarez = 0.03m;
+                sanad.Validate();
+                Assert.True(sanad.IsValid);
+                MercuryContext.CurrentSession.SaveSettings(sanad);
+
+                shomareh.AzShomarehSanad = 500;
+                shomareh.TaShomarehSanad = 100;
+                shomareh.Validate();
+                Assert.Equal("'از شماره' نمی تواند از 'تا شماره' بیشتر باشد", shomareh.PropertyErrors["AzShomarehSanad"]);
+                shomareh.ManualRange = true;
+                shomareh.TaShomarehSanad = 500000;
+                shomareh.Validate();
+                Assert.Equal("اختلاف از و تا نمی تواند از 1000000 کمتر باشد", shomareh.PropertyErrors["AzShomarehSanad"]);
+                shomareh.TaShomarehSanad = 2000000;
+                shomareh.Validate();
+                Assert.True(shomareh.IsValid);
+                Foroosh(Shakhs(), 1000, 1);
+                var akharin = ForooshgahContext.SanadStates.AkharinShomarehFactorForoosh;
+                shomareh.BeforePersist();
+                MercuryContext.CurrentSession.SaveSettings(shomareh);
+                Assert.Equal(akharin, ForooshgahContext.SanadStates.AkharinShomarehFactorForoosh);
+
+                var anbar = Shop.Anbar();
+                anbarSettings.TakAnbareh = true;
+                anbarSettings.AnbarPishfarzID = anbar.ID;
+                MercuryContext.CurrentSession.SaveSettings(anbarSettings);
+
+                MercuryContext.ResetSession();
+                Assert.Equal((0.06m, 0.03m), (ForooshgahContext.SanadSettings.DarsadMaliat, ForooshgahContext.SanadSettings.DarsadAvarez));
+                Assert.Equal((true, 500, 2000000), (ForooshgahContext.ShomarehSanadSettings.ManualRange, ForooshgahContext.ShomarehSanadSettings.AzShomarehSanad, ForooshgahContext.ShomarehSanadSettings.TaShomarehSanad));
+                var factor = new FactorForoosh();
+                factor.AfterCreation();
+                Assert.Equal(anbar.ID, factor.Anbar.ID);
+                factor.ShomarehSanad = 2000001;
+                factor.CustomValidate();
+                Assert.Equal("شماره سند نمی تواند از 2000000 بیشتر باشد", factor.PropertyErrors["ShomarehSanad"]);
+            }
+            finally
+            {
+                (sanad.DarsadMaliat, sanad.DarsadAvarez) = (maliat, avarez);
+                MercuryContext.CurrentSession.SaveSettings(sanad);
+                (shomareh.ManualRange, shomareh.AzShomarehSanad, shomareh.TaShomarehSanad) = (manual, az, ta);
+                MercuryContext.CurrentSession.SaveSettings(shomareh);
+                (anbarSettings.TakAnbareh, anbarSettings.AnbarPishfarzID) = (takAnbareh, pishfarz);
+                MercuryContext.CurrentSession.SaveSettings(anbarSettings);
+                MercuryContext.ResetSession();
+            }
+        }
+
         private static void Sanad(SanadDaryaftPardakht sanad, Karmand sandooghdar, TarafHesab taraf, decimal mablagh, bool confirm = true)
         {
             sanad.AfterCreation();
