@@ -383,6 +383,8 @@ namespace Forooshgah.Tests
             var (manual, az, ta) = (shomareh.ManualRange, shomareh.AzShomarehSanad, shomareh.TaShomarehSanad);
             var anbarSettings = ForooshgahContext.AnbarSettings;
             var (takAnbareh, pishfarz) = (anbarSettings.TakAnbareh, anbarSettings.AnbarPishfarzID);
+            var omoomi = ForooshgahContext.OmoomiSettings;
+            var sodoor = omoomi.SodoorAvvalDorehAvailable;
             try
             {
                 sanad.DarsadMaliat = 5;
@@ -416,8 +418,15 @@ namespace Forooshgah.Tests
                 anbarSettings.TakAnbareh = true;
                 anbarSettings.AnbarPishfarzID = anbar.ID;
                 MercuryContext.CurrentSession.SaveSettings(anbarSettings);
+                omoomi.SodoorAvvalDorehAvailable = true;
+                MercuryContext.CurrentSession.SaveSettings(omoomi);
+                var hadenesab = new SanadMaliatSettings { MablaghHadenesabMoamelat = 1000000 };
+                MercuryContext.CurrentSession.SaveSettings(hadenesab);
 
                 MercuryContext.ResetSession();
+                Assert.True(ForooshgahContext.SodoorAvvalDorehAvailable);
+                Assert.Equal(1000000, MercuryContext.CurrentSession.GetSettings<SanadMaliatSettings>().MablaghHadenesabMoamelat);
+                Assert.Equal(ForooshgahContext.DorehMaliFaal.First().ID, ForooshgahContext.MaliStates.DorehMaliFaal);
                 Assert.Equal((0.06m, 0.03m), (ForooshgahContext.SanadSettings.DarsadMaliat, ForooshgahContext.SanadSettings.DarsadAvarez));
                 Assert.Equal((true, 500, 2000000), (ForooshgahContext.ShomarehSanadSettings.ManualRange, ForooshgahContext.ShomarehSanadSettings.AzShomarehSanad, ForooshgahContext.ShomarehSanadSettings.TaShomarehSanad));
                 var factor = new FactorForoosh();
@@ -435,6 +444,8 @@ namespace Forooshgah.Tests
                 MercuryContext.CurrentSession.SaveSettings(shomareh);
                 (anbarSettings.TakAnbareh, anbarSettings.AnbarPishfarzID) = (takAnbareh, pishfarz);
                 MercuryContext.CurrentSession.SaveSettings(anbarSettings);
+                omoomi.SodoorAvvalDorehAvailable = sodoor;
+                MercuryContext.CurrentSession.SaveSettings(omoomi);
                 MercuryContext.ResetSession();
             }
         }
