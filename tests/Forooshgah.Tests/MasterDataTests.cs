@@ -62,6 +62,7 @@ namespace Forooshgah.Tests
             kala.Gheymat = 120000;
             kala.GheymatForoosh = 15000;
             kala.Gorooh = gorooh;
+            kala.Tasvir = new byte[] { 137, 80, 78, 71 };
             kala.Save();
             Assert.Same(vahed, kala.Vahed);
             Assert.Equal(10000, kala.GheymatKharidBeVahedJoz);
@@ -69,6 +70,7 @@ namespace Forooshgah.Tests
             kala.Save();
             var khandeh = Reloaded<Kala>(kala.ID);
             Assert.Equal((16000m, 10000m, vahed.ID, gorooh.ID), (khandeh.GheymatForoosh, khandeh.GheymatKharidBeVahedJoz, khandeh.Vahed.ID, khandeh.Gorooh.ID));
+            Assert.Equal(kala.Tasvir, khandeh.Tasvir);
             Assert.Equal(new[] { kala.ID }, Reloaded<GoroohKala>(gorooh.ID).Kalaha.Select(k => k.ID));
             Shop.LogIn();
             foreach (var meghdar in new[] { 2m, 3m })
