@@ -480,14 +480,25 @@ namespace Forooshgah.Tests
             Sanad(new Pardakht(), sandooghdar, shakhs, 300);
             Sanad(new Daryaft(), sandooghdar, shakhs, 1900);
             Assert.Equal(900, shakhs.Mandeh);
+            var kharid = new FactorKharid();
+            kharid.AfterCreation();
+            kharid.Anbar = Shop.Anbar();
+            kharid.TaminKonandeh = shakhs;
+            var radif = new RadifFactorKharid();
+            kharid.Radifha.Add(radif);
+            radif.Kala = Shop.Kala(100);
+            radif.Meghdar = 1;
+            radif.BahayeVahed = 1000;
+            kharid.Confirm();
+            Assert.Equal(-100, shakhs.Mandeh);
             var emrooz = MercuryContext.CurrentDate.Value;
             var kholaseh = ForooshgahContext.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(doreh.TarikhShoro.Value, emrooz, shakhs.ID, 1);
-            Assert.Equal((3300m, 1900m, 0m, 500m, 900m), (kholaseh.BedehkariTeyDoreh, kholaseh.BestankariTeyDoreh, kholaseh.BedehkariAvalDoreh, kholaseh.BestankariAvalDoreh, kholaseh.MandehTajamoeiPayanDoreh));
+            Assert.Equal((3300m, 2900m, 0m, 500m, -100m), (kholaseh.BedehkariTeyDoreh, kholaseh.BestankariTeyDoreh, kholaseh.BedehkariAvalDoreh, kholaseh.BestankariAvalDoreh, kholaseh.MandehTajamoeiPayanDoreh));
             Assert.Equal((shakhs.ID, shakhs.Nam + " " + shakhs.NamKhanevadegi), (kholaseh.TarafHesabID, kholaseh.OnvanTarafHesab));
             kholaseh = ForooshgahContext.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(emrooz.AddDays(1), emrooz.AddDays(2), shakhs.ID, 1);
-            Assert.Equal((0m, 0m, 3300m, 2400m, 900m), (kholaseh.BedehkariTeyDoreh, kholaseh.BestankariTeyDoreh, kholaseh.BedehkariAvalDoreh, kholaseh.BestankariAvalDoreh, kholaseh.MandehTajamoeiPayanDoreh));
+            Assert.Equal((0m, 0m, 3300m, 3400m, -100m), (kholaseh.BedehkariTeyDoreh, kholaseh.BestankariTeyDoreh, kholaseh.BedehkariAvalDoreh, kholaseh.BestankariAvalDoreh, kholaseh.MandehTajamoeiPayanDoreh));
             kholaseh = ForooshgahContext.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(doreh.TarikhShoro.Value, emrooz.AddDays(-1), shakhs.ID, 1);
-            Assert.Equal((-500m, 900m), (kholaseh.MandehTajamoeiPayanDoreh, kholaseh.MandehTajamoeiKolDoreh));
+            Assert.Equal((-500m, -100m), (kholaseh.MandehTajamoeiPayanDoreh, kholaseh.MandehTajamoeiKolDoreh));
             Assert.Equal(-500, ForooshgahContext.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(doreh.TarikhShoro.Value, emrooz, shakhs.ID, 2).MandehTajamoeiPayanDoreh);
             Assert.Null(ForooshgahContext.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(doreh.TarikhShoro.Value, emrooz, -1, 1));
         }
