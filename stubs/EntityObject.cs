@@ -278,6 +278,12 @@ namespace Mercury.Framework
             ValidateSemantics();
             if (!IsValid)
                 throw new ValidationException(AllErrors);
+            if (this is Parameters settings)
+            {
+                ParameterStore.Write(settings, 0);
+                AfterSave();
+                return;
+            }
             using (var handler = new SessionHandler())
             {
                 handler.Run(() =>
