@@ -470,8 +470,9 @@ namespace Forooshgah
 
         #region BeforeSave Method
 
-        public virtual void BeforeSave()
+        public override void BeforeSave()
         {
+            base.BeforeSave();
             // Serial records are saved only when the setting is true and the invoice is new (ID
             // 0), so edits never re-save them.
             if (ForooshgahContext.SanadSettings.ForooshSeriali == true && ID == 0)

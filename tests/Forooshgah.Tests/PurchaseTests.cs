@@ -1,0 +1,98 @@
+using System;
+using System.Linq;
+using Forooshgah;
+using Mercury.Framework;
+using Xunit;
+
+namespace Forooshgah.Tests
+{
+    [Collection("Database")]
+    public class PurchaseTests
+    {
+        [Fact]
+        public void PurchaseInvoiceIsTotalledRaisesStockAndUpdatesPricesOnConfirm()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Kala(800);
+            var factor = Kharid(TaminKonandeh(), anbar, (kala, 4, 900m));
+            Assert.Equal(900, factor.Radifha[0].BahayeVahedBeVahedJoz);
+            factor.Confirm();
+            Assert.Equal(3600, factor.JamBahayeKol);
+            Assert.Equal(4000, factor.SarJam);
+            Assert.Equal(400, factor.KhordehPool);
+            Assert.Equal(4000, factor.Mandeh);
+            Assert.Equal(4, Shop.Mojoodi(kala, anbar));
+            var stored = Reload(kala);
+            Assert.Equal(900, stored.Gheymat);
+            Assert.Equal(1000, stored.GheymatForoosh);
+            Assert.Equal(900, stored.AkharinGheymatKharid);
+            Assert.Equal(900, stored.GheymatMianginKharid);
+        }
+
+        [Fact]
+        public void SerialPurchaseSavesTheSerialAndRaisesItsStock()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Kala(800);
+            var settings = ForooshgahContext.SanadSettings;
+            settings.ForooshSeriali = true;
+            MercuryContext.CurrentSession.SaveSettings(settings);
+            try
+            {
+                var factor = Kharid(TaminKonandeh(), anbar, (kala, 1, 1000m));
+                factor.Radifha[0].MojoodiAnbar = new MojoodiAnbar { Kala = kala, Anbar = anbar, ShomarehSerial = "S" + Shop.Next() };
+                factor.Confirm();
+                Assert.Equal(1, factor.Radifha[0].MojoodiAnbar.Mojoodi);
+            }
+            finally
+            {
+                settings.ForooshSeriali = false;
+                MercuryContext.CurrentSession.SaveSettings(settings);
+            }
+        }
+
+        /// <summary>Goods bought by VahedAnbar, which holds zarib units of Vahed; each with its own barcode.</summary>
+        private static Kala Kala(decimal gheymat, int zarib = 1)
+        {
+            var vahed = Shop.Vahed();
+            var kala = new Kala { Code = Shop.Next(), Onvan = "کالا " + Shop.Next(), Barcode = "B" + Shop.Next(), Vahed = vahed,
+                                  VahedAnbar = zarib == 1 ? vahed : Shop.Vahed(), ZaribTabdilVahed = zarib, GheymatForoosh = 1000, Gheymat = gheymat };
+            kala.AfterCreation();
+            kala.Save();
+            return kala;
+        }
+
+        private static ShakhsHaghighi TaminKonandeh()
+        {
+            var taminKonandeh = new ShakhsHaghighi { Nam = "تامین", NamKhanevadegi = "کننده " + Shop.Next(), NoeFaaliyat = NoeFaaliyat.TaminKonandeh };
+            taminKonandeh.AfterCreation();
+            taminKonandeh.Save();
+            return taminKonandeh;
+        }
+
+        private static FactorKharid Kharid(TarafHesab taminKonandeh, Anbar anbar, params (Kala kala, decimal meghdar, decimal bahayeVahed)[] rows)
+        {
+            var factor = new FactorKharid();
+            factor.AfterCreation();
+            factor.TaminKonandeh = taminKonandeh;
+            factor.Anbar = anbar;
+            foreach (var row in rows)
+            {
+                var radif = new RadifFactorKharid();
+                factor.Radifha.Add(radif);
+                radif.Kala = row.kala;
+                radif.BahayeVahed = row.bahayeVahed;
+                radif.Meghdar = row.meghdar;
+            }
+            return factor;
+        }
+
+        private static Kala Reload(Kala kala)
+        {
+            MercuryContext.CurrentSession.Evict(kala);
+            return ForooshgahContext.Kala.First(k => k.ID == kala.ID);
+        }
+    }
+}
