@@ -50,6 +50,7 @@ namespace Mercury.Framework
                 db.KeywordsAutoImport = Hbm2DDLKeyWords.None;
             });
             configuration.SetProperty(NHibernate.Cfg.Environment.DefaultSchema, "dbo");
+            configuration.SetProperty(NHibernate.Cfg.Environment.MaxFetchDepth, "1");
             configuration.AddMapping(mapper.CompileMappingForAllExplicitlyAddedEntities());
             configuration.AppendListeners(NHibernate.Event.ListenerType.PostLoad, new NHibernate.Event.IPostLoadEventListener[] { new LoadListener() });
             return configuration;
