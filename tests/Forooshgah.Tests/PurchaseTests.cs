@@ -53,6 +53,44 @@ namespace Forooshgah.Tests
             }
         }
 
+        [Fact]
+        public void CashPaymentSettlesThePurchaseInvoiceOnConfirm()
+        {
+            Shop.LogIn();
+            var taminKonandeh = TaminKonandeh();
+            var factor = Kharid(taminKonandeh, Shop.Anbar(), (Kala(500), 3, 2000m));
+            factor.Validate();
+            Assert.True(factor.PardakhtNaghdiAvailable());
+            var pardakht = factor.PardakhtNaghdi();
+            factor.Confirm();
+            Assert.Same(pardakht, factor.SanadDaryaftPardakht);
+            Assert.Equal(6000, pardakht.Majmoo);
+            Assert.Equal(NoeVajh.Naghdi, pardakht.Radifha.Single().NoeVajh);
+            Assert.Equal(taminKonandeh.ID, pardakht.TarafMoghabel.ID);
+            Assert.NotNull(pardakht.ConfirmDate);
+            Assert.Equal(6000, pardakht.SanadTasvieh.Radifha.Single().MablaghTasviehAinFactor);
+            MercuryContext.ResetSession();
+            var stored = ForooshgahContext.FactorKharid.Single(f => f.ID == factor.ID);
+            Assert.Equal(0, stored.Mandeh);
+            Assert.Equal(6000, stored.MablaghTasvieh);
+            Assert.Equal(VazeyatTasvieh.TasviehShodeh, stored.VazeyatTasvieh);
+            Assert.False(stored.PardakhtNaghdiAvailable());
+        }
+
+        [Fact]
+        public void NonCashPaymentIsAnEmptyPaymentLinkedToTheInvoice()
+        {
+            Shop.LogIn();
+            var taminKonandeh = TaminKonandeh();
+            var factor = Kharid(taminKonandeh, Shop.Anbar(), (Kala(500), 2, 1000m));
+            factor.Validate();
+            Assert.True(factor.TasviehGheyrNaghdiAvailable());
+            var pardakht = factor.TasviehGheyrNaghdi();
+            Assert.Same(factor, pardakht.Factor);
+            Assert.Equal(taminKonandeh.ID, pardakht.TarafMoghabel.ID);
+            Assert.Empty(pardakht.Radifha);
+        }
+
         /// <summary>Goods bought by VahedAnbar, which holds zarib units of Vahed; each with its own barcode.</summary>
         private static Kala Kala(decimal gheymat, int zarib = 1)
         {
