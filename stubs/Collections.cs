@@ -12,9 +12,24 @@ namespace Commons.Reactive
     /// <summary>The storage that all typed views of one list share, with the views that show it.</summary>
     internal sealed class EListCore
     {
-        public EListCore(IList items) { Items = items; }
+        private readonly HashSet<object> hooked = new HashSet<object>(ReferenceEqualityComparer.Instance);
+
+        public EListCore(IList items) { Items = items; foreach (var item in items) Hook(item); }
         public IList Items { get; }
         public List<IEListView> Views { get; } = new List<IEListView>();
+
+        /// <summary>Watches an item once, whichever view added it; its changes reach every view as ItemChanged.</summary>
+        public void Hook(object item)
+        {
+            if (item is INotifyPropertyChanged notifying && hooked.Add(item))
+                notifying.PropertyChanged += (sender, e) =>
+                {
+                    int index = Items.IndexOf(sender);
+                    if (index >= 0)
+                        foreach (var view in Views.ToArray())
+                            view.Relay(new ListChangedEventArgs(ListChangedType.ItemChanged, index));
+                };
+        }
     }
 
     internal interface IEListView
@@ -44,8 +59,8 @@ namespace Commons.Reactive
 
     /// <summary>
     /// Observable list. Typed views made with Cast/OfType/ToEList(true) share one underlying list and each
-    /// raises ListChanged for a change made through any of them; item changes are raised once, by the
-    /// first view of the list.
+    /// raises ListChanged for a change made through any of them; an item's changes are raised once in each
+    /// view, whichever view added it.
     /// </summary>
     public class EList<T> : BindingList<T>, IEListView
     {
@@ -63,9 +78,15 @@ namespace Commons.Reactive
 
         internal static EList<T> Over(IList items) => new EList<T>(new EListCore(items));
 
+        protected override void InsertItem(int index, T item)
+        {
+            base.InsertItem(index, item);
+            core.Hook(item);
+        }
+
         protected override void OnListChanged(ListChangedEventArgs e)
         {
-            if (e.ListChangedType == ListChangedType.ItemChanged && core.Views[0] != this)
+            if (e.ListChangedType == ListChangedType.ItemChanged)
                 return;
             base.OnListChanged(e);
             foreach (var view in core.Views.ToArray())
