@@ -17,6 +17,7 @@ namespace Forooshgah.Tests
             var kala = Kala(800);
             var factor = Kharid(TaminKonandeh(), anbar, (kala, 4, 900m));
             Assert.Equal(900, factor.Radifha[0].BahayeVahedBeVahedJoz);
+            Assert.Equal(3600, factor.JamBahayeKol);
             factor.Confirm();
             Assert.Equal(3600, factor.JamBahayeKol);
             Assert.Equal(4000, factor.SarJam);
@@ -78,17 +79,55 @@ namespace Forooshgah.Tests
         }
 
         [Fact]
-        public void NonCashPaymentIsAnEmptyPaymentLinkedToTheInvoice()
+        public void NonCashPaymentIsLinkedToTheInvoiceAndSettlesWhatItPays()
         {
             Shop.LogIn();
             var taminKonandeh = TaminKonandeh();
             var factor = Kharid(taminKonandeh, Shop.Anbar(), (Kala(500), 2, 1000m));
+            factor.Confirm();
             factor.Validate();
-            Assert.True(factor.TasviehGheyrNaghdiAvailable());
-            var pardakht = factor.TasviehGheyrNaghdi();
+            Assert.True(factor.PardakhtGheyrNaghdiAvailable());
+            var pardakht = factor.PardakhtGheyrNaghdi();
             Assert.Same(factor, pardakht.Factor);
             Assert.Equal(taminKonandeh.ID, pardakht.TarafMoghabel.ID);
             Assert.Empty(pardakht.Radifha);
+            var radif = new RadifSanadDaryaftPardakht();
+            pardakht.Radifha.Add(radif);
+            radif.NoeVajh = NoeVajh.Naghdi;
+            radif.Mablagh = 1500;
+            pardakht.Confirm();
+            Assert.Equal(1500, pardakht.SanadTasvieh.Radifha.Single().MablaghTasviehAinFactor);
+            Assert.Equal(1500, factor.MablaghTasvieh);
+            Assert.Equal(500, factor.Mandeh);
+            Assert.Equal(VazeyatTasvieh.TasviehNashodeh, factor.VazeyatTasvieh);
+        }
+
+        [Fact]
+        public void ReturnToTheSupplierLowersStockInWarehouseUnitsAndIsRefundedInCash()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Kala(500, zarib: 12);
+            var factor = Kharid(TaminKonandeh(), anbar, (kala, 5, 12000m));
+            factor.Confirm();
+            Assert.Equal(60, Shop.Mojoodi(kala, anbar));
+            var odat = factor.Odat();
+            Assert.Equal(factor.ID, odat.ShomarehFactorKharidMarja);
+            Assert.Equal(factor.TaminKonandeh.ID, odat.TaminKonandeh.ID);
+            var radif = odat.Radifha.Single();
+            Assert.Equal(5, radif.MeghdarDarFactorKharid);
+            Assert.Equal(12000, radif.BahayeVahed);
+            radif.Meghdar = 2;
+            odat.Validate();
+            Assert.True(odat.DaryaftNaghdiAvailable());
+            var daryaft = odat.DaryaftNaghdi();
+            odat.Confirm();
+            Assert.Equal(24000, odat.SarJam);
+            Assert.Equal(36, Shop.Mojoodi(kala, anbar));
+            Assert.Equal(24000, daryaft.Majmoo);
+            Assert.NotNull(daryaft.ConfirmDate);
+            Assert.Equal(0, odat.Mandeh);
+            Assert.Equal(VazeyatTasvieh.TasviehShodeh, odat.VazeyatTasvieh);
         }
 
         /// <summary>Goods bought by VahedAnbar, which holds zarib units of Vahed; each with its own barcode.</summary>
