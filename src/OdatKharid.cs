@@ -365,7 +365,7 @@ namespace Forooshgah
             {
                 // The test is for exactly one settlement; zero or several matching settlements do
                 // not block here.
-                if (ForooshgahContext.SanadTasvieh.Count(tasvieh => tasvieh.Radifha.Exists(radif => radif.FactorID == ShomarehSanadMarja)) == 1)
+                if (ForooshgahContext.SanadTasvieh.Count(tasvieh => tasvieh.PersistentRadifha.OfType<RadifSanadTasvieh>().Any(radif => radif.FactorID == ShomarehSanadMarja)) == 1)
                 {
                     daryaftNaghdiAvailable = false;
                     return daryaftNaghdiAvailable;
@@ -390,7 +390,7 @@ namespace Forooshgah
 
             if (ShomarehSanadMarja != 0)
             {
-                if (ForooshgahContext.SanadTasvieh.Count(tasvieh => tasvieh.Radifha.Exists(radif => radif.FactorID == ShomarehSanadMarja)) == 1)
+                if (ForooshgahContext.SanadTasvieh.Count(tasvieh => tasvieh.PersistentRadifha.OfType<RadifSanadTasvieh>().Any(radif => radif.FactorID == ShomarehSanadMarja)) == 1)
                 {
                     daryaftBaCardAvailable = false;
                     return daryaftBaCardAvailable;
@@ -405,7 +405,7 @@ namespace Forooshgah
                 { 
                     // First throws when no settlement names this invoice; in that case the invoice
                     // is fully paid and yet has no settlement document.
-                    var result = ForooshgahContext.SanadTasvieh.First(tasvieh => tasvieh.Radifha.Exists(radif => radif.FactorID == ShomarehSanadMarja)).SanadPardakht.Radifha.Exists(radif => radif.NoeVajh == NoeVajh.ElamiehVarizYaBardasht || radif.NoeVajh == NoeVajh.Chek);
+                    var result = ForooshgahContext.SanadTasvieh.First(tasvieh => tasvieh.PersistentRadifha.OfType<RadifSanadTasvieh>().Any(radif => radif.FactorID == ShomarehSanadMarja)).SanadPardakht.Radifha.Exists(radif => radif.NoeVajh == NoeVajh.ElamiehVarizYaBardasht || radif.NoeVajh == NoeVajh.Chek);
                     if (result)
                     {
                         // Only this return leaves the field true, so DaryaftNaghdiAvailable and

@@ -91,11 +91,7 @@ namespace Forooshgah.Tests
             Assert.Same(factor, pardakht.Factor);
             Assert.Equal(taminKonandeh.ID, pardakht.TarafMoghabel.ID);
             Assert.Empty(pardakht.Radifha);
-            var radif = new RadifSanadDaryaftPardakht();
-            pardakht.Radifha.Add(radif);
-            radif.NoeVajh = NoeVajh.Naghdi;
-            radif.Mablagh = 1500;
-            pardakht.Confirm();
+            Pay(pardakht, 1500);
             Assert.Equal(1500, pardakht.SanadTasvieh.Radifha.Single().MablaghTasviehAinFactor);
             Assert.Equal(1500, factor.MablaghTasvieh);
             Assert.Equal(500, factor.Mandeh);
@@ -128,6 +124,51 @@ namespace Forooshgah.Tests
             Assert.NotNull(daryaft.ConfirmDate);
             Assert.Equal(0, odat.Mandeh);
             Assert.Equal(VazeyatTasvieh.TasviehShodeh, odat.VazeyatTasvieh);
+        }
+
+        [Fact]
+        public void CashRefundIsOffWhenTheReturnedInvoiceIsOwedOrSettledOnce()
+        {
+            Shop.LogIn();
+            var taminKonandeh = TaminKonandeh();
+            var anbar = Shop.Anbar();
+            var kala = Kala(1000);
+            var naghdi = Kharid(taminKonandeh, anbar, (kala, 1, 1000m));
+            naghdi.Validate();
+            naghdi.PardakhtNaghdi();
+            naghdi.Confirm();
+            var nesyeh = Kharid(taminKonandeh, anbar, (kala, 1, 1000m));
+            nesyeh.Confirm();
+            var doBar = Kharid(taminKonandeh, anbar, (kala, 2, 1000m));
+            doBar.Confirm();
+            Pay(doBar.PardakhtGheyrNaghdi(), 1000);
+            Pay(doBar.PardakhtGheyrNaghdi(), 1000);
+            Assert.Equal(0, doBar.Mandeh);
+            Assert.False(OdatOf(naghdi, kala).DaryaftNaghdiAvailable());
+            Assert.False(OdatOf(nesyeh, kala).DaryaftNaghdiAvailable());
+            Assert.True(OdatOf(doBar, kala).DaryaftNaghdiAvailable());
+        }
+
+        /// <summary>A return that names the invoice from its creation on, with one row of the goods.</summary>
+        private static OdatKharid OdatOf(FactorKharid factor, Kala kala)
+        {
+            var odat = new OdatKharid { ShomarehFactorKharidMarja = factor.ID };
+            odat.AfterCreation();
+            var radif = new RadifOdatKharid();
+            odat.Radifha.Add(radif);
+            radif.Kala = kala;
+            radif.Meghdar = 1;
+            return odat;
+        }
+
+        /// <summary>Fills the payment with one cash row and confirms it.</summary>
+        private static void Pay(Pardakht pardakht, decimal mablagh)
+        {
+            var radif = new RadifSanadDaryaftPardakht();
+            pardakht.Radifha.Add(radif);
+            radif.NoeVajh = NoeVajh.Naghdi;
+            radif.Mablagh = mablagh;
+            pardakht.Confirm();
         }
 
         /// <summary>Goods bought by VahedAnbar, which holds zarib units of Vahed; each with its own barcode.</summary>
