@@ -55,6 +55,40 @@ namespace Forooshgah.Tests
         }
 
         [Fact]
+        public void ForeignCurrencyLinesArePricedAtTheRateAndTheLastForeignPriceIsKept()
+        {
+            Shop.LogIn();
+            var arz = new Arz { Onvan = "دلار " + Shop.Next(), Nerkh = 50000, Tarikh = DateTime.Today };
+            arz.Save();
+            var anbar = Shop.Anbar();
+            var factor = Kharid(TaminKonandeh(), anbar);
+            factor.Arz = arz;
+            Assert.Equal(50000, factor.NerkhArz);
+            var radif = new RadifFactorKharid();
+            factor.Radifha.Add(radif);
+            radif.Kala = Kala(1000);
+            radif.Meghdar = 3;
+            radif.BahayeVahedArzi = 2;
+            Assert.Equal(100000, radif.BahayeVahed);
+            factor.Confirm();
+            Assert.Equal(300000, factor.SarJam);
+            Assert.Equal(6, factor.SarJamArzi);
+            var kala = Reload(radif.Kala);
+            Assert.Equal(2, kala.AkharinGheymatKharidArzi);
+            Assert.Equal(arz.ID, kala.AkharinArz.ID);
+            Assert.Equal(100000, kala.Gheymat);
+
+            var dovom = Kharid(TaminKonandeh(), anbar, (kala, 1, 7000m));
+            dovom.Arz = arz;
+            dovom.SetBahayeVahedArzi();
+            Assert.Equal(2, dovom.Radifha[0].BahayeVahedArzi);
+            Assert.Equal(100000, dovom.Radifha[0].BahayeVahed);
+            dovom.Arz = ForooshgahContext.Arz.First(rial => rial.ID == 1);
+            dovom.SetBahayeVahedArzi();
+            Assert.Equal(0, dovom.Radifha[0].BahayeVahedArzi);
+        }
+
+        [Fact]
         public void CashPaymentSettlesThePurchaseInvoiceOnConfirm()
         {
             Shop.LogIn();
