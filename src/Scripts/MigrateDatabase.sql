@@ -74,3 +74,23 @@ SELECT setval(pg_get_serial_sequence('dbo.noeforoosh', 'id'), (SELECT max(ID) FR
 SELECT setval(pg_get_serial_sequence('dbo.noesanadanbar', 'id'), (SELECT max(ID) FROM dbo.NoeSanadAnbar));
 SELECT setval(pg_get_serial_sequence('dbo.hesabmoein', 'id'), (SELECT max(ID) FROM dbo.HesabMoein));
 SELECT setval(pg_get_serial_sequence('dbo.dorehmali', 'id'), (SELECT max(ID) FROM dbo.DorehMali));
+
+-- ==== Purchases (issue 6) ====
+-- The receipts and payments of an invoice (SanadKala.DaryaftPardakhts, FactorKharid.GetPreviewLists): one row per
+-- settlement row that names the invoice and per receipt or payment of that settlement. ID: twice the settlement
+-- row's ID, plus 1 for the payment side.
+DROP VIEW IF EXISTS dbo.AsnadDaryaftPardakhtForFactorView CASCADE;
+CREATE VIEW dbo.AsnadDaryaftPardakhtForFactorView AS
+SELECT radif.ID * 2 + side.Pardakht AS ID,
+       sanad.ShomarehSanad,
+       sanad.NoeSanad,
+       CAST(sanad.Majmoo AS integer) AS Majmoo,
+       tasvieh.ID AS SanadTasviehID,
+       radif.FactorID,
+       COALESCE(sanad.DorehMaliID, 0) AS DorehMaliID,
+       COALESCE(sanad.ShobehID, 0) AS ShobehID
+FROM dbo.RadifSanad radif
+JOIN dbo.Sanad tasvieh ON tasvieh.ID = radif.SanadID AND tasvieh.Type = 'SanadTasvieh'
+CROSS JOIN (VALUES (0), (1)) AS side(Pardakht)
+JOIN dbo.Sanad sanad ON sanad.ID = CASE side.Pardakht WHEN 0 THEN tasvieh.SanadDaryaftID ELSE tasvieh.SanadPardakhtID END
+WHERE radif.Type = 'RadifSanadTasvieh' AND radif.FactorID IS NOT NULL;

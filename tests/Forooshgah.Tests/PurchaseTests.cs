@@ -183,6 +183,28 @@ namespace Forooshgah.Tests
             Assert.True(OdatOf(doBar, kala).DaryaftNaghdiAvailable());
         }
 
+        [Fact]
+        public void InvoicePreviewListsItsPaymentsAndSettlements()
+        {
+            Shop.LogIn();
+            var factor = Kharid(TaminKonandeh(), Shop.Anbar(), (Kala(1000), 2, 1000m));
+            factor.Confirm();
+            var aval = factor.PardakhtGheyrNaghdi();
+            Pay(aval, 500);
+            var dovom = factor.PardakhtGheyrNaghdi();
+            Pay(dovom, 1500);
+            MercuryContext.ResetSession();
+            var stored = ForooshgahContext.FactorKharid.Single(f => f.ID == factor.ID);
+            stored.AsnadDaryaftPardakht();
+            var preview = stored.GetPreviewLists().Single();
+            Assert.Equal("اسناد دریافت / پرداخت", preview.Item1);
+            var asnad = preview.Item2.Cast<AsnadDaryaftPardakhtForFactor>().OrderBy(sanad => sanad.Majmoo).ToList();
+            Assert.Equal(new[] { 500, 1500 }, asnad.Select(sanad => sanad.Majmoo));
+            Assert.All(asnad, sanad => Assert.Equal(NoeSanad.Pardakht, sanad.NoeSanad));
+            Assert.Equal(new[] { aval.SanadTasvieh.ID, dovom.SanadTasvieh.ID }, asnad.Select(sanad => sanad.SanadTasviehID));
+            Assert.Equal(2, stored.AsnadTasviehSanad.Count);
+        }
+
         /// <summary>A return that names the invoice from its creation on, with one row of the goods.</summary>
         private static OdatKharid OdatOf(FactorKharid factor, Kala kala)
         {
