@@ -55,6 +55,53 @@ namespace Forooshgah.Tests
         }
 
         [Fact]
+        public void SecondPurchaseAveragesThePriceAndTakesTheNextNumber()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Kala(800);
+            var settings = ForooshgahContext.SanadSettings;
+            settings.ShomarehSanadAutomatic = true;
+            settings.ResetShomarehSanad = true;
+            MercuryContext.CurrentSession.SaveSettings(settings);
+            try
+            {
+                var aval = Kharid(TaminKonandeh(), anbar, (kala, 1, 1000m));
+                aval.Confirm();
+                var dovom = Kharid(TaminKonandeh(), anbar, (kala, 1, 2000m));
+                dovom.Confirm();
+                Assert.Equal(aval.ShomarehSanad + 1, dovom.ShomarehSanad);
+                Assert.Equal(dovom.ShomarehSanad, ForooshgahContext.SanadStates.AkharinShomarehFactorKharid);
+                Assert.Equal(1500, Reload(kala).GheymatMianginKharid);
+                Assert.Equal(2, Shop.Mojoodi(kala, anbar));
+            }
+            finally
+            {
+                settings.ShomarehSanadAutomatic = null;
+                settings.ResetShomarehSanad = false;
+                MercuryContext.CurrentSession.SaveSettings(settings);
+            }
+        }
+
+        [Fact]
+        public void WalkInSupplierMustBePaidInFullAndNoMoreCanBeReturnedThanBought()
+        {
+            Shop.LogIn();
+            var factor = Kharid(ForooshgahContext.TarafHesab.First(motefaregheh => motefaregheh.ID == 2), Shop.Anbar(), (Kala(1000), 2, 1000m));
+            factor.Validate();
+            var pardakht = factor.PardakhtNaghdi();
+            pardakht.Radifha[0].Mablagh = 500;
+            Assert.Contains("مبلغ پرداختی به تامین کننده متفرقه نمی تواند از مانده فاکتور کمتر باشد", Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => factor.Confirm()).Message);
+            pardakht.Radifha[0].Mablagh = 2000;
+            factor.Confirm();
+            Assert.Equal(0, factor.Mandeh);
+
+            var odat = factor.Odat();
+            odat.Radifha[0].Meghdar = 3;
+            Assert.Contains("مقدار نمی تواند از مقدار در مرجع بیشتر باشد.", Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => odat.Confirm()).Message);
+        }
+
+        [Fact]
         public void ForeignCurrencyLinesArePricedAtTheRateAndTheLastForeignPriceIsKept()
         {
             Shop.LogIn();
@@ -140,6 +187,7 @@ namespace Forooshgah.Tests
             var kala = Kala(500, zarib: 12);
             var factor = Kharid(TaminKonandeh(), anbar, (kala, 5, 12000m));
             factor.Confirm();
+            Assert.Equal(1000, factor.Radifha[0].BahayeVahedBeVahedJoz);
             Assert.Equal(60, Shop.Mojoodi(kala, anbar));
             var odat = factor.Odat();
             Assert.Equal(factor.ID, odat.ShomarehFactorKharidMarja);
