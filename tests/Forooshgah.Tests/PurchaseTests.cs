@@ -209,6 +209,27 @@ namespace Forooshgah.Tests
         }
 
         [Fact]
+        public void ConfirmedReturnIsRefundedLaterByAReceiptLinkedToIt()
+        {
+            Shop.LogIn();
+            var taminKonandeh = TaminKonandeh();
+            var factor = Kharid(taminKonandeh, Shop.Anbar(), (Kala(1000), 3, 1000m));
+            factor.Confirm();
+            var odat = factor.Odat();
+            odat.Radifha[0].Meghdar = 1;
+            odat.Confirm();
+            Assert.Equal(1000, odat.Mandeh);
+            odat.Validate();
+            Assert.True(odat.DaryaftGheyrNaghdiAvailable());
+            var daryaft = odat.DaryaftGheyrNaghdi();
+            Assert.Same(odat, daryaft.Factor);
+            Assert.Equal(taminKonandeh.ID, daryaft.TarafMoghabel.ID);
+            Pay(daryaft, 1000);
+            Assert.Equal(0, odat.Mandeh);
+            Assert.Equal(VazeyatTasvieh.TasviehShodeh, odat.VazeyatTasvieh);
+        }
+
+        [Fact]
         public void CashRefundIsOffWhenTheReturnedInvoiceIsOwedOrSettledOnce()
         {
             Shop.LogIn();
@@ -266,7 +287,7 @@ namespace Forooshgah.Tests
         }
 
         /// <summary>Fills the payment with one cash row and confirms it.</summary>
-        private static void Pay(Pardakht pardakht, decimal mablagh)
+        private static void Pay(SanadDaryaftPardakht pardakht, decimal mablagh)
         {
             var radif = new RadifSanadDaryaftPardakht();
             pardakht.Radifha.Add(radif);
