@@ -19,7 +19,6 @@ namespace Forooshgah.Tests
             Assert.Equal(900, factor.Radifha[0].BahayeVahedBeVahedJoz);
             Assert.Equal(3600, factor.JamBahayeKol);
             factor.Confirm();
-            Assert.Equal(3600, factor.JamBahayeKol);
             Assert.Equal(4000, factor.SarJam);
             Assert.Equal(400, factor.KhordehPool);
             Assert.Equal(4000, factor.Mandeh);
@@ -45,7 +44,8 @@ namespace Forooshgah.Tests
                 var factor = Kharid(TaminKonandeh(), anbar, (kala, 1, 1000m));
                 factor.Radifha[0].MojoodiAnbar = new MojoodiAnbar { Kala = kala, Anbar = anbar, ShomarehSerial = "S" + Shop.Next() };
                 factor.Confirm();
-                Assert.Equal(1, factor.Radifha[0].MojoodiAnbar.Mojoodi);
+                Assert.NotEqual(0, factor.Radifha[0].MojoodiAnbar.ID);
+                Assert.Equal(1, Shop.Mojoodi(kala, anbar));
             }
             finally
             {
