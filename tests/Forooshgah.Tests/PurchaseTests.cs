@@ -1,0 +1,341 @@
+using System;
+using System.Linq;
+using Forooshgah;
+using Mercury.Framework;
+using Xunit;
+
+namespace Forooshgah.Tests
+{
+    [Collection("Database")]
+    public class PurchaseTests
+    {
+        [Fact]
+        public void PurchaseInvoiceIsTotalledRaisesStockAndUpdatesPricesOnConfirm()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Kala(800);
+            var factor = Kharid(TaminKonandeh(), anbar, (kala, 4, 900m));
+            Assert.Equal(900, factor.Radifha[0].BahayeVahedBeVahedJoz);
+            Assert.Equal(3600, factor.JamBahayeKol);
+            factor.Confirm();
+            Assert.Equal(4000, factor.SarJam);
+            Assert.Equal(400, factor.KhordehPool);
+            Assert.Equal(4000, factor.Mandeh);
+            Assert.Equal(4, Shop.Mojoodi(kala, anbar));
+            var stored = Reload(kala);
+            Assert.Equal(900, stored.Gheymat);
+            Assert.Equal(1000, stored.GheymatForoosh);
+            Assert.Equal(900, stored.AkharinGheymatKharid);
+            Assert.Equal(900, stored.GheymatMianginKharid);
+        }
+
+        [Fact]
+        public void SerialPurchaseSavesTheSerialAndRaisesItsStock()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Kala(800);
+            var settings = ForooshgahContext.SanadSettings;
+            settings.ForooshSeriali = true;
+            MercuryContext.CurrentSession.SaveSettings(settings);
+            try
+            {
+                var factor = Kharid(TaminKonandeh(), anbar, (kala, 1, 1000m));
+                factor.Radifha[0].MojoodiAnbar = new MojoodiAnbar { Kala = kala, Anbar = anbar, ShomarehSerial = "S" + Shop.Next() };
+                factor.Confirm();
+                Assert.NotEqual(0, factor.Radifha[0].MojoodiAnbar.ID);
+                Assert.Equal(1, Shop.Mojoodi(kala, anbar));
+            }
+            finally
+            {
+                settings.ForooshSeriali = false;
+                MercuryContext.CurrentSession.SaveSettings(settings);
+            }
+        }
+
+        [Fact]
+        public void SecondPurchaseAveragesThePriceAndTakesTheNextNumber()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Kala(800);
+            var settings = ForooshgahContext.SanadSettings;
+            settings.ShomarehSanadAutomatic = true;
+            settings.ResetShomarehSanad = true;
+            MercuryContext.CurrentSession.SaveSettings(settings);
+            try
+            {
+                var aval = Kharid(TaminKonandeh(), anbar, (kala, 1, 1000m));
+                aval.Confirm();
+                var dovom = Kharid(TaminKonandeh(), anbar, (kala, 1, 2000m));
+                dovom.Confirm();
+                Assert.Equal(aval.ShomarehSanad + 1, dovom.ShomarehSanad);
+                Assert.Equal(dovom.ShomarehSanad, ForooshgahContext.SanadStates.AkharinShomarehFactorKharid);
+                Assert.Equal(1500, Reload(kala).GheymatMianginKharid);
+                Assert.Equal(2, Shop.Mojoodi(kala, anbar));
+            }
+            finally
+            {
+                settings.ShomarehSanadAutomatic = null;
+                settings.ResetShomarehSanad = false;
+                MercuryContext.CurrentSession.SaveSettings(settings);
+            }
+        }
+
+        [Fact]
+        public void WalkInSupplierMustBePaidInFullAndNoMoreCanBeReturnedThanBought()
+        {
+            Shop.LogIn();
+            var factor = Kharid(ForooshgahContext.TarafHesab.First(motefaregheh => motefaregheh.ID == 2), Shop.Anbar(), (Kala(1000), 2, 1000m));
+            factor.Validate();
+            var pardakht = factor.PardakhtNaghdi();
+            pardakht.Radifha[0].Mablagh = 500;
+            Assert.Contains("مبلغ پرداختی به تامین کننده متفرقه نمی تواند از مانده فاکتور کمتر باشد", Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => factor.Confirm()).Message);
+            pardakht.Radifha[0].Mablagh = 2000;
+            factor.Confirm();
+            Assert.Equal(0, factor.Mandeh);
+
+            var odat = factor.Odat();
+            odat.Radifha[0].Meghdar = 3;
+            Assert.Contains("مقدار نمی تواند از مقدار در مرجع بیشتر باشد.", Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => odat.Confirm()).Message);
+        }
+
+        [Fact]
+        public void ForeignCurrencyLinesArePricedAtTheRateAndTheLastForeignPriceIsKept()
+        {
+            Shop.LogIn();
+            var arz = new Arz { Onvan = "دلار " + Shop.Next(), Nerkh = 50000, Tarikh = DateTime.Today };
+            arz.Save();
+            var anbar = Shop.Anbar();
+            var factor = Kharid(TaminKonandeh(), anbar);
+            factor.Arz = arz;
+            Assert.Equal(50000, factor.NerkhArz);
+            var radif = new RadifFactorKharid();
+            factor.Radifha.Add(radif);
+            radif.Kala = Kala(1000);
+            radif.Meghdar = 3;
+            radif.BahayeVahedArzi = 2;
+            Assert.Equal(100000, radif.BahayeVahed);
+            factor.Confirm();
+            Assert.Equal(300000, factor.SarJam);
+            Assert.Equal(6, factor.SarJamArzi);
+            var kala = Reload(radif.Kala);
+            Assert.Equal(2, kala.AkharinGheymatKharidArzi);
+            Assert.Equal(arz.ID, kala.AkharinArz.ID);
+            Assert.Equal(100000, kala.Gheymat);
+
+            var dovom = Kharid(TaminKonandeh(), anbar, (kala, 1, 7000m));
+            dovom.Arz = arz;
+            dovom.SetBahayeVahedArzi();
+            Assert.Equal(2, dovom.Radifha[0].BahayeVahedArzi);
+            Assert.Equal(100000, dovom.Radifha[0].BahayeVahed);
+            dovom.Arz = ForooshgahContext.Arz.First(rial => rial.ID == 1);
+            dovom.SetBahayeVahedArzi();
+            Assert.Equal(0, dovom.Radifha[0].BahayeVahedArzi);
+        }
+
+        [Fact]
+        public void CashPaymentSettlesThePurchaseInvoiceOnConfirm()
+        {
+            Shop.LogIn();
+            var taminKonandeh = TaminKonandeh();
+            var factor = Kharid(taminKonandeh, Shop.Anbar(), (Kala(500), 3, 2000m));
+            factor.Validate();
+            Assert.True(factor.PardakhtNaghdiAvailable());
+            var pardakht = factor.PardakhtNaghdi();
+            factor.Confirm();
+            Assert.Same(pardakht, factor.SanadDaryaftPardakht);
+            Assert.Equal(6000, pardakht.Majmoo);
+            Assert.Equal(NoeVajh.Naghdi, pardakht.Radifha.Single().NoeVajh);
+            Assert.Equal(taminKonandeh.ID, pardakht.TarafMoghabel.ID);
+            Assert.NotNull(pardakht.ConfirmDate);
+            Assert.Equal(6000, pardakht.SanadTasvieh.Radifha.Single().MablaghTasviehAinFactor);
+            MercuryContext.ResetSession();
+            var stored = ForooshgahContext.FactorKharid.Single(f => f.ID == factor.ID);
+            Assert.Equal(0, stored.Mandeh);
+            Assert.Equal(6000, stored.MablaghTasvieh);
+            Assert.Equal(VazeyatTasvieh.TasviehShodeh, stored.VazeyatTasvieh);
+            Assert.False(stored.PardakhtNaghdiAvailable());
+        }
+
+        [Fact]
+        public void NonCashPaymentIsLinkedToTheInvoiceAndSettlesWhatItPays()
+        {
+            Shop.LogIn();
+            var taminKonandeh = TaminKonandeh();
+            var factor = Kharid(taminKonandeh, Shop.Anbar(), (Kala(500), 2, 1000m));
+            factor.Confirm();
+            factor.Validate();
+            Assert.True(factor.PardakhtGheyrNaghdiAvailable());
+            var pardakht = factor.PardakhtGheyrNaghdi();
+            Assert.Same(factor, pardakht.Factor);
+            Assert.Equal(taminKonandeh.ID, pardakht.TarafMoghabel.ID);
+            Assert.Empty(pardakht.Radifha);
+            Pay(pardakht, 1500);
+            Assert.Equal(1500, pardakht.SanadTasvieh.Radifha.Single().MablaghTasviehAinFactor);
+            Assert.Equal(1500, factor.MablaghTasvieh);
+            Assert.Equal(500, factor.Mandeh);
+            Assert.Equal(VazeyatTasvieh.TasviehNashodeh, factor.VazeyatTasvieh);
+        }
+
+        [Fact]
+        public void ReturnToTheSupplierLowersStockInWarehouseUnitsAndIsRefundedInCash()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Kala(500, zarib: 12);
+            var factor = Kharid(TaminKonandeh(), anbar, (kala, 5, 12000m));
+            factor.Confirm();
+            Assert.Equal(1000, factor.Radifha[0].BahayeVahedBeVahedJoz);
+            Assert.Equal(60, Shop.Mojoodi(kala, anbar));
+            var odat = factor.Odat();
+            Assert.Equal(factor.ID, odat.ShomarehFactorKharidMarja);
+            Assert.Equal(factor.TaminKonandeh.ID, odat.TaminKonandeh.ID);
+            var radif = odat.Radifha.Single();
+            Assert.Equal(5, radif.MeghdarDarFactorKharid);
+            Assert.Equal(12000, radif.BahayeVahed);
+            radif.Meghdar = 2;
+            odat.Validate();
+            Assert.True(odat.DaryaftNaghdiAvailable());
+            var daryaft = odat.DaryaftNaghdi();
+            odat.Confirm();
+            Assert.Equal(24000, odat.SarJam);
+            Assert.Equal(36, Shop.Mojoodi(kala, anbar));
+            Assert.Equal(24000, daryaft.Majmoo);
+            Assert.NotNull(daryaft.ConfirmDate);
+            Assert.Equal(0, odat.Mandeh);
+            Assert.Equal(VazeyatTasvieh.TasviehShodeh, odat.VazeyatTasvieh);
+        }
+
+        [Fact]
+        public void ConfirmedReturnIsRefundedLaterByAReceiptLinkedToIt()
+        {
+            Shop.LogIn();
+            var taminKonandeh = TaminKonandeh();
+            var factor = Kharid(taminKonandeh, Shop.Anbar(), (Kala(1000), 3, 1000m));
+            factor.Confirm();
+            var odat = factor.Odat();
+            odat.Radifha[0].Meghdar = 1;
+            odat.Confirm();
+            Assert.Equal(1000, odat.Mandeh);
+            odat.Validate();
+            Assert.True(odat.DaryaftGheyrNaghdiAvailable());
+            var daryaft = odat.DaryaftGheyrNaghdi();
+            Assert.Same(odat, daryaft.Factor);
+            Assert.Equal(taminKonandeh.ID, daryaft.TarafMoghabel.ID);
+            Pay(daryaft, 1000);
+            Assert.Equal(0, odat.Mandeh);
+            Assert.Equal(VazeyatTasvieh.TasviehShodeh, odat.VazeyatTasvieh);
+        }
+
+        [Fact]
+        public void CashRefundIsOffWhenTheReturnedInvoiceIsOwedOrSettledOnce()
+        {
+            Shop.LogIn();
+            var taminKonandeh = TaminKonandeh();
+            var anbar = Shop.Anbar();
+            var kala = Kala(1000);
+            var naghdi = Kharid(taminKonandeh, anbar, (kala, 1, 1000m));
+            naghdi.Validate();
+            naghdi.PardakhtNaghdi();
+            naghdi.Confirm();
+            var nesyeh = Kharid(taminKonandeh, anbar, (kala, 1, 1000m));
+            nesyeh.Confirm();
+            var doBar = Kharid(taminKonandeh, anbar, (kala, 2, 1000m));
+            doBar.Confirm();
+            Pay(doBar.PardakhtGheyrNaghdi(), 1000);
+            Pay(doBar.PardakhtGheyrNaghdi(), 1000);
+            Assert.Equal(0, doBar.Mandeh);
+            Assert.False(OdatOf(naghdi, kala).DaryaftNaghdiAvailable());
+            Assert.False(OdatOf(nesyeh, kala).DaryaftNaghdiAvailable());
+            Assert.True(OdatOf(doBar, kala).DaryaftNaghdiAvailable());
+        }
+
+        [Fact]
+        public void InvoicePreviewListsItsPaymentsAndSettlements()
+        {
+            Shop.LogIn();
+            var factor = Kharid(TaminKonandeh(), Shop.Anbar(), (Kala(1000), 2, 1000m));
+            factor.Confirm();
+            var aval = factor.PardakhtGheyrNaghdi();
+            Pay(aval, 500);
+            var dovom = factor.PardakhtGheyrNaghdi();
+            Pay(dovom, 1500);
+            MercuryContext.ResetSession();
+            var stored = ForooshgahContext.FactorKharid.Single(f => f.ID == factor.ID);
+            stored.AsnadDaryaftPardakht();
+            var preview = stored.GetPreviewLists().Single();
+            Assert.Equal("اسناد دریافت / پرداخت", preview.Item1);
+            var asnad = preview.Item2.Cast<AsnadDaryaftPardakhtForFactor>().OrderBy(sanad => sanad.Majmoo).ToList();
+            Assert.Equal(new[] { 500, 1500 }, asnad.Select(sanad => sanad.Majmoo));
+            Assert.All(asnad, sanad => Assert.Equal(NoeSanad.Pardakht, sanad.NoeSanad));
+            Assert.Equal(new[] { aval.SanadTasvieh.ID, dovom.SanadTasvieh.ID }, asnad.Select(sanad => sanad.SanadTasviehID));
+            Assert.Equal(2, stored.AsnadTasviehSanad.Count);
+        }
+
+        /// <summary>A return that names the invoice from its creation on, with one row of the goods.</summary>
+        private static OdatKharid OdatOf(FactorKharid factor, Kala kala)
+        {
+            var odat = new OdatKharid { ShomarehFactorKharidMarja = factor.ID };
+            odat.AfterCreation();
+            var radif = new RadifOdatKharid();
+            odat.Radifha.Add(radif);
+            radif.Kala = kala;
+            radif.Meghdar = 1;
+            return odat;
+        }
+
+        /// <summary>Fills the payment with one cash row and confirms it.</summary>
+        private static void Pay(SanadDaryaftPardakht pardakht, decimal mablagh)
+        {
+            var radif = new RadifSanadDaryaftPardakht();
+            pardakht.Radifha.Add(radif);
+            radif.NoeVajh = NoeVajh.Naghdi;
+            radif.Mablagh = mablagh;
+            pardakht.Confirm();
+        }
+
+        /// <summary>Goods bought by VahedAnbar, which holds zarib units of Vahed; each with its own barcode.</summary>
+        private static Kala Kala(decimal gheymat, int zarib = 1)
+        {
+            var vahed = Shop.Vahed();
+            var kala = new Kala { Code = Shop.Next(), Onvan = "کالا " + Shop.Next(), Barcode = "B" + Shop.Next(), Vahed = vahed,
+                                  VahedAnbar = zarib == 1 ? vahed : Shop.Vahed(), ZaribTabdilVahed = zarib, GheymatForoosh = 1000, Gheymat = gheymat };
+            kala.AfterCreation();
+            kala.Save();
+            return kala;
+        }
+
+        private static ShakhsHaghighi TaminKonandeh()
+        {
+            var taminKonandeh = new ShakhsHaghighi { Nam = "تامین", NamKhanevadegi = "کننده " + Shop.Next(), NoeFaaliyat = NoeFaaliyat.TaminKonandeh };
+            taminKonandeh.AfterCreation();
+            taminKonandeh.Save();
+            return taminKonandeh;
+        }
+
+        private static FactorKharid Kharid(TarafHesab taminKonandeh, Anbar anbar, params (Kala kala, decimal meghdar, decimal bahayeVahed)[] rows)
+        {
+            var factor = new FactorKharid();
+            factor.AfterCreation();
+            factor.TaminKonandeh = taminKonandeh;
+            factor.Anbar = anbar;
+            foreach (var row in rows)
+            {
+                var radif = new RadifFactorKharid();
+                factor.Radifha.Add(radif);
+                radif.Kala = row.kala;
+                radif.BahayeVahed = row.bahayeVahed;
+                radif.Meghdar = row.meghdar;
+            }
+            return factor;
+        }
+
+        private static Kala Reload(Kala kala)
+        {
+            MercuryContext.CurrentSession.Evict(kala);
+            return ForooshgahContext.Kala.First(k => k.ID == kala.ID);
+        }
+    }
+}
