@@ -74,3 +74,235 @@ SELECT setval(pg_get_serial_sequence('dbo.noeforoosh', 'id'), (SELECT max(ID) FR
 SELECT setval(pg_get_serial_sequence('dbo.noesanadanbar', 'id'), (SELECT max(ID) FROM dbo.NoeSanadAnbar));
 SELECT setval(pg_get_serial_sequence('dbo.hesabmoein', 'id'), (SELECT max(ID) FROM dbo.HesabMoein));
 SELECT setval(pg_get_serial_sequence('dbo.dorehmali', 'id'), (SELECT max(ID) FROM dbo.DorehMali));
+
+-- ==== Reports (REP-1..REP-12, COM-1) ====
+-- Read-only views behind the report entities. Stock movements count only confirmed documents that are not
+-- cancelled (State 13 = Abtal); quantities of purchases and purchase returns are in warehouse units
+-- (× ZaribTabdilVahed, as SanadKala.IncreaseMojoodi/DecreaseMojoodi book them). Cost is Kala.GheymatMianginKharid.
+
+-- The Jalali date yyyy/MM/dd of a timestamp (Sanad.TarikhShamsi is only filled when numbering is automatic).
+CREATE OR REPLACE FUNCTION dbo.GozareshTarikhShamsi(t timestamp) RETURNS varchar LANGUAGE plpgsql IMMUTABLE AS $$
+DECLARE gy int; g2 int; gm int; gd int; days int; jy int; jm int; jd int; g_d int[] := ARRAY[0,31,59,90,120,151,181,212,243,273,304,334];
+BEGIN
+  IF t IS NULL THEN RETURN NULL; END IF;
+  gy := extract(year FROM t); gm := extract(month FROM t); gd := extract(day FROM t);
+  g2 := gy + (CASE WHEN gm > 2 THEN 1 ELSE 0 END);
+  days := 355666 + 365 * gy + (g2 + 3) / 4 - (g2 + 99) / 100 + (g2 + 399) / 400 + gd + g_d[gm];
+  jy := -1595 + (33 * (days / 12053)); days := days % 12053;
+  jy := jy + (4 * (days / 1461)); days := days % 1461;
+  IF days > 365 THEN jy := jy + ((days - 1) / 365); days := (days - 1) % 365; END IF;
+  IF days < 186 THEN jm := 1 + days / 31; jd := 1 + days % 31; ELSE jm := 7 + (days - 186) / 30; jd := 1 + (days - 186) % 30; END IF;
+  RETURN lpad(jy::text, 4, '0') || '/' || lpad(jm::text, 2, '0') || '/' || lpad(jd::text, 2, '0');
+END $$;
+
+-- The titles of NoeSanad (NoeSanadLocalizer, else the enum's own caption) and of EntityState.
+CREATE OR REPLACE FUNCTION dbo.GozareshOnvanNoeSanad(n int) RETURNS varchar LANGUAGE sql IMMUTABLE AS $$
+  SELECT (ARRAY['فاکتور فروش','پیش فاکتور','برگشت از فروش','فاکتور خرید','مرجوعی خرید','سند تسویه','دریافت','پرداخت','سند انبار',
+    'سند انبارگردانی','بانک به بانک','شارژ صندوق','صندوق به صندوق مرکزی','بانک به صندوق','صندوق به بانک','سند حساب صندوقدار',
+    'شارژ از صندوق','سند انتقالی','پرداخت به مشتری','پرداخت به تامین کننده','پرداخت به سایر','پرداخت از تسویه','سند هزینه',
+    'دریافت از مشتری','دریافت از تامین کننده','دریافت از سایر','دریافت از تسویه','سند درآمد','سفارش','دریافت امانی','دفترچه اقساطی'])[n]::varchar $$;
+CREATE OR REPLACE FUNCTION dbo.GozareshOnvanState(n int) RETURNS varchar LANGUAGE sql IMMUTABLE AS $$
+  SELECT (CASE WHEN n = 13 THEN 'ابطال شده' WHEN n = 9 THEN 'تایید شده' ELSE 'ثبت شده' END)::varchar $$;
+
+-- Stock movements: one row per goods line of a confirmed, not cancelled invoice, return or warehouse slip.
+DROP VIEW IF EXISTS dbo.GozareshGardeshKala CASCADE;
+CREATE VIEW dbo.GozareshGardeshKala AS
+SELECT r.ID AS RadifID, r.KalaID, s.AnbarID, s.ID AS SanadID, s.Type, s.NoeSanad, s.ShomarehSanad, s.Tarikh,
+       coalesce(nullif(s.TarikhShamsi, ''), dbo.GozareshTarikhShamsi(s.Tarikh)) AS TarikhShamsi, s.DorehMaliID, s.ShobehID, s.SandooghdarID,
+       coalesce(s.MoshtariID, s.TaminKonandehID) AS TarafHesabID, (n.Code = 'EftetahiyehAnbar') AS Eftetahieh, n.Code AS CodeNoeSanadAnbar,
+       coalesce(r.Meghdar, 0) * (CASE WHEN s.Type IN ('FactorKharid', 'OdatKharid') THEN coalesce(nullif(k.ZaribTabdilVahed, 0), 1) ELSE 1 END)
+         * (CASE WHEN s.Type IN ('FactorKharid', 'BargashtAzForoosh') THEN 1 WHEN s.Type IN ('FactorForoosh', 'OdatKharid') THEN -1
+                 ELSE coalesce(s.Voroodi, 0) END) AS Meghdar,
+       coalesce(r.BahayeVahed, 0) AS BahayeVahed, coalesce(r.BahayeKol, 0) AS BahayeKol,
+       coalesce(r.BahayeKolBaEzafatVaKosoor, r.BahayeKol, 0) AS BahayeKolNahaei, coalesce(k.GheymatMianginKharid, 0) AS GheymatMianginKharid
+FROM dbo.RadifSanad r
+JOIN dbo.Sanad s ON s.ID = r.SanadID
+JOIN dbo.Kala k ON k.ID = r.KalaID
+LEFT JOIN dbo.NoeSanadAnbar n ON n.ID = s.NoeSanadAnbarID
+WHERE s.Type IN ('FactorForoosh', 'BargashtAzForoosh', 'FactorKharid', 'OdatKharid', 'SanadAnbar')
+  AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13;
+
+-- REP-1: documents and their lines.
+DROP VIEW IF EXISTS dbo.AsnadView CASCADE;
+CREATE VIEW dbo.AsnadView AS
+SELECT s.ID, s.ID AS SanadID, s.NoeSanad, s.ShomarehSanad::varchar AS ShomarehSanad, nf.Onvan AS NoeForoosh, s.Tarikh,
+       coalesce(nullif(s.TarikhShamsi, ''), dbo.GozareshTarikhShamsi(s.Tarikh)) AS TarikhShamsi,
+       trim(coalesce(t.Nam, '') || ' ' || coalesce(t.NamKhanevadegi, '')) AS NamTarafMoghabel, s.VazeyatTasvieh,
+       coalesce(s.JamBahayeKol, 0) AS JamBahayeKol, coalesce(s.JamMaliat, 0) AS JamMaliat, coalesce(s.JamAvarez, 0) AS JamAvarez,
+       coalesce(s.Mandeh, 0) AS Mandeh, coalesce(s.SarJam, s.Majmoo, 0) AS SarJam, coalesce(s.State, 0) AS State,
+       dbo.GozareshOnvanState(s.State) AS OnvanState, dbo.GozareshOnvanNoeSanad(s.NoeSanad) AS OnvanNoeSanad, t.ID AS TarafMoghabelID,
+       (s.SanadHesabSandooghdarID IS NOT NULL) AS IsClosed, s.DorehMaliID,
+       (ARRAY['صادر شده','پیش دریافت شده','فاکتور شده','تسویه شده'])[s.AkharinVazeyatSefaresh]::varchar AS OnvanVazeyatSefaresh,
+       s.AkharinVazeyatSefaresh, s.SandooghdarID, trim(coalesce(sd.Nam, '') || ' ' || coalesce(sd.NamKhanevadegi, '')) AS SandooghdarName,
+       s.AnbarID, s.ShomarehMiz, s.TarikhFactorAsli, s.TarikhEbtal, s.PeykID, s.Biroonbar, s.TaxId, s.TaxReferenceNumber, s.TaxStatus,
+       s.TaxSendStatus, s.TaxErrorMessage, s.ShobehID, s.IsEtebari
+FROM dbo.Sanad s
+LEFT JOIN dbo.TarafHesab t ON t.ID = coalesce(s.MoshtariID, s.TaminKonandehID, s.TarafMoghabelID)
+LEFT JOIN dbo.TarafHesab sd ON sd.ID = s.SandooghdarID
+LEFT JOIN dbo.NoeForoosh nf ON nf.ID = s.NoeForooshID;
+
+DROP VIEW IF EXISTS dbo.AsnadTaxView CASCADE;
+CREATE VIEW dbo.AsnadTaxView AS
+SELECT * FROM dbo.AsnadView a
+WHERE a.NoeSanad IN (1, 3, 4, 5);
+
+DROP VIEW IF EXISTS dbo.KolAsnadView CASCADE;
+CREATE VIEW dbo.KolAsnadView AS
+SELECT s.ID, dbo.GozareshOnvanNoeSanad(s.NoeSanad) AS NoeSanad, s.ShomarehSanad, s.Tarikh
+FROM dbo.Sanad s;
+
+DROP VIEW IF EXISTS dbo.SanadHaView CASCADE;
+CREATE VIEW dbo.SanadHaView AS
+SELECT s.ID, s.MoshtariID, s.TaminKonandehID, s.TarafAvalID, s.TarafMoghabelID, s.ShomarehSanad,
+       trim(m.Nam || ' ' || coalesce(m.NamKhanevadegi, '')) AS Moshtari, trim(tk.Nam || ' ' || coalesce(tk.NamKhanevadegi, '')) AS Taminkonandeh,
+       trim(ta.Nam || ' ' || coalesce(ta.NamKhanevadegi, '')) AS TarafAval, trim(tm.Nam || ' ' || coalesce(tm.NamKhanevadegi, '')) AS TarafMoghabel,
+       s.NoeSanad
+FROM dbo.Sanad s
+LEFT JOIN dbo.TarafHesab m ON m.ID = s.MoshtariID
+LEFT JOIN dbo.TarafHesab tk ON tk.ID = s.TaminKonandehID
+LEFT JOIN dbo.TarafHesab ta ON ta.ID = s.TarafAvalID
+LEFT JOIN dbo.TarafHesab tm ON tm.ID = s.TarafMoghabelID;
+
+DROP VIEW IF EXISTS dbo.AsnadAnbarView CASCADE;
+CREATE VIEW dbo.AsnadAnbarView AS
+SELECT s.ID, s.ID AS SanadID, s.ShomarehSanad::varchar AS ShomarehSanad,
+       coalesce(nullif(s.TarikhShamsi, ''), dbo.GozareshTarikhShamsi(s.Tarikh)) AS TarikhShamsi, n.Onvan AS OnvanNoeSanad,
+       dbo.GozareshOnvanState(s.State) AS OnvanState, s.Tarikh, s.NoeSanadAnbarID, coalesce(s.State, 0) AS State, s.DorehMaliID,
+       s.Tozihat, s.AnbarID, s.AnbarMaghsadID, coalesce(s.SarJam, 0) AS SarJam, s.ShobehID
+FROM dbo.Sanad s
+LEFT JOIN dbo.NoeSanadAnbar n ON n.ID = s.NoeSanadAnbarID
+WHERE s.Type = 'SanadAnbar';
+
+-- The receipts and payments a settlement document (SanadTasvieh) names.
+DROP VIEW IF EXISTS dbo.AsnadDAryaftPardakhtView CASCADE;
+CREATE VIEW dbo.AsnadDAryaftPardakhtView AS
+SELECT d.ID, d.ShomarehSanad, d.NoeSanad, round(coalesce(d.Majmoo, d.SarJam, 0))::int AS SarJam, t.ID AS SanadTasviehID
+FROM dbo.Sanad t
+JOIN dbo.Sanad d ON d.ID IN (t.SanadDaryaftID, t.SanadPardakhtID)
+WHERE t.Type = 'SanadTasvieh';
+
+-- REP-2: the Kardex. Per line: stock before (AvalDoreh) and after (Mojoodi) per product and warehouse; value of a line is
+-- its amount for purchases and returns of purchases, else quantity × GheymatMianginKharid.
+DROP VIEW IF EXISTS dbo.GozareshKardexRadif CASCADE;
+CREATE VIEW dbo.GozareshKardexRadif AS
+SELECT g.*, k.Code AS KalaCode, k.Onvan AS OnvanKala, k.Barcode, k.HadeaghalMeghdarKalaDarAnbar, k.HadeaksarMeghdarKalaDarAnbar,
+       trim(coalesce(t.Nam, '') || ' ' || coalesce(t.NamKhanevadegi, '')) AS TarafHesabName,
+       greatest(g.Meghdar, 0) AS Voroodi, greatest(-g.Meghdar, 0) AS Khorooji,
+       sum(g.Meghdar) OVER w AS Mojoodi, sum(g.Meghdar) OVER w - g.Meghdar AS AvalDoreh,
+       g.Rial * sign(g.Meghdar) AS RialTeieDoreh, sum(g.Rial * sign(g.Meghdar)) OVER w AS RialMojoodi
+FROM (SELECT g0.*, (CASE WHEN g0.Type IN ('FactorKharid', 'OdatKharid') THEN g0.BahayeKol ELSE abs(g0.Meghdar) * g0.GheymatMianginKharid END) AS Rial
+      FROM dbo.GozareshGardeshKala g0) g
+JOIN dbo.Kala k ON k.ID = g.KalaID
+LEFT JOIN dbo.TarafHesab t ON t.ID = g.TarafHesabID
+WINDOW w AS (PARTITION BY g.KalaID, g.AnbarID ORDER BY g.Tarikh, g.SanadID, g.RadifID);
+
+DROP VIEW IF EXISTS dbo.KardexTedadiView CASCADE;
+CREATE VIEW dbo.KardexTedadiView AS
+SELECT RadifID AS ID, KalaID, HadeaghalMeghdarKalaDarAnbar::numeric AS HadeAghalMeghdarKalaDarAnbar,
+       HadeaksarMeghdarKalaDarAnbar::numeric AS HadeAksarMeghdarKalaDarAnbar, TarikhShamsi AS Tarikh, ShomarehSanad, Type, Meghdar AS TeieDoreh,
+       AvalDoreh, Voroodi, Khorooji, Mojoodi, dbo.GozareshOnvanNoeSanad(NoeSanad) AS NoeSanad, KalaCode, TarafHesabName, AnbarID
+FROM dbo.GozareshKardexRadif;
+
+DROP VIEW IF EXISTS dbo.KardexTedadiRialiView CASCADE;
+CREATE VIEW dbo.KardexTedadiRialiView AS
+SELECT RadifID AS ID, KalaID, TarikhShamsi AS Tarikh, ShomarehSanad, Type, round(Meghdar)::int AS TeieDoreh,
+       Voroodi, (CASE WHEN Meghdar > 0 THEN Rial ELSE 0 END) AS RialVoroodi, Khorooji, (CASE WHEN Meghdar < 0 THEN Rial ELSE 0 END) AS RialKhorooji,
+       AvalDoreh, RialMojoodi - RialTeieDoreh AS RialAvalDoreh, Mojoodi, RialMojoodi, Mojoodi * GheymatMianginKharid AS ArzMojoodi,
+       dbo.GozareshOnvanNoeSanad(NoeSanad) AS NoeSanad, KalaCode, TarafHesabName, AnbarID, SanadID, SandooghdarID
+FROM dbo.GozareshKardexRadif;
+
+DROP VIEW IF EXISTS dbo.TafsiliKalaView CASCADE;
+CREATE VIEW dbo.TafsiliKalaView AS SELECT * FROM dbo.KardexTedadiRialiView;
+
+DROP VIEW IF EXISTS dbo.KardexRialiView CASCADE;
+CREATE VIEW dbo.KardexRialiView AS
+SELECT RadifID AS ID, KalaID, TarikhShamsi AS Tarikh, dbo.GozareshOnvanNoeSanad(NoeSanad) AS OnvanNoeSanad, round(abs(Meghdar))::int AS Tedad,
+       round(CASE WHEN Meghdar = 0 THEN 0 ELSE Rial / abs(Meghdar) END)::int AS Fee, round(Rial)::int AS JamKol
+FROM dbo.GozareshKardexRadif;
+
+-- Per product and warehouse: opening stock (EftetahiyehAnbar slips), other receipts, issues and the stock.
+DROP VIEW IF EXISTS dbo.KholasehKardexTedadiRialiView CASCADE;
+CREATE VIEW dbo.KholasehKardexTedadiRialiView AS
+SELECT min(RadifID) AS ID, KalaID, min(OnvanKala) AS OnvanKala, min(Barcode) AS Barcode,
+       sum(CASE WHEN Eftetahieh THEN Meghdar ELSE 0 END) AS MojoodiAvalDoreh, sum(CASE WHEN Eftetahieh THEN RialTeieDoreh ELSE 0 END) AS RialAvalDoreh,
+       sum(CASE WHEN Eftetahieh THEN 0 ELSE Voroodi END) AS Voroodi, sum(CASE WHEN Eftetahieh OR Meghdar <= 0 THEN 0 ELSE Rial END) AS RialVoroodi,
+       sum(Khorooji) AS Khorooji, sum(CASE WHEN Meghdar < 0 THEN Rial ELSE 0 END) AS RialKhorooji,
+       sum(Meghdar) AS Mojoodi, sum(RialTeieDoreh) AS RialMojoodi, sum(Meghdar) * min(GheymatMianginKharid) AS ArzMojoodi,
+       min(HadeaghalMeghdarKalaDarAnbar) AS HadeAghalMeghdarKalaDarAnbar, min(HadeaksarMeghdarKalaDarAnbar) AS HadeAksarMeghdarKalaDarAnbar,
+       min(KalaCode) AS KalaCode, AnbarID, min(SandooghdarID) AS SandooghdarID
+FROM dbo.GozareshKardexRadif
+GROUP BY KalaID, AnbarID;
+
+DROP VIEW IF EXISTS dbo.KholasehTafsiliKalaView CASCADE;
+CREATE VIEW dbo.KholasehTafsiliKalaView AS SELECT * FROM dbo.KholasehKardexTedadiRialiView;
+
+DROP VIEW IF EXISTS dbo.KholasehKardexTedadiView CASCADE;
+CREATE VIEW dbo.KholasehKardexTedadiView AS
+SELECT ID, KalaID, OnvanKala, Barcode, MojoodiAvalDoreh, Voroodi, Khorooji, Mojoodi, HadeAghalMeghdarKalaDarAnbar, HadeAksarMeghdarKalaDarAnbar,
+       KalaCode, AnbarID
+FROM dbo.KholasehKardexTedadiRialiView;
+
+-- Per product: purchase and sale prices, quantities and totals, profit on sales at the average purchase fee, losses
+-- (issues by warehouse slip other than transfers) and the stock with its value at GheymatMianginKharid.
+DROP VIEW IF EXISTS dbo.KardexView CASCADE;
+CREATE VIEW dbo.KardexView AS
+SELECT k.ID, k.ID AS KalaID, k.Onvan AS OnvanKala, v.Onvan AS VahedKala,
+       round(coalesce(a.KamtarinGheymatKharid, 0))::int AS KamtarinGheymatKharid, round(coalesce(a.BishtarinGheymatKharid, 0))::int AS BishtarinGheymatKharid,
+       round(coalesce(a.JamKharid / nullif(a.MeghdarKharid, 0), 0))::int AS MianginVazniFeeKharid,
+       round(coalesce(a.JamForoosh / nullif(a.MeghdarForoosh, 0), 0))::int AS MianginVazniFeeForoosh,
+       round(coalesce(a.JamForoosh / nullif(a.MeghdarForoosh, 0), 0) - coalesce(a.JamKharid / nullif(a.MeghdarKharid, 0), 0))::int AS MianginVazniSoodKala,
+       round(coalesce(a.MeghdarKharid, 0))::int AS MeghdarKharid, round(coalesce(a.JamKharid, 0))::int AS JamRialiKharidariShodeh,
+       round(coalesce(a.MeghdarForoosh, 0))::int AS MeghdarForoosh, round(coalesce(a.JamForoosh, 0))::int AS JamRialiForooshRafteh,
+       round(coalesce(a.JamForoosh, 0) - coalesce(a.MeghdarForoosh, 0) * coalesce(a.JamKharid / nullif(a.MeghdarKharid, 0), k.GheymatMianginKharid, 0))::int AS KolSoodHaselAzForoosh,
+       round(coalesce(a.Zayeat, 0))::int AS TedadKolZayeatVaMasraf, round(coalesce(m.Mojoodi, 0))::int AS TedadMojoodiDarAnbar,
+       round(coalesce(m.Mojoodi, 0) * coalesce(k.GheymatMianginKharid, 0))::int AS ArzeshRialiMojoodi
+FROM dbo.Kala k
+LEFT JOIN dbo.VahedKala v ON v.ID = k.VahedID
+LEFT JOIN (SELECT KalaID, min(CASE WHEN Type = 'FactorKharid' THEN BahayeVahed END) AS KamtarinGheymatKharid,
+                  max(CASE WHEN Type = 'FactorKharid' THEN BahayeVahed END) AS BishtarinGheymatKharid,
+                  sum(CASE WHEN Type = 'FactorKharid' THEN Meghdar ELSE 0 END) AS MeghdarKharid,
+                  sum(CASE WHEN Type = 'FactorKharid' THEN BahayeKol ELSE 0 END) AS JamKharid,
+                  sum(CASE WHEN Type = 'FactorForoosh' THEN -Meghdar ELSE 0 END) AS MeghdarForoosh,
+                  sum(CASE WHEN Type = 'FactorForoosh' THEN BahayeKol ELSE 0 END) AS JamForoosh,
+                  sum(CASE WHEN Type = 'SanadAnbar' AND Meghdar < 0 AND coalesce(CodeNoeSanadAnbar, '') <> 'HavalehEnteghal' THEN -Meghdar ELSE 0 END) AS Zayeat
+           FROM dbo.GozareshGardeshKala GROUP BY KalaID) a ON a.KalaID = k.ID
+LEFT JOIN (SELECT KalaID, sum(Mojoodi) AS Mojoodi FROM dbo.MojoodiAnbar GROUP BY KalaID) m ON m.KalaID = k.ID;
+
+-- REP-3: stock in and out per product (with its group), per product for the goods-to-warehouse list, warehouse slip lines.
+DROP VIEW IF EXISTS dbo.VoroodiKhoroojiKalaView CASCADE;
+CREATE VIEW dbo.VoroodiKhoroojiKalaView AS
+SELECT k.ID, k.ID AS KalaID, k.GoroohID AS GoroohKalaID, round(coalesce(sum(greatest(g.Meghdar, 0)), 0))::int AS Voroodi,
+       round(coalesce(sum(greatest(-g.Meghdar, 0)), 0))::int AS Khorooji, round(coalesce(sum(g.Meghdar), 0))::int AS Mojoodi
+FROM dbo.Kala k
+LEFT JOIN dbo.GozareshGardeshKala g ON g.KalaID = k.ID
+GROUP BY k.ID, k.GoroohID;
+
+DROP VIEW IF EXISTS dbo.ErsalKalaBeAnbarView CASCADE;
+CREATE VIEW dbo.ErsalKalaBeAnbarView AS
+SELECT k.ID, k.ID AS KalaID, k.Onvan AS OnvanKala, coalesce(sum(greatest(g.Meghdar, 0)), 0) AS MeghdarVoroodi,
+       coalesce(sum(greatest(-g.Meghdar, 0)), 0) AS MeghdarKhorooji, k.Code, k.ErsalBeAnbar, (coalesce(sum(g.Meghdar), 0) >= 0) AS Voroodi
+FROM dbo.Kala k
+LEFT JOIN dbo.GozareshGardeshKala g ON g.KalaID = k.ID
+GROUP BY k.ID, k.Onvan, k.Code, k.ErsalBeAnbar;
+
+DROP VIEW IF EXISTS dbo.AsnadAnbarReportView CASCADE;
+CREATE VIEW dbo.AsnadAnbarReportView AS
+SELECT r.ID, s.ShomarehSanad::varchar AS ShomarehSanad, coalesce(nullif(s.TarikhShamsi, ''), dbo.GozareshTarikhShamsi(s.Tarikh)) AS TarikhShamsi,
+       k.Code AS CodeKala, k.Onvan AS OnvanKala, r.Meghdar
+FROM dbo.RadifSanad r
+JOIN dbo.Sanad s ON s.ID = r.SanadID
+JOIN dbo.Kala k ON k.ID = r.KalaID
+WHERE s.Type = 'SanadAnbar';
+
+-- REP-4: stock-take rounds per warehouse, count period (Seri / 10) and fiscal period.
+DROP VIEW IF EXISTS dbo.KholasehAsnadAnbarGardaniView CASCADE;
+CREATE VIEW dbo.KholasehAsnadAnbarGardaniView AS
+SELECT min(s.ID) AS ID, s.AnbarID,
+       (CASE WHEN a.DarhaleAnbarGardani IS TRUE AND s.Seri / 10 = a.SeriAnbarGardani / 10 THEN 'در حال انبارگردانی' ELSE 'پایان یافته' END)::varchar AS VazeyatAnbarGardani,
+       s.Seri / 10 AS Doreh, min(coalesce(nullif(s.TarikhShamsi, ''), dbo.GozareshTarikhShamsi(s.Tarikh))) AS TarikhShoroo,
+       max(coalesce(nullif(s.TarikhShamsi, ''), dbo.GozareshTarikhShamsi(s.Tarikh))) AS TarikhPayan, count(DISTINCT s.Seri)::int AS TedadDafeShomaresh,
+       s.DorehMaliID
+FROM dbo.Sanad s
+JOIN dbo.Anbar a ON a.ID = s.AnbarID
+WHERE s.Type = 'SanadAnbarGardani'
+GROUP BY s.AnbarID, s.Seri / 10, s.DorehMaliID, a.DarhaleAnbarGardani, a.SeriAnbarGardani;
