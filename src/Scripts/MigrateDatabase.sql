@@ -306,3 +306,128 @@ FROM dbo.Sanad s
 JOIN dbo.Anbar a ON a.ID = s.AnbarID
 WHERE s.Type = 'SanadAnbarGardani'
 GROUP BY s.AnbarID, s.Seri / 10, s.DorehMaliID, a.DarhaleAnbarGardani, a.SeriAnbarGardani;
+
+-- REP-8: profit. Cost of a sold line is its quantity × the product's GheymatMianginKharid (RadifSanadForoosh.MianginGheymatKharid
+-- when set); profit = line amount − line discount − cost.
+DROP VIEW IF EXISTS dbo.SoodBeTafkikFactorView CASCADE;
+CREATE VIEW dbo.SoodBeTafkikFactorView AS
+SELECT s.ID, s.ID AS SanadID, s.ShomarehSanad, coalesce(nullif(s.TarikhShamsi, ''), dbo.GozareshTarikhShamsi(s.Tarikh)) AS TarikhShamsi,
+       round(coalesce(s.SarJam, 0))::int AS SarJam, round(coalesce(s.Mandeh, 0))::int AS Mandeh,
+       round(coalesce((SELECT sum(coalesce(r.BahayeKol, 0) - coalesce(r.Takhfif, 0)
+                                  - coalesce(r.Meghdar, 0) * coalesce(nullif(r.MianginGheymatKharid, 0), k.GheymatMianginKharid, 0))
+                       FROM dbo.RadifSanad r JOIN dbo.Kala k ON k.ID = r.KalaID WHERE r.SanadID = s.ID), 0))::int AS Sood,
+       s.MoshtariID
+FROM dbo.Sanad s
+WHERE s.Type = 'FactorForoosh' AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13;
+
+DROP VIEW IF EXISTS dbo.SoodBeTafkikTarafHesabView CASCADE;
+CREATE VIEW dbo.SoodBeTafkikTarafHesabView AS
+SELECT t.ID, t.ID AS TarafHesabID, t.Nam, t.NamKhanevadegi, t.Telephone, t.TelephoneHamrah, sum(f.Sood)::int AS Sood
+FROM dbo.SoodBeTafkikFactorView f
+JOIN dbo.TarafHesab t ON t.ID = f.MoshtariID
+GROUP BY t.ID, t.Nam, t.NamKhanevadegi, t.Telephone, t.TelephoneHamrah;
+
+DROP VIEW IF EXISTS dbo.SoodBeTafkikKalaView CASCADE;
+CREATE VIEW dbo.SoodBeTafkikKalaView AS
+SELECT RadifID AS ID, KalaID, OnvanKala, ShomarehSanad, Tarikh, Type AS NoeSanad, dbo.GozareshOnvanNoeSanad(NoeSanad) AS OnvanNoeSanad,
+       abs(Meghdar) AS Meghdar, Rial AS ArzeshRiali, Mojoodi, RialMojoodi, coalesce(RialMojoodi / nullif(Mojoodi, 0), 0) AS FeeMojoodi,
+       BahayeKol AS MablaghInFactor, (CASE WHEN Type = 'FactorForoosh' THEN BahayeKol - Rial WHEN Type = 'BargashtAzForoosh' THEN Rial - BahayeKol ELSE 0 END) AS SoodNakhales,
+       (CASE WHEN Meghdar > 0 THEN 1 ELSE 0 END) AS IsVoroodi, TarafHesabID AS TarafHesabId, TarafHesabName, AnbarID, SanadID
+FROM dbo.GozareshKardexRadif;
+
+DROP VIEW IF EXISTS dbo.KholasehSoodBeTafkikKala CASCADE;
+CREATE VIEW dbo.KholasehSoodBeTafkikKala AS
+SELECT min(v.ID) AS ID, v.KalaID, min(k.Code)::varchar AS CodeKala, min(v.OnvanKala) AS OnvanKala, min(k.Barcode) AS BarcodeKala,
+       sum(CASE WHEN v.IsVoroodi = 1 THEN v.Meghdar ELSE -v.Meghdar END) AS Mojoodi,
+       sum(CASE WHEN v.IsVoroodi = 1 THEN v.ArzeshRiali ELSE -v.ArzeshRiali END) AS RialMojoodi, sum(v.SoodNakhales) AS SoodNakhales, v.AnbarID
+FROM dbo.SoodBeTafkikKalaView v
+JOIN dbo.Kala k ON k.ID = v.KalaID
+GROUP BY v.KalaID, v.AnbarID;
+
+-- One row: net sales (less returns, VAT and duties), expenses (SanadHazineh), net purchases, the stock at the start (opening slips)
+-- and now (MojoodiAnbar × GheymatMianginKharid), the cost of goods sold and the profits.
+DROP VIEW IF EXISTS dbo.SoodZyanView CASCADE;
+CREATE VIEW dbo.SoodZyanView AS
+SELECT 1 AS ID, x.NakhalesForoosh, x.NakhalesForoosh - x.MaliatForoosh - x.AvarezForoosh AS KhalesForoosh, x.MaliatForoosh, x.AvarezForoosh,
+       x.HazinehAmiliati, x.KharidKhales, x.RialAvalDoreh, x.MojoodiKalayePayanDoreh, x.RialAvalDoreh + x.KharidKhales AS MojoodiKalayeAmadehBarayForoosh,
+       x.RialAvalDoreh + x.KharidKhales - x.MojoodiKalayePayanDoreh AS BahayeTamamShodehKalayeForooshRafte,
+       x.NakhalesForoosh - x.MaliatForoosh - x.AvarezForoosh - (x.RialAvalDoreh + x.KharidKhales - x.MojoodiKalayePayanDoreh) AS SoodNakhales,
+       x.NakhalesForoosh - x.MaliatForoosh - x.AvarezForoosh - (x.RialAvalDoreh + x.KharidKhales - x.MojoodiKalayePayanDoreh) - x.HazinehAmiliati AS SoodAmaliate,
+       x.NakhalesForoosh - x.MaliatForoosh - x.AvarezForoosh - (x.RialAvalDoreh + x.KharidKhales - x.MojoodiKalayePayanDoreh) - x.HazinehAmiliati + x.Daramad AS SoodKhales
+FROM (SELECT
+  coalesce((SELECT sum(CASE s.Type WHEN 'FactorForoosh' THEN s.SarJam ELSE -s.SarJam END) FROM dbo.Sanad s
+            WHERE s.Type IN ('FactorForoosh', 'BargashtAzForoosh') AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13), 0) AS NakhalesForoosh,
+  coalesce((SELECT sum(CASE s.Type WHEN 'FactorForoosh' THEN s.JamMaliat ELSE -s.JamMaliat END) FROM dbo.Sanad s
+            WHERE s.Type IN ('FactorForoosh', 'BargashtAzForoosh') AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13), 0) AS MaliatForoosh,
+  coalesce((SELECT sum(CASE s.Type WHEN 'FactorForoosh' THEN s.JamAvarez ELSE -s.JamAvarez END) FROM dbo.Sanad s
+            WHERE s.Type IN ('FactorForoosh', 'BargashtAzForoosh') AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13), 0) AS AvarezForoosh,
+  coalesce((SELECT sum(coalesce(s.Majmoo, s.SarJam)) FROM dbo.Sanad s WHERE s.NoeSanad = 23 AND coalesce(s.State, 0) <> 13), 0) AS HazinehAmiliati,
+  coalesce((SELECT sum(coalesce(s.Majmoo, s.SarJam)) FROM dbo.Sanad s WHERE s.NoeSanad = 28 AND coalesce(s.State, 0) <> 13), 0) AS Daramad,
+  coalesce((SELECT sum(CASE s.Type WHEN 'FactorKharid' THEN 1 ELSE -1 END * (s.SarJam - coalesce(s.JamMaliat, 0) - coalesce(s.JamAvarez, 0))) FROM dbo.Sanad s
+            WHERE s.Type IN ('FactorKharid', 'OdatKharid') AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13), 0) AS KharidKhales,
+  coalesce((SELECT sum(RialTeieDoreh) FROM dbo.GozareshKardexRadif WHERE Eftetahieh), 0) AS RialAvalDoreh,
+  coalesce((SELECT sum(m.Mojoodi * coalesce(k.GheymatMianginKharid, 0)) FROM dbo.MojoodiAnbar m JOIN dbo.Kala k ON k.ID = m.KalaID), 0) AS MojoodiKalayePayanDoreh
+) x;
+
+-- REP-10: sales and purchases per party and product.
+DROP VIEW IF EXISTS dbo.TarafHesabKalaView CASCADE;
+CREATE VIEW dbo.TarafHesabKalaView AS
+SELECT min(RadifID) AS ID, TarafHesabID, KalaID,
+       round(sum(CASE WHEN Type = 'FactorForoosh' THEN -Meghdar ELSE 0 END))::int AS JamMeghdarForoosh,
+       round(sum(CASE WHEN Type = 'FactorKharid' THEN Meghdar ELSE 0 END))::int AS JamMeghdarKharid,
+       round(sum(CASE WHEN Type = 'FactorForoosh' THEN BahayeKol ELSE 0 END))::int AS JamForoosh,
+       round(sum(CASE WHEN Type = 'FactorKharid' THEN BahayeKol ELSE 0 END))::int AS JamKharid
+FROM dbo.GozareshGardeshKala
+WHERE Type IN ('FactorForoosh', 'FactorKharid') AND TarafHesabID IS NOT NULL
+GROUP BY TarafHesabID, KalaID;
+
+-- REP-11: each cheque with its amount, due date and the days left to it.
+DROP VIEW IF EXISTS dbo.RaasChekView CASCADE;
+CREATE VIEW dbo.RaasChekView AS
+SELECT c.ID, coalesce(c.Mablagh, 0) AS Mablagh, c.Tarikh, (c.Tarikh::date - current_date)::bigint AS ModateChek
+FROM dbo.Chek c;
+
+-- REP-12: products with their units, group and total stock; goods, services and parties in one search list.
+DROP VIEW IF EXISTS dbo.KalaView CASCADE;
+CREATE VIEW dbo.KalaView AS
+SELECT k.*, v.Onvan AS OnvanVahed, va.Onvan AS OnvanVahedAnbar, g.Onvan AS OnvanGoroohKala,
+       coalesce(k.AkharinGheymatKharidArzi, 0) * coalesce(a.Nerkh, 1) AS GheymatKharidArzBeRialLahzeei,
+       round(coalesce((SELECT sum(m.Mojoodi) FROM dbo.MojoodiAnbar m WHERE m.KalaID = k.ID), 0))::int AS MojoodiKol
+FROM dbo.Kala k
+LEFT JOIN dbo.VahedKala v ON v.ID = k.VahedID
+LEFT JOIN dbo.VahedKala va ON va.ID = k.VahedAnbarID
+LEFT JOIN dbo.GoroohKala g ON g.ID = k.GoroohID
+LEFT JOIN dbo.Arz a ON a.ID = k.AkharinArzID;
+
+DROP VIEW IF EXISTS dbo.KalaKhadamatTarafHesabSearchView CASCADE;
+CREATE VIEW dbo.KalaKhadamatTarafHesabSearchView AS
+SELECT (row_number() OVER (ORDER BY x.Type, x.ResultId))::int AS ID, x.*
+FROM (SELECT k.ID AS ResultId, k.Onvan, k.Code, v.Onvan AS VahedForoosh, va.Onvan AS VahedKharid, k.ZaribTabdilVahed, k.Barcode,
+             coalesce((SELECT sum(m.Mojoodi) FROM dbo.MojoodiAnbar m WHERE m.KalaID = k.ID), 0) AS Mojoodi, NULL::varchar AS Telephone,
+             NULL::int AS NoeFaaliyat, (CASE WHEN k.Khedmat IS TRUE THEN 2 ELSE 1 END) AS Type, k.IranCode, k.GhabelSefaresh, k.GhabelForoosh,
+             k.GheymatForoosh, k.Gheymat AS GheymatKharid, k.ShomarehFani, NULL::varchar AS CodeEshterak, g.Code::varchar AS GoroohKalaCode,
+             g.Onvan AS GoroohKalaOnvan, k.Faal, k.Tozihat, k.KalayePedarID AS KalayePedar, k.Tasvir
+      FROM dbo.Kala k
+      LEFT JOIN dbo.VahedKala v ON v.ID = k.VahedID
+      LEFT JOIN dbo.VahedKala va ON va.ID = k.VahedAnbarID
+      LEFT JOIN dbo.GoroohKala g ON g.ID = k.GoroohID
+      UNION ALL
+      SELECT t.ID, trim(coalesce(t.Nam, '') || ' ' || coalesce(t.NamKhanevadegi, '')), t.Code, NULL, NULL, NULL, NULL, NULL, t.Telephone,
+             t.NoeFaaliyat, 3, NULL, NULL, NULL, NULL, NULL, NULL, t.CodeEshterak, NULL, NULL, (t.Vazeyat = 1), NULL, NULL, NULL
+      FROM dbo.TarafHesab t
+      WHERE t.Type IN ('TarafHesabBirooni', 'ShakhsHaghighi', 'ShakhsHoghooghi')) x;
+
+-- COM-1: salespeople (Karmand.Forooshandeh) with their confirmed sales and returns (SanadForoosh.Forooshandeh) and the
+-- commission DarsadPoorsant percent of sales less returns.
+DROP VIEW IF EXISTS dbo.PoorsantView CASCADE;
+CREATE VIEW dbo.PoorsantView AS
+SELECT x.ID, x.ID AS ForooshandehID, x.Nam, x.NamKhanevadegi, round(x.JamForoosh)::int AS JamForoosh, round(x.JamKharid)::int AS JamKharid,
+       round(x.DarsadPoorsant)::int AS DarsadPoorsant, round((x.JamForoosh - x.JamKharid) * x.DarsadPoorsant / 100)::int AS Meghdar
+FROM (SELECT t.ID, t.Nam, t.NamKhanevadegi, coalesce(t.DarsadPoorsant, 0)::numeric AS DarsadPoorsant,
+             coalesce(sum(CASE WHEN s.Type = 'FactorForoosh' THEN s.SarJam END), 0) AS JamForoosh,
+             coalesce(sum(CASE WHEN s.Type = 'BargashtAzForoosh' THEN s.SarJam END), 0) AS JamKharid
+      FROM dbo.TarafHesab t
+      LEFT JOIN dbo.Sanad s ON s.ForooshandehID = t.ID AND s.Type IN ('FactorForoosh', 'BargashtAzForoosh')
+                           AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13
+      WHERE t.Type = 'Karmand' AND t.Forooshandeh IS TRUE
+      GROUP BY t.ID, t.Nam, t.NamKhanevadegi, t.DarsadPoorsant) x;
