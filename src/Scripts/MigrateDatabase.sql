@@ -431,3 +431,209 @@ FROM (SELECT t.ID, t.Nam, t.NamKhanevadegi, coalesce(t.DarsadPoorsant, 0)::numer
                            AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13
       WHERE t.Type = 'Karmand' AND t.Forooshandeh IS TRUE
       GROUP BY t.ID, t.Nam, t.NamKhanevadegi, t.DarsadPoorsant) x;
+
+-- REP-5: the party ledger. Debit (Bedehkar): sales invoices (Moshtari), purchase returns (TaminKonandeh), payments (TarafMoghabel),
+-- debit voucher lines; credit (Bestankar): sales returns, purchase invoices, receipts, credit voucher lines; opening balances
+-- (AvvalDorehTarafHesab, positive = debit) without a document. ID: 2 × document ID, 2 × line ID + 1, − opening ID.
+DROP VIEW IF EXISTS dbo.GozareshGardeshTarafHesab CASCADE;
+CREATE VIEW dbo.GozareshGardeshTarafHesab AS
+SELECT 2 * s.ID AS ID, s.ID AS SanadID, (CASE WHEN s.Type IN ('FactorForoosh', 'BargashtAzForoosh') THEN s.MoshtariID
+                                    WHEN s.Type IN ('FactorKharid', 'OdatKharid') THEN s.TaminKonandehID ELSE s.TarafMoghabelID END) AS TarafHesabID,
+       s.Type, s.NoeSanad, s.ShomarehSanad, s.Tarikh, s.DorehMaliID, s.ShobehID, s.Tozihat, coalesce(s.Mandeh, 0) AS Mandeh,
+       (CASE WHEN s.Type IN ('FactorForoosh', 'OdatKharid') THEN coalesce(s.SarJam, 0) WHEN s.Type = 'Pardakht' THEN coalesce(s.Majmoo, 0) ELSE 0 END) AS Bedehkar,
+       (CASE WHEN s.Type IN ('BargashtAzForoosh', 'FactorKharid') THEN coalesce(s.SarJam, 0) WHEN s.Type = 'Daryaft' THEN coalesce(s.Majmoo, 0) ELSE 0 END) AS Bestankar,
+       s.Type IN ('Daryaft', 'Pardakht') AS IsDaryaftPardakht, FALSE AS AvvalDoreh
+FROM dbo.Sanad s
+WHERE s.Type IN ('FactorForoosh', 'BargashtAzForoosh', 'FactorKharid', 'OdatKharid', 'Daryaft', 'Pardakht')
+  AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13
+UNION ALL
+SELECT 2 * r.ID + 1, s.ID, r.TarafHesabID, s.Type, s.NoeSanad, s.ShomarehSanad, s.Tarikh, s.DorehMaliID, s.ShobehID, s.Tozihat, 0,
+       (CASE WHEN r.IsBedehkar THEN coalesce(r.Mablagh, 0) ELSE 0 END), (CASE WHEN r.IsBedehkar THEN 0 ELSE coalesce(r.Mablagh, 0) END), FALSE, FALSE
+FROM dbo.RadifSanad r
+JOIN dbo.Sanad s ON s.ID = r.SanadID
+WHERE r.Type = 'RadifSanadMali' AND r.TarafHesabID IS NOT NULL AND coalesce(s.State, 0) <> 13
+UNION ALL
+SELECT -a.ID, NULL, a.TarafHesabID, NULL, NULL, NULL, d.TarikhShoro, a.DorehMaliID, a.ShobehID, NULL, 0,
+       greatest(coalesce(a.Mablagh, 0), 0), greatest(-coalesce(a.Mablagh, 0), 0), FALSE, TRUE
+FROM dbo.AvvalDorehTarafHesab a
+LEFT JOIN dbo.DorehMali d ON d.ID = a.DorehMaliID;
+
+DROP VIEW IF EXISTS dbo.TarafHesabBedehkarBestankarSanadView CASCADE;
+CREATE VIEW dbo.TarafHesabBedehkarBestankarSanadView AS
+SELECT g.ID, g.TarafHesabID, g.NoeSanad, dbo.GozareshOnvanNoeSanad(g.NoeSanad) AS OnvanNoeSanad, g.ShomarehSanad, g.Tarikh,
+       dbo.GozareshTarikhShamsi(g.Tarikh) AS TarikhShamsi, round(g.Bedehkar)::int AS Bedehkar, round(g.Bestankar)::int AS Bestankar,
+       round(g.Mandeh)::int AS Mandeh, g.DorehMaliID, g.ShobehID
+FROM dbo.GozareshGardeshTarafHesab g
+WHERE g.TarafHesabID IS NOT NULL;
+
+DROP VIEW IF EXISTS dbo.KholasehTarafHesabSanadView CASCADE;
+CREATE VIEW dbo.KholasehTarafHesabSanadView AS
+SELECT min(g.ID) AS ID, g.TarafHesabID, g.NoeSanad, round(sum(g.Bedehkar))::int AS Bedehkar, round(sum(g.Bestankar))::int AS Bestankar,
+       round(sum(g.Mandeh))::int AS Mandeh
+FROM dbo.GozareshGardeshTarafHesab g
+WHERE g.TarafHesabID IS NOT NULL
+GROUP BY g.TarafHesabID, g.NoeSanad;
+
+DROP VIEW IF EXISTS dbo.AsnadTarafHesabView CASCADE;
+CREATE VIEW dbo.AsnadTarafHesabView AS
+SELECT t.ID, t.ID AS TarafHesabID, t.Nam, t.NamKhanevadegi, t.Telephone, t.TelephoneHamrah,
+       round(sum(CASE WHEN g.Type = 'FactorForoosh' THEN g.Bedehkar ELSE 0 END))::int AS JamForoosh,
+       round(sum(CASE WHEN g.Type = 'FactorKharid' THEN g.Bestankar ELSE 0 END))::int AS JamKharid,
+       round(sum(CASE WHEN g.Type = 'Daryaft' THEN g.Bestankar ELSE 0 END))::int AS JamDaryaft,
+       round(sum(CASE WHEN g.Type = 'Pardakht' THEN g.Bedehkar ELSE 0 END))::int AS JamPardakht,
+       round(sum(g.Bedehkar - g.Bestankar))::int AS Mandeh
+FROM dbo.GozareshGardeshTarafHesab g
+JOIN dbo.TarafHesab t ON t.ID = g.TarafHesabID
+GROUP BY t.ID, t.Nam, t.NamKhanevadegi, t.Telephone, t.TelephoneHamrah;
+
+DROP VIEW IF EXISTS dbo.MoroorGardeshMaliTarafHesabView CASCADE;
+CREATE VIEW dbo.MoroorGardeshMaliTarafHesabView AS
+SELECT g.ID, g.TarafHesabID, trim(coalesce(t.Nam, '') || ' ' || coalesce(t.NamKhanevadegi, '')) AS OnvanTarafHesab, g.ShomarehSanad, g.NoeSanad,
+       dbo.GozareshOnvanNoeSanad(g.NoeSanad) AS OnvanNoeSanad,
+       (CASE WHEN g.AvvalDoreh THEN g.Bedehkar ELSE 0 END)::float8 AS BedehkariAvalDoreh, (CASE WHEN g.AvvalDoreh THEN g.Bestankar ELSE 0 END)::float8 AS BestankariAvalDoreh,
+       (CASE WHEN g.AvvalDoreh THEN 0 ELSE g.Bestankar END)::float8 AS BestankariTeyDoreh, (CASE WHEN g.AvvalDoreh THEN 0 ELSE g.Bedehkar END)::float8 AS BedehkariTeyDoreh,
+       to_char(g.Tarikh, 'YYYY/MM/DD') AS Tarikh, dbo.GozareshTarikhShamsi(g.Tarikh) AS TarikhShamsi,
+       sum(g.Bedehkar - g.Bestankar) OVER (PARTITION BY g.TarafHesabID ORDER BY g.AvvalDoreh DESC, g.Tarikh, g.SanadID, g.ID) AS MandehTajamoeiPayanDoreh,
+       g.SanadID, g.IsDaryaftPardakht
+FROM dbo.GozareshGardeshTarafHesab g
+JOIN dbo.TarafHesab t ON t.ID = g.TarafHesabID;
+
+-- Line level: goods lines of invoices and the lines of receipts and payments (cheque details), with the running balance per party.
+DROP VIEW IF EXISTS dbo.TarazMaliTarafHesabView CASCADE;
+CREATE VIEW dbo.TarazMaliTarafHesabView AS
+SELECT x.*, sum(x.Bedehkar - x.Bestankar) OVER (PARTITION BY x.TarafHesabID ORDER BY x.Tarikh, x.sanadID, x.ID) AS MandehTajamoei
+FROM (SELECT r.ID, g.TarafHesabID, g.SanadID AS sanadID, g.ShomarehSanad, dbo.GozareshTarikhShamsi(g.Tarikh) AS TarikhShamsi, g.Tarikh,
+             coalesce(k.Onvan, dbo.GozareshOnvanNoeSanad(g.NoeSanad)) AS SharhSanad, r.Meghdar, r.BahayeVahed,
+             (CASE WHEN g.Bedehkar > 0 THEN coalesce(r.BahayeKolBaEzafatVaKosoor, r.BahayeKol, r.Mablagh, 0) ELSE 0 END) AS Bedehkar,
+             (CASE WHEN g.Bestankar > 0 THEN coalesce(r.BahayeKolBaEzafatVaKosoor, r.BahayeKol, r.Mablagh, 0) ELSE 0 END) AS Bestankar,
+             g.Type AS SanadType, r.Type AS RadifType, r.Tozihat, coalesce(r.ShomarehMadrak, c.ShomarehMadrak) AS ShomarehMadrak,
+             c.AkharinVazeyatChek, c.Tarikh AS TarikhChek, g.Tozihat AS TozihatSanad
+      FROM dbo.GozareshGardeshTarafHesab g
+      JOIN dbo.RadifSanad r ON r.SanadID = g.SanadID
+      LEFT JOIN dbo.Kala k ON k.ID = r.KalaID
+      LEFT JOIN dbo.Chek c ON c.ID = r.ChekID
+      WHERE g.Type <> 'SanadMali' AND g.TarafHesabID IS NOT NULL) x;
+
+DROP VIEW IF EXISTS dbo.RadifSanadKalaDarMoroorGardeshMaliTarafHesabFunction CASCADE;
+CREATE VIEW dbo.RadifSanadKalaDarMoroorGardeshMaliTarafHesabFunction AS
+SELECT r.ID, r.ID AS RadifSanadID, r.SanadID, k.Onvan AS Kala, r.Meghdar::float8 AS Meghdar, v.Onvan AS Vahed, r.BahayeVahed::float8 AS BahayeVahed,
+       r.Maliat::float8 AS Maliat, r.Avarez::float8 AS Avarez, r.Takhfif::float8 AS Takhfif, r.BahayeKol::float8 AS BahayeKol
+FROM dbo.RadifSanad r
+JOIN dbo.Kala k ON k.ID = r.KalaID
+LEFT JOIN dbo.VahedKala v ON v.ID = r.VahedID;
+
+-- REP-6: bank accounts. A receipt into / payment out of an account (the account is TarafAval) debits / credits it; card
+-- lines (KartKhan.HesabBankiID) and deposit slips (ShomarehHesabMaID) of other receipts and payments too; opening balances.
+-- ID as in GozareshGardeshTarafHesab.
+DROP VIEW IF EXISTS dbo.MoroorGardeshMaliHesabBankiView CASCADE;
+CREATE VIEW dbo.MoroorGardeshMaliHesabBankiView AS
+SELECT x.ID, x.HesabBankiID, h.ShomarehHesabBanki AS OnvanHesabBanki, x.ShomarehSanad, x.NoeSanad, dbo.GozareshOnvanNoeSanad(x.NoeSanad) AS OnvanNoeSanad,
+       (CASE WHEN x.SanadID IS NULL THEN x.Bedehkar ELSE 0 END) AS BedehkariAvalDoreh, (CASE WHEN x.SanadID IS NULL THEN x.Bestankar ELSE 0 END) AS BestankariAvalDoreh,
+       (CASE WHEN x.SanadID IS NULL THEN 0 ELSE x.Bestankar END) AS BestankariTeyDoreh, (CASE WHEN x.SanadID IS NULL THEN 0 ELSE x.Bedehkar END) AS BedehkariTeyDoreh,
+       to_char(x.Tarikh, 'YYYY/MM/DD') AS Tarikh, dbo.GozareshTarikhShamsi(x.Tarikh) AS TarikhShamsi,
+       sum(x.Bedehkar - x.Bestankar) OVER (PARTITION BY x.HesabBankiID ORDER BY x.SanadID IS NOT NULL, x.Tarikh, x.SanadID, x.ID) AS MandehTajamoeiPayanDoreh,
+       x.SanadID, x.SanadID IS NOT NULL AS IsDaryaftPardakht
+FROM (SELECT 2 * s.ID AS ID, s.TarafAvalID AS HesabBankiID, s.ID AS SanadID, s.ShomarehSanad, s.NoeSanad, s.Tarikh,
+             (CASE WHEN s.Type = 'Daryaft' THEN coalesce(s.Majmoo, 0) ELSE 0 END) AS Bedehkar, (CASE WHEN s.Type = 'Pardakht' THEN coalesce(s.Majmoo, 0) ELSE 0 END) AS Bestankar
+      FROM dbo.Sanad s JOIN dbo.TarafHesab b ON b.ID = s.TarafAvalID AND b.Type = 'HesabBanki'
+      WHERE s.Type IN ('Daryaft', 'Pardakht') AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13
+      UNION ALL
+      SELECT 2 * r.ID + 1, coalesce(kk.HesabBankiID, r.ShomarehHesabMaID), s.ID, s.ShomarehSanad, s.NoeSanad, s.Tarikh,
+             (CASE WHEN s.Type = 'Daryaft' THEN coalesce(r.Mablagh, 0) ELSE 0 END), (CASE WHEN s.Type = 'Pardakht' THEN coalesce(r.Mablagh, 0) ELSE 0 END)
+      FROM dbo.RadifSanad r JOIN dbo.Sanad s ON s.ID = r.SanadID
+      LEFT JOIN dbo.KartKhan kk ON kk.ID = r.KartKhanID
+      LEFT JOIN dbo.TarafHesab b ON b.ID = s.TarafAvalID
+      WHERE s.Type IN ('Daryaft', 'Pardakht') AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13 AND coalesce(b.Type, '') <> 'HesabBanki'
+        AND coalesce(kk.HesabBankiID, r.ShomarehHesabMaID) IS NOT NULL
+      UNION ALL
+      SELECT -a.ID, a.HesabBankiID, NULL, NULL, NULL, d.TarikhShoro, greatest(coalesce(a.Mablagh, 0), 0), greatest(-coalesce(a.Mablagh, 0), 0)
+      FROM dbo.AvvalDorehHesabBanki a LEFT JOIN dbo.DorehMali d ON d.ID = a.DorehMaliID) x
+JOIN dbo.TarafHesab h ON h.ID = x.HesabBankiID;
+
+-- REP-7: a cashier's cash (the cash and cash-discount lines of the receipts and payments the cashier is TarafAval of), and the
+-- received cheques still at the till (VazeyatChek.NazdSandoogh) with the cashier of the receipt that brought them in.
+DROP VIEW IF EXISTS dbo.MoroorGardeshMaliSandooghdarView CASCADE;
+CREATE VIEW dbo.MoroorGardeshMaliSandooghdarView AS
+SELECT x.ID, x.SandooghdarID, x.NoeSanad, x.ShomarehSanad, to_char(x.Tarikh, 'YYYY/MM/DD') AS Tarikh, dbo.GozareshTarikhShamsi(x.Tarikh) AS TarikhShamsi,
+       x.Bestankar::float8 AS BestankariTeyDoreh, x.Bedehkar::float8 AS BedehkariTeyDoreh, 0::float8 AS BedehkariAvalDoreh, 0::float8 AS BestankariAvalDoreh,
+       (sum(x.Bedehkar - x.Bestankar) OVER (PARTITION BY x.SandooghdarID ORDER BY x.Tarikh, x.ID))::float8 AS MandehTajamoeiPayanDoreh,
+       dbo.GozareshOnvanNoeSanad(x.NoeSanad) AS OnvanNoeSanad
+FROM (SELECT s.ID, s.TarafAvalID AS SandooghdarID, s.NoeSanad, s.ShomarehSanad, s.Tarikh,
+             (CASE WHEN s.Type = 'Daryaft' THEN sum(coalesce(r.Mablagh, 0)) ELSE 0 END) AS Bedehkar,
+             (CASE WHEN s.Type = 'Pardakht' THEN sum(coalesce(r.Mablagh, 0)) ELSE 0 END) AS Bestankar
+      FROM dbo.Sanad s
+      JOIN dbo.TarafHesab k ON k.ID = s.TarafAvalID AND k.Type = 'Karmand'
+      JOIN dbo.RadifSanad r ON r.SanadID = s.ID AND r.Type IN ('Naghdi', 'TakhfifNaghdi')
+      WHERE s.Type IN ('Daryaft', 'Pardakht') AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13
+      GROUP BY s.ID, s.TarafAvalID, s.NoeSanad, s.ShomarehSanad, s.Tarikh, s.Type) x;
+
+DROP VIEW IF EXISTS dbo.ChekHayeNazdSandooghView CASCADE;
+CREATE VIEW dbo.ChekHayeNazdSandooghView AS
+SELECT c.ID, c.ID AS ChekID,
+       (SELECT s.TarafAvalID FROM dbo.RadifSanad r JOIN dbo.Sanad s ON s.ID = r.SanadID
+        WHERE r.ChekID = c.ID AND s.Type = 'Daryaft' ORDER BY s.ID DESC LIMIT 1) AS SandooghdarID
+FROM dbo.Chek c
+WHERE c.AkharinVazeyatChek = 1;
+
+-- REP-9: settlement of sales invoices. Cash and card shares of an invoice: the cash (Naghdi) and card (DaryaftiKartKhan) lines of
+-- the receipts of the settlements naming it, prorated by the amount each settlement settles of it; the rest (Mandeh) is credit
+-- debt (IsEtebari) or ordinary on-account debt. Per product, the invoice's shares are spread by the line's part of SarJam.
+DROP VIEW IF EXISTS dbo.TasviehFactorTarafHesabDetailView CASCADE;
+CREATE VIEW dbo.TasviehFactorTarafHesabDetailView AS
+SELECT f.ID, f.MoshtariID AS TarafHesabID, f.ID AS SanadID, f.ShomarehSanad, to_char(f.Tarikh, 'YYYY/MM/DD') AS Tarikh,
+       coalesce(nullif(f.TarikhShamsi, ''), dbo.GozareshTarikhShamsi(f.Tarikh)) AS TarikhShamsi, f.IsEtebari, coalesce(f.SarJam, 0) AS Sarjam,
+       coalesce(p.Kart, 0) AS MablaghKartkhan, coalesce(p.Naghd, 0) AS MablaghNaghdi,
+       (CASE WHEN f.IsEtebari IS TRUE THEN 0 ELSE coalesce(f.Mandeh, 0) END) AS BedehiNesiyeh,
+       (CASE WHEN f.IsEtebari IS TRUE THEN coalesce(f.Mandeh, 0) ELSE 0 END) AS BedehiEtebari, coalesce(f.State, 0) AS State
+FROM dbo.Sanad f
+LEFT JOIN (SELECT rt.FactorID,
+                  sum(coalesce(rt.MablaghTasviehAinFactor, rt.Mablagh, 0) * vr.Naghd / nullif(d.Majmoo, 0)) AS Naghd,
+                  sum(coalesce(rt.MablaghTasviehAinFactor, rt.Mablagh, 0) * vr.Kart / nullif(d.Majmoo, 0)) AS Kart
+           FROM dbo.RadifSanad rt
+           JOIN dbo.Sanad t ON t.ID = rt.SanadID AND t.Type = 'SanadTasvieh' AND t.ConfirmDate IS NOT NULL AND coalesce(t.State, 0) <> 13
+           JOIN dbo.Sanad d ON d.ID = t.SanadDaryaftID
+           JOIN (SELECT SanadID, sum(CASE WHEN Type = 'Naghdi' THEN coalesce(Mablagh, 0) ELSE 0 END) AS Naghd,
+                        sum(CASE WHEN Type = 'DaryaftiKartKhan' THEN coalesce(Mablagh, 0) ELSE 0 END) AS Kart
+                 FROM dbo.RadifSanad GROUP BY SanadID) vr ON vr.SanadID = d.ID
+           WHERE rt.Type = 'RadifSanadTasvieh'
+           GROUP BY rt.FactorID) p ON p.FactorID = f.ID
+WHERE f.Type = 'FactorForoosh' AND f.ConfirmDate IS NOT NULL AND coalesce(f.State, 0) <> 13;
+
+DROP VIEW IF EXISTS dbo.ListTasviehFactorTarafHesabView CASCADE;
+CREATE VIEW dbo.ListTasviehFactorTarafHesabView AS
+SELECT t.ID, t.ID AS TarafHesabID, t.Code, t.Nam, t.NamKhanevadegi, sum(d.Sarjam) AS Sarjam, sum(d.MablaghNaghdi) AS JamNaghdi,
+       sum(d.MablaghKartkhan) AS JamKartkhan, sum(d.BedehiNesiyeh) AS JamBedehiNesiyeh, sum(d.BedehiEtebari) AS JamBedehiEtebari
+FROM dbo.TasviehFactorTarafHesabDetailView d
+JOIN dbo.TarafHesab t ON t.ID = d.TarafHesabID
+GROUP BY t.ID, t.Code, t.Nam, t.NamKhanevadegi;
+
+DROP VIEW IF EXISTS dbo.GozareshTasviehRadif CASCADE;
+CREATE VIEW dbo.GozareshTasviehRadif AS
+SELECT r.ID, r.KalaID, coalesce(r.Meghdar, 0) AS Meghdar, coalesce(r.BahayeKol, 0) AS BahayeKol,
+       coalesce(r.BahayeKol, 0) / nullif(coalesce(f.Sarjam, 0), 0) AS Sahm, f.IsEtebari IS TRUE AS IsEtebari,
+       f.MablaghNaghdi, f.MablaghKartkhan, f.BedehiEtebari, f.Sarjam - f.BedehiEtebari - f.BedehiNesiyeh AS Tasvieh
+FROM dbo.TasviehFactorTarafHesabDetailView f
+JOIN dbo.RadifSanad r ON r.SanadID = f.SanadID AND r.KalaID IS NOT NULL;
+
+DROP VIEW IF EXISTS dbo.TasviehBeTafkikKalaView CASCADE;
+CREATE VIEW dbo.TasviehBeTafkikKalaView AS
+SELECT k.ID, k.ID AS KalaID, k.Code, k.Onvan, sum(x.Meghdar) AS JamMeghdar, sum(x.BahayeKol) AS JamKol,
+       coalesce(sum(CASE WHEN x.IsEtebari THEN x.Sahm * x.Tasvieh END), 0) AS MablaghTasviehEtebari,
+       coalesce(sum(CASE WHEN NOT x.IsEtebari THEN x.Sahm * x.MablaghNaghdi END), 0) AS MablaghTasviehNaghdi,
+       coalesce(sum(x.Sahm * x.BedehiEtebari), 0) AS MablaghBedehiEtebari,
+       coalesce(sum(CASE WHEN NOT x.IsEtebari THEN x.Sahm * x.MablaghKartkhan END), 0) AS MablaghTasviehKartkhan,
+       coalesce(sum(CASE WHEN x.IsEtebari THEN x.Meghdar * x.Tasvieh / nullif(x.BahayeKol / x.Sahm, 0) END), 0) AS MeghdarTasviehEtebari,
+       coalesce(sum(CASE WHEN NOT x.IsEtebari THEN x.Meghdar * x.MablaghNaghdi / nullif(x.BahayeKol / x.Sahm, 0) END), 0) AS MeghdarTasviehNaghdi,
+       coalesce(sum(x.Meghdar * x.BedehiEtebari / nullif(x.BahayeKol / x.Sahm, 0)), 0) AS MeghdarBedehiEtebari,
+       coalesce(sum(CASE WHEN NOT x.IsEtebari THEN x.Meghdar * x.MablaghKartkhan / nullif(x.BahayeKol / x.Sahm, 0) END), 0) AS MeghdarTasviehKartKhan
+FROM dbo.GozareshTasviehRadif x
+JOIN dbo.Kala k ON k.ID = x.KalaID
+GROUP BY k.ID, k.Code, k.Onvan;
+
+DROP VIEW IF EXISTS dbo.TasviehBetafkikKalaDetailView CASCADE;
+CREATE VIEW dbo.TasviehBetafkikKalaDetailView AS
+SELECT x.ID, x.KalaID, k.Onvan, (CASE WHEN x.IsEtebari THEN coalesce(x.Sahm * x.Tasvieh, 0) ELSE 0 END) AS MablaghTasviehEtebari,
+       (CASE WHEN x.IsEtebari THEN 0 ELSE coalesce(x.Sahm * x.MablaghNaghdi, 0) END) AS MablaghTasviehNaghdi,
+       coalesce(x.Sahm * x.BedehiEtebari, 0) AS MablaghBedehiEtebari, (CASE WHEN x.IsEtebari THEN 0 ELSE coalesce(x.Sahm * x.MablaghKartkhan, 0) END) AS JamKartkhan
+FROM dbo.GozareshTasviehRadif x
+JOIN dbo.Kala k ON k.ID = x.KalaID;
