@@ -39,6 +39,30 @@ namespace Forooshgah.Tests
             return kala;
         }
 
+        private static Bank NewBank()
+        {
+            var bank = new Bank { NamBank = "بانک " + Shop.Next(), ShenasehBank = "1" };
+            bank.Save();
+            return bank;
+        }
+
+        /// <summary>A receipt (Daryaft) or payment (Pardakht) between TarafAval and TarafMoghabel with one line of the given kind.</summary>
+        private static T DaryaftPardakht<T>(TarafHesab tarafAval, TarafHesab tarafMoghabel, NoeVajh noeVajh, decimal mablagh, Action<RadifSanadDaryaftPardakht> set = null)
+            where T : SanadDaryaftPardakht, new()
+        {
+            var sanad = new T();
+            sanad.AfterCreation();
+            sanad.TarafAval = tarafAval;
+            sanad.TarafMoghabel = tarafMoghabel;
+            var radif = new RadifSanadDaryaftPardakht();
+            sanad.Radifha.Add(radif);
+            radif.NoeVajh = noeVajh;
+            radif.Mablagh = mablagh;
+            set?.Invoke(radif);
+            sanad.Confirm();
+            return sanad;
+        }
+
         private static ShakhsHaghighi Party(NoeFaaliyat noe)
         {
             var party = new ShakhsHaghighi();
@@ -183,19 +207,60 @@ namespace Forooshgah.Tests
             var party = Party(NoeFaaliyat.Moshtari);
             var kharid = Kharid(anbar, kala, 10, 1000, party);
             var foroosh = Foroosh(anbar, kala, 4, party);
+            var daryaft = DaryaftPardakht<Daryaft>(ForooshgahContext.LoggedInSandooghdar, party, NoeVajh.Naghdi, 2000);
 
             var moroor = Q<MoroorGardeshMaliTarafHesab>().Where(m => m.TarafHesabID == party.ID).OrderBy(m => m.ID).ToList();
-            Assert.Equal(new[] { (kharid.ID, 0d, 10000d, -10000m), (foroosh.ID, 6000d, 0d, -4000m) },
-                moroor.Select(m => (m.SanadID, m.BedehkariTeyDoreh, m.BestankariTeyDoreh, m.MandehTajamoeiPayanDoreh)));
+            Assert.Equal(new[] { (kharid.ID, 0d, 10000d, -10000m, false), (foroosh.ID, 6000d, 0d, -4000m, false), (daryaft.ID, 0d, 2000d, -6000m, true) },
+                moroor.Select(m => (m.SanadID, m.BedehkariTeyDoreh, m.BestankariTeyDoreh, m.MandehTajamoeiPayanDoreh, m.IsDaryaftPardakht.Value)));
             var asnad = Q<AsnadTarafHesab>().Single(a => a.TarafHesabID == party.ID);
-            Assert.Equal((6000, 10000, -4000), (asnad.JamForoosh, asnad.JamKharid, asnad.Mandeh));
+            Assert.Equal((6000, 10000, 2000, -6000), (asnad.JamForoosh, asnad.JamKharid, asnad.JamDaryaft, asnad.Mandeh));
             var perSanad = Q<TarafHesabBedehkarBestankarSanad>().Where(t => t.TarafHesabID == party.ID).OrderBy(t => t.ID).ToList();
-            Assert.Equal(new[] { (NoeSanad.FactorKharid, 0, 10000), (NoeSanad.FactorForoosh, 6000, 0) }, perSanad.Select(t => (t.NoeSanad.Value, t.Bedehkar, t.Bestankar)));
+            Assert.Equal(new[] { (NoeSanad.FactorKharid, 0, 10000), (NoeSanad.FactorForoosh, 6000, 0), (NoeSanad.Daryaft, 0, 2000) }, perSanad.Select(t => (t.NoeSanad.Value, t.Bedehkar, t.Bestankar)));
             Assert.Equal(6000, Q<KholasehTarafHesabSanad>().Single(t => t.TarafHesabID == party.ID && t.NoeSanad == NoeSanad.FactorForoosh).Bedehkar);
             var taraz = Q<TarazMaliTarafHesab>().Where(t => t.sanadID == foroosh.ID).ToList().Single();
             Assert.Equal((kala.Onvan, 4m, 6000m, -4000m), (taraz.SharhSanad, taraz.Meghdar, taraz.Bedehkar, taraz.MandehTajamoei));
             var radif = Q<RadifSanadKalaDarMoroorGardeshMaliTarafHesab>().Single(r => r.SanadID == foroosh.ID);
             Assert.Equal((kala.Onvan, 4d, 1500d, 6000d), (radif.Kala, radif.Meghdar, radif.BahayeVahed, radif.BahayeKol));
+        }
+
+        [Fact]
+        public void BankAccountTurnoverRunsItsBalance()
+        {
+            Shop.LogIn();
+            var party = Party(NoeFaaliyat.Moshtari);
+            var noe = new NoeHesabBanki { Onvan = "جاری", DastehChekDarad = false };
+            noe.Save();
+            var shobeh = new ShobehBank { Bank = NewBank(), CodeShobeh = "1", NamShobeh = "مرکزی" };
+            shobeh.Save();
+            var hesab = new HesabBanki { Nam = "حساب", NamKhanevadegi = "بانکی", ShomarehHesabBanki = "H" + Shop.Next(), NoeHesabBanki = noe, Shobeh = shobeh, NamSahbHesab1 = "فروشگاه" };
+            hesab.AfterCreation();
+            hesab.Save();
+            DaryaftPardakht<Daryaft>(hesab, party, NoeVajh.Naghdi, 3000);
+            DaryaftPardakht<Pardakht>(hesab, party, NoeVajh.Naghdi, 1000);
+
+            var rows = Q<MoroorGardeshMaliHesabBanki>().Where(m => m.HesabBankiID == hesab.ID).OrderBy(m => m.ID).ToList();
+            Assert.Equal(new[] { (3000m, 0m, 3000m), (0m, 1000m, 2000m) }, rows.Select(m => (m.BedehkariTeyDoreh, m.BestankariTeyDoreh, m.MandehTajamoeiPayanDoreh)));
+            Assert.Equal(hesab.ShomarehHesabBanki, rows[0].OnvanHesabBanki);
+        }
+
+        [Fact]
+        public void CashierTurnoverCountsCashAndChequesStayAtTheTill()
+        {
+            var sandooghdar = Shop.LogIn();
+            var party = Party(NoeFaaliyat.Moshtari);
+            DaryaftPardakht<Daryaft>(sandooghdar, party, NoeVajh.Naghdi, 2000);
+            DaryaftPardakht<Pardakht>(sandooghdar, party, NoeVajh.Naghdi, 500);
+            var bank = NewBank();
+            var daryaft = DaryaftPardakht<Daryaft>(sandooghdar, party, NoeVajh.Chek, 5000, radif =>
+            {
+                var chek = radif.DaryaftPardakhtChek.Chek;
+                (chek.NoeChek, chek.Bank, chek.CodeShobeh, chek.SharhChek, chek.ShomarehMadrak, chek.Tarikh, chek.Mablagh) = (NoeChek.Aadi, bank, "1", "چک", "C" + Shop.Next(), DateTime.Today.AddDays(30), 5000);
+            });
+
+            var rows = Q<MoroorGardeshMaliSandooghdar>().Where(m => m.SandooghdarID == sandooghdar.ID).OrderBy(m => m.ID).ToList();
+            Assert.Equal(new[] { (2000d, 0d, 2000d), (0d, 500d, 1500d) }, rows.Select(m => (m.BedehkariTeyDoreh, m.BestankariTeyDoreh, m.MandehTajamoeiPayanDoreh)));
+            var chekha = Q<ChekHayeNazdSandoogh>().Where(c => c.SandooghdarID == sandooghdar.ID).ToList();
+            Assert.Equal(5000m, chekha.Single().Chek.Mablagh);
         }
 
         [Fact]
@@ -236,8 +301,7 @@ namespace Forooshgah.Tests
         [Fact]
         public void ChequeDueDatesCountDaysAhead()
         {
-            var bank = new Bank { NamBank = "بانک " + Shop.Next(), ShenasehBank = "1" };
-            bank.Save();
+            var bank = NewBank();
             var chek = new Chek();
             chek.AfterCreation();
             chek.NoeChek = NoeChek.Aadi;
