@@ -330,7 +330,7 @@ GROUP BY t.ID, t.Nam, t.NamKhanevadegi, t.Telephone, t.TelephoneHamrah;
 DROP VIEW IF EXISTS dbo.SoodBeTafkikKalaView CASCADE;
 CREATE VIEW dbo.SoodBeTafkikKalaView AS
 SELECT RadifID AS ID, KalaID, OnvanKala, ShomarehSanad, Tarikh, Type AS NoeSanad, dbo.GozareshOnvanNoeSanad(NoeSanad) AS OnvanNoeSanad,
-       abs(Meghdar) AS Meghdar, Rial AS ArzeshRiali, Mojoodi, RialMojoodi, coalesce(RialMojoodi / nullif(Mojoodi, 0), 0) AS FeeMojoodi,
+       abs(Meghdar) AS Meghdar, Rial AS ArzeshRiali, Mojoodi, RialMojoodi, round(coalesce(RialMojoodi / nullif(Mojoodi, 0), 0), 5) AS FeeMojoodi,
        BahayeKol AS MablaghInFactor, (CASE WHEN Type = 'FactorForoosh' THEN BahayeKol - Rial WHEN Type = 'BargashtAzForoosh' THEN Rial - BahayeKol ELSE 0 END) AS SoodNakhales,
        (CASE WHEN Meghdar > 0 THEN 1 ELSE 0 END) AS IsVoroodi, TarafHesabID AS TarafHesabId, TarafHesabName, AnbarID, SanadID
 FROM dbo.GozareshKardexRadif;
@@ -587,8 +587,8 @@ SELECT f.ID, f.MoshtariID AS TarafHesabID, f.ID AS SanadID, f.ShomarehSanad, to_
        (CASE WHEN f.IsEtebari IS TRUE THEN coalesce(f.Mandeh, 0) ELSE 0 END) AS BedehiEtebari, coalesce(f.State, 0) AS State
 FROM dbo.Sanad f
 LEFT JOIN (SELECT rt.FactorID,
-                  sum(coalesce(rt.MablaghTasviehAinFactor, rt.Mablagh, 0) * vr.Naghd / nullif(d.Majmoo, 0)) AS Naghd,
-                  sum(coalesce(rt.MablaghTasviehAinFactor, rt.Mablagh, 0) * vr.Kart / nullif(d.Majmoo, 0)) AS Kart
+                  round(sum(coalesce(rt.MablaghTasviehAinFactor, rt.Mablagh, 0) * vr.Naghd / nullif(d.Majmoo, 0)), 5) AS Naghd,
+                  round(sum(coalesce(rt.MablaghTasviehAinFactor, rt.Mablagh, 0) * vr.Kart / nullif(d.Majmoo, 0)), 5) AS Kart
            FROM dbo.RadifSanad rt
            JOIN dbo.Sanad t ON t.ID = rt.SanadID AND t.Type = 'SanadTasvieh' AND t.ConfirmDate IS NOT NULL AND coalesce(t.State, 0) <> 13
            JOIN dbo.Sanad d ON d.ID = t.SanadDaryaftID
@@ -610,30 +610,30 @@ GROUP BY t.ID, t.Code, t.Nam, t.NamKhanevadegi;
 DROP VIEW IF EXISTS dbo.GozareshTasviehRadif CASCADE;
 CREATE VIEW dbo.GozareshTasviehRadif AS
 SELECT r.ID, r.KalaID, coalesce(r.Meghdar, 0) AS Meghdar, coalesce(r.BahayeKol, 0) AS BahayeKol,
-       coalesce(r.BahayeKol, 0) / nullif(coalesce(f.Sarjam, 0), 0) AS Sahm, f.IsEtebari IS TRUE AS IsEtebari,
-       f.MablaghNaghdi, f.MablaghKartkhan, f.BedehiEtebari, f.Sarjam - f.BedehiEtebari - f.BedehiNesiyeh AS Tasvieh
+       round(coalesce(r.BahayeKol, 0) / nullif(coalesce(f.Sarjam, 0), 0), 12) AS Sahm, f.IsEtebari IS TRUE AS IsEtebari,
+       f.Sarjam, f.MablaghNaghdi, f.MablaghKartkhan, f.BedehiEtebari, f.Sarjam - f.BedehiEtebari - f.BedehiNesiyeh AS Tasvieh
 FROM dbo.TasviehFactorTarafHesabDetailView f
 JOIN dbo.RadifSanad r ON r.SanadID = f.SanadID AND r.KalaID IS NOT NULL;
 
 DROP VIEW IF EXISTS dbo.TasviehBeTafkikKalaView CASCADE;
 CREATE VIEW dbo.TasviehBeTafkikKalaView AS
 SELECT k.ID, k.ID AS KalaID, k.Code, k.Onvan, sum(x.Meghdar) AS JamMeghdar, sum(x.BahayeKol) AS JamKol,
-       coalesce(sum(CASE WHEN x.IsEtebari THEN x.Sahm * x.Tasvieh END), 0) AS MablaghTasviehEtebari,
-       coalesce(sum(CASE WHEN NOT x.IsEtebari THEN x.Sahm * x.MablaghNaghdi END), 0) AS MablaghTasviehNaghdi,
-       coalesce(sum(x.Sahm * x.BedehiEtebari), 0) AS MablaghBedehiEtebari,
-       coalesce(sum(CASE WHEN NOT x.IsEtebari THEN x.Sahm * x.MablaghKartkhan END), 0) AS MablaghTasviehKartkhan,
-       coalesce(sum(CASE WHEN x.IsEtebari THEN x.Meghdar * x.Tasvieh / nullif(x.BahayeKol / x.Sahm, 0) END), 0) AS MeghdarTasviehEtebari,
-       coalesce(sum(CASE WHEN NOT x.IsEtebari THEN x.Meghdar * x.MablaghNaghdi / nullif(x.BahayeKol / x.Sahm, 0) END), 0) AS MeghdarTasviehNaghdi,
-       coalesce(sum(x.Meghdar * x.BedehiEtebari / nullif(x.BahayeKol / x.Sahm, 0)), 0) AS MeghdarBedehiEtebari,
-       coalesce(sum(CASE WHEN NOT x.IsEtebari THEN x.Meghdar * x.MablaghKartkhan / nullif(x.BahayeKol / x.Sahm, 0) END), 0) AS MeghdarTasviehKartKhan
+       round(coalesce(sum(CASE WHEN x.IsEtebari THEN x.Sahm * x.Tasvieh END), 0), 5) AS MablaghTasviehEtebari,
+       round(coalesce(sum(CASE WHEN NOT x.IsEtebari THEN x.Sahm * x.MablaghNaghdi END), 0), 5) AS MablaghTasviehNaghdi,
+       round(coalesce(sum(x.Sahm * x.BedehiEtebari), 0), 5) AS MablaghBedehiEtebari,
+       round(coalesce(sum(CASE WHEN NOT x.IsEtebari THEN x.Sahm * x.MablaghKartkhan END), 0), 5) AS MablaghTasviehKartkhan,
+       round(coalesce(sum(CASE WHEN x.IsEtebari THEN x.Meghdar * x.Tasvieh / nullif(x.Sarjam, 0) END), 0), 5) AS MeghdarTasviehEtebari,
+       round(coalesce(sum(CASE WHEN NOT x.IsEtebari THEN x.Meghdar * x.MablaghNaghdi / nullif(x.Sarjam, 0) END), 0), 5) AS MeghdarTasviehNaghdi,
+       round(coalesce(sum(x.Meghdar * x.BedehiEtebari / nullif(x.Sarjam, 0)), 0), 5) AS MeghdarBedehiEtebari,
+       round(coalesce(sum(CASE WHEN NOT x.IsEtebari THEN x.Meghdar * x.MablaghKartkhan / nullif(x.Sarjam, 0) END), 0), 5) AS MeghdarTasviehKartKhan
 FROM dbo.GozareshTasviehRadif x
 JOIN dbo.Kala k ON k.ID = x.KalaID
 GROUP BY k.ID, k.Code, k.Onvan;
 
 DROP VIEW IF EXISTS dbo.TasviehBetafkikKalaDetailView CASCADE;
 CREATE VIEW dbo.TasviehBetafkikKalaDetailView AS
-SELECT x.ID, x.KalaID, k.Onvan, (CASE WHEN x.IsEtebari THEN coalesce(x.Sahm * x.Tasvieh, 0) ELSE 0 END) AS MablaghTasviehEtebari,
-       (CASE WHEN x.IsEtebari THEN 0 ELSE coalesce(x.Sahm * x.MablaghNaghdi, 0) END) AS MablaghTasviehNaghdi,
-       coalesce(x.Sahm * x.BedehiEtebari, 0) AS MablaghBedehiEtebari, (CASE WHEN x.IsEtebari THEN 0 ELSE coalesce(x.Sahm * x.MablaghKartkhan, 0) END) AS JamKartkhan
+SELECT x.ID, x.KalaID, k.Onvan, round(CASE WHEN x.IsEtebari THEN coalesce(x.Sahm * x.Tasvieh, 0) ELSE 0 END, 5) AS MablaghTasviehEtebari,
+       round(CASE WHEN x.IsEtebari THEN 0 ELSE coalesce(x.Sahm * x.MablaghNaghdi, 0) END, 5) AS MablaghTasviehNaghdi,
+       round(coalesce(x.Sahm * x.BedehiEtebari, 0), 5) AS MablaghBedehiEtebari, round(CASE WHEN x.IsEtebari THEN 0 ELSE coalesce(x.Sahm * x.MablaghKartkhan, 0) END, 5) AS JamKartkhan
 FROM dbo.GozareshTasviehRadif x
 JOIN dbo.Kala k ON k.ID = x.KalaID;

@@ -264,7 +264,7 @@ namespace Forooshgah.Tests
         }
 
         [Fact]
-        public void UnsettledInvoicesAreCreditOrOnAccountDebt()
+        public void SettlementSplitsInvoicesIntoCashCreditAndOnAccountDebt()
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
@@ -274,13 +274,22 @@ namespace Forooshgah.Tests
             // FactorForoosh.IsEtebari hides the mapped SanadKala.IsEtebari; the mapped one is what is stored.
             var etebari = Foroosh(anbar, kala, 3, f => { f.Moshtari = moshtari; ((SanadKala)f).IsEtebari = true; });
 
+            var naghd = Foroosh(anbar, kala, 4, moshtari);
+            var daryaft = naghd.DaryaftNaghdi();
+            daryaft.Save();
+            daryaft.Confirm();
+
             var detail = Q<TasviehFactorTarafHesabDetail>().Where(d => d.TarafHesabID == moshtari.ID).OrderBy(d => d.SanadID).ToList();
-            Assert.Equal(new[] { (naseyeh.ID, 2000m, 2000m, 0m), (etebari.ID, 3000m, 0m, 3000m) }, detail.Select(d => (d.SanadID, d.Sarjam, d.BedehiNesiyeh, d.BedehiEtebari)));
+            Assert.Equal(new[] { (naseyeh.ID, 2000m, 2000m, 0m, 0m), (etebari.ID, 3000m, 0m, 3000m, 0m), (naghd.ID, 4000m, 0m, 0m, 4000m) },
+                detail.Select(d => (d.SanadID, d.Sarjam, d.BedehiNesiyeh, d.BedehiEtebari, d.MablaghNaghdi)));
             var list = Q<ListTasviehFactorTarafHesab>().Single(l => l.TarafHesabID == moshtari.ID);
-            Assert.Equal((5000m, 2000m, 3000m, 0m), (list.Sarjam, list.JamBedehiNesiyeh, list.JamBedehiEtebari, list.JamNaghdi));
+            Assert.Equal((9000m, 2000m, 3000m, 4000m), (list.Sarjam, list.JamBedehiNesiyeh, list.JamBedehiEtebari, list.JamNaghdi));
             var perKala = Q<TasviehBeTafkikKala>().Single(t => t.KalaID == kala.ID);
-            Assert.Equal((5m, 5000m, 3000m, 3m), (perKala.JamMeghdar, perKala.JamKol, perKala.MablaghBedehiEtebari, perKala.MeghdarBedehiEtebari));
-            Assert.Equal(3000m, Q<TasviehBetafkikKalaDetail>().Where(t => t.KalaID == kala.ID).ToList().Sum(t => t.MablaghBedehiEtebari));
+            Assert.Equal((9m, 9000m, 3000m, 3m, 4000m, 4m), (perKala.JamMeghdar, perKala.JamKol, perKala.MablaghBedehiEtebari, perKala.MeghdarBedehiEtebari, perKala.MablaghTasviehNaghdi, perKala.MeghdarTasviehNaghdi));
+            var perLine = Q<TasviehBetafkikKalaDetail>().Where(t => t.KalaID == kala.ID).ToList();
+            Assert.Equal((3000m, 4000m), (perLine.Sum(t => t.MablaghBedehiEtebari), perLine.Sum(t => t.MablaghTasviehNaghdi)));
+            var tasvieh = Q<AsnadDaryaftPardakht>().Single(a => a.ID == daryaft.ID);
+            Assert.Equal((NoeSanad.Daryaft, 4000, daryaft.SanadTasvieh.ID), (tasvieh.NoeSanad.Value, tasvieh.SarJam, tasvieh.SanadTasviehID));
         }
 
         [Fact]
