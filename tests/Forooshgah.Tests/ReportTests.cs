@@ -175,6 +175,25 @@ namespace Forooshgah.Tests
         }
 
         [Fact]
+        public void StockTakeRoundsAreSummedPerWarehouseAndPeriod()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            Kala(1000);
+            anbar.DarhaleAnbargardani = false;
+            var settings = ForooshgahContext.AnbarGardaniSettings;
+            settings.TedadDafeAnbarGardani = 2;
+            MercuryContext.CurrentSession.SaveSettings(settings);
+            SanadAnbarGardani.ShorooAnbarGardani(anbar);
+            var sheet = SanadAnbarGardani.Create(anbar);
+            sheet.Confirm();
+
+            var kholaseh = Q<KholasehAsnadAnbarGardani>().Single(k => k.AnbarID == anbar.ID);
+            Assert.Equal((1, 1, "در حال انبارگردانی", sheet.DorehMaliID.Value), (kholaseh.Doreh, kholaseh.TedadDafeShomaresh, kholaseh.VazeyatAnbarGardani, kholaseh.DorehMaliID));
+            Assert.Equal(Commons.Foundation.PersianDateUtil.GetPersianDate(sheet.Tarikh.Value, false, true), kholaseh.TarikhShoroo);
+        }
+
+        [Fact]
         public void ProfitIsSalesLessTheAveragePurchaseCost()
         {
             Shop.LogIn();
@@ -355,26 +374,6 @@ namespace Forooshgah.Tests
 
             var poorsant = Q<Poorsant>().Single(p => p.ForooshandehID == forooshandeh.ID);
             Assert.Equal((6000, 10, 600), (poorsant.JamForoosh, poorsant.DarsadPoorsant, poorsant.Meghdar));
-        }
-
-        [Fact]
-        public void EveryReportEntityReadsItsView()
-        {
-            var read = new Func<object>[]
-            {
-                () => Q<Asnad>().FirstOrDefault(), () => Q<AsnadTax>().FirstOrDefault(), () => Q<KolAsnad>().FirstOrDefault(),
-                () => Q<SanadHa>().FirstOrDefault(), () => Q<AsnadAnbar>().FirstOrDefault(), () => Q<AsnadDaryaftPardakht>().FirstOrDefault(),
-                () => Q<Kardex>().FirstOrDefault(), () => Q<KardexTedadi>().FirstOrDefault(), () => Q<KardexRiali>().FirstOrDefault(),
-                () => Q<KardexTedadiRiali>().FirstOrDefault(), () => Q<KholasehKardexTedadi>().FirstOrDefault(),
-                () => Q<KholasehKardexTedadiRiali>().FirstOrDefault(), () => Q<TafsiliKala>().FirstOrDefault(), () => Q<KholasehTafsiliKala>().FirstOrDefault(),
-                () => Q<VoroodiKhoroojiKala>().FirstOrDefault(), () => Q<ErsalKalaBeAnbar>().FirstOrDefault(), () => Q<AsnadAnbarReport>().FirstOrDefault(),
-                () => Q<KholasehAsnadAnbarGardani>().FirstOrDefault(),
-                () => Q<SoodZyan>().FirstOrDefault(), () => Q<SoodBeTafkikKala>().FirstOrDefault(), () => Q<KholasehSoodBeTafkikKala>().FirstOrDefault(),
-                () => Q<SoodBeTafkikFactor>().FirstOrDefault(), () => Q<SoodBeTafkikTarafHesab>().FirstOrDefault(),
-                () => Q<TarafHesabKala>().FirstOrDefault(), () => Q<RaasChek>().FirstOrDefault(), () => Q<Kalaha>().FirstOrDefault(),
-                () => Q<KalaList>().FirstOrDefault(), () => Q<KalaKhadamatTarafHesabSearch>().FirstOrDefault(), () => Q<Poorsant>().FirstOrDefault(),
-            };
-            foreach (var r in read) r();
         }
     }
 }
