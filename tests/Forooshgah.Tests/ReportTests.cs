@@ -143,6 +143,28 @@ namespace Forooshgah.Tests
         }
 
         [Fact]
+        public void UnconfirmedInvoicesStayOutOfStockAndProfit()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Kala(1500);
+            Kharid(anbar, kala, 10, 1000);
+            var bazFactor = new FactorForoosh();
+            bazFactor.AfterCreation();
+            bazFactor.Anbar = anbar;
+            var radif = new RadifFactorForoosh();
+            bazFactor.Radifha.Add(radif);
+            radif.Kala = kala;
+            radif.Meghdar = 5;
+            bazFactor.Save();
+
+            Assert.Equal(new[] { "FactorKharid" }, Q<KardexTedadi>().Where(k => k.KalaID == kala.ID).Select(k => k.Type).ToList());
+            Assert.Equal((0, 10), Q<VoroodiKhoroojiKala>().Where(v => v.KalaID == kala.ID).Select(v => new { v.Khorooji, v.Mojoodi }).ToList().Select(v => (v.Khorooji, v.Mojoodi)).Single());
+            Assert.Empty(Q<SoodBeTafkikFactor>().Where(f => f.SanadID == bazFactor.ID).ToList());
+            Assert.Equal(7500m, Q<Asnad>().Single(a => a.SanadID == bazFactor.ID).JamBahayeKol);
+        }
+
+        [Fact]
         public void StockInAndOutFollowsATransferBetweenWarehouses()
         {
             Shop.LogIn();
