@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Forooshgah;
 using Mercury.Framework;
@@ -20,8 +19,7 @@ namespace Forooshgah.Tests
             set?.Invoke(sanad);
             sanad.Anbar = anbar;
             var radif = new TRadif();
-            sanad.PersistentRadifha.Add(radif);
-            radif.Sanad = sanad;
+            sanad.Radifha.Add(radif);
             radif.Kala = kala;
             radif.Meghdar = meghdar;
             if (bahayeVahed != 0) radif.BahayeVahed = bahayeVahed;
