@@ -20,6 +20,7 @@ namespace Commons.Reactive
     internal interface IEListView
     {
         void Relay(ListChangedEventArgs e);
+        bool Watches(object item);
     }
 
     /// <summary>A typed IList over an untyped one, so views of several element types share one list.</summary>
@@ -45,11 +46,12 @@ namespace Commons.Reactive
     /// <summary>
     /// Observable list. Typed views made with Cast/OfType/ToEList(true) share one underlying list and each
     /// raises ListChanged for a change made through any of them; item changes are raised once, by the
-    /// first view of the list.
+    /// first view that watches the item (a view watches the items it was made with and those added through it).
     /// </summary>
     public class EList<T> : BindingList<T>, IEListView
     {
         private readonly EListCore core;
+        private readonly HashSet<object> watched = new HashSet<object>(ReferenceEqualityComparer.Instance);
 
         public EList() : this(new EListCore(new List<T>())) { }
 
@@ -59,13 +61,20 @@ namespace Commons.Reactive
         {
             this.core = core;
             core.Views.Add(this);
+            foreach (var item in core.Items)
+                watched.Add(item);
         }
+
+        protected override void InsertItem(int index, T item) { watched.Add(item); base.InsertItem(index, item); }
+
+        protected override void SetItem(int index, T item) { watched.Add(item); base.SetItem(index, item); }
 
         internal static EList<T> Over(IList items) => new EList<T>(new EListCore(items));
 
         protected override void OnListChanged(ListChangedEventArgs e)
         {
-            if (e.ListChangedType == ListChangedType.ItemChanged && core.Views[0] != this)
+            if (e.ListChangedType == ListChangedType.ItemChanged
+                && core.Views.First(view => view.Watches(core.Items[e.NewIndex])) != this)
                 return;
             base.OnListChanged(e);
             foreach (var view in core.Views.ToArray())
@@ -74,6 +83,8 @@ namespace Commons.Reactive
         }
 
         void IEListView.Relay(ListChangedEventArgs e) => base.OnListChanged(e);
+
+        bool IEListView.Watches(object item) => watched.Contains(item);
 
         public EList<TResult> Cast<TResult>(bool fromPersistentItems = false) => new EList<TResult>(core);
 
