@@ -1,0 +1,102 @@
+using System;
+using System.Linq;
+using Forooshgah;
+using Mercury.Framework;
+using Xunit;
+
+namespace Forooshgah.Tests
+{
+    [Collection("Database")]
+    public class WarehouseTests
+    {
+        [Fact]
+        public void SlipRaisesLowersAndSetsStock()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Kala(1000, 700);
+            var raised = Slip(anbar, Noe("SarakAnbarGardani"), (kala, 10));
+            Assert.Equal(7000, raised.SarJam);
+            Assert.Equal(10, Shop.Mojoodi(kala, anbar));
+            Slip(anbar, Noe("KasriAnbarGardani"), (kala, 4));
+            Assert.Equal(6, Shop.Mojoodi(kala, anbar));
+            Slip(anbar, Noe(0), (kala, 25));
+            Assert.Equal(25, Shop.Mojoodi(kala, anbar));
+        }
+
+        [Fact]
+        public void TransferMovesStockThroughAConfirmedReceipt()
+        {
+            Shop.LogIn();
+            var az = Shop.Anbar();
+            var be = Shop.Anbar();
+            var kala = Kala(1000, 700);
+            Slip(az, Noe("SarakAnbarGardani"), (kala, 10));
+            var havaleh = Slip(az, Noe("HavalehEnteghal"), be, (kala, 4));
+            var resid = ForooshgahContext.SanadAnbar.Single(sanad => sanad.SanadMortabetID == havaleh.ID);
+            Assert.Equal("ResidEnteghal", resid.NoeSanadAnbar.Code);
+            Assert.Equal(be.ID, resid.AnbarID);
+            Assert.Equal(6, Shop.Mojoodi(kala, az));
+            Assert.Equal(4, Shop.Mojoodi(kala, be));
+        }
+
+        [Fact]
+        public void OpeningStockRaisesOpeningQuantityAndKeepsOpeningEntryOpen()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Kala(1000, 700);
+            var omoomi = ForooshgahContext.OmoomiSettings;
+            omoomi.SodoorAvvalDorehAvailable = true;
+            MercuryContext.CurrentSession.SaveSettings(omoomi);
+            var eftetahiyeh = Slip(anbar, Noe("EftetahiyehAnbar"), (kala, 8));
+            Assert.Equal(8000, eftetahiyeh.SarJam);
+            var mojoodi = ForooshgahContext.MojoodijAnbar.Single(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID);
+            Assert.Equal(8, mojoodi.Mojoodi);
+            Assert.Equal(8, mojoodi.MojoodiAvvalDoreh);
+            Assert.True(ForooshgahContext.SodoorAvvalDorehAvailable);
+            Slip(anbar, Noe("SarakAnbarGardani"), (kala, 1));
+            Assert.False(ForooshgahContext.SodoorAvvalDorehAvailable);
+        }
+
+        /// <summary>Goods with a barcode of their own (two goods without one count as a duplicate barcode).</summary>
+        private static Kala Kala(decimal gheymatForoosh, decimal gheymat = 0)
+        {
+            var vahed = Shop.Vahed();
+            var kala = new Kala { Code = Shop.Next(), Barcode = "B" + vahed.Code, Onvan = "کالا " + vahed.Code, Vahed = vahed, VahedAnbar = vahed, ZaribTabdilVahed = 1, GheymatForoosh = gheymatForoosh, Gheymat = gheymat };
+            kala.AfterCreation();
+            kala.Save();
+            return kala;
+        }
+
+        private static NoeSanadAnbar Noe(string code) => ForooshgahContext.NoeSanadAnbar.Single(noe => noe.Code == code);
+
+        private static NoeSanadAnbar Noe(int voroodi)
+        {
+            var noe = new NoeSanadAnbar { Code = "T" + Shop.Next(), Onvan = "نوع", Voroodi = voroodi };
+            noe.Save();
+            return noe;
+        }
+
+        private static SanadAnbar Slip(Anbar anbar, NoeSanadAnbar noe, params (Kala kala, decimal meghdar)[] rows)
+            => Slip(anbar, noe, null, rows);
+
+        private static SanadAnbar Slip(Anbar anbar, NoeSanadAnbar noe, Anbar maghsad, params (Kala kala, decimal meghdar)[] rows)
+        {
+            var sanad = new SanadAnbar();
+            sanad.AfterCreation();
+            sanad.NoeSanadAnbar = noe;
+            sanad.Anbar = anbar;
+            sanad.AnbarMaghsad = maghsad;
+            foreach (var (kala, meghdar) in rows)
+            {
+                var radif = new RadifSanadAnbar();
+                sanad.Radifha.Add(radif);
+                radif.Kala = kala;
+                radif.Meghdar = meghdar;
+            }
+            sanad.Confirm();
+            return sanad;
+        }
+    }
+}
