@@ -74,3 +74,19 @@ SELECT setval(pg_get_serial_sequence('dbo.noeforoosh', 'id'), (SELECT max(ID) FR
 SELECT setval(pg_get_serial_sequence('dbo.noesanadanbar', 'id'), (SELECT max(ID) FROM dbo.NoeSanadAnbar));
 SELECT setval(pg_get_serial_sequence('dbo.hesabmoein', 'id'), (SELECT max(ID) FROM dbo.HesabMoein));
 SELECT setval(pg_get_serial_sequence('dbo.dorehmali', 'id'), (SELECT max(ID) FROM dbo.DorehMali));
+
+-- ==== Warehouse and stock ====
+
+-- Book stock against the count of the last confirmed round (Seri = Anbar.SeriAnbarGardani) of each warehouse that is
+-- in a stock-take, one row per row of that count sheet; read by SanadAnbarGardani.PayanAnbarGardani.
+DROP VIEW IF EXISTS dbo.ControlMojoodiBadAzAnbarGardaniView CASCADE;
+CREATE VIEW dbo.ControlMojoodiBadAzAnbarGardaniView AS
+SELECT r.ID, a.ID AS AnbarID, r.KalaDarAnbarGardaniID AS KalaID,
+       round(coalesce((SELECT sum(m.Mojoodi) FROM dbo.MojoodiAnbar m
+                       WHERE m.KalaID = r.KalaDarAnbarGardaniID AND m.AnbarID = a.ID), 0))::int AS Mojoodi,
+       round(coalesce(r.MojoodiShomareshShodeh, 0))::int AS MojoodiShomareshShodeh
+FROM dbo.Anbar a
+JOIN dbo.Sanad s ON s.ID = (SELECT max(g.ID) FROM dbo.Sanad g
+                            WHERE g.Type = 'SanadAnbarGardani' AND g.AnbarID = a.ID AND g.Seri = a.SeriAnbarGardani)
+JOIN dbo.RadifSanad r ON r.SanadID = s.ID
+WHERE a.DarhaleAnbargardani = TRUE;

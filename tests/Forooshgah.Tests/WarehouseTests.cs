@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using Forooshgah;
 using Mercury.Framework;
@@ -57,6 +58,64 @@ namespace Forooshgah.Tests
             Assert.True(ForooshgahContext.SodoorAvvalDorehAvailable);
             Slip(anbar, Noe("SarakAnbarGardani"), (kala, 1));
             Assert.False(ForooshgahContext.SodoorAvvalDorehAvailable);
+        }
+
+        [Fact]
+        public void StockTakeInTwoRoundsAdjustsStockToTheLastCount()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kasri = Kala(1000, 700);
+            var sarak = Kala(1000, 700);
+            var barabar = Kala(1000, 700);
+            Slip(anbar, Noe("SarakAnbarGardani"), (kasri, 10), (sarak, 5), (barabar, 3));
+            TakAnbareh(anbar, () =>
+            {
+                SanadAnbarGardani.ShorooAnbarGardani(anbar);
+                Assert.Equal(10, anbar.SeriAnbarGardani);
+                var dafe1 = SanadAnbarGardani.Create(anbar);
+                Assert.Equal(11, dafe1.Seri);
+                Count(dafe1, (kasri, 8), (sarak, 6), (barabar, 3));
+                var dafe2 = SanadAnbarGardani.Create(anbar);
+                Assert.Equal(12, dafe2.Seri);
+                Assert.Equal(8, dafe2.Radifha.Single(r => r.KalaDarAnbarGardaniID == kasri.ID).MojoodiAvalieh);
+                Count(dafe2, (kasri, 7), (sarak, 6), (barabar, 3));
+                Assert.Throws<ValidationException>(() => SanadAnbarGardani.Create(anbar));
+                SanadAnbarGardani.PayanAnbarGardani(anbar);
+            });
+            Assert.Equal(7, Shop.Mojoodi(kasri, anbar));
+            Assert.Equal(6, Shop.Mojoodi(sarak, anbar));
+            Assert.Equal(3, Shop.Mojoodi(barabar, anbar));
+            Assert.False(ForooshgahContext.Anbar.Single(a => a.ID == anbar.ID).DarhaleAnbargardani);
+        }
+
+        /// <summary>Runs the action with the shop in single-warehouse mode on the warehouse and two counting rounds.</summary>
+        private static void TakAnbareh(Anbar anbar, Action action)
+        {
+            var anbarSettings = ForooshgahContext.AnbarSettings;
+            var anbarGardaniSettings = ForooshgahContext.AnbarGardaniSettings;
+            anbarSettings.TakAnbareh = true;
+            anbarSettings.AnbarPishfarzID = anbar.ID;
+            anbarGardaniSettings.TedadDafeAnbarGardani = 2;
+            MercuryContext.CurrentSession.SaveSettings(anbarSettings);
+            MercuryContext.CurrentSession.SaveSettings(anbarGardaniSettings);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                anbarSettings.TakAnbareh = false;
+                MercuryContext.CurrentSession.SaveSettings(anbarSettings);
+            }
+        }
+
+        /// <summary>Enters the counted quantities on the round's sheet and confirms it.</summary>
+        private static void Count(SanadAnbarGardani sanad, params (Kala kala, decimal meghdar)[] counts)
+        {
+            foreach (var (kala, meghdar) in counts)
+                sanad.Radifha.Single(r => r.KalaDarAnbarGardaniID == kala.ID).MojoodiShomareshShodeh = meghdar;
+            sanad.Confirm();
         }
 
         /// <summary>Goods with a barcode of their own (two goods without one count as a duplicate barcode).</summary>
