@@ -89,6 +89,30 @@ namespace Forooshgah.Tests
             Assert.False(ForooshgahContext.Anbar.Single(a => a.ID == anbar.ID).DarhaleAnbargardani);
         }
 
+        [Fact]
+        public void AdjustmentToACountedListIssuesShortageAndSurplusSlips()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kasri = Kala(1000, 700);
+            var sarak = Kala(1000, 500);
+            var barabar = Kala(1000, 700);
+            Slip(anbar, Noe("SarakAnbarGardani"), (kasri, 10), (sarak, 10), (barabar, 4));
+            TadilMojoodiKala.Tadil(new[] { Tadil(kasri, 7), Tadil(sarak, 12), Tadil(barabar, 4) }.ToList(), anbar);
+            Assert.Equal(7, Shop.Mojoodi(kasri, anbar));
+            Assert.Equal(12, Shop.Mojoodi(sarak, anbar));
+            Assert.Equal(4, Shop.Mojoodi(barabar, anbar));
+            var asnad = ForooshgahContext.SanadAnbar.Where(sanad => sanad.AnbarID == anbar.ID).OrderBy(sanad => sanad.ID).ToList();
+            Assert.Equal(new[] { "SarakAnbarGardani", "KasriAnbarGardani", "SarakAnbarGardani" }, asnad.Select(sanad => sanad.NoeSanadAnbar.Code));
+            Assert.Equal(2100, asnad[1].SarJam);
+            Assert.Equal(1000, asnad[2].SarJam);
+            var bedooneSanad = Kala(1000, 700);
+            var error = Assert.Throws<ValidationException>(() => TadilMojoodiKala.Tadil(new[] { Tadil(bedooneSanad, 1) }.ToList(), anbar));
+            Assert.Contains(bedooneSanad.Onvan, error.Message);
+        }
+
+        private static TadilMojoodiKala Tadil(Kala kala, decimal meghdarJadid) => new TadilMojoodiKala { Kala = kala, MeghdarJadid = meghdarJadid };
+
         /// <summary>Runs the action with the shop in single-warehouse mode on the warehouse and two counting rounds.</summary>
         private static void TakAnbareh(Anbar anbar, Action action)
         {
