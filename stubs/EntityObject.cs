@@ -276,8 +276,9 @@ namespace Mercury.Framework
             Validate();
             CustomValidate();
             ValidateSemantics();
-            if (!IsValid)
-                throw new ValidationException(AllErrors);
+            var childErrors = GetCollections().SelectMany(children => children.OfType<EntityObject>()).Where(child => !child.IsValid).Select(child => child.AllErrors).ToList();
+            if (!IsValid || childErrors.Count != 0)
+                throw new ValidationException(string.Join(Environment.NewLine, new[] { AllErrors }.Concat(childErrors).Where(error => error != "")));
             using (var handler = new SessionHandler())
             {
                 handler.Run(() =>
@@ -324,7 +325,11 @@ namespace Mercury.Framework
         public virtual NonRaisableEvent GetNonRaisableEventReason(string eventName) => null;
         public virtual void RaiseEvent(string eventName) => CallEventBusiness(eventName);
         public virtual void CallEventBusiness(string eventName) { }
-        public virtual List<IEnumerable> GetCollections() => new List<IEnumerable>();
+        /// <summary>The child collections (ParentChildRelation); a save is refused while a child has errors.</summary>
+        public virtual List<IEnumerable> GetCollections() => GetType().GetProperties()
+            .Where(p => p.GetIndexParameters().Length == 0 && p.PropertyType != typeof(string) && typeof(IEnumerable).IsAssignableFrom(p.PropertyType)
+                && p.GetCustomAttribute<EntityPropertyInfoAttribute>()?.ParentChildRelation == true)
+            .Select(p => (IEnumerable)p.GetValue(this)).Where(children => children != null).ToList();
         public virtual Commons.Foundation.TList<string, IEnumerable> GetPreviewLists() => new Commons.Foundation.TList<string, IEnumerable>();
 
         #endregion
