@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using Forooshgah;
 using Mercury.Framework;
@@ -109,6 +108,66 @@ namespace Forooshgah.Tests
             var bedooneSanad = Kala(1000, 700);
             var error = Assert.Throws<ValidationException>(() => TadilMojoodiKala.Tadil(new[] { Tadil(bedooneSanad, 1) }.ToList(), anbar));
             Assert.Contains(bedooneSanad.Onvan, error.Message);
+        }
+
+        [Fact]
+        public void SaleLineStockCheckIsOffWarnsOrRefusesBySetting()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Kala(1000, 700);
+            Slip(anbar, Noe("SarakAnbarGardani"), (kala, 5));
+            Validation(3, 0, () =>
+            {
+                var error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => Foroosh(anbar, kala, 8).Confirm());
+                Assert.Contains("موجودی " + kala.Onvan + " کافی نیست", error.Message);
+                Assert.Equal(5, Shop.Mojoodi(kala, anbar));
+                Foroosh(anbar, kala, 5).Confirm();
+            });
+            Validation(2, 0, () =>
+            {
+                var factor = Foroosh(anbar, kala, 2);
+                factor.Confirm();
+                Assert.Equal("موجودی " + kala.Onvan + " کافی نیست", factor.Radifha[0].PropertyWarnings["Meghdar"]);
+            });
+            Validation(1, 0, () =>
+            {
+                var factor = Foroosh(anbar, kala, 2);
+                factor.Confirm();
+                Assert.Empty(factor.Radifha[0].PropertyWarnings);
+            });
+            Assert.Equal(-4, Shop.Mojoodi(kala, anbar));
+        }
+
+        private static FactorForoosh Foroosh(Anbar anbar, Kala kala, decimal meghdar)
+        {
+            var factor = new FactorForoosh();
+            factor.AfterCreation();
+            factor.Anbar = anbar;
+            var radif = new RadifFactorForoosh();
+            factor.Radifha.Add(radif);
+            radif.Kala = kala;
+            radif.Meghdar = meghdar;
+            return factor;
+        }
+
+        /// <summary>Runs the action with the stock check and the minimum/maximum check at the given levels (1 off, 2 warning, 3 error).</summary>
+        private static void Validation(int controlMojoodi, int hadeAghalHadeAksar, Action action)
+        {
+            var settings = ForooshgahContext.ValidationSettings;
+            settings.ControlMojoodi = controlMojoodi;
+            settings.ContorlHadeAghalHadeAksarMojoodi = hadeAghalHadeAksar;
+            MercuryContext.CurrentSession.SaveSettings(settings);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                settings.ControlMojoodi = 1;
+                settings.ContorlHadeAghalHadeAksarMojoodi = 0;
+                MercuryContext.CurrentSession.SaveSettings(settings);
+            }
         }
 
         private static TadilMojoodiKala Tadil(Kala kala, decimal meghdarJadid) => new TadilMojoodiKala { Kala = kala, MeghdarJadid = meghdarJadid };
