@@ -139,6 +139,50 @@ namespace Forooshgah.Tests
             Assert.Equal(-4, Shop.Mojoodi(kala, anbar));
         }
 
+        [Fact]
+        public void MinimumAndMaximumStockLevelsWarnOrRefuse()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Kala(1000, 700);
+            kala.HadeaghalMeghdarKalaDarAnbar = 4;
+            kala.HadeaksarMeghdarKalaDarAnbar = 12;
+            kala.Save();
+            Slip(anbar, Noe("SarakAnbarGardani"), (kala, 10));
+            Validation(2, 3, () =>
+            {
+                var error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => Foroosh(anbar, kala, 7).Confirm());
+                Assert.Contains("کمتر از حداقل موجودی", error.Message);
+                error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => Kharid(anbar, kala, 3).Confirm());
+                Assert.Contains("بیشتر از حداکثر موجودی", error.Message);
+                Kharid(anbar, kala, 2).Confirm();
+            });
+            Validation(2, 2, () =>
+            {
+                var foroosh = Foroosh(anbar, kala, 9);
+                foroosh.Confirm();
+                Assert.Contains("کمتر از حداقل موجودی", foroosh.Radifha[0].PropertyWarnings["Meghdar"]);
+                var kharid = Kharid(anbar, kala, 20);
+                kharid.Confirm();
+                Assert.Contains("بیشتر از حداکثر موجودی", kharid.Radifha[0].PropertyWarnings["Meghdar"]);
+            });
+            Assert.Equal(23, Shop.Mojoodi(kala, anbar));
+        }
+
+        private static FactorKharid Kharid(Anbar anbar, Kala kala, decimal meghdar)
+        {
+            var factor = new FactorKharid();
+            factor.AfterCreation();
+            factor.Anbar = anbar;
+            factor.TaminKonandeh = ForooshgahContext.TarafHesab.Single(t => t.ID == 2);
+            var radif = new RadifFactorKharid();
+            factor.Radifha.Add(radif);
+            radif.Kala = kala;
+            radif.MojoodiAnbar = ForooshgahContext.MojoodijAnbar.Single(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID);
+            radif.Meghdar = meghdar;
+            return factor;
+        }
+
         private static FactorForoosh Foroosh(Anbar anbar, Kala kala, decimal meghdar)
         {
             var factor = new FactorForoosh();
