@@ -201,8 +201,14 @@ namespace Mercury.Framework
         /// <summary>Clears the property's error.</summary>
         public virtual void SetPropertyError(string propertyName) => SetPropertyError(propertyName, (string)null);
 
+        /// <summary>A rule: sets its error when it holds, and otherwise clears the property's error only if it is this one.</summary>
         public virtual void SetPropertyError(string propertyName, Func<bool> hasError, string error)
-            => SetPropertyError(propertyName, hasError() ? error : null);
+        {
+            if (hasError())
+                SetPropertyError(propertyName, error);
+            else if (propertyErrors.TryGetValue(propertyName, out var current) && current == error)
+                SetPropertyError(propertyName, (string)null);
+        }
 
         /// <summary>A missing value is an error; a value present clears any earlier error on the property.</summary>
         private void SetRequired(string propertyName, bool missing) => SetPropertyError(propertyName, missing ? RequiredError : null);
