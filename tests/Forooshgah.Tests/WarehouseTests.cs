@@ -169,6 +169,63 @@ namespace Forooshgah.Tests
             Assert.Equal(23, Shop.Mojoodi(kala, anbar));
         }
 
+        [Fact]
+        public void SerialStockRowsListSellableSerialsAndRefuseDuplicates()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Kala(1000, 700);
+            kala.Seriali = true;
+            Seriali(() =>
+            {
+                kala.MojoodiAnbarHa.Add(Serial(kala, anbar, "S1", 1));
+                kala.MojoodiAnbarHa.Add(Serial(kala, anbar, "S2", 1));
+                kala.MojoodiAnbarHa.Add(Serial(kala, anbar, "S3", 0));
+                var ghabelForooshNist = Serial(kala, anbar, "S4", 1);
+                ghabelForooshNist.GhabelForoosh = false;
+                kala.MojoodiAnbarHa.Add(ghabelForooshNist);
+                kala.Save();
+                Assert.Equal(new[] { "S1", "S2" }, kala.SerialHayeMojood.Select(m => m.ShomarehSerial).OrderBy(s => s));
+                Assert.Equal(3, Shop.Mojoodi(kala, anbar));
+                var error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => Serial(kala, anbar, "S1", 1).Save());
+                Assert.Contains("شماره سریال قبلاً ثبت شده است", error.Message);
+                var s1 = kala.SerialHayeMojood.Single(m => m.ShomarehSerial == "S1");
+                error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => Foroosh(anbar, kala, (1, s1), (1, s1)).Confirm());
+                Assert.Contains("سریال نمی تواند تکراری باشد", error.Message);
+                error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => Foroosh(anbar, kala, (1, null)).Confirm());
+                Assert.Contains("شماره سریال برای کالاهای سریال پذیر نمی تواند خالی باشد.", error.Message);
+                var anbar2 = Shop.Anbar();
+                var s5 = Serial(kala, anbar2, "S5", 1);
+                s5.Save();
+                Validation(2, 0, () =>
+                {
+                    error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => Foroosh(anbar2, kala, (2, s5)).Confirm());
+                    Assert.Contains("نمی تواند از 1 بیشتر باشد", error.Message);
+                });
+            });
+            Serial(kala, anbar, "S1", 0).Save();
+            Assert.Equal(2, ForooshgahContext.MojoodijAnbar.Count(m => m.KalaID == kala.ID && m.ShomarehSerial == "S1"));
+        }
+
+        private static MojoodiAnbar Serial(Kala kala, Anbar anbar, string shomarehSerial, decimal mojoodi)
+            => new MojoodiAnbar { Kala = kala, Anbar = anbar, ShomarehSerial = shomarehSerial, Mojoodi = mojoodi, GhabelForoosh = true };
+
+        private static void Seriali(Action action)
+        {
+            var settings = ForooshgahContext.SanadSettings;
+            settings.ForooshSeriali = true;
+            MercuryContext.CurrentSession.SaveSettings(settings);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                settings.ForooshSeriali = false;
+                MercuryContext.CurrentSession.SaveSettings(settings);
+            }
+        }
+
         private static FactorKharid Kharid(Anbar anbar, Kala kala, decimal meghdar)
         {
             var factor = new FactorKharid();
@@ -183,15 +240,21 @@ namespace Forooshgah.Tests
             return factor;
         }
 
-        private static FactorForoosh Foroosh(Anbar anbar, Kala kala, decimal meghdar)
+        private static FactorForoosh Foroosh(Anbar anbar, Kala kala, decimal meghdar) => Foroosh(anbar, kala, (meghdar, null));
+
+        private static FactorForoosh Foroosh(Anbar anbar, Kala kala, params (decimal meghdar, MojoodiAnbar serial)[] rows)
         {
             var factor = new FactorForoosh();
             factor.AfterCreation();
             factor.Anbar = anbar;
-            var radif = new RadifFactorForoosh();
-            factor.Radifha.Add(radif);
-            radif.Kala = kala;
-            radif.Meghdar = meghdar;
+            foreach (var (meghdar, serial) in rows)
+            {
+                var radif = new RadifFactorForoosh();
+                factor.Radifha.Add(radif);
+                radif.Kala = kala;
+                radif.MojoodiAnbar = serial;
+                radif.Meghdar = meghdar;
+            }
             return factor;
         }
 
