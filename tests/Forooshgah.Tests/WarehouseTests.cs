@@ -279,6 +279,31 @@ namespace Forooshgah.Tests
 
         private static TadilMojoodiKala Tadil(Kala kala, decimal meghdarJadid) => new TadilMojoodiKala { Kala = kala, MeghdarJadid = meghdarJadid };
 
+        [Fact]
+        public void StockTakeRefusesOutOfOrderStepsAndCanBeAbandoned()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Kala(1000, 700);
+            Slip(anbar, Noe("SarakAnbarGardani"), (kala, 4));
+            anbar.SeriAnbarGardani = 52;
+            anbar.Save();
+            TakAnbareh(anbar, () =>
+            {
+                Assert.Throws<ValidationException>(() => SanadAnbarGardani.Create(anbar));
+                Assert.Throws<ValidationException>(() => SanadAnbarGardani.EnserafAzAnbarGardani(anbar));
+                SanadAnbarGardani.ShorooAnbarGardani(anbar);
+                Assert.Equal(60, anbar.SeriAnbarGardani);
+                Assert.Throws<ValidationException>(() => SanadAnbarGardani.ShorooAnbarGardani(anbar));
+                Count(SanadAnbarGardani.Create(anbar), (kala, 1));
+                Assert.Throws<ValidationException>(() => SanadAnbarGardani.PayanAnbarGardani(anbar));
+                SanadAnbarGardani.EnserafAzAnbarGardani(anbar);
+            });
+            Assert.Equal(50, ForooshgahContext.Anbar.Single(a => a.ID == anbar.ID).SeriAnbarGardani);
+            Assert.False(ForooshgahContext.SanadAnbarGardani.Any(sanad => sanad.AnbarID == anbar.ID));
+            Assert.Equal(4, Shop.Mojoodi(kala, anbar));
+        }
+
         /// <summary>Runs the action with the shop in single-warehouse mode on the warehouse and two counting rounds.</summary>
         private static void TakAnbareh(Anbar anbar, Action action)
         {
