@@ -108,6 +108,12 @@ namespace Forooshgah.Tests
             var bedooneSanad = Kala(1000, 700);
             var error = Assert.Throws<ValidationException>(() => TadilMojoodiKala.Tadil(new[] { Tadil(bedooneSanad, 1) }.ToList(), anbar));
             Assert.Contains(bedooneSanad.Onvan, error.Message);
+            var karmand = Shop.LogIn();
+            var dorehMali = ForooshgahContext.DorehMaliUserSettings;
+            dorehMali.DorehMaliJari = -1;
+            MercuryContext.CurrentSession.SaveUserSettings(dorehMali, karmand.User);
+            Assert.Throws<ValidationException>(() => TadilMojoodiKala.Tadil(new[] { Tadil(kasri, 1) }.ToList(), anbar));
+            Assert.Equal(7, Shop.Mojoodi(kasri, anbar));
         }
 
         [Fact]
