@@ -20,8 +20,12 @@ namespace Forooshgah.Tests
             Assert.Equal(10, Shop.Mojoodi(kala, anbar));
             Slip(anbar, Noe("KasriAnbarGardani"), (kala, 4));
             Assert.Equal(6, Shop.Mojoodi(kala, anbar));
-            Slip(anbar, Noe(0), (kala, 25));
-            Assert.Equal(25, Shop.Mojoodi(kala, anbar));
+            var bedooneMojoodi = Kala(1000, 700);
+            Slip(anbar, Noe(0), (kala, 25), (bedooneMojoodi, 3));
+            var mojoodi = ForooshgahContext.MojoodijAnbar.Single(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID);
+            Assert.Equal(25, mojoodi.Mojoodi);
+            Assert.Equal(25, mojoodi.MojoodiAvvalDoreh);
+            Assert.False(ForooshgahContext.MojoodijAnbar.Any(m => m.KalaID == bedooneMojoodi.ID));
         }
 
         [Fact]
@@ -32,6 +36,8 @@ namespace Forooshgah.Tests
             var be = Shop.Anbar();
             var kala = Kala(1000, 700);
             Slip(az, Noe("SarakAnbarGardani"), (kala, 10));
+            var error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => Slip(az, Noe("HavalehEnteghal"), (kala, 4)));
+            Assert.Contains("به انبار نمی تواند خالی باشد", error.Message);
             var havaleh = Slip(az, Noe("HavalehEnteghal"), be, (kala, 4));
             var resid = ForooshgahContext.SanadAnbar.Single(sanad => sanad.SanadMortabetID == havaleh.ID);
             Assert.Equal("ResidEnteghal", resid.NoeSanadAnbar.Code);
