@@ -3,6 +3,7 @@ using System.Linq;
 using Forooshgah;
 using Mercury.Framework;
 using Xunit;
+using RefusedException = System.ComponentModel.DataAnnotations.ValidationException;
 
 namespace Forooshgah.Tests
 {
@@ -14,13 +15,13 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1000, 700);
+            var kala = Kala();
             var raised = Slip(anbar, Noe("SarakAnbarGardani"), (kala, 10));
             Assert.Equal(7000, raised.SarJam);
             Assert.Equal(10, Shop.Mojoodi(kala, anbar));
             Slip(anbar, Noe("KasriAnbarGardani"), (kala, 4));
             Assert.Equal(6, Shop.Mojoodi(kala, anbar));
-            var bedooneMojoodi = Kala(1000, 700);
+            var bedooneMojoodi = Kala();
             Slip(anbar, Noe(0), (kala, 25), (bedooneMojoodi, 3));
             var mojoodi = ForooshgahContext.MojoodijAnbar.Single(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID);
             Assert.Equal(25, mojoodi.Mojoodi);
@@ -34,9 +35,9 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var az = Shop.Anbar();
             var be = Shop.Anbar();
-            var kala = Kala(1000, 700);
+            var kala = Kala();
             Slip(az, Noe("SarakAnbarGardani"), (kala, 10));
-            var error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => Slip(az, Noe("HavalehEnteghal"), (kala, 4)));
+            var error = Assert.Throws<RefusedException>(() => Slip(az, Noe("HavalehEnteghal"), (kala, 4)));
             Assert.Contains("به انبار نمی تواند خالی باشد", error.Message);
             var havaleh = Slip(az, Noe("HavalehEnteghal"), be, (kala, 4));
             var resid = ForooshgahContext.SanadAnbar.Single(sanad => sanad.SanadMortabetID == havaleh.ID);
@@ -51,7 +52,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1000, 700);
+            var kala = Kala();
             var omoomi = ForooshgahContext.OmoomiSettings;
             omoomi.SodoorAvvalDorehAvailable = true;
             MercuryContext.CurrentSession.SaveSettings(omoomi);
@@ -70,9 +71,9 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kasri = Kala(1000, 700);
-            var sarak = Kala(1000, 700);
-            var barabar = Kala(1000, 700);
+            var kasri = Kala();
+            var sarak = Kala();
+            var barabar = Kala();
             Slip(anbar, Noe("SarakAnbarGardani"), (kasri, 10), (sarak, 5), (barabar, 3));
             TakAnbareh(anbar, () =>
             {
@@ -95,13 +96,38 @@ namespace Forooshgah.Tests
         }
 
         [Fact]
+        public void StockTakeRefusesOutOfOrderStepsAndCanBeAbandoned()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Kala();
+            Slip(anbar, Noe("SarakAnbarGardani"), (kala, 4));
+            anbar.SeriAnbarGardani = 52;
+            anbar.Save();
+            TakAnbareh(anbar, () =>
+            {
+                Assert.Throws<ValidationException>(() => SanadAnbarGardani.Create(anbar));
+                Assert.Throws<ValidationException>(() => SanadAnbarGardani.EnserafAzAnbarGardani(anbar));
+                SanadAnbarGardani.ShorooAnbarGardani(anbar);
+                Assert.Equal(60, anbar.SeriAnbarGardani);
+                Assert.Throws<ValidationException>(() => SanadAnbarGardani.ShorooAnbarGardani(anbar));
+                Count(SanadAnbarGardani.Create(anbar), (kala, 1));
+                Assert.Throws<ValidationException>(() => SanadAnbarGardani.PayanAnbarGardani(anbar));
+                SanadAnbarGardani.EnserafAzAnbarGardani(anbar);
+            });
+            Assert.Equal(50, ForooshgahContext.Anbar.Single(a => a.ID == anbar.ID).SeriAnbarGardani);
+            Assert.False(ForooshgahContext.SanadAnbarGardani.Any(sanad => sanad.AnbarID == anbar.ID));
+            Assert.Equal(4, Shop.Mojoodi(kala, anbar));
+        }
+
+        [Fact]
         public void AdjustmentToACountedListIssuesShortageAndSurplusSlips()
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kasri = Kala(1000, 700);
-            var sarak = Kala(1000, 500);
-            var barabar = Kala(1000, 700);
+            var kasri = Kala();
+            var sarak = Kala(500);
+            var barabar = Kala();
             Slip(anbar, Noe("SarakAnbarGardani"), (kasri, 10), (sarak, 10), (barabar, 4));
             TadilMojoodiKala.Tadil(new[] { Tadil(kasri, 7), Tadil(sarak, 12), Tadil(barabar, 4) }.ToList(), anbar);
             Assert.Equal(7, Shop.Mojoodi(kasri, anbar));
@@ -111,7 +137,7 @@ namespace Forooshgah.Tests
             Assert.Equal(new[] { "SarakAnbarGardani", "KasriAnbarGardani", "SarakAnbarGardani" }, asnad.Select(sanad => sanad.NoeSanadAnbar.Code));
             Assert.Equal(2100, asnad[1].SarJam);
             Assert.Equal(1000, asnad[2].SarJam);
-            var bedooneSanad = Kala(1000, 700);
+            var bedooneSanad = Kala();
             var error = Assert.Throws<ValidationException>(() => TadilMojoodiKala.Tadil(new[] { Tadil(bedooneSanad, 1) }.ToList(), anbar));
             Assert.Contains(bedooneSanad.Onvan, error.Message);
             var karmand = Shop.LogIn();
@@ -127,11 +153,11 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1000, 700);
+            var kala = Kala();
             Slip(anbar, Noe("SarakAnbarGardani"), (kala, 5));
             Validation(3, 0, () =>
             {
-                var error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => Foroosh(anbar, kala, 8).Confirm());
+                var error = Assert.Throws<RefusedException>(() => Foroosh(anbar, kala, 8).Confirm());
                 Assert.Contains("موجودی " + kala.Onvan + " کافی نیست", error.Message);
                 Assert.Equal(5, Shop.Mojoodi(kala, anbar));
                 Foroosh(anbar, kala, 5).Confirm();
@@ -156,16 +182,16 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1000, 700);
+            var kala = Kala();
             kala.HadeaghalMeghdarKalaDarAnbar = 4;
             kala.HadeaksarMeghdarKalaDarAnbar = 12;
             kala.Save();
             Slip(anbar, Noe("SarakAnbarGardani"), (kala, 10));
             Validation(2, 3, () =>
             {
-                var error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => Foroosh(anbar, kala, 7).Confirm());
+                var error = Assert.Throws<RefusedException>(() => Foroosh(anbar, kala, 7).Confirm());
                 Assert.Contains("کمتر از حداقل موجودی", error.Message);
-                error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => Kharid(anbar, kala, 3).Confirm());
+                error = Assert.Throws<RefusedException>(() => Kharid(anbar, kala, 3).Confirm());
                 Assert.Contains("بیشتر از حداکثر موجودی", error.Message);
                 Kharid(anbar, kala, 2).Confirm();
             });
@@ -186,7 +212,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1000, 700);
+            var kala = Kala();
             kala.Seriali = true;
             Seriali(() =>
             {
@@ -199,19 +225,19 @@ namespace Forooshgah.Tests
                 kala.Save();
                 Assert.Equal(new[] { "S1", "S2" }, kala.SerialHayeMojood.Select(m => m.ShomarehSerial).OrderBy(s => s));
                 Assert.Equal(3, Shop.Mojoodi(kala, anbar));
-                var error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => Serial(kala, anbar, "S1", 1).Save());
+                var error = Assert.Throws<RefusedException>(() => Serial(kala, anbar, "S1", 1).Save());
                 Assert.Contains("شماره سریال قبلاً ثبت شده است", error.Message);
                 var s1 = kala.SerialHayeMojood.Single(m => m.ShomarehSerial == "S1");
-                error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => Foroosh(anbar, kala, (1, s1), (1, s1)).Confirm());
+                error = Assert.Throws<RefusedException>(() => Foroosh(anbar, kala, (1, s1), (1, s1)).Confirm());
                 Assert.Contains("سریال نمی تواند تکراری باشد", error.Message);
-                error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => Foroosh(anbar, kala, (1, null)).Confirm());
+                error = Assert.Throws<RefusedException>(() => Foroosh(anbar, kala, (1, null)).Confirm());
                 Assert.Contains("شماره سریال برای کالاهای سریال پذیر نمی تواند خالی باشد.", error.Message);
                 var anbar2 = Shop.Anbar();
                 var s5 = Serial(kala, anbar2, "S5", 1);
                 s5.Save();
                 Validation(2, 0, () =>
                 {
-                    error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => Foroosh(anbar2, kala, (2, s5)).Confirm());
+                    error = Assert.Throws<RefusedException>(() => Foroosh(anbar2, kala, (2, s5)).Confirm());
                     Assert.Contains("نمی تواند از 1 بیشتر باشد", error.Message);
                 });
             });
@@ -291,31 +317,6 @@ namespace Forooshgah.Tests
 
         private static TadilMojoodiKala Tadil(Kala kala, decimal meghdarJadid) => new TadilMojoodiKala { Kala = kala, MeghdarJadid = meghdarJadid };
 
-        [Fact]
-        public void StockTakeRefusesOutOfOrderStepsAndCanBeAbandoned()
-        {
-            Shop.LogIn();
-            var anbar = Shop.Anbar();
-            var kala = Kala(1000, 700);
-            Slip(anbar, Noe("SarakAnbarGardani"), (kala, 4));
-            anbar.SeriAnbarGardani = 52;
-            anbar.Save();
-            TakAnbareh(anbar, () =>
-            {
-                Assert.Throws<ValidationException>(() => SanadAnbarGardani.Create(anbar));
-                Assert.Throws<ValidationException>(() => SanadAnbarGardani.EnserafAzAnbarGardani(anbar));
-                SanadAnbarGardani.ShorooAnbarGardani(anbar);
-                Assert.Equal(60, anbar.SeriAnbarGardani);
-                Assert.Throws<ValidationException>(() => SanadAnbarGardani.ShorooAnbarGardani(anbar));
-                Count(SanadAnbarGardani.Create(anbar), (kala, 1));
-                Assert.Throws<ValidationException>(() => SanadAnbarGardani.PayanAnbarGardani(anbar));
-                SanadAnbarGardani.EnserafAzAnbarGardani(anbar);
-            });
-            Assert.Equal(50, ForooshgahContext.Anbar.Single(a => a.ID == anbar.ID).SeriAnbarGardani);
-            Assert.False(ForooshgahContext.SanadAnbarGardani.Any(sanad => sanad.AnbarID == anbar.ID));
-            Assert.Equal(4, Shop.Mojoodi(kala, anbar));
-        }
-
         /// <summary>Runs the action with the shop in single-warehouse mode on the warehouse and two counting rounds.</summary>
         private static void TakAnbareh(Anbar anbar, Action action)
         {
@@ -346,10 +347,10 @@ namespace Forooshgah.Tests
         }
 
         /// <summary>Goods with a barcode of their own (two goods without one count as a duplicate barcode).</summary>
-        private static Kala Kala(decimal gheymatForoosh, decimal gheymat = 0)
+        private static Kala Kala(decimal gheymat = 700)
         {
             var vahed = Shop.Vahed();
-            var kala = new Kala { Code = Shop.Next(), Barcode = "B" + vahed.Code, Onvan = "کالا " + vahed.Code, Vahed = vahed, VahedAnbar = vahed, ZaribTabdilVahed = 1, GheymatForoosh = gheymatForoosh, Gheymat = gheymat };
+            var kala = new Kala { Code = Shop.Next(), Barcode = "B" + vahed.Code, Onvan = "کالا " + vahed.Code, Vahed = vahed, VahedAnbar = vahed, ZaribTabdilVahed = 1, GheymatForoosh = 1000, Gheymat = gheymat };
             kala.AfterCreation();
             kala.Save();
             return kala;
