@@ -64,6 +64,11 @@ namespace Forooshgah.Tests
             Assert.True(ForooshgahContext.SodoorAvvalDorehAvailable);
             Slip(anbar, Noe("SarakAnbarGardani"), (kala, 1));
             Assert.False(ForooshgahContext.SodoorAvvalDorehAvailable);
+            Kharid(anbar, kala, 2).Confirm();
+            var doreh = ForooshgahContext.DorehMaliFaal.First();
+            AvvalDorehKala.CreatingAvvalDorehKala(doreh, doreh, ForooshgahContext.Kala.Single(k => k.ID == kala.ID), 11);
+            var avvalDoreh = ForooshgahContext.AvvalDorehKala.Single(a => a.Kala.ID == kala.ID);
+            Assert.Equal((11m, 700m, doreh.ID), (avvalDoreh.Meghdar, avvalDoreh.Gheymat, avvalDoreh.DorehMali.ID));
         }
 
         [Fact]
