@@ -201,8 +201,14 @@ namespace Mercury.Framework
         /// <summary>Clears the property's error.</summary>
         public virtual void SetPropertyError(string propertyName) => SetPropertyError(propertyName, (string)null);
 
+        /// <summary>A rule: sets its error when it holds, and otherwise clears the property's error only if it is this one.</summary>
         public virtual void SetPropertyError(string propertyName, Func<bool> hasError, string error)
-            => SetPropertyError(propertyName, hasError() ? error : null);
+        {
+            if (hasError())
+                SetPropertyError(propertyName, error);
+            else if (propertyErrors.TryGetValue(propertyName, out var current) && current == error)
+                SetPropertyError(propertyName, (string)null);
+        }
 
         /// <summary>A missing value is an error; a value present clears any earlier error on the property.</summary>
         private void SetRequired(string propertyName, bool missing) => SetPropertyError(propertyName, missing ? RequiredError : null);
@@ -276,8 +282,9 @@ namespace Mercury.Framework
             Validate();
             CustomValidate();
             ValidateSemantics();
-            if (!IsValid)
-                throw new ValidationException(AllErrors);
+            var childErrors = GetCollections().SelectMany(children => children.OfType<EntityObject>()).Where(child => !child.IsValid).Select(child => child.AllErrors).ToList();
+            if (!IsValid || childErrors.Count != 0)
+                throw new ValidationException(string.Join(Environment.NewLine, new[] { AllErrors }.Concat(childErrors).Where(error => error != "")));
             if (this is Parameters settings)
             {
                 ParameterStore.Write(settings, 0);
@@ -330,7 +337,11 @@ namespace Mercury.Framework
         public virtual NonRaisableEvent GetNonRaisableEventReason(string eventName) => null;
         public virtual void RaiseEvent(string eventName) => CallEventBusiness(eventName);
         public virtual void CallEventBusiness(string eventName) { }
-        public virtual List<IEnumerable> GetCollections() => new List<IEnumerable>();
+        /// <summary>The child collections (ParentChildRelation); a save is refused while a child has errors.</summary>
+        public virtual List<IEnumerable> GetCollections() => GetType().GetProperties()
+            .Where(p => p.GetIndexParameters().Length == 0 && p.PropertyType != typeof(string) && typeof(IEnumerable).IsAssignableFrom(p.PropertyType)
+                && p.GetCustomAttribute<EntityPropertyInfoAttribute>()?.ParentChildRelation == true)
+            .Select(p => (IEnumerable)p.GetValue(this)).Where(children => children != null).ToList();
         public virtual Commons.Foundation.TList<string, IEnumerable> GetPreviewLists() => new Commons.Foundation.TList<string, IEnumerable>();
 
         #endregion

@@ -765,3 +765,18 @@ SELECT x.ID, x.KalaID, k.Onvan, round(CASE WHEN x.IsEtebari THEN coalesce(x.Sahm
        round(coalesce(x.Sahm * x.BedehiEtebari, 0), 5) AS MablaghBedehiEtebari, round(CASE WHEN x.IsEtebari THEN 0 ELSE coalesce(x.Sahm * x.MablaghKartkhan, 0) END, 5) AS JamKartkhan
 FROM dbo.GozareshTasviehRadif x
 JOIN dbo.Kala k ON k.ID = x.KalaID;
+-- ==== Warehouse and stock ====
+
+-- Book stock against the count of the last confirmed round (Seri = Anbar.SeriAnbarGardani) of each warehouse that is
+-- in a stock-take, one row per row of that count sheet; read by SanadAnbarGardani.PayanAnbarGardani.
+DROP VIEW IF EXISTS dbo.ControlMojoodiBadAzAnbarGardaniView CASCADE;
+CREATE VIEW dbo.ControlMojoodiBadAzAnbarGardaniView AS
+SELECT r.ID, a.ID AS AnbarID, r.KalaDarAnbarGardaniID AS KalaID,
+       round(coalesce((SELECT sum(m.Mojoodi) FROM dbo.MojoodiAnbar m
+                       WHERE m.KalaID = r.KalaDarAnbarGardaniID AND m.AnbarID = a.ID), 0))::int AS Mojoodi,
+       round(coalesce(r.MojoodiShomareshShodeh, 0))::int AS MojoodiShomareshShodeh
+FROM dbo.Anbar a
+JOIN dbo.Sanad s ON s.ID = (SELECT max(g.ID) FROM dbo.Sanad g
+                            WHERE g.Type = 'SanadAnbarGardani' AND g.AnbarID = a.ID AND g.Seri = a.SeriAnbarGardani)
+JOIN dbo.RadifSanad r ON r.SanadID = s.ID
+WHERE a.DarhaleAnbargardani = TRUE;
