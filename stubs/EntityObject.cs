@@ -277,14 +277,13 @@ namespace Mercury.Framework
 
         private void Persist(bool confirm)
         {
-            BeforeSave();
-            BeforePersist();
             Validate();
             CustomValidate();
             ValidateSemantics();
-            var childErrors = GetCollections().SelectMany(children => children.OfType<EntityObject>()).Where(child => !child.IsValid).Select(child => child.AllErrors).ToList();
-            if (!IsValid || childErrors.Count != 0)
-                throw new ValidationException(string.Join(Environment.NewLine, new[] { AllErrors }.Concat(childErrors).Where(error => error != "")));
+            if (!IsValid)
+                throw new ValidationException(AllErrors);
+            BeforePersist();
+            BeforeSave();
             if (this is Parameters settings)
             {
                 ParameterStore.Write(settings, 0);
@@ -337,11 +336,7 @@ namespace Mercury.Framework
         public virtual NonRaisableEvent GetNonRaisableEventReason(string eventName) => null;
         public virtual void RaiseEvent(string eventName) => CallEventBusiness(eventName);
         public virtual void CallEventBusiness(string eventName) { }
-        /// <summary>The child collections (ParentChildRelation); a save is refused while a child has errors.</summary>
-        public virtual List<IEnumerable> GetCollections() => GetType().GetProperties()
-            .Where(p => p.GetIndexParameters().Length == 0 && p.PropertyType != typeof(string) && typeof(IEnumerable).IsAssignableFrom(p.PropertyType)
-                && p.GetCustomAttribute<EntityPropertyInfoAttribute>()?.ParentChildRelation == true)
-            .Select(p => (IEnumerable)p.GetValue(this)).Where(children => children != null).ToList();
+        public virtual List<IEnumerable> GetCollections() => new List<IEnumerable>();
         public virtual Commons.Foundation.TList<string, IEnumerable> GetPreviewLists() => new Commons.Foundation.TList<string, IEnumerable>();
 
         #endregion

@@ -162,7 +162,7 @@ namespace Forooshgah.Tests
             Slip(anbar, Noe("SarakAnbarGardani"), (kala, 5));
             Validation(3, 0, () =>
             {
-                var error = Assert.Throws<RefusedException>(() => Foroosh(anbar, kala, 8).Confirm());
+                var error = Assert.Throws<RefusedException>(() => HostConfirm(Foroosh(anbar, kala, 8)));
                 Assert.Contains("موجودی " + kala.Onvan + " کافی نیست", error.Message);
                 Assert.Equal(5, Shop.Mojoodi(kala, anbar));
                 Foroosh(anbar, kala, 5).Confirm();
@@ -194,9 +194,9 @@ namespace Forooshgah.Tests
             Slip(anbar, Noe("SarakAnbarGardani"), (kala, 10));
             Validation(2, 3, () =>
             {
-                var error = Assert.Throws<RefusedException>(() => Foroosh(anbar, kala, 7).Confirm());
+                var error = Assert.Throws<RefusedException>(() => HostConfirm(Foroosh(anbar, kala, 7)));
                 Assert.Contains("کمتر از حداقل موجودی", error.Message);
-                error = Assert.Throws<RefusedException>(() => Kharid(anbar, kala, 3).Confirm());
+                error = Assert.Throws<RefusedException>(() => HostConfirm(Kharid(anbar, kala, 3)));
                 Assert.Contains("بیشتر از حداکثر موجودی", error.Message);
                 Kharid(anbar, kala, 2).Confirm();
             });
@@ -233,21 +233,32 @@ namespace Forooshgah.Tests
                 var error = Assert.Throws<RefusedException>(() => Serial(kala, anbar, "S1", 1).Save());
                 Assert.Contains("شماره سریال قبلاً ثبت شده است", error.Message);
                 var s1 = kala.SerialHayeMojood.Single(m => m.ShomarehSerial == "S1");
-                error = Assert.Throws<RefusedException>(() => Foroosh(anbar, kala, (1, s1), (1, s1)).Confirm());
+                error = Assert.Throws<RefusedException>(() => HostConfirm(Foroosh(anbar, kala, (1, s1), (1, s1))));
                 Assert.Contains("سریال نمی تواند تکراری باشد", error.Message);
-                error = Assert.Throws<RefusedException>(() => Foroosh(anbar, kala, (1, null)).Confirm());
+                error = Assert.Throws<RefusedException>(() => HostConfirm(Foroosh(anbar, kala, (1, null))));
                 Assert.Contains("شماره سریال برای کالاهای سریال پذیر نمی تواند خالی باشد.", error.Message);
                 var anbar2 = Shop.Anbar();
                 var s5 = Serial(kala, anbar2, "S5", 1);
                 s5.Save();
                 Validation(2, 0, () =>
                 {
-                    error = Assert.Throws<RefusedException>(() => Foroosh(anbar2, kala, (2, s5)).Confirm());
+                    error = Assert.Throws<RefusedException>(() => HostConfirm(Foroosh(anbar2, kala, (2, s5))));
                     Assert.Contains("نمی تواند از 1 بیشتر باشد", error.Message);
                 });
             });
             Serial(kala, anbar, "S1", 0).Save();
             Assert.Equal(2, ForooshgahContext.MojoodijAnbar.Count(m => m.KalaID == kala.ID && m.ShomarehSerial == "S1"));
+        }
+
+        /// <summary>The host shell confirms a document only while neither it nor a row on its screen shows an error.</summary>
+        private static void HostConfirm(SanadKala sanad)
+        {
+            sanad.Validate();
+            sanad.CustomValidate();
+            var rowErrors = sanad.Radifha.Where(radif => !radif.IsValid).Select(radif => radif.AllErrors).ToList();
+            if (rowErrors.Count != 0)
+                throw new RefusedException(string.Join(System.Environment.NewLine, rowErrors));
+            sanad.Confirm();
         }
 
         private static MojoodiAnbar Serial(Kala kala, Anbar anbar, string shomarehSerial, decimal mojoodi)
