@@ -143,17 +143,38 @@ namespace Forooshgah
         public static IQueryable<SanadTasvieh> SanadTasviehForTasviehSandooghdar(DateTime azTarikh, DateTime taTarikh)
             => Set<SanadTasvieh>().Where(sanadTasvieh => sanadTasvieh.Tarikh >= azTarikh && sanadTasvieh.Tarikh <= taTarikh).ToList().AsQueryable();
 
+        /// <summary>Cash turnover per cashier (SQL function over dbo.MovementSandooghView).</summary>
         public static IQueryable<KholasehMoroorGardeshMaliSandooghdar> KholasehMoroorGardeshMaliSandooghdar(DateTime azTarikh, DateTime taTarikh, int shobeh)
-            => throw new NotSupportedException("Comes with the issue: Cashier close-out, fiscal periods, opening balances and installment booklets work end to end");
+            => Summary<KholasehMoroorGardeshMaliSandooghdar>("KholasehMoroorGardeshMaliSandooghdar(:az, :ta, :shobeh)", azTarikh, taTarikh, shobeh).AsQueryable();
 
+        /// <summary>Turnover per party (SQL function over dbo.MovementTarafHesabView).</summary>
         public static List<KholasehMoroorGardeshMaliTarafHesab> KholasehMoroorGardeshMaliTarafHesab(DateTime azTarikh, DateTime taTarikh, int shobeh)
-            => throw new NotSupportedException("Comes with the issue: Cashier close-out, fiscal periods, opening balances and installment booklets work end to end");
+            => Summary<KholasehMoroorGardeshMaliTarafHesab>("KholasehMoroorGardeshMaliTarafHesab(:az, :ta, :shobeh)", azTarikh, taTarikh, shobeh);
 
         public static KholasehMoroorGardeshMaliTarafHesab KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(DateTime azTarikh, DateTime taTarikh, int tarafHesabId, int shobeh)
             => throw new NotSupportedException("Comes with the issue: Master data, users and roles, settings and labels work end to end");
 
+        /// <summary>Turnover per bank account, or of one account (SQL function over dbo.MovementHesabBankiView).</summary>
         public static List<KholasehMoroorGardeshMaliHesabBanki> KholasehMoroorGardeshMaliHesabBanki(DateTime azTarikh, DateTime taTarikh, int shobeh, int? hesabBanki)
-            => throw new NotSupportedException("Comes with the issue: Cashier close-out, fiscal periods, opening balances and installment booklets work end to end");
+        {
+            var query = Session.CreateSQLQuery("select * from dbo.KholasehMoroorGardeshMaliHesabBanki(:az, :ta, :shobeh, :hesabBanki)")
+                .AddEntity(typeof(KholasehMoroorGardeshMaliHesabBanki))
+                .SetParameter("az", azTarikh).SetParameter("ta", taTarikh).SetParameter("shobeh", shobeh)
+                .SetParameter("hesabBanki", hesabBanki, NHibernateUtil.Int32);
+            var rows = query.List<KholasehMoroorGardeshMaliHesabBanki>().ToList();
+            EvictEntity(rows);
+            return rows;
+        }
+
+        /// <summary>The rows of a summary function; evicted, because the rows are keyed by account and differ between calls.</summary>
+        private static List<T> Summary<T>(string function, DateTime azTarikh, DateTime taTarikh, int shobeh)
+        {
+            var rows = Session.CreateSQLQuery("select * from dbo." + function).AddEntity(typeof(T))
+                .SetParameter("az", azTarikh).SetParameter("ta", taTarikh).SetParameter("shobeh", shobeh)
+                .List<T>().ToList();
+            EvictEntity(rows);
+            return rows;
+        }
 
         public static List<MoshtarianEtebari> MoshtarianEtebari(DateTime azTarikh, DateTime taTarikh, int tarafHesabId, int shobeh)
             => throw new NotSupportedException("Comes with the issue: Sales jobs work end to end");
