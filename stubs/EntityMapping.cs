@@ -50,6 +50,8 @@ namespace Mercury.Framework
                 db.KeywordsAutoImport = Hbm2DDLKeyWords.None;
             });
             configuration.SetProperty(NHibernate.Cfg.Environment.DefaultSchema, "dbo");
+            // Eager references are joined one level deep only; deeper ones load by select (PostgreSQL allows 1664 columns).
+            configuration.SetProperty(NHibernate.Cfg.Environment.MaxFetchDepth, "1");
             configuration.AddMapping(mapper.CompileMappingForAllExplicitlyAddedEntities());
             configuration.AppendListeners(NHibernate.Event.ListenerType.PostLoad, new NHibernate.Event.IPostLoadEventListener[] { new LoadListener() });
             return configuration;
