@@ -96,13 +96,13 @@ namespace Mercury.Framework
         private static Type ElementType(Type type)
             => type.IsGenericType && type.GetGenericTypeDefinition() == typeof(IList<>) && IsEntity(type.GetGenericArguments()[0]) ? type.GetGenericArguments()[0] : null;
 
-        /// <summary>The properties a class itself declares that are mapped: [EntityPropertyInfo] (or [Column]) with a public setter, not [NotMapped], not derived.</summary>
+        /// <summary>The properties a class itself declares that are mapped: [EntityPropertyInfo] (or [Column], or the discriminator Type) with a public setter, not [NotMapped], not derived.</summary>
         private static IEnumerable<PropertyInfo> MappedProperties(Type type)
         {
             foreach (var property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
             {
                 var epi = property.GetCustomAttribute<EntityPropertyInfoAttribute>();
-                if (epi == null && property.GetCustomAttribute<ColumnAttribute>() == null) continue;
+                if (epi == null && property.GetCustomAttribute<ColumnAttribute>() == null && property.Name != "Type") continue;
                 if (property.GetSetMethod() == null || property.GetIndexParameters().Length > 0) continue;
                 if (property.IsDefined(typeof(NotMappedAttribute)) || property.IsDefined(typeof(ManyToOnePropertyAttribute))) continue;
                 if (property.Name.EndsWith("Available") || epi?.Identifier == true) continue;
