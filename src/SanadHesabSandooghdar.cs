@@ -1058,7 +1058,7 @@ namespace Forooshgah
          // caller.
          var asnad = sanads
             .Where(sanad => sanad.GetType() == typeof(T))
-            .Where(sanad => sanad.State == EntityState.New || sanad.State == EntityState.Modified)
+            .Where(sanad => sanad.State == EntityState.New || sanad.State == EntityState.Modified || sanad.State == EntityState.Unchanged)
             .Where(sanad => sanad.Sandooghdar.ID == sandooghdar.ID)
             .ToEList();
 
@@ -1069,9 +1069,9 @@ namespace Forooshgah
             .Where(tasvieh => tasvieh.Radifha.Any(radif => radif.Factor.Type == typeof (T).Name))
             .Where(tasvieh => tasvieh.Sandooghdar.ID == sandooghdar.ID);
             
-         // Only settlements in the New state are used; a settlement that has been modified is left
-         // out of this summary.
-         var newTasviehList = tasviehSandooghdar.Where(tasvieh => tasvieh.State == EntityState.New).Where(tasvieh => tasvieh.SanadHesabSandooghdarID == null).ToList();
+         // Only settlements in the New state (Unchanged once loaded) are used; a settlement that has
+         // been modified is left out of this summary.
+         var newTasviehList = tasviehSandooghdar.Where(tasvieh => tasvieh.State == EntityState.New || tasvieh.State == EntityState.Unchanged).Where(tasvieh => tasvieh.SanadHesabSandooghdarID == null).ToList();
 
          var daryaftHayeTasviehedSandooghdar = newTasviehList.Where(tasvieh => tasvieh.SanadDaryaft != null && tasvieh.SanadDaryaft.NoeSanad == Forooshgah.NoeSanad.Daryaft).Select(tasvieh => tasvieh.SanadDaryaft).ToList();
          var pardakhtHayeTasviehedSandooghdar = newTasviehList.Where(tasvieh => tasvieh.SanadPardakht != null && tasvieh.SanadPardakht.NoeSanad == Forooshgah.NoeSanad.Pardakht).Select(tasvieh => tasvieh.SanadPardakht).ToList();
@@ -1128,7 +1128,7 @@ namespace Forooshgah
       {
          // Only the four payment types listed are counted, so SharjSandoogh is never in this list;
          // the SharjSandoogh test below never changes the cash total.
-         var pardakhtha = ForooshgahContext.SanadDaryaftPardakht.Where(pardakht => pardakht.CloseDateString == null)
+         var pardakhtha = ForooshgahContext.SanadDaryaftPardakht.ToList().Where(pardakht => pardakht.CloseDateString == null)
             .Where(pardakht => pardakht.NoeSanad == Forooshgah.NoeSanad.PardakhtBeTaminKonandeh ||
                                pardakht.NoeSanad == Forooshgah.NoeSanad.PardakhtBeMoshtari ||
                                pardakht.NoeSanad == Forooshgah.NoeSanad.PardakhtAzTasvieh ||

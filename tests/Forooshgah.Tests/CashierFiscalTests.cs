@@ -1,0 +1,63 @@
+using System;
+using System.Linq;
+using Commons.Reactive;
+using Forooshgah;
+using Mercury.Framework;
+using Xunit;
+
+namespace Forooshgah.Tests
+{
+    [Collection("Database")]
+    public class CashierFiscalTests
+    {
+        [Fact]
+        public void CashierCloseOutHandsCashToCentralCashBox()
+        {
+            var sandooghdar = Shop.LogIn();
+            var factor = Factor(Shop.Anbar(), Shop.Kala(1000), 3);
+            var daryaft = factor.DaryaftNaghdi();
+            daryaft.Save();
+            daryaft.Confirm();
+
+            var hesab = Close(sandooghdar);
+
+            Assert.Equal(3000, hesab.JamKolMojoodiNaghdNazdSandoogh);
+            Assert.Equal(3000, hesab.MablaghDaryaftiAzSandooghdar);
+            var kholaseh = hesab.Kholase.Single(k => k.OnvanNoeSanad == "فاکتور فروش");
+            Assert.Equal(1, kholaseh.Tedad);
+            Assert.Equal(3000, kholaseh.MablaghNaghd);
+            var tahvil = ForooshgahContext.Pardakht.Single(p => p.SanadHesabSandooghdarID == hesab.ID);
+            Assert.Equal(NoeSanad.SandooghBeSandooghMarkazi, tahvil.NoeSanad);
+            Assert.Equal(3000, tahvil.MablaghNaghd);
+            Assert.Equal(hesab.ID, Closer(factor));
+        }
+
+        /// <summary>The close-out a document is linked to, read from the database.</summary>
+        private static int? Closer(Sanad sanad)
+            => ForooshgahContext.Sanad.Where(s => s.ID == sanad.ID).Select(s => s.SanadHesabSandooghdarID).Single();
+
+        private static FactorForoosh Factor(Anbar anbar, Kala kala, decimal meghdar)
+        {
+            var factor = new FactorForoosh();
+            factor.AfterCreation();
+            factor.Anbar = anbar;
+            var radif = new RadifFactorForoosh();
+            factor.Radifha.Add(radif);
+            radif.Kala = kala;
+            radif.Meghdar = meghdar;
+            factor.Confirm();
+            factor.Save();
+            return factor;
+        }
+
+        /// <summary>In a new session (the close-out screen is opened later), closes the cashier's account from today's start to now as the host does: Create, then the Close command after Confirm.</summary>
+        private static SanadHesabSandooghdar Close(Karmand sandooghdar)
+        {
+            MercuryContext.ResetSession();
+            var hesab = SanadHesabSandooghdar.Create(sandooghdar, MercuryContext.CurrentDate.Value.Date, MercuryContext.CurrentDate.Value, out _, out _, out _, out _, out _, out _, out _);
+            hesab.Confirm();
+            hesab.Close();
+            return hesab;
+        }
+    }
+}
