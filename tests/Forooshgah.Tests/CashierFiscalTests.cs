@@ -14,7 +14,7 @@ namespace Forooshgah.Tests
         public void CashierCloseOutHandsCashToCentralCashBox()
         {
             var sandooghdar = Shop.LogIn();
-            var factor = Factor(Shop.Anbar(), Shop.Kala(1000), 3);
+            var factor = Factor(Shop.Anbar(), Kala(1000), 3);
             var daryaft = factor.DaryaftNaghdi();
             daryaft.Save();
             daryaft.Confirm();
@@ -30,6 +30,39 @@ namespace Forooshgah.Tests
             Assert.Equal(NoeSanad.SandooghBeSandooghMarkazi, tahvil.NoeSanad);
             Assert.Equal(3000, tahvil.MablaghNaghd);
             Assert.Equal(hesab.ID, Closer(factor));
+        }
+
+        [Fact]
+        public void CancelledCloseOutFreesItsDocuments()
+        {
+            var sandooghdar = Shop.LogIn();
+            var factor = Factor(Shop.Anbar(), Kala(500), 2);
+            var daryaft = factor.DaryaftNaghdi();
+            daryaft.Save();
+            daryaft.Confirm();
+            var hesab = Close(sandooghdar);
+            Assert.Equal(hesab.ID, Closer(daryaft));
+
+            MercuryContext.ResetSession();
+            hesab = ForooshgahContext.SanadHesabSandooghdarForList.Single(s => s.ID == hesab.ID);
+            Assert.True(hesab.DeleteAvailable());
+            hesab.DeleteSanadHesabSandooghdar();
+
+            Assert.Null(Closer(factor));
+            Assert.Null(Closer(daryaft));
+            Assert.False(ForooshgahContext.Sanad.Any(s => s.ID == hesab.ID || s.SanadHesabSandooghdarID == hesab.ID));
+            Assert.Equal(1000, Close(sandooghdar).MablaghDaryaftiAzSandooghdar);
+        }
+
+        /// <summary>Shop.Kala with its own barcode (goods without one count as duplicates of each other).</summary>
+        private static Kala Kala(decimal gheymatForoosh)
+        {
+            var vahed = Shop.Vahed();
+            var kala = new Kala { Code = Shop.Next(), Onvan = "کالا h9-" + Shop.Next(), Vahed = vahed, VahedAnbar = vahed, ZaribTabdilVahed = 1, GheymatForoosh = gheymatForoosh };
+            kala.AfterCreation();
+            kala.Barcode = "h9-" + kala.Code;
+            kala.Save();
+            return kala;
         }
 
         /// <summary>The close-out a document is linked to, read from the database.</summary>
