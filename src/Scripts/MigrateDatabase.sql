@@ -212,3 +212,7 @@ LANGUAGE sql STABLE AS $$
     AND CASE WHEN m.IsAvvalDoreh THEN m.Tarikh = dbo.MovementStart(az) ELSE m.Tarikh >= dbo.MovementStart(az) END
   GROUP BY m.HesabBankiID
 $$;
+
+-- The opening-stock slip sets the stock of the new period to the carried quantity (Voroodi 0, as SanadAnbar.AfterConfirm
+-- expects: the slip counts as an addition only while a single fiscal period exists); with 1 closing a period doubled the stock.
+UPDATE dbo.NoeSanadAnbar SET Voroodi = 0 WHERE Code = 'EftetahiyehAnbar';

@@ -54,6 +54,58 @@ namespace Forooshgah.Tests
             Assert.Equal(1000, Close(sandooghdar).MablaghDaryaftiAzSandooghdar);
         }
 
+        [Fact]
+        public void ClosingFiscalPeriodCarriesBalancesIntoTheNext()
+        {
+            var sandooghdar = Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Kala(1000);
+            var moshtari = Moshtari();
+            var doreh = ForooshgahContext.DorehMaliFaal.First();
+            decimal markazi = MandehMarkazi(doreh);
+            var factor = Factor(anbar, kala, 3, moshtari);
+            var daryaft = factor.DaryaftNaghdi();
+            daryaft.Radifha.First().Mablagh = 1000;
+            daryaft.Save();
+            daryaft.Confirm();
+            Close(sandooghdar);
+            // The next period starts today, so that the opening documents dated today fall inside it.
+            var jadid = new DorehMali { Onvan = "دوره بعد", TarikhShoro = MercuryContext.CurrentDate.Value.Date, TarikhPayan = doreh.TarikhPayan.Value.AddYears(1), Vaziyat = true };
+            jadid.AfterCreation();
+            doreh.ClosingAvailable();
+            try
+            {
+                DorehMali.ClosingDorehMali(doreh, jadid);
+
+                Assert.Equal(jadid.ID, ForooshgahContext.DorehMaliFaal.Single().ID);
+                Assert.Equal(jadid.ID, ForooshgahContext.MaliStates.DorehMaliFaal);
+                Assert.Equal(2000, ForooshgahContext.AvvalDorehTarafHesab.Single(a => a.TarafHesabID == moshtari.ID && a.DorehMaliID == jadid.ID).Mablagh);
+                Assert.Equal(markazi + 1000, ForooshgahContext.AvvalDorehSandoogh.Single(a => a.SandooghID == 3 && a.DorehMaliID == jadid.ID).Mablagh);
+                var eftetahiyeh = ForooshgahContext.SanadAnbar.Single(s => s.AnbarID == anbar.ID && s.DorehMaliID == jadid.ID);
+                Assert.Equal(-3, eftetahiyeh.Radifha.Single().Meghdar);
+                Assert.Equal(-3, Shop.Mojoodi(kala, anbar));
+                Assert.Throws<ApplicationException>(() => ForooshgahContext.DorehMali.First(d => d.ID == doreh.ID).ClosingAvailable());
+            }
+            finally
+            {
+                ForooshgahContext.DorehMali.First(d => d.ID == doreh.ID).OpeningDorehMali();
+            }
+        }
+
+        private static decimal MandehMarkazi(DorehMali doreh)
+            => ForooshgahContext.KholasehMoroorGardeshMaliSandooghdar(doreh.TarikhShoro.Value, doreh.TarikhPayan.Value, 1)
+                .Where(k => k.SandooghdarID == 3).Select(k => k.MandehTajamoeiPayanDoreh).ToList().Sum();
+
+        private static ShakhsHaghighi Moshtari()
+        {
+            var moshtari = new ShakhsHaghighi();
+            moshtari.AfterCreation();
+            moshtari.Nam = "مشتری";
+            moshtari.NamKhanevadegi = "h9-" + Shop.Next();
+            moshtari.Confirm();
+            return moshtari;
+        }
+
         /// <summary>Shop.Kala with its own barcode (goods without one count as duplicates of each other).</summary>
         private static Kala Kala(decimal gheymatForoosh)
         {
@@ -69,11 +121,13 @@ namespace Forooshgah.Tests
         private static int? Closer(Sanad sanad)
             => ForooshgahContext.Sanad.Where(s => s.ID == sanad.ID).Select(s => s.SanadHesabSandooghdarID).Single();
 
-        private static FactorForoosh Factor(Anbar anbar, Kala kala, decimal meghdar)
+        private static FactorForoosh Factor(Anbar anbar, Kala kala, decimal meghdar, TarafHesab moshtari = null)
         {
             var factor = new FactorForoosh();
             factor.AfterCreation();
             factor.Anbar = anbar;
+            if (moshtari != null)
+                factor.Moshtari = moshtari;
             var radif = new RadifFactorForoosh();
             factor.Radifha.Add(radif);
             radif.Kala = kala;
