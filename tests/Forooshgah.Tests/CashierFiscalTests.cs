@@ -69,13 +69,9 @@ namespace Forooshgah.Tests
             daryaft.Save();
             daryaft.Confirm();
             Close(sandooghdar);
-            // The next period starts today, so that the opening documents dated today fall inside it.
-            var jadid = new DorehMali { Onvan = "دوره بعد", TarikhShoro = MercuryContext.CurrentDate.Value.Date, TarikhPayan = doreh.TarikhPayan.Value.AddYears(1), Vaziyat = true };
-            jadid.AfterCreation();
-            doreh.ClosingAvailable();
             try
             {
-                DorehMali.ClosingDorehMali(doreh, jadid);
+                var jadid = CloseDoreh(doreh);
 
                 Assert.Equal(jadid.ID, ForooshgahContext.DorehMaliFaal.Single().ID);
                 Assert.Equal(jadid.ID, ForooshgahContext.MaliStates.DorehMaliFaal);
@@ -88,8 +84,47 @@ namespace Forooshgah.Tests
             }
             finally
             {
-                ForooshgahContext.DorehMali.First(d => d.ID == doreh.ID).OpeningDorehMali();
+                // Leaves the shared database with its period open again (see the next test).
+                doreh = ForooshgahContext.DorehMali.First(d => d.ID == doreh.ID);
+                if (doreh.Vaziyat == false)
+                    doreh.OpeningDorehMali();
             }
+        }
+
+        [Fact]
+        public void ReopeningLastClosedPeriodRemovesTheNextOne()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Kala(700);
+            Factor(anbar, kala, 2);
+            var doreh = ForooshgahContext.DorehMaliFaal.First();
+            Assert.Throws<ApplicationException>(() => doreh.OpeningAvailable());
+            var jadid = CloseDoreh(doreh);
+            MercuryContext.ResetSession();
+            doreh = ForooshgahContext.DorehMali.First(d => d.ID == doreh.ID);
+
+            doreh.OpeningAvailable();
+            doreh.OpeningDorehMali();
+
+            Assert.Equal(doreh.ID, ForooshgahContext.DorehMaliFaal.Single().ID);
+            Assert.Equal(doreh.ID, ForooshgahContext.DorehMaliUserSettings.DorehMaliJari);
+            Assert.Equal(doreh.ID, ForooshgahContext.MaliStates.DorehMaliFaal);
+            Assert.False(ForooshgahContext.DorehMali.Any(d => d.ID == jadid.ID));
+            Assert.False(ForooshgahContext.Sanad.Any(s => s.DorehMaliID == jadid.ID));
+            Assert.False(ForooshgahContext.AvvalDorehTarafHesab.Any(a => a.DorehMaliID == jadid.ID));
+            Assert.False(ForooshgahContext.AvvalDorehSandoogh.Any(a => a.DorehMaliID == jadid.ID));
+            Assert.Equal(-2, Shop.Mojoodi(kala, anbar));
+        }
+
+        /// <summary>Closes the period into a new one that starts today (so that the opening documents, dated today, fall inside it).</summary>
+        private static DorehMali CloseDoreh(DorehMali doreh)
+        {
+            var jadid = new DorehMali { Onvan = "دوره بعد", TarikhShoro = MercuryContext.CurrentDate.Value.Date, TarikhPayan = doreh.TarikhPayan.Value.AddYears(1), Vaziyat = true };
+            jadid.AfterCreation();
+            doreh.ClosingAvailable();
+            DorehMali.ClosingDorehMali(doreh, jadid);
+            return jadid;
         }
 
         private static decimal MandehMarkazi(DorehMali doreh)
