@@ -117,6 +117,60 @@ namespace Forooshgah.Tests
             Assert.Equal(-2, Shop.Mojoodi(kala, anbar));
         }
 
+        [Fact]
+        public void DocumentDatesStayInsideTheActivePeriod()
+        {
+            Shop.LogIn();
+            var doreh = ForooshgahContext.DorehMaliFaal.First();
+            var emrooz = MercuryContext.CurrentDate.Value.Date;
+            var factor = new FactorForoosh();
+            factor.AfterCreation();
+            factor.Anbar = Shop.Anbar();
+            factor.Moshtari = Moshtari();
+            var radif = new RadifFactorForoosh();
+            factor.Radifha.Add(radif);
+            radif.Kala = Kala(100);
+            radif.Meghdar = 1;
+
+            factor.Tarikh = doreh.TarikhPayan.Value.AddDays(10);
+            Assert.Equal(doreh.TarikhPayan, factor.Tarikh);
+            var states = ForooshgahContext.MaliStates;
+            states.TarikhAkharinSanadMali = emrooz;
+            MercuryContext.CurrentSession.SaveStates(states);
+            try
+            {
+                factor.Tarikh = emrooz.AddDays(-5);
+                Assert.Equal(emrooz, factor.Tarikh);
+            }
+            finally
+            {
+                states.TarikhAkharinSanadMali = null;
+                MercuryContext.CurrentSession.SaveStates(states);
+            }
+            factor.Tarikh = doreh.TarikhShoro.Value.AddDays(-1);
+            var error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => factor.Confirm());
+            Assert.Contains("تاریخ سند قبل از تاریخ شروع سال مالی است", error.Message);
+
+            factor.Tarikh = MercuryContext.CurrentDate;
+            Assert.True(factor.TasviehBaKartkhanAvailable());
+            var settings = ForooshgahContext.DorehMaliUserSettings;
+            settings.DorehMaliJari = doreh.ID + 1000;
+            try
+            {
+                Assert.False(ForooshgahContext.DorehMaliJariIsDorehMaliFaal());
+                Assert.False(factor.TasviehBaKartkhanAvailable());
+            }
+            finally
+            {
+                settings.DorehMaliJari = doreh.ID;
+            }
+
+            var vaarooneh = new DorehMali { Onvan = "وارونه", TarikhShoro = emrooz, TarikhPayan = emrooz.AddDays(-1) };
+            vaarooneh.AfterCreation();
+            error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => vaarooneh.Save());
+            Assert.Contains("TarikhPayan", error.Message);
+        }
+
         /// <summary>Closes the period into a new one that starts today (so that the opening documents, dated today, fall inside it).</summary>
         private static DorehMali CloseDoreh(DorehMali doreh)
         {
