@@ -171,6 +171,40 @@ namespace Forooshgah.Tests
             Assert.Contains("TarikhPayan", error.Message);
         }
 
+        [Fact]
+        public void OpeningBalancesOfPartiesDuringInitialSetup()
+        {
+            // Initial setup means no document exists yet: start from a freshly migrated database.
+            DatabaseFixture.Recreate();
+            Shop.LogIn();
+            Assert.True(ForooshgahContext.Rahandazi);
+            var doreh = ForooshgahContext.DorehMaliFaal.First();
+            var moshtari = new ShakhsHaghighi();
+            moshtari.AfterCreation();
+            moshtari.Nam = "بدهکار";
+            moshtari.NamKhanevadegi = "h9-" + Shop.Next();
+            moshtari.MandehAvvalDoreh = 500;
+            moshtari.Confirm();
+            Assert.Equal(-500, AvvalDoreh(moshtari));
+
+            moshtari.MandehAvvalDoreh = 800;
+            moshtari.IsBedehkarAvvalDoreh = true;
+            moshtari.Confirm();
+            Assert.Equal(800, AvvalDoreh(moshtari));
+            var kholaseh = ForooshgahContext.KholasehMoroorGardeshMaliTarafHesab(doreh.TarikhShoro.Value, doreh.TarikhPayan.Value, 1).Single(k => k.TarafHesabID == moshtari.ID);
+            Assert.Equal(800, kholaseh.BedehkariAvalDoreh);
+            Assert.Equal(800, kholaseh.MandehTajamoeiPayanDoreh);
+
+            Factor(Shop.Anbar(), Kala(100), 1, moshtari);
+            Assert.False(ForooshgahContext.Rahandazi);
+            moshtari.MandehAvvalDoreh = 900;
+            moshtari.Confirm();
+            Assert.Equal(800, AvvalDoreh(moshtari));
+        }
+
+        private static decimal AvvalDoreh(TarafHesab tarafHesab)
+            => ForooshgahContext.AvvalDorehTarafHesab.Where(a => a.TarafHesabID == tarafHesab.ID).Select(a => a.Mablagh).Single();
+
         /// <summary>Closes the period into a new one that starts today (so that the opening documents, dated today, fall inside it).</summary>
         private static DorehMali CloseDoreh(DorehMali doreh)
         {
