@@ -202,6 +202,35 @@ namespace Forooshgah.Tests
             Assert.Equal(800, AvvalDoreh(moshtari));
         }
 
+        [Fact]
+        public void InstallmentBookletKeepsItsRows()
+        {
+            Shop.LogIn();
+            var factor = Factor(Shop.Anbar(), Kala(1500), 2);
+            var emrooz = MercuryContext.CurrentDate.Value.Date;
+            var daftarcheh = DaftarchehAghsat.Create(3000, emrooz, factor);
+            Assert.Equal(emrooz, daftarcheh.Tarikh);
+            daftarcheh.Mablagh = 3000;
+            daftarcheh.TedadAghsat = 2;
+            daftarcheh.MablaghGhest = 1500;
+            daftarcheh.SanadMortabet = factor;
+            for (int i = 1; i <= 2; i++)
+            {
+                var ghest = new RadifGhest();
+                daftarcheh.Radifha.Add(ghest);
+                ghest.Mablagh = 1500;
+                ghest.TarikhSarresid = emrooz.AddMonths(i);
+            }
+            daftarcheh.Save();
+
+            MercuryContext.ResetSession();
+            var saved = ForooshgahContext.Sanad.OfType<DaftarchehAghsat>().Single(d => d.ID == daftarcheh.ID);
+            Assert.Equal(factor.ID, saved.SanadMortabetID);
+            Assert.Equal(3000, saved.Mablagh);
+            Assert.Equal(new[] { emrooz.AddMonths(1), emrooz.AddMonths(2) }, saved.Radifha.OrderBy(r => r.TarikhSarresid).Select(r => r.TarikhSarresid.Value));
+            Assert.Equal(3000, saved.Radifha.Sum(r => r.Mablagh));
+        }
+
         private static decimal AvvalDoreh(TarafHesab tarafHesab)
             => ForooshgahContext.AvvalDorehTarafHesab.Where(a => a.TarafHesabID == tarafHesab.ID).Select(a => a.Mablagh).Single();
 
