@@ -69,6 +69,8 @@ namespace Forooshgah.Tests
             daryaft.Save();
             daryaft.Confirm();
             Close(sandooghdar);
+            var bank = HesabBanki();
+            Variz(sandooghdar, bank, 400);
             try
             {
                 var jadid = CloseDoreh(doreh);
@@ -76,6 +78,7 @@ namespace Forooshgah.Tests
                 Assert.Equal(jadid.ID, ForooshgahContext.DorehMaliFaal.Single().ID);
                 Assert.Equal(jadid.ID, ForooshgahContext.MaliStates.DorehMaliFaal);
                 Assert.Equal(2000, ForooshgahContext.AvvalDorehTarafHesab.Single(a => a.TarafHesabID == moshtari.ID && a.DorehMaliID == jadid.ID).Mablagh);
+                Assert.Equal(400, ForooshgahContext.AvvalDorehHesabBanki.Single(a => a.HesabBankiID == bank.ID && a.DorehMaliID == jadid.ID).Mablagh);
                 Assert.Equal(markazi + 1000, ForooshgahContext.AvvalDorehSandoogh.Single(a => a.SandooghID == 3 && a.DorehMaliID == jadid.ID).Mablagh);
                 var eftetahiyeh = ForooshgahContext.SanadAnbar.Single(s => s.AnbarID == anbar.ID && s.DorehMaliID == jadid.ID);
                 Assert.Equal(-3, eftetahiyeh.Radifha.Single().Meghdar);
@@ -229,6 +232,68 @@ namespace Forooshgah.Tests
             Assert.Equal(3000, saved.Mablagh);
             Assert.Equal(new[] { emrooz.AddMonths(1), emrooz.AddMonths(2) }, saved.Radifha.OrderBy(r => r.TarikhSarresid).Select(r => r.TarikhSarresid.Value));
             Assert.Equal(3000, saved.Radifha.Sum(r => r.Mablagh));
+        }
+
+        [Fact]
+        public void SummariesSplitOpeningFromPeriodTurnover()
+        {
+            var sandooghdar = Shop.LogIn();
+            var moshtari = Moshtari();
+            var factor = Factor(Shop.Anbar(), Kala(1000), 3, moshtari);
+            var daryaft = factor.DaryaftNaghdi();
+            daryaft.Radifha.First().Mablagh = 1000;
+            daryaft.Save();
+            daryaft.Confirm();
+            var bank = HesabBanki();
+            Variz(sandooghdar, bank, 400);
+            var az = MercuryContext.CurrentDate.Value.Date;
+            var ta = MercuryContext.CurrentDate.Value;
+
+            var taraf = ForooshgahContext.KholasehMoroorGardeshMaliTarafHesab(az, ta, 1).Single(k => k.TarafHesabID == moshtari.ID);
+            Assert.Equal((3000m, 1000m, 0m, 0m, 2000m, 2000m), (taraf.BedehkariTeyDoreh, taraf.BestankariTeyDoreh, taraf.BedehkariAvalDoreh, taraf.BestankariAvalDoreh, taraf.MandehTajamoeiPayanDoreh, taraf.MandehTajamoeiKolDoreh));
+            taraf = ForooshgahContext.KholasehMoroorGardeshMaliTarafHesab(ta.AddSeconds(1), ta.AddDays(1), 1).Single(k => k.TarafHesabID == moshtari.ID);
+            Assert.Equal((0m, 0m, 3000m, 1000m, 2000m, 0m), (taraf.BedehkariTeyDoreh, taraf.BestankariTeyDoreh, taraf.BedehkariAvalDoreh, taraf.BestankariAvalDoreh, taraf.MandehTajamoeiPayanDoreh, taraf.MandehTajamoeiKolDoreh));
+            var sandoogh = ForooshgahContext.KholasehMoroorGardeshMaliSandooghdar(az, ta, 1).Single(k => k.SandooghdarID == sandooghdar.ID);
+            Assert.Equal((1000m, 400m, 600m), (sandoogh.BedehkariTeyDoreh, sandoogh.BestankariTeyDoreh, sandoogh.MandehTajamoeiPayanDoreh));
+            var hesabBanki = ForooshgahContext.KholasehMoroorGardeshMaliHesabBanki(az, ta, 1, bank.ID).Single();
+            Assert.Equal((bank.ID, 400m, 0m, 400m), (hesabBanki.HesabBankiID, hesabBanki.BedehkariTeyDoreh, hesabBanki.BestankariTeyDoreh, hesabBanki.MandehTajamoeiPayanDoreh));
+        }
+
+        /// <summary>The cashier pays cash into the bank account.</summary>
+        private static void Variz(Karmand sandooghdar, HesabBanki bank, decimal mablagh)
+        {
+            var variz = new Pardakht();
+            variz.AfterCreation();
+            variz.NoeSanad = NoeSanad.SandooghBeBank;
+            variz.TarafAval = sandooghdar;
+            variz.TarafMoghabel = bank;
+            var naghdi = new Naghdi();
+            variz.Radifha.Add(naghdi);
+            naghdi.NoeVajh = NoeVajh.Naghdi;
+            naghdi.Mablagh = mablagh;
+            variz.Confirm();
+        }
+
+        private static HesabBanki HesabBanki()
+        {
+            var bank = new Bank { NamBank = "بانک h9-" + Shop.Next(), ShenasehBank = "h9-" + Shop.Next() };
+            bank.AfterCreation();
+            bank.Save();
+            var shobeh = new ShobehBank { Bank = bank, CodeShobeh = "1", NamShobeh = "مرکزی" };
+            shobeh.AfterCreation();
+            shobeh.Save();
+            var noe = new NoeHesabBanki { Onvan = "جاری h9-" + Shop.Next(), DastehChekDarad = false };
+            noe.AfterCreation();
+            noe.Save();
+            var hesab = new HesabBanki();
+            hesab.AfterCreation();
+            hesab.Nam = "حساب";
+            hesab.ShomarehHesabBanki = "h9-" + Shop.Next();
+            hesab.NoeHesabBanki = noe;
+            hesab.Shobeh = shobeh;
+            hesab.NamSahbHesab1 = "فروشگاه";
+            hesab.Confirm();
+            return hesab;
         }
 
         private static decimal AvvalDoreh(TarafHesab tarafHesab)
