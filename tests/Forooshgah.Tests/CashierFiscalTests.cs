@@ -33,6 +33,25 @@ namespace Forooshgah.Tests
         }
 
         [Fact]
+        public void CloseOutRefusesEmptyRangeAndCollectingMoreThanCashOnHand()
+        {
+            var sandooghdar = Shop.LogIn();
+            var error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => Close(sandooghdar));
+            Assert.Contains("در این بازه تاریخی سندی برای تسویه وجود ندارد", error.Message);
+
+            var daryaft = Factor(Shop.Anbar(), Kala(1000), 2).DaryaftNaghdi();
+            daryaft.Save();
+            daryaft.Confirm();
+            MercuryContext.ResetSession();
+            var hesab = SanadHesabSandooghdar.Create(sandooghdar, MercuryContext.CurrentDate.Value.Date, MercuryContext.CurrentDate.Value, out _, out _, out _, out _, out _, out _, out _);
+            Assert.Equal(2000, hesab.JamKolMojoodiNaghdNazdSandoogh);
+            hesab.MablaghDaryaftiAzSandooghdar = 2100;
+            error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => hesab.Confirm());
+            Assert.Contains("مبلغ تسویه نمی تواند از جمع کل موجودی نقد نزد صندوق بیشتر باشد", error.Message);
+            Assert.Null(Closer(daryaft));
+        }
+
+        [Fact]
         public void CancelledCloseOutFreesItsDocuments()
         {
             var sandooghdar = Shop.LogIn();
