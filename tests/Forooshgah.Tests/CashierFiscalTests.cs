@@ -52,6 +52,41 @@ namespace Forooshgah.Tests
         }
 
         [Fact]
+        public void CloseOutHandsChequesOverAndCannotBeCancelledOnceTheyLeave()
+        {
+            var sandooghdar = Shop.LogIn();
+            var daryaft = new Daryaft();
+            daryaft.AfterCreation();
+            daryaft.NoeSanad = NoeSanad.DaryaftAzMoshtari;
+            daryaft.TarafAval = sandooghdar;
+            daryaft.TarafMoghabel = Moshtari();
+            var chek = new Chek();
+            chek.AfterCreation();
+            chek.Mablagh = 2000;
+            chek.ShomarehMadrak = "h9-" + Shop.Next();
+            chek.Tarikh = MercuryContext.CurrentDate;
+            chek.Bank = Bank();
+            chek.CodeShobeh = "1";
+            chek.SharhChek = "چک مشتری";
+            var radif = new DaryaftPardakhtChek();
+            daryaft.Radifha.Add(radif);
+            radif.NoeVajh = NoeVajh.Chek;
+            radif.Chek = chek;
+            daryaft.Confirm();
+
+            var hesab = Close(sandooghdar);
+            Assert.Equal((1, 2000m), (hesab.TedadKolChekHayeNazdSandoogh, hesab.JamKolMabaleghChekHayeNazdSandoogh));
+            MercuryContext.ResetSession();
+            chek = ForooshgahContext.Chek.Single(c => c.ID == chek.ID);
+            Assert.Equal((3, VazeyatChek.NazdSandoogh), (chek.MahalChekID, chek.AkharinVazeyatChek));
+            hesab = ForooshgahContext.SanadHesabSandooghdarForList.Single(s => s.ID == hesab.ID);
+            Assert.True(hesab.DeleteAvailable());
+            chek.AkharinVazeyatChek = VazeyatChek.VagozarShodeh;
+            chek.Save();
+            Assert.False(hesab.DeleteAvailable());
+        }
+
+        [Fact]
         public void CancelledCloseOutFreesItsDocuments()
         {
             var sandooghdar = Shop.LogIn();
@@ -293,12 +328,17 @@ namespace Forooshgah.Tests
             variz.Confirm();
         }
 
-        private static HesabBanki HesabBanki()
+        private static Bank Bank()
         {
             var bank = new Bank { NamBank = "بانک h9-" + Shop.Next(), ShenasehBank = "h9-" + Shop.Next() };
             bank.AfterCreation();
             bank.Save();
-            var shobeh = new ShobehBank { Bank = bank, CodeShobeh = "1", NamShobeh = "مرکزی" };
+            return bank;
+        }
+
+        private static HesabBanki HesabBanki()
+        {
+            var shobeh = new ShobehBank { Bank = Bank(), CodeShobeh = "1", NamShobeh = "مرکزی" };
             shobeh.AfterCreation();
             shobeh.Save();
             var noe = new NoeHesabBanki { Onvan = "جاری h9-" + Shop.Next(), DastehChekDarad = false };
