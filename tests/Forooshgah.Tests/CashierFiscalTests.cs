@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Commons.Reactive;
 using Forooshgah;
 using Mercury.Framework;
 using Xunit;
