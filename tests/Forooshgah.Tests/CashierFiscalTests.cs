@@ -110,6 +110,8 @@ namespace Forooshgah.Tests
         [Fact]
         public void ClosingFiscalPeriodCarriesBalancesIntoTheNext()
         {
+            // Closing a period carries every warehouse and party of the database: start from a fresh one.
+            DatabaseFixture.Recreate();
             var sandooghdar = Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Kala(1000);
@@ -150,6 +152,8 @@ namespace Forooshgah.Tests
         [Fact]
         public void ReopeningLastClosedPeriodRemovesTheNextOne()
         {
+            // Closing a period carries every warehouse and party of the database: start from a fresh one.
+            DatabaseFixture.Recreate();
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Kala(700);
