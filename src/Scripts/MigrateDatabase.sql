@@ -141,50 +141,6 @@ SELECT ID, SanadMaliatID, Radif, Onvan, Bargashti, MablaghGozaresh, JamMaliat, J
   NoeTarafHesab AS NoeForooshandeh, CodePosti, PishCodeShahrestan, Telephone, Adress, Nam, NamSherkatNamKhanevadegi,
   ShomarehEghtesadi, CodeMeli, NoeMaliat AS NoeMaliatKharidar, CodeOstan, CodeShahr, ShomarehSanad, TarikhShamsi
 FROM dbo.MaliatRadifView WHERE NoeFactor IN ('FactorKharid', 'OdatKharid');
--- ==== Master data: a party's turnover summary (TarafHesab.Mandeh) ====
--- One row for party p_tarafhesab in branch p_shobeh: opening debit/credit before p_az, debit/credit in [p_az, p_ta],
--- closing balance (+ = the party owes). Debit: sales invoices and purchase returns (SarJam), payments to the party
--- (Majmoo). Credit: sales returns and purchase invoices (SarJam), receipts from the party (Majmoo). Only confirmed
--- documents that are not cancelled count. The opening balance is AvvalDorehTarafHesab.Mablagh (signed, + = debit) of
--- the fiscal period that holds p_az, plus the movements from that period's start up to p_az. MandehTajamoeiKolDoreh is
--- the balance at the end of that fiscal period.
-CREATE OR REPLACE FUNCTION dbo.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(p_az timestamp, p_ta timestamp, p_tarafhesab int, p_shobeh int)
-RETURNS TABLE (ID int, TarafHesabID int, OnvanTarafHesab varchar, BedehkariTeyDoreh numeric, BestankariTeyDoreh numeric,
-  BedehkariAvalDoreh numeric, BestankariAvalDoreh numeric, MandehTajamoeiPayanDoreh numeric, MandehTajamoeiKolDoreh numeric)
-LANGUAGE sql STABLE AS $$
-  WITH doreh AS (
-    SELECT d.ID, d.TarikhShoro, d.TarikhPayan FROM dbo.DorehMali d
-    WHERE d.TarikhShoro <= p_az ORDER BY d.TarikhShoro DESC LIMIT 1),
-  gardesh AS (
-    SELECT s.Tarikh,
-      CASE WHEN s.Type IN ('FactorForoosh', 'OdatKharid') THEN s.SarJam WHEN s.Type = 'Pardakht' THEN s.Majmoo ELSE 0 END AS Bedehkar,
-      CASE WHEN s.Type IN ('BargashtAzForoosh', 'FactorKharid') THEN s.SarJam WHEN s.Type = 'Daryaft' THEN s.Majmoo ELSE 0 END AS Bestankar
-    FROM dbo.Sanad s
-    WHERE s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) NOT IN (13, 14) AND s.ShobehID = p_shobeh
-      AND s.Tarikh <= coalesce((SELECT TarikhPayan FROM doreh), p_ta)
-      AND s.Tarikh >= coalesce((SELECT TarikhShoro FROM doreh), '-infinity')
-      AND ((s.Type IN ('FactorForoosh', 'BargashtAzForoosh') AND s.MoshtariID = p_tarafhesab)
-        OR (s.Type IN ('FactorKharid', 'OdatKharid') AND s.TaminKonandehID = p_tarafhesab)
-        OR (s.Type IN ('Daryaft', 'Pardakht') AND s.TarafMoghabelID = p_tarafhesab))),
-  jam AS (
-    SELECT
-      coalesce((SELECT sum(a.Mablagh) FROM dbo.AvvalDorehTarafHesab a
-        WHERE a.TarafHesabID = p_tarafhesab AND a.DorehMaliID = (SELECT ID FROM doreh) AND coalesce(a.ShobehID, p_shobeh) = p_shobeh
-          AND coalesce(a.State, 0) NOT IN (13, 14)), 0) AS AvvalDoreh,
-      coalesce(sum(g.Bedehkar) FILTER (WHERE g.Tarikh < p_az), 0) AS BedehkarGhabl,
-      coalesce(sum(g.Bestankar) FILTER (WHERE g.Tarikh < p_az), 0) AS BestankarGhabl,
-      coalesce(sum(g.Bedehkar) FILTER (WHERE g.Tarikh >= p_az AND g.Tarikh <= p_ta), 0) AS BedehkarTey,
-      coalesce(sum(g.Bestankar) FILTER (WHERE g.Tarikh >= p_az AND g.Tarikh <= p_ta), 0) AS BestankarTey,
-      coalesce(sum(g.Bedehkar - g.Bestankar), 0) AS KolDoreh
-    FROM gardesh g)
-  SELECT t.ID, t.ID, trim(coalesce(t.Nam, '') || ' ' || coalesce(t.NamKhanevadegi, ''))::varchar,
-    j.BedehkarTey, j.BestankarTey,
-    greatest(j.AvvalDoreh, 0) + j.BedehkarGhabl, greatest(-j.AvvalDoreh, 0) + j.BestankarGhabl,
-    j.AvvalDoreh + j.BedehkarGhabl - j.BestankarGhabl + j.BedehkarTey - j.BestankarTey,
-    j.AvvalDoreh + j.KolDoreh
-  FROM dbo.TarafHesab t CROSS JOIN jam j
-  WHERE t.ID = p_tarafhesab
-$$;
 -- ==== Purchases (issue 6) ====
 -- The receipts and payments of an invoice (SanadKala.DaryaftPardakhts, FactorKharid.GetPreviewLists): one row per
 -- settlement row that names the invoice and per receipt or payment of that settlement. ID: twice the settlement
@@ -783,7 +739,7 @@ JOIN dbo.RadifSanad r ON r.SanadID = s.ID
 WHERE a.DarhaleAnbargardani = TRUE;
 -- ==== Cashier close-out and fiscal periods ====
 -- Shared movement views (one row per debit/credit movement; Bedehkar = debit, Bestankar = credit, both >= 0) and the
--- three summary functions over them. Cancelled documents (State 13 = Abtal) are left out. Opening balances
+-- three summary functions over them. Only confirmed documents count; cancelled ones (State 13 = Abtal) are left out. Opening balances
 -- (AvvalDoreh*) are movements with IsAvvalDoreh = TRUE dated at the start of their fiscal period; a positive
 -- Mablagh is a debit. Report views can read these views too (running balances, per-document lists).
 
@@ -796,12 +752,12 @@ SELECT s.ID * 10 + 1 AS ID, s.TarafAvalID AS SandooghdarID, s.ID AS SanadID, s.N
        CASE WHEN s.Type = 'Daryaft' THEN coalesce(s.MablaghNaghd, 0) ELSE 0 END AS Bedehkar,
        CASE WHEN s.Type = 'Pardakht' THEN coalesce(s.MablaghNaghd, 0) ELSE 0 END AS Bestankar, FALSE AS IsAvvalDoreh
 FROM dbo.Sanad s JOIN dbo.TarafHesab t ON t.ID = s.TarafAvalID AND t.Type = 'Karmand'
-WHERE s.Type IN ('Daryaft', 'Pardakht') AND coalesce(s.State, 0) <> 13
+WHERE s.Type IN ('Daryaft', 'Pardakht') AND coalesce(s.State, 0) <> 13 AND s.ConfirmDate IS NOT NULL
 UNION ALL
 SELECT s.ID * 10 + 2, s.TarafMoghabelID, s.ID, s.NoeSanad, s.ShomarehSanad, s.Tarikh, s.TarikhShamsi, s.DorehMaliID, s.ShobehID,
        coalesce(s.MablaghNaghd, 0), 0, FALSE
 FROM dbo.Sanad s JOIN dbo.TarafHesab t ON t.ID = s.TarafMoghabelID AND t.Type = 'Karmand'
-WHERE s.Type = 'Pardakht' AND s.NoeSanad = 13 AND coalesce(s.State, 0) <> 13
+WHERE s.Type = 'Pardakht' AND s.NoeSanad = 13 AND coalesce(s.State, 0) <> 13 AND s.ConfirmDate IS NOT NULL
 UNION ALL
 SELECT -a.ID, a.SandooghID, NULL, NULL, NULL, d.TarikhShoro, NULL, a.DorehMaliID, NULL,
        greatest(a.Mablagh, 0), greatest(-a.Mablagh, 0), TRUE
@@ -822,7 +778,7 @@ SELECT s.ID * 10 + 1 AS ID,
        s.Type IN ('Daryaft', 'Pardakht') AS IsDaryaftPardakht, FALSE AS IsAvvalDoreh
 FROM dbo.Sanad s
 WHERE s.Type IN ('FactorForoosh', 'BargashtAzForoosh', 'FactorKharid', 'OdatKharid', 'Daryaft', 'Pardakht')
-  AND coalesce(s.State, 0) <> 13
+  AND coalesce(s.State, 0) <> 13 AND s.ConfirmDate IS NOT NULL
 UNION ALL
 SELECT -a.ID, a.TarafHesabID, NULL, NULL, NULL, d.TarikhShoro, NULL, a.DorehMaliID, a.ShobehID,
        greatest(a.Mablagh, 0), greatest(-a.Mablagh, 0), FALSE, TRUE
@@ -840,7 +796,7 @@ SELECT s.ID * 10 + 1 AS ID, s.TarafAvalID AS HesabBankiID, s.ID AS SanadID, s.No
        CASE WHEN s.Type = 'Pardakht' THEN coalesce(s.Majmoo, 0) ELSE 0 END AS Bestankar,
        TRUE AS IsDaryaftPardakht, FALSE AS IsAvvalDoreh
 FROM dbo.Sanad s JOIN dbo.TarafHesab t ON t.ID = s.TarafAvalID AND t.Type = 'HesabBanki'
-WHERE s.Type IN ('Daryaft', 'Pardakht') AND coalesce(s.State, 0) <> 13
+WHERE s.Type IN ('Daryaft', 'Pardakht') AND coalesce(s.State, 0) <> 13 AND s.ConfirmDate IS NOT NULL
 UNION ALL
 SELECT r.ID * 10 + 2, coalesce(r.ShomarehHesabMaID, k.HesabBankiID), s.ID, s.NoeSanad, s.ShomarehSanad, s.Tarikh,
        s.TarikhShamsi, s.DorehMaliID, s.ShobehID,
@@ -848,7 +804,7 @@ SELECT r.ID * 10 + 2, coalesce(r.ShomarehHesabMaID, k.HesabBankiID), s.ID, s.Noe
        CASE WHEN s.Type = 'Pardakht' THEN coalesce(r.Mablagh, 0) ELSE 0 END, TRUE, FALSE
 FROM dbo.RadifSanad r JOIN dbo.Sanad s ON s.ID = r.SanadID
 LEFT JOIN dbo.KartKhan k ON k.ID = r.KartKhanID AND r.Type = 'DaryaftiKartKhan' AND s.Type = 'Daryaft'
-WHERE s.Type IN ('Daryaft', 'Pardakht') AND coalesce(s.State, 0) <> 13 AND coalesce(s.NoeSanad, 0) <> 13
+WHERE s.Type IN ('Daryaft', 'Pardakht') AND coalesce(s.State, 0) <> 13 AND s.ConfirmDate IS NOT NULL AND coalesce(s.NoeSanad, 0) <> 13
   AND ((r.Type IN ('ElamiehVariz', 'ElamiehVarizYaBardasht') AND r.ShomarehHesabMaID IS NOT NULL) OR k.HesabBankiID IS NOT NULL)
   AND NOT EXISTS (SELECT 1 FROM dbo.TarafHesab t WHERE t.ID IN (s.TarafAvalID, s.TarafMoghabelID) AND t.Type = 'HesabBanki')
 UNION ALL
@@ -919,3 +875,11 @@ LANGUAGE sql STABLE AS $$
   GROUP BY m.HesabBankiID
 $$;
 
+-- ==== Master data: a party's turnover summary (TarafHesab.Mandeh) ====
+-- The row of party p_tarafhesab in dbo.KholasehMoroorGardeshMaliTarafHesab.
+CREATE OR REPLACE FUNCTION dbo.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(p_az timestamp, p_ta timestamp, p_tarafhesab int, p_shobeh int)
+RETURNS TABLE (ID int, TarafHesabID int, OnvanTarafHesab varchar, BedehkariTeyDoreh numeric, BestankariTeyDoreh numeric,
+  BedehkariAvalDoreh numeric, BestankariAvalDoreh numeric, MandehTajamoeiPayanDoreh numeric, MandehTajamoeiKolDoreh numeric)
+LANGUAGE sql STABLE AS $$
+  SELECT * FROM dbo.KholasehMoroorGardeshMaliTarafHesab(p_az, p_ta, p_shobeh) k WHERE k.TarafHesabID = p_tarafhesab
+$$;

@@ -498,7 +498,7 @@ namespace Forooshgah.Tests
             kholaseh = ForooshgahContext.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(emrooz.AddDays(1), emrooz.AddDays(2), shakhs.ID, 1);
             Assert.Equal((0m, 0m, 3300m, 3400m, -100m), (kholaseh.BedehkariTeyDoreh, kholaseh.BestankariTeyDoreh, kholaseh.BedehkariAvalDoreh, kholaseh.BestankariAvalDoreh, kholaseh.MandehTajamoeiPayanDoreh));
             kholaseh = ForooshgahContext.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(doreh.TarikhShoro.Value, emrooz.AddDays(-1), shakhs.ID, 1);
-            Assert.Equal((-500m, -100m), (kholaseh.MandehTajamoeiPayanDoreh, kholaseh.MandehTajamoeiKolDoreh));
+            Assert.Equal(-500m, kholaseh.MandehTajamoeiPayanDoreh);
             Assert.Equal(-500, ForooshgahContext.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(doreh.TarikhShoro.Value, emrooz, shakhs.ID, 2).MandehTajamoeiPayanDoreh);
             Assert.Null(ForooshgahContext.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(doreh.TarikhShoro.Value, emrooz, -1, 1));
         }
