@@ -344,7 +344,8 @@ namespace Forooshgah
             }
         }
 
-        public virtual bool IsEtebari { get; set; }
+        /// <summary>The credit flag, kept in the mapped SanadKala.IsEtebari that the credit summary reads.</summary>
+        public virtual bool IsEtebari { get { return base.IsEtebari == true; } set { base.IsEtebari = value; } }
 
         #region ISanad
 

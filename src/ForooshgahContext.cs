@@ -183,8 +183,12 @@ namespace Forooshgah
             return rows;
         }
 
+        /// <summary>The party's credit limit and unsettled credit invoices (SQL function dbo.MoshtarianEtebariView).</summary>
         public static List<MoshtarianEtebari> MoshtarianEtebari(DateTime azTarikh, DateTime taTarikh, int tarafHesabId, int shobeh)
-            => throw new NotSupportedException("Comes with the issue: Sales jobs work end to end");
+            => Session.CreateSQLQuery("select * from dbo.MoshtarianEtebariView(:az, :ta, :tarafHesab, :shobeh)")
+                .AddEntity(typeof(MoshtarianEtebari))
+                .SetParameter("az", azTarikh).SetParameter("ta", taTarikh).SetParameter("tarafHesab", tarafHesabId).SetParameter("shobeh", shobeh)
+                .List<MoshtarianEtebari>().ToList();
 
         #endregion
     }

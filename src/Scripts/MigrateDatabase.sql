@@ -919,3 +919,20 @@ LANGUAGE sql STABLE AS $$
   GROUP BY m.HesabBankiID
 $$;
 
+-- ==== Sales ====
+
+-- Credit customers: for one party, its credit limit, the unsettled balance of its confirmed, not cancelled credit
+-- (IsEtebari) sales invoices dated in [az, ta] in branch shobeh, and the credit left. One row for the party.
+CREATE OR REPLACE FUNCTION dbo.MoshtarianEtebariView(az timestamp, ta timestamp, tarafhesab int, shobeh int)
+RETURNS TABLE (ID int, TarafHesabID int, Nam varchar, NamKhanevadegi varchar, Code int, MizanEtebar numeric,
+               EtebariTasviehNashodeh numeric, MandehEtebar numeric)
+LANGUAGE sql STABLE AS $$
+  SELECT t.ID, t.ID, t.Nam::varchar, t.NamKhanevadegi::varchar, t.Code, COALESCE(t.MizanEtebar, 0)::numeric, bedehi.Mablagh,
+         COALESCE(t.MizanEtebar, 0) - bedehi.Mablagh
+  FROM dbo.TarafHesab t
+  CROSS JOIN LATERAL (
+    SELECT COALESCE(SUM(f.Mandeh), 0)::numeric AS Mablagh FROM dbo.Sanad f
+    WHERE f.Type = 'FactorForoosh' AND f.MoshtariID = t.ID AND f.IsEtebari = TRUE AND f.ConfirmDate IS NOT NULL
+      AND COALESCE(f.State, 0) <> 13 AND f.ShobehID = shobeh AND f.Tarikh::date BETWEEN az::date AND ta::date) bedehi
+  WHERE t.ID = tarafhesab;
+$$;
