@@ -235,7 +235,7 @@ namespace Forooshgah
 
         public virtual decimal DarsadJarimehTakhir { get; set; }
 
-        public virtual void BeforeSave()
+        public override void BeforeSave()
         {
             base.BeforeSave();
             // Serial stock records are saved only for a new document (ID 0), so an edited return
