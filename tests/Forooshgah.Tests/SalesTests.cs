@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using Forooshgah;
 using Mercury.Framework;
@@ -5,26 +7,571 @@ using Xunit;
 
 namespace Forooshgah.Tests
 {
+    using ValidationException = System.ComponentModel.DataAnnotations.ValidationException;
+
+    /// <summary>Sales jobs SAL-1..SAL-11, tax TAX-1 and discounts DSC-1..DSC-3, run the way the host shell runs them.</summary>
     [Collection("Database")]
     public class SalesTests
     {
+        // SAL-1, TAX-1: line and header totals, tax, rounding to 10^3, number, stock and last sale price.
         [Fact]
-        public void InvoiceIsTotalledNumberedAndLowersStockOnConfirm()
+        public void InvoiceIsTotalledTaxedRoundedNumberedAndLowersStockOnConfirm()
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000);
+            kala.MashmoolMaliat = true;
+            kala.Save();
+            var khedmat = Shop.Kala(500);
+            khedmat.Khedmat = true;
+            khedmat.MashmoolMaliat = false;
+            khedmat.Save();
+            Settings(s => { s.DarsadMaliat = 0.09m; s.ShomarehSanadAutomatic = true; }, () =>
+            {
+                var factor = Factor(anbar, (kala, 3), (khedmat, 1));
+                factor.Radifha[0].BahayeVahed = 1200;
+                Assert.Equal(3600, factor.Radifha[0].BahayeKol);
+                Assert.Equal(324, factor.Radifha[0].Maliat);
+                Assert.Equal(0, factor.Radifha[1].Maliat);
+                int akharin = ForooshgahContext.SanadStates.AkharinShomarehFactorForoosh;
+                factor.Confirm();
+                Assert.Equal(3600, factor.JamBahayeKol);
+                Assert.Equal(500, factor.JamBahayeKolKhadamat);
+                Assert.Equal(324, factor.JamMaliat);
+                Assert.Equal(3600, factor.SarJamKalahayeMashmoolMaliat);
+                Assert.Equal(4424, factor.SarJamMohasebehShodeh);
+                Assert.Equal(4000, factor.SarJam);
+                Assert.Equal(-424, factor.KhordehPool);
+                Assert.Equal(4000, factor.Mandeh);
+                Assert.Equal(akharin + 1, factor.ShomarehSanad);
+            });
+            Assert.Equal(-3, Shop.Mojoodi(kala, anbar));
+            Assert.Equal(1200, Reload(kala).GheymatForoosh);
+        }
+
+        [Fact]
+        public void TaxIsLeftOutWhenTheInvoiceDoesNotCountIt()
+        {
+            Shop.LogIn();
+            var kala = Shop.Kala(10000);
+            kala.MashmoolMaliat = true;
+            kala.Save();
+            Settings(s => s.DarsadMaliat = 0.1m, () =>
+            {
+                var factor = Factor(Shop.Anbar(), (kala, 1));
+                Assert.Equal(11000, factor.SarJam);
+                factor.EhtesabMaliat = false;
+                Assert.Equal(1000, factor.JamMaliatMohasebehShodeh);
+                Assert.Equal(0, factor.JamMaliat);
+                Assert.Equal(10000, factor.SarJam);
+            });
+        }
+
+        // SAL-2: the caller keeps the previous rows and quantities; removed rows go back, changed rows are re-posted.
+        [Fact]
+        public void EditedInvoiceRepostsItsStock()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            Kala kala1 = Shop.Kala(1000), kala2 = Shop.Kala(2000);
+            var factor = Factor(anbar, (kala1, 5), (kala2, 2));
+            factor.Confirm();
+            factor = Reload(factor);
+            factor.EditMode = true;
+            factor.RadifGhabli = factor.Radifha.Cast<RadifSanadKala>().ToList();
+            factor.Radifha.ForEach(radif => radif.MeghdarGhabli = radif.Meghdar);
+            factor.Radifha.Single(radif => radif.KalaID == kala1.ID).Meghdar = 3;
+            factor.Radifha.Remove(factor.Radifha.Single(radif => radif.KalaID == kala2.ID));
+            factor.Confirm();
+            Assert.Equal(-3, Shop.Mojoodi(kala1, anbar));
+            Assert.Equal(0, Shop.Mojoodi(kala2, anbar));
+            Assert.Equal(3000, Reload(factor).SarJam);
+        }
+
+        // SAL-3: a credit invoice may not take the customer's unsettled credit past the limit.
+        [Fact]
+        public void CreditSaleIsCheckedAgainstTheCreditLimit()
+        {
+            Shop.LogIn();
+            var moshtari = Moshtari(10000);
+            var anbar = Shop.Anbar();
+            var kala = Shop.Kala(1000);
+            var aval = Factor(anbar, (kala, 6));
+            aval.Moshtari = moshtari;
+            aval.IsEtebari = true;
+            aval.Confirm();
+            Assert.Equal(6000, Reload(moshtari).BedehiEtebari);
+
+            var dovom = Factor(anbar, (kala, 5));
+            dovom.Moshtari = moshtari;
+            dovom.IsEtebari = true;
+            var error = Assert.Throws<ValidationException>(() => dovom.Confirm());
+            Assert.Contains("سقف اعتبار", error.Message);
+            dovom.Radifha[0].Meghdar = 4;
+            dovom.Confirm();
+            Assert.Equal(10000, Reload(moshtari).BedehiEtebari);
+
+            var naghdi = Factor(anbar, (kala, 5));
+            naghdi.Moshtari = moshtari;
+            naghdi.Confirm();
+            Assert.Equal(10000, Reload(moshtari).BedehiEtebari);
+        }
+
+        // SAL-4: rows are repriced from the sale type; the price of that type is updated on confirm.
+        [Fact]
+        public void RowsArePricedFromTheSaleType()
+        {
+            Shop.LogIn();
+            var kala = Shop.Kala(3000);
+            kala.GheymatOmdeh = 2000;
+            kala.Save();
+            var factor = Factor(Shop.Anbar(), (kala, 2));
+            Assert.Equal(6000, factor.Radifha[0].BahayeKol);
+            factor.NoeForoosh = ForooshgahContext.DefaultNoeForoosh.Single(noe => noe.ID == 2);
+            factor.Radifha[0].BahayeVahed = 2500;
+            factor.SetBahayeVahed();
+            Assert.Equal(2000, factor.Radifha[0].BahayeVahed);
+            Assert.Equal(4000, factor.Radifha[0].BahayeKol);
+            factor.Radifha[0].BahayeVahed = 2500;
+            factor.Confirm();
+            Assert.Equal(2500, Reload(kala).GheymatOmdeh);
+            Assert.Equal(3000, kala.GheymatForoosh);
+        }
+
+        // SAL-5: ConfirmAndSave, then the returned receipt is saved and confirmed; it is listed on the invoice.
+        [Fact]
+        public void CashSettlementLinksReceiptToInvoice()
+        {
+            Shop.LogIn();
+            var factor = Factor(Shop.Anbar(), (Shop.Kala(5000), 2));
+            factor.Confirm();
+            Assert.True(factor.DaryaftNaghdiAvailable());
+            var daryaft = factor.DaryaftNaghdi();
+            daryaft.Save();
+            daryaft.Confirm();
+            var stored = Reload(factor);
+            Assert.Equal(0, stored.Mandeh);
+            Assert.Equal(10000, stored.MablaghTasvieh);
+            Assert.Equal(new[] { 10000 }, stored.DaryaftPardakhts.Select(d => d.Majmoo));
+            Assert.Equal(daryaft.ID, ForooshgahContext.SanadTasvieh.Single(t => t.ID == stored.DaryaftPardakhts[0].SanadTasviehID).SanadDaryaftID);
+        }
+
+        // SAL-6: the empty receipt is linked to the invoice; the user fills a deposit-slip row and saves it.
+        [Fact]
+        public void NonCashSettlementLinksTheFilledReceipt()
+        {
+            Shop.LogIn();
+            var moshtari = Moshtari(0);
+            var factor = Factor(Shop.Anbar(), (Shop.Kala(4000), 2));
+            factor.Moshtari = moshtari;
+            factor.Confirm();
+            Assert.True(factor.TasviehBaElamiehVarizAvailable);
+            var daryaft = (Daryaft)factor.TasviehGheyrNaghdi();
+            Assert.Same(factor, daryaft.Factor);
+            Assert.Same(moshtari, daryaft.TarafMoghabel);
+            var radif = new RadifSanadDaryaftPardakht();
+            daryaft.Radifha.Add(radif);
+            radif.NoeVajh = NoeVajh.ElamiehVarizYaBardasht;
+            radif.Mablagh = 3000;
+            radif.ShomarehHesabMa = Hesab();
+            daryaft.Confirm();
+            var stored = Reload(factor);
+            Assert.Equal(5000, stored.Mandeh);
+            Assert.Equal(new[] { 3000 }, stored.DaryaftPardakhts.Select(d => d.Majmoo));
+            Assert.Equal(NoeSanad.Daryaft, stored.DaryaftPardakhts[0].NoeSanad);
+        }
+
+        [Fact]
+        public void WalkInCustomerMustPayTheWholeInvoice()
+        {
+            Shop.LogIn();
+            var factor = Factor(Shop.Anbar(), (Shop.Kala(4000), 1));
+            Assert.False(factor.TasviehBaChekAvailable);
+            Assert.False(factor.NesyehAvailable);
+            var daryaft = factor.DaryaftGheyrNaghdi();
+            factor.SanadDaryaftPardakht = daryaft;
+            var radif = new RadifSanadDaryaftPardakht();
+            daryaft.Radifha.Add(radif);
+            radif.NoeVajh = NoeVajh.Naghdi;
+            radif.Mablagh = 3000;
+            var error = Assert.Throws<ValidationException>(() => factor.Confirm());
+            Assert.Contains("مشتری متفرقه", error.Message);
+        }
+
+        // SAL-7: a return from an invoice raises stock back and is refunded in cash.
+        [Fact]
+        public void ReturnRaisesStockAndIsRefunded()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Shop.Kala(5000);
+            var moshtari = Moshtari(0);
+            var factor = Factor(anbar, (kala, 4));
+            factor.Moshtari = moshtari;
+            factor.Confirm();
+            factor.DaryaftNaghdi().Confirm();
+            Assert.True(factor.BargashtAvailable);
+            var bargasht = factor.BargashtAzForoosh();
+            Assert.Equal(factor.ID, bargasht.ShomarehFactorForooshMarja);
+            Assert.Equal(4, bargasht.Radifha[0].MeghdarDarFactorForoosh);
+            bargasht.Radifha[0].Meghdar = 5;
+            var error = Assert.Throws<ValidationException>(() => bargasht.Save());
+            Assert.Contains("مقدار در مرجع", error.Message);
+            bargasht.Radifha[0].Meghdar = 1;
+            bargasht.Confirm();
+            Assert.True(bargasht.PardakhtNaghdiAvailable());
+            bargasht.Save();
+            var pardakht = bargasht.PardakhtNaghdi();
+            pardakht.Save();
+            pardakht.Confirm();
+            Assert.Equal(-3, Shop.Mojoodi(kala, anbar));
+            var stored = Reload(bargasht);
+            Assert.Equal(5000, stored.SarJam);
+            Assert.Equal(0, stored.Mandeh);
+            Assert.Equal(new[] { 5000 }, stored.DaryaftPardakhts.Select(d => d.Majmoo));
+            Assert.Equal(NoeSanad.Pardakht, stored.DaryaftPardakhts[0].NoeSanad);
+        }
+
+        // SAL-7 under serial selling: the return saves the serial record its row names before the row is stored.
+        [Fact]
+        public void ReturnUnderSerialSellingSavesTheReturnedSerial()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Shop.Kala(1000);
+            var factor = Factor(anbar, (kala, 1));
+            factor.Moshtari = Moshtari(0);
+            factor.Confirm();
+            var bargasht = factor.BargashtAzForoosh();
+            bargasht.Radifha[0].Meghdar = 1;
+            var serial = new MojoodiAnbar { Kala = kala, Anbar = anbar, ShomarehSerial = "SN" + Shop.Next() };
+            bargasht.Radifha[0].MojoodiAnbar = serial;
+            Settings(s => s.ForooshSeriali = true, () => bargasht.Save());
+            Assert.NotEqual(0, serial.ID);
+            Assert.Equal(serial.ShomarehSerial, ForooshgahContext.MojoodijAnbar.Single(m => m.ID == serial.ID).ShomarehSerial);
+        }
+
+        // SAL-8: the quote's rows and number go to a new invoice; the user enters the quantities sold.
+        [Fact]
+        public void QuoteBecomesInvoice()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Shop.Kala(7000);
+            Settings(s => s.ShomarehSanadAutomatic = true, () =>
+            {
+                var pish = new PishFactorForoosh();
+                pish.AfterCreation();
+                pish.Anbar = anbar;
+                pish.Moshtari = ForooshgahContext.DefaultShakhsHaghighi.First();
+                var radif = new RadifPishFactorForoosh();
+                pish.Radifha.Add(radif);
+                radif.Kala = kala;
+                radif.Meghdar = 2;
+                pish.Save();
+                Assert.Equal(0, Shop.Mojoodi(kala, anbar));
+                var factor = pish.Factor();
+                Assert.Equal(2, factor.Radifha[0].MeghdarDarPishFactor);
+                factor.Radifha[0].Meghdar = 2;
+                factor.Confirm();
+                Assert.NotEqual(0, pish.ShomarehSanad);
+                Assert.Equal(pish.ShomarehSanad, factor.ShomarehPishFactorMarja);
+                Assert.Equal(14000, factor.SarJam);
+            });
+            Assert.Equal(-2, Shop.Mojoodi(kala, anbar));
+        }
+
+        // SAL-9: the prepaid order's settlement is carried to its invoice and the order is closed.
+        [Fact]
+        public void OrderIsPrepaidAndInvoiced()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Shop.Kala(3000);
+            var sefaresh = new Sefaresh();
+            sefaresh.AfterCreation();
+            sefaresh.Anbar = anbar;
+            sefaresh.ShomarehMiz = 7;
+            var radif = new RadifSefaresh();
+            sefaresh.Radifha.Add(radif);
+            radif.Kala = kala;
+            radif.Meghdar = 2;
+            sefaresh.Confirm();
+            Assert.True(sefaresh.FactorAvailable);
+            var daryaft = sefaresh.DaryaftNaghdi();
+            daryaft.Save();
+            daryaft.Confirm();
+            Assert.Equal(VazeyatSefaresh.PishDaryaftShodeh, Reload(sefaresh).AkharinVazeyatSefaresh);
+            var factor = ForooshgahContext.Sefaresh.Single(s => s.ID == sefaresh.ID).Factor();
+            Assert.Equal(7, factor.ShomarehMiz);
+            factor.Confirm();
+            Assert.Equal(6000, factor.MablaghTasviehSefaresh);
+            Assert.Equal(0, factor.Mandeh);
+            Assert.Equal(-2, Shop.Mojoodi(kala, anbar));
+            Assert.Equal(VazeyatSefaresh.Tamam, Reload(sefaresh).AkharinVazeyatSefaresh);
+        }
+
+        // SAL-10: an invoice with payment rows may not be suspended.
+        [Fact]
+        public void InvoiceWithPaymentRowsCannotBeSuspended()
+        {
+            Shop.LogIn();
+            var factor = Factor(Shop.Anbar(), (Shop.Kala(2000), 1));
+            Assert.True(factor.TalighAvailable);
+            factor.ValidateForTaligh();
+            Assert.True(factor.IsValid);
+            var daryaft = factor.DaryaftGheyrNaghdi();
+            factor.SanadDaryaftPardakht = daryaft;
+            var radif = new RadifSanadDaryaftPardakht();
+            daryaft.Radifha.Add(radif);
+            radif.NoeVajh = NoeVajh.Naghdi;
+            radif.Mablagh = 2000;
+            Assert.False(factor.TalighAvailable);
+            factor.ValidateForTaligh();
+            Assert.Equal("برای تعلیق هیچ پرداختی نباید وجود داشته باشد", factor.PropertyErrors["Mandeh"]);
+        }
+
+        // SAL-11: a stored document reaches the cancel action as Persistent (the stand-in keeps it Unchanged in memory).
+        [Fact]
+        public void PaidWalkInInvoiceIsCancelledRefundedAndItsStockReturned()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Shop.Kala(3000);
+            var factor = Factor(anbar, (kala, 2));
+            factor.Confirm();
+            factor.DaryaftNaghdi().Confirm();
+            factor = Reload(factor);
+            Assert.Equal(EntityState.Unchanged, factor.State);
+            Assert.False(factor.EbtalAvailable());
+            factor.State = EntityState.Persistent;
+            Assert.True(factor.EbtalAvailable());
+            factor.Ebtal();
+            Assert.Equal(0, Shop.Mojoodi(kala, anbar));
+            var stored = Reload(factor);
+            Assert.Equal(EntityState.Abtal, stored.State);
+            Assert.Equal(0, stored.SarJam);
+            Assert.Equal(6000, stored.SarJamGhabli);
+            Assert.NotNull(stored.TarikhEbtal);
+            var pardakht = ForooshgahContext.Pardakht.Where(p => p.TarafMoghabelID == 1).OrderByDescending(p => p.ID).First();
+            Assert.Equal(6000, pardakht.Majmoo);
+        }
+
+        [Fact]
+        public void CancellingIsRefusedForAnotherCashiersDocumentAndForAShortReturn()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Shop.Kala(3000);
+            var moshtari = Moshtari(0);
+            var factor = Factor(anbar, (kala, 2));
+            factor.Moshtari = moshtari;
+            factor.Confirm();
+            var bargasht = factor.BargashtAzForoosh();
+            bargasht.Radifha[0].Meghdar = 2;
+            bargasht.Confirm();
+            Assert.Equal(0, Shop.Mojoodi(kala, anbar));
+            Shop.LogIn();
+            factor = Reload(factor);
+            factor.State = EntityState.Persistent;
+            Assert.False(factor.EbtalAvailable());
+            var stored = Reload(bargasht);
+            stored.State = EntityState.Detached;
+            ForooshgahContext.LoggedInSandooghdar = ForooshgahContext.Karmand.Single(k => k.ID == 4);
+            var validation = ForooshgahContext.ValidationSettings;
+            int controlMojoodi = validation.ControlMojoodi;
+            validation.ControlMojoodi = 3;
+            MercuryContext.CurrentSession.SaveSettings(validation);
+            try
+            {
+                Assert.False(stored.EbtalAvailable());
+                Assert.Contains("کافی نیست", stored.EbtalErrors);
+                Assert.Throws<ApplicationException>(() => stored.Ebtal());
+            }
+            finally
+            {
+                validation.ControlMojoodi = controlMojoodi;
+                MercuryContext.CurrentSession.SaveSettings(validation);
+            }
+        }
+
+        // SAL-11 for a named customer: the balance is cleared, nothing is paid out.
+        [Fact]
+        public void UnpaidCreditInvoiceIsCancelledAndSettled()
+        {
+            Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var kala = Shop.Kala(1000);
+            var moshtari = Moshtari(0);
+            var factor = Factor(anbar, (kala, 3));
+            factor.Moshtari = moshtari;
+            factor.Confirm();
+            factor.State = EntityState.Persistent;
+            factor.Ebtal();
+            var stored = Reload(factor);
+            Assert.Equal(EntityState.Abtal, stored.State);
+            Assert.Equal(VazeyatTasvieh.TasviehShodeh, stored.VazeyatTasvieh);
+            Assert.Equal(3000, stored.MandehGhabli);
+            Assert.Equal(0, stored.Mandeh);
+            Assert.Equal(0, Shop.Mojoodi(kala, anbar));
+        }
+
+        // DSC-1: a dated per-product discount for the sale type is applied to the line; a manual percent wins.
+        [Fact]
+        public void DatedProductDiscountIsAppliedToSalesLines()
+        {
+            Shop.LogIn();
+            var kala = Shop.Kala(2000);
+            var noeForoosh = ForooshgahContext.DefaultNoeForoosh.Single(noe => noe.ID == 1);
+            var takhfif = new Takhfif { Onvan = "جشنواره " + Shop.Next(), Darsadi = true, Meghdar = 10, AzTarikh = MercuryContext.CurrentDate, TaTarikh = MercuryContext.CurrentDate.Value.AddDays(5) };
+            takhfif.AfterCreation();
+            takhfif.NoeForooshha.Add(noeForoosh);
+            takhfif.Save();
+            var takhfifKala = new TakhfifKala { Kala = kala, Takhfif = takhfif, Onvan = takhfif.Onvan, Darsadi = true, Meghdar = 10, AzTarikh = takhfif.AzTarikh, TaTarikh = takhfif.TaTarikh };
+            takhfifKala.AfterCreation();
+            takhfifKala.NoeForooshha.Add(noeForoosh);
+            takhfifKala.Save();
+            var baTaKhfif = new TakhfifKala { Kala = kala, Takhfif = takhfif, Onvan = "مبلغی", Darsadi = false, Meghdar = 100, AzTarikh = takhfif.AzTarikh, TaTarikh = takhfif.TaTarikh };
+            baTaKhfif.AfterCreation();
+            baTaKhfif.NoeForooshha.Add(ForooshgahContext.DefaultNoeForoosh.Single(noe => noe.ID == 2));
+            baTaKhfif.Save();
+
+            var factor = Factor(Shop.Anbar(), (kala, 3));
+            var radif = factor.Radifha[0];
+            Assert.Equal(600, radif.Takhfif);
+            Assert.Equal(new[] { 600m }, radif.Takhfifha.Select(t => t.MablaghTakhfif));
+            Assert.Equal(5400, radif.BahayeKol);
+            factor.Confirm();
+            Assert.Equal(600, ForooshgahContext.RadifTakhfif(factor.ID).Single().MablaghTakhfif);
+            radif.TakhfifDarsadi = 5;
+            Assert.Equal(300, radif.Takhfif);
+        }
+
+        [Fact]
+        public void DiscountRuleNeedsAmountSaleTypeAndOrderedFutureDates()
+        {
+            var takhfif = new Takhfif { Onvan = "نادرست", Darsadi = true, Meghdar = 150, AzTarikh = MercuryContext.CurrentDate.Value.AddDays(3), TaTarikh = MercuryContext.CurrentDate };
+            takhfif.AfterCreation();
+            var error = Assert.Throws<ValidationException>(() => takhfif.Save());
+            Assert.Contains("درصد نمی تواند بیشتر از 100 باشد.", error.Message);
+            Assert.Contains("حداقل یکی از انواع فروش باید انتخاب شود", error.Message);
+            Assert.Contains("از تاریخ نمی تواند از تا تاریخ بزرگتر باشد", error.Message);
+        }
+
+        // DSC-2: a manual line discount is capped by the user's MaxTakhfif, as percent or as amount.
+        [Fact]
+        public void ManualLineDiscountIsCappedForTheUser()
+        {
+            var karmand = Shop.LogIn();
+            var settings = ForooshgahContext.TakhfifUserSettings;
+            settings.ControlMaxTakhfif = true;
+            settings.MaxTakhfif = 10;
+            MercuryContext.CurrentSession.SaveUserSettings(settings, karmand.User);
+            var factor = Factor(Shop.Anbar(), (Shop.Kala(2000), 3));
+            var radif = factor.Radifha[0];
+            radif.NoeTakhfif = NoeTakhfif.Darsadi;
+            radif.TakhfifDarsadi = 20;
+            Assert.Equal(1200, radif.Takhfif);
+            factor.Validate();
+            Assert.Equal("مقدار تخفیف برای این کاربر مجاز نیست", radif.PropertyErrors["TakhfifDarsadi"]);
+            radif.TakhfifDarsadi = 10;
+            factor.Validate();
+            Assert.Empty(radif.PropertyErrors);
+            factor.Confirm();
+            Assert.Equal(600, factor.MablaghTakhfif);
+            Assert.Equal(5400, factor.JamBahayeKol);
+
+            var mablaghi = Factor(Shop.Anbar(), (Shop.Kala(2000), 3));
+            mablaghi.Radifha[0].Takhfif = 700;
+            mablaghi.Validate();
+            Assert.Equal("مقدار تخفیف برای این کاربر مجاز نیست", mablaghi.Radifha[0].PropertyErrors["Takhfif"]);
+            mablaghi.Radifha[0].Takhfif = 600;
+            mablaghi.Validate();
+            Assert.Empty(mablaghi.Radifha[0].PropertyErrors);
+        }
+
+        // DSC-3: a whole-invoice discount by percent or amount is spread over the rows; it can be removed; it is capped.
+        [Fact]
+        public void WholeInvoiceDiscountIsSpreadCappedAndRemoved()
+        {
+            Shop.LogIn();
+            var factor = Factor(Shop.Anbar(), (Shop.Kala(1000), 2), (Shop.Kala(2000), 4));
+            Assert.Equal(10000, factor.SarJam);
+            factor.ValidateTakhfif(true, 10);
+            factor.TakhfifDarsadi(10);
+            Assert.Equal(new[] { 200m, 800m }, factor.Radifha.Select(r => r.Takhfif));
+            Assert.Equal(9000, factor.SarJam);
+            factor.TakhfifMablaghi(900);
+            Assert.Equal(new[] { 362m, 1448m }, factor.Radifha.Select(r => r.Takhfif));
+            factor.HazfTakhfif();
+            Assert.Equal(new[] { 0m, 0m }, factor.Radifha.Select(r => r.Takhfif));
+            Assert.Equal(10000, factor.SarJam);
+            Assert.Throws<ApplicationException>(() => factor.ValidateTakhfif(false, 10001));
+            Assert.Throws<ApplicationException>(() => factor.ValidateTakhfif(true, 101));
+        }
+
+        private static void Settings(Action<SanadSettings> change, Action test)
+        {
+            var settings = ForooshgahContext.SanadSettings;
+            var saved = (settings.DarsadMaliat, settings.ShomarehSanadAutomatic, settings.ForooshSeriali);
+            change(settings);
+            MercuryContext.CurrentSession.SaveSettings(settings);
+            try
+            {
+                test();
+            }
+            finally
+            {
+                settings = ForooshgahContext.SanadSettings;
+                (settings.DarsadMaliat, settings.ShomarehSanadAutomatic, settings.ForooshSeriali) = saved;
+                MercuryContext.CurrentSession.SaveSettings(settings);
+            }
+        }
+
+        private static ShakhsHaghighi Moshtari(int mizanEtebar)
+        {
+            var moshtari = new ShakhsHaghighi { Nam = "مشتری", NamKhanevadegi = "شماره " + Shop.Next() };
+            moshtari.AfterCreation();
+            moshtari.ControlEtebar = mizanEtebar != 0;
+            moshtari.MizanEtebar = mizanEtebar;
+            moshtari.Save();
+            return moshtari;
+        }
+
+        private static HesabBanki Hesab()
+        {
+            var bank = new Bank { ShenasehBank = "B" + Shop.Next(), NamBank = "بانک " + Shop.Next() };
+            bank.Save();
+            var shobeh = new ShobehBank { CodeShobeh = "S" + Shop.Next(), NamShobeh = "شعبه", Bank = bank };
+            shobeh.Save();
+            var noe = new NoeHesabBanki { Onvan = "جاری", DastehChekDarad = true };
+            noe.Save();
+            var hesab = new HesabBanki { ShomarehHesabBanki = "H" + Shop.Next(), NoeHesabBanki = noe, Shobeh = shobeh, NamSahbHesab1 = "فروشگاه" };
+            hesab.AfterCreation();
+            hesab.Save();
+            return hesab;
+        }
+
+        /// <summary>The entity read again in a new session, as the host does when it opens a stored record.</summary>
+        private static T Reload<T>(T entity) where T : EntityObject
+        {
+            MercuryContext.ResetSession();
+            return MercuryContext.CurrentSession.Get<T>(entity.ID);
+        }
+
+        private static FactorForoosh Factor(Anbar anbar, params (Kala kala, decimal meghdar)[] radifha)
+        {
             var factor = new FactorForoosh();
             factor.AfterCreation();
             factor.Anbar = anbar;
-            var radif = new RadifFactorForoosh();
-            factor.Radifha.Add(radif);
-            radif.Kala = kala;
-            radif.Meghdar = 3;
-            factor.Confirm();
-            Assert.Equal(3000, factor.JamBahayeKol);
-            Assert.Equal(3000, factor.SarJam);
-            Assert.Equal(-3, Shop.Mojoodi(kala, anbar));
+            foreach (var (kala, meghdar) in radifha)
+            {
+                var radif = new RadifFactorForoosh();
+                factor.Radifha.Add(radif);
+                radif.Kala = kala;
+                radif.Meghdar = meghdar;
+            }
+            return factor;
         }
     }
 }
