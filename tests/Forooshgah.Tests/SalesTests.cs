@@ -232,7 +232,8 @@ namespace Forooshgah.Tests
             Assert.Equal(NoeSanad.Pardakht, stored.DaryaftPardakhts[0].NoeSanad);
         }
 
-        // SAL-7 under serial selling: the return saves the serial record its row names before the row is stored.
+        // SAL-7 under serial selling: the return saves the serial record its row names before the row is stored
+        // (the invoice is only saved, so the serial record stays the goods' one stock row in that warehouse).
         [Fact]
         public void ReturnUnderSerialSellingSavesTheReturnedSerial()
         {
@@ -241,7 +242,7 @@ namespace Forooshgah.Tests
             var kala = Shop.Kala(1000);
             var factor = Factor(anbar, (kala, 1));
             factor.Moshtari = Moshtari(0);
-            factor.Confirm();
+            factor.Save();
             var bargasht = factor.BargashtAzForoosh();
             bargasht.Radifha[0].Meghdar = 1;
             var serial = new MojoodiAnbar { Kala = kala, Anbar = anbar, ShomarehSerial = "SN" + Shop.Next() };
