@@ -181,6 +181,32 @@ namespace Forooshgah.Tests
             Assert.Equal(NoeSanad.Daryaft, stored.DaryaftPardakhts[0].NoeSanad);
         }
 
+        // SAL-1 with an attached receipt set to offset automatically: the customer's open receipt settles the invoice.
+        [Fact]
+        public void CustomersOpenReceiptIsOffsetAgainstTheNewInvoice()
+        {
+            var sandooghdar = Shop.LogIn();
+            var moshtari = Moshtari(0);
+            var pishDaryaft = new Daryaft();
+            pishDaryaft.AfterCreation();
+            pishDaryaft.TarafAval = sandooghdar;
+            pishDaryaft.TarafMoghabel = moshtari;
+            var radif = new RadifSanadDaryaftPardakht();
+            pishDaryaft.Radifha.Add(radif);
+            radif.NoeVajh = NoeVajh.Naghdi;
+            radif.Mablagh = 3000;
+            pishDaryaft.Confirm();
+            var factor = Factor(Shop.Anbar(), (Shop.Kala(5000), 1));
+            factor.Moshtari = moshtari;
+            var daryaft = factor.DaryaftGheyrNaghdi();
+            daryaft.KasrAzTalabAutomatically = true;
+            factor.SanadDaryaftPardakht = daryaft;
+            factor.Confirm();
+            Assert.Equal(2000, Reload(factor).Mandeh);
+            Assert.Equal(0, ForooshgahContext.Daryaft.Single(d => d.ID == pishDaryaft.ID).Mandeh);
+            Assert.True(ForooshgahContext.SanadTasvieh.Single(t => t.SanadDaryaftID == pishDaryaft.ID).Generated);
+        }
+
         [Fact]
         public void WalkInCustomerMustPayTheWholeInvoice()
         {
