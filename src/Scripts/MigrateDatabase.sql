@@ -882,6 +882,8 @@ RETURNS TABLE (ID int, TarafHesabID int, OnvanTarafHesab varchar, BedehkariTeyDo
   BedehkariAvalDoreh numeric, BestankariAvalDoreh numeric, MandehTajamoeiPayanDoreh numeric, MandehTajamoeiKolDoreh numeric)
 LANGUAGE sql STABLE AS $$
   SELECT * FROM dbo.KholasehMoroorGardeshMaliTarafHesab(p_az, p_ta, p_shobeh) k WHERE k.TarafHesabID = p_tarafhesab
+$$;
+
 -- ==== Sales ====
 
 -- Credit customers: for one party, its credit limit, the unsettled balance of its confirmed, not cancelled credit
