@@ -1022,11 +1022,13 @@ namespace Forooshgah
 							
 							// A transfer slip has a linked incoming slip. That slip is cancelled
 							// too, so that the goods do not stay counted in the receiving
-							// warehouse. If no linked slip is found, this throws
+							// warehouse; it is read back as a stored (Persistent) document, the
+							// state EbtalAvailable accepts. If no linked slip is found, this throws
 							// NullReferenceException.
 							if (((SanadAnbar) this).NoeSanadAnbar.Code == "HavalehEnteghal")
 							{
 								var sanadVoroodi = ForooshgahContext.SanadAnbar.SingleOrDefault(sanad => sanad.SanadMortabetID == this.ID);
+								sanadVoroodi.State = EntityState.Persistent;
 								sanadVoroodi.Ebtal();
 							}
 						}

@@ -45,6 +45,13 @@ namespace Forooshgah.Tests
             Assert.Equal(be.ID, resid.AnbarID);
             Assert.Equal(6, Shop.Mojoodi(kala, az));
             Assert.Equal(4, Shop.Mojoodi(kala, be));
+
+            // Cancelling the transfer, as the host hands a stored slip over, cancels its receipt too.
+            havaleh.State = EntityState.Persistent;
+            havaleh.Ebtal();
+            Assert.Equal(10, Shop.Mojoodi(kala, az));
+            Assert.Equal(0, Shop.Mojoodi(kala, be));
+            Assert.Equal(2, ForooshgahContext.SanadAnbar.Count(sanad => (sanad.ID == havaleh.ID || sanad.ID == resid.ID) && sanad.State == EntityState.Abtal));
         }
 
         [Fact]
