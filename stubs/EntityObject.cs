@@ -282,10 +282,10 @@ namespace Mercury.Framework
             ValidateSemantics();
             if (!IsValid)
                 throw new ValidationException(AllErrors);
-            BeforePersist();
-            BeforeSave();
             if (this is Parameters settings)
             {
+                BeforePersist();
+                BeforeSave();
                 ParameterStore.Write(settings, 0);
                 AfterSave();
                 return;
@@ -294,6 +294,8 @@ namespace Mercury.Framework
             {
                 handler.Run(() =>
                 {
+                    BeforePersist();
+                    BeforeSave();
                     if (confirm)
                     {
                         BeforeConfirm();
