@@ -76,25 +76,23 @@ SELECT setval(pg_get_serial_sequence('dbo.noesanadanbar', 'id'), (SELECT max(ID)
 SELECT setval(pg_get_serial_sequence('dbo.hesabmoein', 'id'), (SELECT max(ID) FROM dbo.HesabMoein));
 SELECT setval(pg_get_serial_sequence('dbo.dorehmali', 'id'), (SELECT max(ID) FROM dbo.DorehMali));
 
--- ==== Tax (TTMS export) ====
--- The Jalali date yyyy/MM/dd of a timestamp, for documents whose TarikhShamsi was not set (it is set only by automatic numbering).
-CREATE OR REPLACE FUNCTION dbo.MaliatTarikhShamsi(t timestamp) RETURNS varchar LANGUAGE plpgsql IMMUTABLE AS $$
-DECLARE
-  gy int := extract(year FROM t); gm int := extract(month FROM t); gd int := extract(day FROM t);
-  gy2 int := CASE WHEN extract(month FROM t) > 2 THEN extract(year FROM t) + 1 ELSE extract(year FROM t) END;
-  days int; jy int; jm int; jd int;
+-- The Jalali date yyyy/MM/dd of a timestamp (Sanad.TarikhShamsi is only filled when numbering is automatic); the tax and
+-- report views use it.
+CREATE OR REPLACE FUNCTION dbo.GozareshTarikhShamsi(t timestamp) RETURNS varchar LANGUAGE plpgsql IMMUTABLE AS $$
+DECLARE gy int; g2 int; gm int; gd int; days int; jy int; jm int; jd int; g_d int[] := ARRAY[0,31,59,90,120,151,181,212,243,273,304,334];
 BEGIN
   IF t IS NULL THEN RETURN NULL; END IF;
-  days := 355666 + 365 * gy + (gy2 + 3) / 4 - (gy2 + 99) / 100 + (gy2 + 399) / 400 + gd
-          + (ARRAY[0, 31, 59, 90, 120, 151, 181, 212, 243, 273, 304, 334])[gm];
-  jy := -1595 + 33 * (days / 12053); days := days % 12053;
-  jy := jy + 4 * (days / 1461); days := days % 1461;
-  IF days > 365 THEN jy := jy + (days - 1) / 365; days := (days - 1) % 365; END IF;
-  IF days < 186 THEN jm := 1 + days / 31; jd := 1 + days % 31;
-  ELSE jm := 7 + (days - 186) / 30; jd := 1 + (days - 186) % 30; END IF;
+  gy := extract(year FROM t); gm := extract(month FROM t); gd := extract(day FROM t);
+  g2 := gy + (CASE WHEN gm > 2 THEN 1 ELSE 0 END);
+  days := 355666 + 365 * gy + (g2 + 3) / 4 - (g2 + 99) / 100 + (g2 + 399) / 400 + gd + g_d[gm];
+  jy := -1595 + (33 * (days / 12053)); days := days % 12053;
+  jy := jy + (4 * (days / 1461)); days := days % 1461;
+  IF days > 365 THEN jy := jy + ((days - 1) / 365); days := (days - 1) % 365; END IF;
+  IF days < 186 THEN jm := 1 + days / 31; jd := 1 + days % 31; ELSE jm := 7 + (days - 186) / 30; jd := 1 + (days - 186) % 30; END IF;
   RETURN lpad(jy::text, 4, '0') || '/' || lpad(jm::text, 2, '0') || '/' || lpad(jd::text, 2, '0');
 END $$;
 
+-- ==== Tax (TTMS export) ====
 -- One row per goods line of the invoices in a tax report (RadifSanadMaliat.FactorID), with the party's tax fields.
 -- MablaghGozaresh is the line before its discount (BahayeKol + Takhfif); MablaghTakhfif the discount; Bargashti 1 for returns.
 -- NoeKharidar / NoeForooshandeh: 1 natural person, 2 company (as NoeSherkat); NoeKharid / NoeMaliatKharidar: the party's NoeMaliat.
@@ -119,7 +117,7 @@ SELECT r.ID, rm.SanadMaliatID, s.Type AS NoeFactor,
   os.CodeVezaratDaraei AS CodeOstan,
   sh.CodeVezaratDaraei AS CodeShahr,
   s.ShomarehSanad,
-  coalesce(s.TarikhShamsi, dbo.MaliatTarikhShamsi(s.Tarikh)) AS TarikhShamsi
+  coalesce(s.TarikhShamsi, dbo.GozareshTarikhShamsi(s.Tarikh)) AS TarikhShamsi
 FROM dbo.RadifSanadMaliat rm
 JOIN dbo.Sanad s ON s.ID = rm.FactorID
 JOIN dbo.RadifSanad r ON r.SanadID = s.ID AND r.KalaID IS NOT NULL
@@ -164,21 +162,6 @@ WHERE radif.Type = 'RadifSanadTasvieh' AND radif.FactorID IS NOT NULL;
 -- Read-only views behind the report entities. Stock movements count only confirmed documents that are not
 -- cancelled (State 13 = Abtal); quantities of purchases and purchase returns are in warehouse units
 -- (× ZaribTabdilVahed, as SanadKala.IncreaseMojoodi/DecreaseMojoodi book them). Cost is Kala.GheymatMianginKharid.
-
--- The Jalali date yyyy/MM/dd of a timestamp (Sanad.TarikhShamsi is only filled when numbering is automatic).
-CREATE OR REPLACE FUNCTION dbo.GozareshTarikhShamsi(t timestamp) RETURNS varchar LANGUAGE plpgsql IMMUTABLE AS $$
-DECLARE gy int; g2 int; gm int; gd int; days int; jy int; jm int; jd int; g_d int[] := ARRAY[0,31,59,90,120,151,181,212,243,273,304,334];
-BEGIN
-  IF t IS NULL THEN RETURN NULL; END IF;
-  gy := extract(year FROM t); gm := extract(month FROM t); gd := extract(day FROM t);
-  g2 := gy + (CASE WHEN gm > 2 THEN 1 ELSE 0 END);
-  days := 355666 + 365 * gy + (g2 + 3) / 4 - (g2 + 99) / 100 + (g2 + 399) / 400 + gd + g_d[gm];
-  jy := -1595 + (33 * (days / 12053)); days := days % 12053;
-  jy := jy + (4 * (days / 1461)); days := days % 1461;
-  IF days > 365 THEN jy := jy + ((days - 1) / 365); days := (days - 1) % 365; END IF;
-  IF days < 186 THEN jm := 1 + days / 31; jd := 1 + days % 31; ELSE jm := 7 + (days - 186) / 30; jd := 1 + (days - 186) % 30; END IF;
-  RETURN lpad(jy::text, 4, '0') || '/' || lpad(jm::text, 2, '0') || '/' || lpad(jd::text, 2, '0');
-END $$;
 
 -- The titles of NoeSanad (NoeSanadLocalizer, else the enum's own caption) and of EntityState.
 CREATE OR REPLACE FUNCTION dbo.GozareshOnvanNoeSanad(n int) RETURNS varchar LANGUAGE sql IMMUTABLE AS $$
