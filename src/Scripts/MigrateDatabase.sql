@@ -746,26 +746,11 @@ SELECT -a.ID, a.SandooghID, NULL, NULL, NULL, d.TarikhShoro, NULL, a.DorehMaliID
        greatest(a.Mablagh, 0), greatest(-a.Mablagh, 0), TRUE
 FROM dbo.AvvalDorehSandoogh a JOIN dbo.DorehMali d ON d.ID = a.DorehMaliID;
 
--- M_Taraf: ledger of each party. Sales invoices, purchase returns and payments (to TarafMoghabel) are debits;
--- sales returns, purchase invoices and receipts (from TarafMoghabel) are credits.
+-- M_Taraf: ledger of each party: the report ledger dbo.GozareshGardeshTarafHesab (REP-5) without its manual voucher rows
+-- (RadifSanadMali, ID 2 × line ID + 1), which the report counts, confirmed or not, and the summaries do not.
 DROP VIEW IF EXISTS dbo.MovementTarafHesabView CASCADE;
 CREATE VIEW dbo.MovementTarafHesabView AS
-SELECT s.ID * 10 + 1 AS ID,
-       CASE WHEN s.Type IN ('FactorForoosh', 'BargashtAzForoosh') THEN s.MoshtariID
-            WHEN s.Type IN ('FactorKharid', 'OdatKharid') THEN s.TaminKonandehID ELSE s.TarafMoghabelID END AS TarafHesabID,
-       s.ID AS SanadID, s.NoeSanad, s.ShomarehSanad, s.Tarikh, s.TarikhShamsi, s.DorehMaliID, s.ShobehID,
-       CASE WHEN s.Type IN ('FactorForoosh', 'OdatKharid') THEN coalesce(s.SarJam, 0)
-            WHEN s.Type = 'Pardakht' THEN coalesce(s.Majmoo, 0) ELSE 0 END AS Bedehkar,
-       CASE WHEN s.Type IN ('BargashtAzForoosh', 'FactorKharid') THEN coalesce(s.SarJam, 0)
-            WHEN s.Type = 'Daryaft' THEN coalesce(s.Majmoo, 0) ELSE 0 END AS Bestankar,
-       s.Type IN ('Daryaft', 'Pardakht') AS IsDaryaftPardakht, FALSE AS IsAvvalDoreh
-FROM dbo.Sanad s
-WHERE s.Type IN ('FactorForoosh', 'BargashtAzForoosh', 'FactorKharid', 'OdatKharid', 'Daryaft', 'Pardakht')
-  AND coalesce(s.State, 0) <> 13 AND s.ConfirmDate IS NOT NULL
-UNION ALL
-SELECT -a.ID, a.TarafHesabID, NULL, NULL, NULL, d.TarikhShoro, NULL, a.DorehMaliID, a.ShobehID,
-       greatest(a.Mablagh, 0), greatest(-a.Mablagh, 0), FALSE, TRUE
-FROM dbo.AvvalDorehTarafHesab a JOIN dbo.DorehMali d ON d.ID = a.DorehMaliID;
+SELECT g.*, g.AvvalDoreh AS IsAvvalDoreh FROM dbo.GozareshGardeshTarafHesab g WHERE g.AvvalDoreh OR g.ID = 2 * g.SanadID;
 
 -- M_Bank: each bank account (HesabBanki). Receipts/payments whose first party is the account move their whole
 -- total; on other receipts/payments (neither party a bank account, not the hand-over to central cash) deposit
