@@ -590,34 +590,6 @@ FROM dbo.RadifSanad r
 JOIN dbo.Kala k ON k.ID = r.KalaID
 LEFT JOIN dbo.VahedKala v ON v.ID = r.VahedID;
 
--- REP-6: bank accounts. A receipt into / payment out of an account (the account is TarafAval) debits / credits it; card
--- lines (KartKhan.HesabBankiID) and deposit slips (ShomarehHesabMaID) of other receipts and payments too; opening balances.
--- ID as in GozareshGardeshTarafHesab.
-DROP VIEW IF EXISTS dbo.MoroorGardeshMaliHesabBankiView CASCADE;
-CREATE VIEW dbo.MoroorGardeshMaliHesabBankiView AS
-SELECT x.ID, x.HesabBankiID, h.ShomarehHesabBanki AS OnvanHesabBanki, x.ShomarehSanad, x.NoeSanad, dbo.GozareshOnvanNoeSanad(x.NoeSanad) AS OnvanNoeSanad,
-       (CASE WHEN x.SanadID IS NULL THEN x.Bedehkar ELSE 0 END) AS BedehkariAvalDoreh, (CASE WHEN x.SanadID IS NULL THEN x.Bestankar ELSE 0 END) AS BestankariAvalDoreh,
-       (CASE WHEN x.SanadID IS NULL THEN 0 ELSE x.Bestankar END) AS BestankariTeyDoreh, (CASE WHEN x.SanadID IS NULL THEN 0 ELSE x.Bedehkar END) AS BedehkariTeyDoreh,
-       to_char(x.Tarikh, 'YYYY/MM/DD') AS Tarikh, dbo.GozareshTarikhShamsi(x.Tarikh) AS TarikhShamsi,
-       sum(x.Bedehkar - x.Bestankar) OVER (PARTITION BY x.HesabBankiID ORDER BY x.SanadID IS NOT NULL, x.Tarikh, x.SanadID, x.ID) AS MandehTajamoeiPayanDoreh,
-       x.SanadID, x.SanadID IS NOT NULL AS IsDaryaftPardakht
-FROM (SELECT 2 * s.ID AS ID, s.TarafAvalID AS HesabBankiID, s.ID AS SanadID, s.ShomarehSanad, s.NoeSanad, s.Tarikh,
-             (CASE WHEN s.Type = 'Daryaft' THEN coalesce(s.Majmoo, 0) ELSE 0 END) AS Bedehkar, (CASE WHEN s.Type = 'Pardakht' THEN coalesce(s.Majmoo, 0) ELSE 0 END) AS Bestankar
-      FROM dbo.Sanad s JOIN dbo.TarafHesab b ON b.ID = s.TarafAvalID AND b.Type = 'HesabBanki'
-      WHERE s.Type IN ('Daryaft', 'Pardakht') AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13
-      UNION ALL
-      SELECT 2 * r.ID + 1, coalesce(kk.HesabBankiID, r.ShomarehHesabMaID), s.ID, s.ShomarehSanad, s.NoeSanad, s.Tarikh,
-             (CASE WHEN s.Type = 'Daryaft' THEN coalesce(r.Mablagh, 0) ELSE 0 END), (CASE WHEN s.Type = 'Pardakht' THEN coalesce(r.Mablagh, 0) ELSE 0 END)
-      FROM dbo.RadifSanad r JOIN dbo.Sanad s ON s.ID = r.SanadID
-      LEFT JOIN dbo.KartKhan kk ON kk.ID = r.KartKhanID
-      LEFT JOIN dbo.TarafHesab b ON b.ID = s.TarafAvalID
-      WHERE s.Type IN ('Daryaft', 'Pardakht') AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13 AND coalesce(b.Type, '') <> 'HesabBanki'
-        AND coalesce(kk.HesabBankiID, r.ShomarehHesabMaID) IS NOT NULL
-      UNION ALL
-      SELECT -a.ID, a.HesabBankiID, NULL, NULL, NULL, d.TarikhShoro, greatest(coalesce(a.Mablagh, 0), 0), greatest(-coalesce(a.Mablagh, 0), 0)
-      FROM dbo.AvvalDorehHesabBanki a LEFT JOIN dbo.DorehMali d ON d.ID = a.DorehMaliID) x
-JOIN dbo.TarafHesab h ON h.ID = x.HesabBankiID;
-
 -- REP-7: a cashier's cash (the cash and cash-discount lines of the receipts and payments the cashier is TarafAval of), and the
 -- received cheques still at the till (VazeyatChek.NazdSandoogh) with the cashier of the receipt that brought them in.
 DROP VIEW IF EXISTS dbo.MoroorGardeshMaliSandooghdarView CASCADE;
@@ -784,6 +756,30 @@ UNION ALL
 SELECT -a.ID, a.HesabBankiID, NULL, NULL, NULL, d.TarikhShoro, NULL, a.DorehMaliID, NULL,
        greatest(a.Mablagh, 0), greatest(-a.Mablagh, 0), FALSE, TRUE
 FROM dbo.AvvalDorehHesabBanki a JOIN dbo.DorehMali d ON d.ID = a.DorehMaliID;
+
+-- REP-6: bank accounts: the receipts / payments of an account (its TarafAval) and its opening balances as in
+-- dbo.MovementHesabBankiView; unlike there, card (KartKhan.HesabBankiID, first) and deposit slip (ShomarehHesabMaID) lines of any
+-- type and on payments too count on the hand-over to central cash and when only TarafMoghabel is an account, and collected
+-- cheques (VosoolTransaction) do not count. ID: 2 × document ID, 2 × line ID + 1, − opening ID.
+DROP VIEW IF EXISTS dbo.MoroorGardeshMaliHesabBankiView CASCADE;
+CREATE VIEW dbo.MoroorGardeshMaliHesabBankiView AS
+SELECT x.ID, x.HesabBankiID, h.ShomarehHesabBanki AS OnvanHesabBanki, x.ShomarehSanad, x.NoeSanad, dbo.GozareshOnvanNoeSanad(x.NoeSanad) AS OnvanNoeSanad,
+       (CASE WHEN x.SanadID IS NULL THEN x.Bedehkar ELSE 0 END) AS BedehkariAvalDoreh, (CASE WHEN x.SanadID IS NULL THEN x.Bestankar ELSE 0 END) AS BestankariAvalDoreh,
+       (CASE WHEN x.SanadID IS NULL THEN 0 ELSE x.Bestankar END) AS BestankariTeyDoreh, (CASE WHEN x.SanadID IS NULL THEN 0 ELSE x.Bedehkar END) AS BedehkariTeyDoreh,
+       to_char(x.Tarikh, 'YYYY/MM/DD') AS Tarikh, dbo.GozareshTarikhShamsi(x.Tarikh) AS TarikhShamsi,
+       sum(x.Bedehkar - x.Bestankar) OVER (PARTITION BY x.HesabBankiID ORDER BY x.SanadID IS NOT NULL, x.Tarikh, x.SanadID, x.ID) AS MandehTajamoeiPayanDoreh,
+       x.SanadID, x.SanadID IS NOT NULL AS IsDaryaftPardakht
+FROM (SELECT coalesce(2 * m.SanadID, m.ID) AS ID, m.HesabBankiID, m.SanadID, m.ShomarehSanad, m.NoeSanad, m.Tarikh, m.Bedehkar, m.Bestankar
+      FROM dbo.MovementHesabBankiView m WHERE m.IsAvvalDoreh OR m.ID = 10 * m.SanadID + 1
+      UNION ALL
+      SELECT 2 * r.ID + 1, coalesce(kk.HesabBankiID, r.ShomarehHesabMaID), s.ID, s.ShomarehSanad, s.NoeSanad, s.Tarikh,
+             (CASE WHEN s.Type = 'Daryaft' THEN coalesce(r.Mablagh, 0) ELSE 0 END), (CASE WHEN s.Type = 'Pardakht' THEN coalesce(r.Mablagh, 0) ELSE 0 END)
+      FROM dbo.RadifSanad r JOIN dbo.Sanad s ON s.ID = r.SanadID
+      LEFT JOIN dbo.KartKhan kk ON kk.ID = r.KartKhanID
+      LEFT JOIN dbo.TarafHesab b ON b.ID = s.TarafAvalID
+      WHERE s.Type IN ('Daryaft', 'Pardakht') AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13 AND coalesce(b.Type, '') <> 'HesabBanki'
+        AND coalesce(kk.HesabBankiID, r.ShomarehHesabMaID) IS NOT NULL) x
+JOIN dbo.TarafHesab h ON h.ID = x.HesabBankiID;
 
 -- The start of the fiscal period that holds az (or -infinity): movements count from there, and the opening
 -- balances of that period only, so that earlier periods are not counted twice.
