@@ -76,25 +76,23 @@ SELECT setval(pg_get_serial_sequence('dbo.noesanadanbar', 'id'), (SELECT max(ID)
 SELECT setval(pg_get_serial_sequence('dbo.hesabmoein', 'id'), (SELECT max(ID) FROM dbo.HesabMoein));
 SELECT setval(pg_get_serial_sequence('dbo.dorehmali', 'id'), (SELECT max(ID) FROM dbo.DorehMali));
 
--- ==== Tax (TTMS export) ====
--- The Jalali date yyyy/MM/dd of a timestamp, for documents whose TarikhShamsi was not set (it is set only by automatic numbering).
-CREATE OR REPLACE FUNCTION dbo.MaliatTarikhShamsi(t timestamp) RETURNS varchar LANGUAGE plpgsql IMMUTABLE AS $$
-DECLARE
-  gy int := extract(year FROM t); gm int := extract(month FROM t); gd int := extract(day FROM t);
-  gy2 int := CASE WHEN extract(month FROM t) > 2 THEN extract(year FROM t) + 1 ELSE extract(year FROM t) END;
-  days int; jy int; jm int; jd int;
+-- The Jalali date yyyy/MM/dd of a timestamp (Sanad.TarikhShamsi is only filled when numbering is automatic); the tax and
+-- report views use it.
+CREATE OR REPLACE FUNCTION dbo.GozareshTarikhShamsi(t timestamp) RETURNS varchar LANGUAGE plpgsql IMMUTABLE AS $$
+DECLARE gy int; g2 int; gm int; gd int; days int; jy int; jm int; jd int; g_d int[] := ARRAY[0,31,59,90,120,151,181,212,243,273,304,334];
 BEGIN
   IF t IS NULL THEN RETURN NULL; END IF;
-  days := 355666 + 365 * gy + (gy2 + 3) / 4 - (gy2 + 99) / 100 + (gy2 + 399) / 400 + gd
-          + (ARRAY[0, 31, 59, 90, 120, 151, 181, 212, 243, 273, 304, 334])[gm];
-  jy := -1595 + 33 * (days / 12053); days := days % 12053;
-  jy := jy + 4 * (days / 1461); days := days % 1461;
-  IF days > 365 THEN jy := jy + (days - 1) / 365; days := (days - 1) % 365; END IF;
-  IF days < 186 THEN jm := 1 + days / 31; jd := 1 + days % 31;
-  ELSE jm := 7 + (days - 186) / 30; jd := 1 + (days - 186) % 30; END IF;
+  gy := extract(year FROM t); gm := extract(month FROM t); gd := extract(day FROM t);
+  g2 := gy + (CASE WHEN gm > 2 THEN 1 ELSE 0 END);
+  days := 355666 + 365 * gy + (g2 + 3) / 4 - (g2 + 99) / 100 + (g2 + 399) / 400 + gd + g_d[gm];
+  jy := -1595 + (33 * (days / 12053)); days := days % 12053;
+  jy := jy + (4 * (days / 1461)); days := days % 1461;
+  IF days > 365 THEN jy := jy + ((days - 1) / 365); days := (days - 1) % 365; END IF;
+  IF days < 186 THEN jm := 1 + days / 31; jd := 1 + days % 31; ELSE jm := 7 + (days - 186) / 30; jd := 1 + (days - 186) % 30; END IF;
   RETURN lpad(jy::text, 4, '0') || '/' || lpad(jm::text, 2, '0') || '/' || lpad(jd::text, 2, '0');
 END $$;
 
+-- ==== Tax (TTMS export) ====
 -- One row per goods line of the invoices in a tax report (RadifSanadMaliat.FactorID), with the party's tax fields.
 -- MablaghGozaresh is the line before its discount (BahayeKol + Takhfif); MablaghTakhfif the discount; Bargashti 1 for returns.
 -- NoeKharidar / NoeForooshandeh: 1 natural person, 2 company (as NoeSherkat); NoeKharid / NoeMaliatKharidar: the party's NoeMaliat.
@@ -119,7 +117,7 @@ SELECT r.ID, rm.SanadMaliatID, s.Type AS NoeFactor,
   os.CodeVezaratDaraei AS CodeOstan,
   sh.CodeVezaratDaraei AS CodeShahr,
   s.ShomarehSanad,
-  coalesce(s.TarikhShamsi, dbo.MaliatTarikhShamsi(s.Tarikh)) AS TarikhShamsi
+  coalesce(s.TarikhShamsi, dbo.GozareshTarikhShamsi(s.Tarikh)) AS TarikhShamsi
 FROM dbo.RadifSanadMaliat rm
 JOIN dbo.Sanad s ON s.ID = rm.FactorID
 JOIN dbo.RadifSanad r ON r.SanadID = s.ID AND r.KalaID IS NOT NULL
@@ -164,21 +162,6 @@ WHERE radif.Type = 'RadifSanadTasvieh' AND radif.FactorID IS NOT NULL;
 -- Read-only views behind the report entities. Stock movements count only confirmed documents that are not
 -- cancelled (State 13 = Abtal); quantities of purchases and purchase returns are in warehouse units
 -- (× ZaribTabdilVahed, as SanadKala.IncreaseMojoodi/DecreaseMojoodi book them). Cost is Kala.GheymatMianginKharid.
-
--- The Jalali date yyyy/MM/dd of a timestamp (Sanad.TarikhShamsi is only filled when numbering is automatic).
-CREATE OR REPLACE FUNCTION dbo.GozareshTarikhShamsi(t timestamp) RETURNS varchar LANGUAGE plpgsql IMMUTABLE AS $$
-DECLARE gy int; g2 int; gm int; gd int; days int; jy int; jm int; jd int; g_d int[] := ARRAY[0,31,59,90,120,151,181,212,243,273,304,334];
-BEGIN
-  IF t IS NULL THEN RETURN NULL; END IF;
-  gy := extract(year FROM t); gm := extract(month FROM t); gd := extract(day FROM t);
-  g2 := gy + (CASE WHEN gm > 2 THEN 1 ELSE 0 END);
-  days := 355666 + 365 * gy + (g2 + 3) / 4 - (g2 + 99) / 100 + (g2 + 399) / 400 + gd + g_d[gm];
-  jy := -1595 + (33 * (days / 12053)); days := days % 12053;
-  jy := jy + (4 * (days / 1461)); days := days % 1461;
-  IF days > 365 THEN jy := jy + ((days - 1) / 365); days := (days - 1) % 365; END IF;
-  IF days < 186 THEN jm := 1 + days / 31; jd := 1 + days % 31; ELSE jm := 7 + (days - 186) / 30; jd := 1 + (days - 186) % 30; END IF;
-  RETURN lpad(jy::text, 4, '0') || '/' || lpad(jm::text, 2, '0') || '/' || lpad(jd::text, 2, '0');
-END $$;
 
 -- The titles of NoeSanad (NoeSanadLocalizer, else the enum's own caption) and of EntityState.
 CREATE OR REPLACE FUNCTION dbo.GozareshOnvanNoeSanad(n int) RETURNS varchar LANGUAGE sql IMMUTABLE AS $$
@@ -607,34 +590,6 @@ FROM dbo.RadifSanad r
 JOIN dbo.Kala k ON k.ID = r.KalaID
 LEFT JOIN dbo.VahedKala v ON v.ID = r.VahedID;
 
--- REP-6: bank accounts. A receipt into / payment out of an account (the account is TarafAval) debits / credits it; card
--- lines (KartKhan.HesabBankiID) and deposit slips (ShomarehHesabMaID) of other receipts and payments too; opening balances.
--- ID as in GozareshGardeshTarafHesab.
-DROP VIEW IF EXISTS dbo.MoroorGardeshMaliHesabBankiView CASCADE;
-CREATE VIEW dbo.MoroorGardeshMaliHesabBankiView AS
-SELECT x.ID, x.HesabBankiID, h.ShomarehHesabBanki AS OnvanHesabBanki, x.ShomarehSanad, x.NoeSanad, dbo.GozareshOnvanNoeSanad(x.NoeSanad) AS OnvanNoeSanad,
-       (CASE WHEN x.SanadID IS NULL THEN x.Bedehkar ELSE 0 END) AS BedehkariAvalDoreh, (CASE WHEN x.SanadID IS NULL THEN x.Bestankar ELSE 0 END) AS BestankariAvalDoreh,
-       (CASE WHEN x.SanadID IS NULL THEN 0 ELSE x.Bestankar END) AS BestankariTeyDoreh, (CASE WHEN x.SanadID IS NULL THEN 0 ELSE x.Bedehkar END) AS BedehkariTeyDoreh,
-       to_char(x.Tarikh, 'YYYY/MM/DD') AS Tarikh, dbo.GozareshTarikhShamsi(x.Tarikh) AS TarikhShamsi,
-       sum(x.Bedehkar - x.Bestankar) OVER (PARTITION BY x.HesabBankiID ORDER BY x.SanadID IS NOT NULL, x.Tarikh, x.SanadID, x.ID) AS MandehTajamoeiPayanDoreh,
-       x.SanadID, x.SanadID IS NOT NULL AS IsDaryaftPardakht
-FROM (SELECT 2 * s.ID AS ID, s.TarafAvalID AS HesabBankiID, s.ID AS SanadID, s.ShomarehSanad, s.NoeSanad, s.Tarikh,
-             (CASE WHEN s.Type = 'Daryaft' THEN coalesce(s.Majmoo, 0) ELSE 0 END) AS Bedehkar, (CASE WHEN s.Type = 'Pardakht' THEN coalesce(s.Majmoo, 0) ELSE 0 END) AS Bestankar
-      FROM dbo.Sanad s JOIN dbo.TarafHesab b ON b.ID = s.TarafAvalID AND b.Type = 'HesabBanki'
-      WHERE s.Type IN ('Daryaft', 'Pardakht') AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13
-      UNION ALL
-      SELECT 2 * r.ID + 1, coalesce(kk.HesabBankiID, r.ShomarehHesabMaID), s.ID, s.ShomarehSanad, s.NoeSanad, s.Tarikh,
-             (CASE WHEN s.Type = 'Daryaft' THEN coalesce(r.Mablagh, 0) ELSE 0 END), (CASE WHEN s.Type = 'Pardakht' THEN coalesce(r.Mablagh, 0) ELSE 0 END)
-      FROM dbo.RadifSanad r JOIN dbo.Sanad s ON s.ID = r.SanadID
-      LEFT JOIN dbo.KartKhan kk ON kk.ID = r.KartKhanID
-      LEFT JOIN dbo.TarafHesab b ON b.ID = s.TarafAvalID
-      WHERE s.Type IN ('Daryaft', 'Pardakht') AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13 AND coalesce(b.Type, '') <> 'HesabBanki'
-        AND coalesce(kk.HesabBankiID, r.ShomarehHesabMaID) IS NOT NULL
-      UNION ALL
-      SELECT -a.ID, a.HesabBankiID, NULL, NULL, NULL, d.TarikhShoro, greatest(coalesce(a.Mablagh, 0), 0), greatest(-coalesce(a.Mablagh, 0), 0)
-      FROM dbo.AvvalDorehHesabBanki a LEFT JOIN dbo.DorehMali d ON d.ID = a.DorehMaliID) x
-JOIN dbo.TarafHesab h ON h.ID = x.HesabBankiID;
-
 -- REP-7: a cashier's cash (the cash and cash-discount lines of the receipts and payments the cashier is TarafAval of), and the
 -- received cheques still at the till (VazeyatChek.NazdSandoogh) with the cashier of the receipt that brought them in.
 DROP VIEW IF EXISTS dbo.MoroorGardeshMaliSandooghdarView CASCADE;
@@ -763,26 +718,11 @@ SELECT -a.ID, a.SandooghID, NULL, NULL, NULL, d.TarikhShoro, NULL, a.DorehMaliID
        greatest(a.Mablagh, 0), greatest(-a.Mablagh, 0), TRUE
 FROM dbo.AvvalDorehSandoogh a JOIN dbo.DorehMali d ON d.ID = a.DorehMaliID;
 
--- M_Taraf: ledger of each party. Sales invoices, purchase returns and payments (to TarafMoghabel) are debits;
--- sales returns, purchase invoices and receipts (from TarafMoghabel) are credits.
+-- M_Taraf: ledger of each party: the report ledger dbo.GozareshGardeshTarafHesab (REP-5) without its manual voucher rows
+-- (RadifSanadMali, ID 2 × line ID + 1), which the report counts, confirmed or not, and the summaries do not.
 DROP VIEW IF EXISTS dbo.MovementTarafHesabView CASCADE;
 CREATE VIEW dbo.MovementTarafHesabView AS
-SELECT s.ID * 10 + 1 AS ID,
-       CASE WHEN s.Type IN ('FactorForoosh', 'BargashtAzForoosh') THEN s.MoshtariID
-            WHEN s.Type IN ('FactorKharid', 'OdatKharid') THEN s.TaminKonandehID ELSE s.TarafMoghabelID END AS TarafHesabID,
-       s.ID AS SanadID, s.NoeSanad, s.ShomarehSanad, s.Tarikh, s.TarikhShamsi, s.DorehMaliID, s.ShobehID,
-       CASE WHEN s.Type IN ('FactorForoosh', 'OdatKharid') THEN coalesce(s.SarJam, 0)
-            WHEN s.Type = 'Pardakht' THEN coalesce(s.Majmoo, 0) ELSE 0 END AS Bedehkar,
-       CASE WHEN s.Type IN ('BargashtAzForoosh', 'FactorKharid') THEN coalesce(s.SarJam, 0)
-            WHEN s.Type = 'Daryaft' THEN coalesce(s.Majmoo, 0) ELSE 0 END AS Bestankar,
-       s.Type IN ('Daryaft', 'Pardakht') AS IsDaryaftPardakht, FALSE AS IsAvvalDoreh
-FROM dbo.Sanad s
-WHERE s.Type IN ('FactorForoosh', 'BargashtAzForoosh', 'FactorKharid', 'OdatKharid', 'Daryaft', 'Pardakht')
-  AND coalesce(s.State, 0) <> 13 AND s.ConfirmDate IS NOT NULL
-UNION ALL
-SELECT -a.ID, a.TarafHesabID, NULL, NULL, NULL, d.TarikhShoro, NULL, a.DorehMaliID, a.ShobehID,
-       greatest(a.Mablagh, 0), greatest(-a.Mablagh, 0), FALSE, TRUE
-FROM dbo.AvvalDorehTarafHesab a JOIN dbo.DorehMali d ON d.ID = a.DorehMaliID;
+SELECT g.*, g.AvvalDoreh AS IsAvvalDoreh FROM dbo.GozareshGardeshTarafHesab g WHERE g.AvvalDoreh OR g.ID = 2 * g.SanadID;
 
 -- M_Bank: each bank account (HesabBanki). Receipts/payments whose first party is the account move their whole
 -- total; on other receipts/payments (neither party a bank account, not the hand-over to central cash) deposit
@@ -816,6 +756,30 @@ UNION ALL
 SELECT -a.ID, a.HesabBankiID, NULL, NULL, NULL, d.TarikhShoro, NULL, a.DorehMaliID, NULL,
        greatest(a.Mablagh, 0), greatest(-a.Mablagh, 0), FALSE, TRUE
 FROM dbo.AvvalDorehHesabBanki a JOIN dbo.DorehMali d ON d.ID = a.DorehMaliID;
+
+-- REP-6: bank accounts: the receipts / payments of an account (its TarafAval) and its opening balances as in
+-- dbo.MovementHesabBankiView; unlike there, card (KartKhan.HesabBankiID, first) and deposit slip (ShomarehHesabMaID) lines of any
+-- type and on payments too count on the hand-over to central cash and when only TarafMoghabel is an account, and collected
+-- cheques (VosoolTransaction) do not count. ID: 2 × document ID, 2 × line ID + 1, − opening ID.
+DROP VIEW IF EXISTS dbo.MoroorGardeshMaliHesabBankiView CASCADE;
+CREATE VIEW dbo.MoroorGardeshMaliHesabBankiView AS
+SELECT x.ID, x.HesabBankiID, h.ShomarehHesabBanki AS OnvanHesabBanki, x.ShomarehSanad, x.NoeSanad, dbo.GozareshOnvanNoeSanad(x.NoeSanad) AS OnvanNoeSanad,
+       (CASE WHEN x.SanadID IS NULL THEN x.Bedehkar ELSE 0 END) AS BedehkariAvalDoreh, (CASE WHEN x.SanadID IS NULL THEN x.Bestankar ELSE 0 END) AS BestankariAvalDoreh,
+       (CASE WHEN x.SanadID IS NULL THEN 0 ELSE x.Bestankar END) AS BestankariTeyDoreh, (CASE WHEN x.SanadID IS NULL THEN 0 ELSE x.Bedehkar END) AS BedehkariTeyDoreh,
+       to_char(x.Tarikh, 'YYYY/MM/DD') AS Tarikh, dbo.GozareshTarikhShamsi(x.Tarikh) AS TarikhShamsi,
+       sum(x.Bedehkar - x.Bestankar) OVER (PARTITION BY x.HesabBankiID ORDER BY x.SanadID IS NOT NULL, x.Tarikh, x.SanadID, x.ID) AS MandehTajamoeiPayanDoreh,
+       x.SanadID, x.SanadID IS NOT NULL AS IsDaryaftPardakht
+FROM (SELECT coalesce(2 * m.SanadID, m.ID) AS ID, m.HesabBankiID, m.SanadID, m.ShomarehSanad, m.NoeSanad, m.Tarikh, m.Bedehkar, m.Bestankar
+      FROM dbo.MovementHesabBankiView m WHERE m.IsAvvalDoreh OR m.ID = 10 * m.SanadID + 1
+      UNION ALL
+      SELECT 2 * r.ID + 1, coalesce(kk.HesabBankiID, r.ShomarehHesabMaID), s.ID, s.ShomarehSanad, s.NoeSanad, s.Tarikh,
+             (CASE WHEN s.Type = 'Daryaft' THEN coalesce(r.Mablagh, 0) ELSE 0 END), (CASE WHEN s.Type = 'Pardakht' THEN coalesce(r.Mablagh, 0) ELSE 0 END)
+      FROM dbo.RadifSanad r JOIN dbo.Sanad s ON s.ID = r.SanadID
+      LEFT JOIN dbo.KartKhan kk ON kk.ID = r.KartKhanID
+      LEFT JOIN dbo.TarafHesab b ON b.ID = s.TarafAvalID
+      WHERE s.Type IN ('Daryaft', 'Pardakht') AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13 AND coalesce(b.Type, '') <> 'HesabBanki'
+        AND coalesce(kk.HesabBankiID, r.ShomarehHesabMaID) IS NOT NULL) x
+JOIN dbo.TarafHesab h ON h.ID = x.HesabBankiID;
 
 -- The start of the fiscal period that holds az (or -infinity): movements count from there, and the opening
 -- balances of that period only, so that earlier periods are not counted twice.
