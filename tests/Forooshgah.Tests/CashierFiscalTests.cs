@@ -13,7 +13,7 @@ namespace Forooshgah.Tests
         public void CashierCloseOutHandsCashToCentralCashBox()
         {
             var sandooghdar = Shop.LogIn();
-            var factor = Factor(Shop.Anbar(), Kala(1000), 3);
+            var factor = Factor(Shop.Anbar(), Shop.Kala(1000), 3);
             var daryaft = factor.DaryaftNaghdi();
             daryaft.Save();
             daryaft.Confirm();
@@ -38,7 +38,7 @@ namespace Forooshgah.Tests
             var error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => Close(sandooghdar));
             Assert.Contains("در این بازه تاریخی سندی برای تسویه وجود ندارد", error.Message);
 
-            var daryaft = Factor(Shop.Anbar(), Kala(1000), 2).DaryaftNaghdi();
+            var daryaft = Factor(Shop.Anbar(), Shop.Kala(1000), 2).DaryaftNaghdi();
             daryaft.Save();
             daryaft.Confirm();
             MercuryContext.ResetSession();
@@ -89,7 +89,7 @@ namespace Forooshgah.Tests
         public void CancelledCloseOutFreesItsDocuments()
         {
             var sandooghdar = Shop.LogIn();
-            var factor = Factor(Shop.Anbar(), Kala(500), 2);
+            var factor = Factor(Shop.Anbar(), Shop.Kala(500), 2);
             var daryaft = factor.DaryaftNaghdi();
             daryaft.Save();
             daryaft.Confirm();
@@ -114,7 +114,7 @@ namespace Forooshgah.Tests
             DatabaseFixture.Recreate();
             var sandooghdar = Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1000);
+            var kala = Shop.Kala(1000);
             var moshtari = Moshtari();
             var doreh = ForooshgahContext.DorehMaliFaal.First();
             decimal markazi = MandehMarkazi(doreh);
@@ -156,7 +156,7 @@ namespace Forooshgah.Tests
             DatabaseFixture.Recreate();
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(700);
+            var kala = Shop.Kala(700);
             Factor(anbar, kala, 2);
             var doreh = ForooshgahContext.DorehMaliFaal.First();
             Assert.Throws<ApplicationException>(() => doreh.OpeningAvailable());
@@ -189,7 +189,7 @@ namespace Forooshgah.Tests
             factor.Moshtari = Moshtari();
             var radif = new RadifFactorForoosh();
             factor.Radifha.Add(radif);
-            radif.Kala = Kala(100);
+            radif.Kala = Shop.Kala(100);
             radif.Meghdar = 1;
 
             factor.Tarikh = doreh.TarikhPayan.Value.AddDays(10);
@@ -255,7 +255,7 @@ namespace Forooshgah.Tests
             Assert.Equal(800, kholaseh.BedehkariAvalDoreh);
             Assert.Equal(800, kholaseh.MandehTajamoeiPayanDoreh);
 
-            Factor(Shop.Anbar(), Kala(100), 1, moshtari);
+            Factor(Shop.Anbar(), Shop.Kala(100), 1, moshtari);
             Assert.False(ForooshgahContext.Rahandazi);
             moshtari.MandehAvvalDoreh = 900;
             moshtari.Confirm();
@@ -266,7 +266,7 @@ namespace Forooshgah.Tests
         public void InstallmentBookletKeepsItsRows()
         {
             Shop.LogIn();
-            var factor = Factor(Shop.Anbar(), Kala(1500), 2);
+            var factor = Factor(Shop.Anbar(), Shop.Kala(1500), 2);
             var emrooz = MercuryContext.CurrentDate.Value.Date;
             var daftarcheh = DaftarchehAghsat.Create(3000, emrooz, factor);
             Assert.Equal(emrooz, daftarcheh.Tarikh);
@@ -296,7 +296,7 @@ namespace Forooshgah.Tests
         {
             var sandooghdar = Shop.LogIn();
             var moshtari = Moshtari();
-            var factor = Factor(Shop.Anbar(), Kala(1000), 3, moshtari);
+            var factor = Factor(Shop.Anbar(), Shop.Kala(1000), 3, moshtari);
             var daryaft = factor.DaryaftNaghdi();
             daryaft.Radifha.First().Mablagh = 1000;
             daryaft.Save();
@@ -383,17 +383,6 @@ namespace Forooshgah.Tests
             moshtari.NamKhanevadegi = "h9-" + Shop.Next();
             moshtari.Confirm();
             return moshtari;
-        }
-
-        /// <summary>Shop.Kala with its own barcode (goods without one count as duplicates of each other).</summary>
-        private static Kala Kala(decimal gheymatForoosh)
-        {
-            var vahed = Shop.Vahed();
-            var kala = new Kala { Code = Shop.Next(), Onvan = "کالا h9-" + Shop.Next(), Vahed = vahed, VahedAnbar = vahed, ZaribTabdilVahed = 1, GheymatForoosh = gheymatForoosh };
-            kala.AfterCreation();
-            kala.Barcode = "h9-" + kala.Code;
-            kala.Save();
-            return kala;
         }
 
         /// <summary>The close-out a document is linked to, read from the database.</summary>

@@ -14,7 +14,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(800);
+            var kala = Shop.Kala(1000, 800);
             var factor = Kharid(TaminKonandeh(), anbar, (kala, 4, 900m));
             Assert.Equal(900, factor.Radifha[0].BahayeVahedBeVahedJoz);
             Assert.Equal(3600, factor.JamBahayeKol);
@@ -35,7 +35,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(800);
+            var kala = Shop.Kala(1000, 800);
             var settings = ForooshgahContext.SanadSettings;
             settings.ForooshSeriali = true;
             MercuryContext.CurrentSession.SaveSettings(settings);
@@ -59,7 +59,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(800);
+            var kala = Shop.Kala(1000, 800);
             var settings = ForooshgahContext.SanadSettings;
             settings.ShomarehSanadAutomatic = true;
             settings.ResetShomarehSanad = true;
@@ -87,7 +87,7 @@ namespace Forooshgah.Tests
         public void WalkInSupplierMustBePaidInFullAndNoMoreCanBeReturnedThanBought()
         {
             Shop.LogIn();
-            var factor = Kharid(ForooshgahContext.TarafHesab.First(motefaregheh => motefaregheh.ID == 2), Shop.Anbar(), (Kala(1000), 2, 1000m));
+            var factor = Kharid(ForooshgahContext.TarafHesab.First(motefaregheh => motefaregheh.ID == 2), Shop.Anbar(), (Shop.Kala(1000, 1000), 2, 1000m));
             factor.Validate();
             var pardakht = factor.PardakhtNaghdi();
             pardakht.Radifha[0].Mablagh = 500;
@@ -113,7 +113,7 @@ namespace Forooshgah.Tests
             Assert.Equal(50000, factor.NerkhArz);
             var radif = new RadifFactorKharid();
             factor.Radifha.Add(radif);
-            radif.Kala = Kala(1000);
+            radif.Kala = Shop.Kala(1000, 1000);
             radif.Meghdar = 3;
             radif.BahayeVahedArzi = 2;
             Assert.Equal(100000, radif.BahayeVahed);
@@ -140,7 +140,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var taminKonandeh = TaminKonandeh();
-            var factor = Kharid(taminKonandeh, Shop.Anbar(), (Kala(500), 3, 2000m));
+            var factor = Kharid(taminKonandeh, Shop.Anbar(), (Shop.Kala(1000, 500), 3, 2000m));
             factor.Validate();
             Assert.True(factor.PardakhtNaghdiAvailable());
             var pardakht = factor.PardakhtNaghdi();
@@ -164,7 +164,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var taminKonandeh = TaminKonandeh();
-            var factor = Kharid(taminKonandeh, Shop.Anbar(), (Kala(500), 2, 1000m));
+            var factor = Kharid(taminKonandeh, Shop.Anbar(), (Shop.Kala(1000, 500), 2, 1000m));
             factor.Confirm();
             factor.Validate();
             Assert.True(factor.PardakhtGheyrNaghdiAvailable());
@@ -184,7 +184,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(500, zarib: 12);
+            var kala = Shop.Kala(1000, 500, zaribTabdilVahed: 12);
             var factor = Kharid(TaminKonandeh(), anbar, (kala, 5, 12000m));
             factor.Confirm();
             Assert.Equal(1000, factor.Radifha[0].BahayeVahedBeVahedJoz);
@@ -213,7 +213,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var taminKonandeh = TaminKonandeh();
-            var factor = Kharid(taminKonandeh, Shop.Anbar(), (Kala(1000), 3, 1000m));
+            var factor = Kharid(taminKonandeh, Shop.Anbar(), (Shop.Kala(1000, 1000), 3, 1000m));
             factor.Confirm();
             var odat = factor.Odat();
             odat.Radifha[0].Meghdar = 1;
@@ -235,7 +235,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var taminKonandeh = TaminKonandeh();
             var anbar = Shop.Anbar();
-            var kala = Kala(1000);
+            var kala = Shop.Kala(1000, 1000);
             var naghdi = Kharid(taminKonandeh, anbar, (kala, 1, 1000m));
             naghdi.Validate();
             naghdi.PardakhtNaghdi();
@@ -256,7 +256,7 @@ namespace Forooshgah.Tests
         public void InvoicePreviewListsItsPaymentsAndSettlements()
         {
             Shop.LogIn();
-            var factor = Kharid(TaminKonandeh(), Shop.Anbar(), (Kala(1000), 2, 1000m));
+            var factor = Kharid(TaminKonandeh(), Shop.Anbar(), (Shop.Kala(1000, 1000), 2, 1000m));
             factor.Confirm();
             var aval = factor.PardakhtGheyrNaghdi();
             Pay(aval, 500);
@@ -294,17 +294,6 @@ namespace Forooshgah.Tests
             radif.NoeVajh = NoeVajh.Naghdi;
             radif.Mablagh = mablagh;
             pardakht.Confirm();
-        }
-
-        /// <summary>Goods bought by VahedAnbar, which holds zarib units of Vahed; each with its own barcode.</summary>
-        private static Kala Kala(decimal gheymat, int zarib = 1)
-        {
-            var vahed = Shop.Vahed();
-            var kala = new Kala { Code = Shop.Next(), Onvan = "کالا " + Shop.Next(), Barcode = "B" + Shop.Next(), Vahed = vahed,
-                                  VahedAnbar = zarib == 1 ? vahed : Shop.Vahed(), ZaribTabdilVahed = zarib, GheymatForoosh = 1000, Gheymat = gheymat };
-            kala.AfterCreation();
-            kala.Save();
-            return kala;
         }
 
         private static ShakhsHaghighi TaminKonandeh()

@@ -117,15 +117,6 @@ namespace Forooshgah.Tests
             MercuryContext.CurrentSession.SaveSettings(settings);
         }
 
-        private static Kala Kala(decimal gheymat)
-        {
-            var vahed = Shop.Vahed();
-            var kala = new Kala { Code = Shop.Next(), Onvan = "کالا " + Shop.Next(), Barcode = "K" + Shop.Next(), Vahed = vahed, VahedAnbar = vahed, ZaribTabdilVahed = 1, GheymatForoosh = gheymat };
-            kala.AfterCreation();
-            kala.Save();
-            return kala;
-        }
-
         private static FactorForoosh Factor(TarafHesab moshtari, decimal gheymat)
         {
             var factor = new FactorForoosh();
@@ -134,7 +125,7 @@ namespace Forooshgah.Tests
             factor.Moshtari = moshtari;
             var radif = new RadifFactorForoosh();
             factor.Radifha.Add(radif);
-            radif.Kala = Kala(gheymat);
+            radif.Kala = Shop.Kala(gheymat);
             radif.Meghdar = 1;
             factor.Confirm();
             return factor;
@@ -148,7 +139,7 @@ namespace Forooshgah.Tests
             factor.TaminKonandeh = taminKonandeh;
             var radif = new RadifFactorKharid();
             factor.Radifha.Add(radif);
-            radif.Kala = Kala(gheymat);
+            radif.Kala = Shop.Kala(gheymat);
             radif.Meghdar = 1;
             radif.BahayeVahed = gheymat;
             factor.Confirm();
@@ -546,7 +537,7 @@ namespace Forooshgah.Tests
             sefaresh.Moshtari = moshtari;
             var radif = new RadifSefaresh();
             sefaresh.Radifha.Add(radif);
-            radif.Kala = Kala(4000);
+            radif.Kala = Shop.Kala(4000);
             radif.Meghdar = 1;
             sefaresh.Confirm();
             foreach (var (tasvieh, daryaft, mablagh) in new[] { (BargashtAzForoosh.TasviehGoroohi(new[] { bargasht }), false, 3000m), (OdatKharid.TasviehGoroohi(new[] { odat }), true, 2000m), (Sefaresh.TasviehGoroohi(new[] { sefaresh }), true, 4000m) })

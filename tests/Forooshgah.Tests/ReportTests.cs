@@ -27,16 +27,6 @@ namespace Forooshgah.Tests
             return sanad;
         }
 
-        /// <summary>A product as Shop.Kala makes it, with its own barcode (products without one count as duplicates of each other).</summary>
-        private static Kala Kala(decimal gheymatForoosh)
-        {
-            var vahed = Shop.Vahed();
-            var kala = new Kala { Code = Shop.Next(), Onvan = "کالای " + vahed.Code, Barcode = vahed.Code.ToString(), Vahed = vahed, VahedAnbar = vahed, ZaribTabdilVahed = 1, GheymatForoosh = gheymatForoosh };
-            kala.AfterCreation();
-            kala.Save();
-            return kala;
-        }
-
         private static Bank NewBank()
         {
             var bank = new Bank { NamBank = "بانک " + Shop.Next(), ShenasehBank = "1" };
@@ -89,7 +79,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1500);
+            var kala = Shop.Kala(1500);
             var moshtari = Party(NoeFaaliyat.Moshtari);
             var slip = Anbari(anbar, kala, 7, "EftetahiyehAnbar");
             var factor = Foroosh(anbar, kala, 2, moshtari);
@@ -115,7 +105,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1500);
+            var kala = Shop.Kala(1500);
             Anbari(anbar, kala, 2, "EftetahiyehAnbar");
             Kharid(anbar, kala, 10, 1000);
             Foroosh(anbar, kala, 4);
@@ -145,7 +135,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1500);
+            var kala = Shop.Kala(1500);
             Kharid(anbar, kala, 10, 1000);
             var bazFactor = new FactorForoosh();
             bazFactor.AfterCreation();
@@ -168,7 +158,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var mabda = Shop.Anbar();
             var maghsad = Shop.Anbar();
-            var kala = Kala(1500);
+            var kala = Shop.Kala(1500);
             Anbari(mabda, kala, 5, "EftetahiyehAnbar");
             Anbari(mabda, kala, 3, "HavalehEnteghal", s => s.AnbarMaghsad = maghsad);
 
@@ -199,7 +189,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            Kala(1000);
+            Shop.Kala(1000);
             anbar.DarhaleAnbargardani = false;
             var settings = ForooshgahContext.AnbarGardaniSettings;
             settings.TedadDafeAnbarGardani = 2;
@@ -218,7 +208,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1500);
+            var kala = Shop.Kala(1500);
             var moshtari = Party(NoeFaaliyat.Moshtari);
             var soodZyan = SoodZyanNow();
             Kharid(anbar, kala, 10, 1000);
@@ -242,7 +232,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1500);
+            var kala = Shop.Kala(1500);
             var party = Party(NoeFaaliyat.Moshtari);
             var kharid = Kharid(anbar, kala, 10, 1000, party);
             var foroosh = Foroosh(anbar, kala, 4, party);
@@ -307,7 +297,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1000);
+            var kala = Shop.Kala(1000);
             var moshtari = Party(NoeFaaliyat.Moshtari);
             var naseyeh = Foroosh(anbar, kala, 2, moshtari);
             // FactorForoosh.IsEtebari hides the mapped SanadKala.IsEtebari; the mapped one is what is stored.
@@ -336,7 +326,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1500);
+            var kala = Shop.Kala(1500);
             var party = Party(NoeFaaliyat.Moshtari);
             Kharid(anbar, kala, 10, 1000, party);
             Foroosh(anbar, kala, 4, party);
@@ -368,8 +358,8 @@ namespace Forooshgah.Tests
         [Fact]
         public void LookUpListsGoodsServicesAndParties()
         {
-            var kala = Kala(1500);
-            var khedmat = Kala(800);
+            var kala = Shop.Kala(1500);
+            var khedmat = Shop.Kala(800);
             khedmat.Khedmat = true;
             khedmat.Save();
             var party = Party(NoeFaaliyat.Moshtari);
@@ -385,7 +375,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1500);
+            var kala = Shop.Kala(1500);
             var forooshandeh = new Karmand { Nam = "فروشنده", NamKhanevadegi = "شماره " + Shop.Next(), Forooshandeh = true, DarsadPoorsant = 10 };
             forooshandeh.AfterCreation();
             forooshandeh.Save();

@@ -39,10 +39,12 @@ namespace Forooshgah.Tests
             return karmand;
         }
 
-        public static Kala Kala(decimal gheymatForoosh, decimal gheymat = 0)
+        /// <summary>Goods without a barcode; with zaribTabdilVahed above 1 they are stocked by a second unit (VahedAnbar) that holds that many of Vahed.</summary>
+        public static Kala Kala(decimal gheymatForoosh, decimal gheymat = 0, int zaribTabdilVahed = 1)
         {
             var vahed = Vahed();
-            var kala = new Kala { Code = Next(), Onvan = "کالا " + next, Vahed = vahed, VahedAnbar = vahed, ZaribTabdilVahed = 1, GheymatForoosh = gheymatForoosh, Gheymat = gheymat, Barcode = "" };
+            var kala = new Kala { Code = Next(), Onvan = "کالا " + next, Vahed = vahed, VahedAnbar = zaribTabdilVahed == 1 ? vahed : Vahed(), ZaribTabdilVahed = zaribTabdilVahed,
+                                  GheymatForoosh = gheymatForoosh, Gheymat = gheymat, Barcode = "" };
             kala.AfterCreation();
             kala.Save();
             return kala;

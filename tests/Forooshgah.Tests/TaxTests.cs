@@ -26,7 +26,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1000);
+            var kala = Shop.Kala(1000);
             var moshtari = Party<ShakhsHaghighi>(null);
             var foroosh = Foroosh(anbar, kala, moshtari, 3, "02/10");
             var kharid = Kharid(anbar, kala, Party<ShakhsHoghooghi>(null), 5, 400, "03/31");
@@ -75,7 +75,7 @@ namespace Forooshgah.Tests
             vahedSenfi.NamMoadi = "مودی"; vahedSenfi.Tabeiat = Tabeiat.Irani;
             vahedSenfi.Save();
             var anbar = Shop.Anbar();
-            var kala = Kala(1000);
+            var kala = Shop.Kala(1000);
             kala.MashmoolMaliat = true; kala.MashmoolAvarez = true; kala.Save();
             var settings = ForooshgahContext.SanadSettings;
             var (darsadMaliat, darsadAvarez) = (settings.DarsadMaliat, settings.DarsadAvarez);
@@ -122,7 +122,7 @@ namespace Forooshgah.Tests
             moshtari.Adress = null;
             moshtari.ShomarehEghtesadi = null;
             moshtari.Save();
-            var foroosh = Foroosh(Shop.Anbar(), Kala(500), moshtari, 1, "08/10");
+            var foroosh = Foroosh(Shop.Anbar(), Shop.Kala(500), moshtari, 1, "08/10");
             Close(foroosh);
             var sanadMaliat = SanadMaliat.Create(Sal, 3);
             var vahedSenfi = ForooshgahContext.VahedSenfi.Single();
@@ -143,7 +143,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(800);
+            var kala = Shop.Kala(800);
             var foroosh = Foroosh(anbar, kala, Party<ShakhsHaghighi>(null), 2, "11/10");
             Close(foroosh);
             var older = ForooshgahContext.SanadMaliat.ToList();
@@ -164,16 +164,6 @@ namespace Forooshgah.Tests
         }
 
         private static DateTime Tarikh(string mahRooz) => PersianDateUtil.GetDate(Sal + "/" + mahRooz);
-
-        /// <summary>Goods with a barcode of their own (the barcode check counts other goods without one as duplicates).</summary>
-        private static Kala Kala(decimal gheymatForoosh)
-        {
-            var vahed = Shop.Vahed();
-            var kala = new Kala { Code = Shop.Next(), Onvan = "کالا " + Shop.Next(), Barcode = "T" + Shop.Next(), Vahed = vahed, VahedAnbar = vahed, ZaribTabdilVahed = 1, GheymatForoosh = gheymatForoosh };
-            kala.AfterCreation();
-            kala.Save();
-            return kala;
-        }
 
         private static Shahr Shahr()
         {

@@ -15,13 +15,13 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala();
+            var kala = Shop.Kala(1000, 700);
             var raised = Slip(anbar, Noe("SarakAnbarGardani"), (kala, 10));
             Assert.Equal(7000, raised.SarJam);
             Assert.Equal(10, Shop.Mojoodi(kala, anbar));
             Slip(anbar, Noe("KasriAnbarGardani"), (kala, 4));
             Assert.Equal(6, Shop.Mojoodi(kala, anbar));
-            var bedooneMojoodi = Kala();
+            var bedooneMojoodi = Shop.Kala(1000, 700);
             Slip(anbar, Noe(0), (kala, 25), (bedooneMojoodi, 3));
             var mojoodi = ForooshgahContext.MojoodijAnbar.Single(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID);
             Assert.Equal(25, mojoodi.Mojoodi);
@@ -35,7 +35,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var az = Shop.Anbar();
             var be = Shop.Anbar();
-            var kala = Kala();
+            var kala = Shop.Kala(1000, 700);
             Slip(az, Noe("SarakAnbarGardani"), (kala, 10));
             var error = Assert.Throws<RefusedException>(() => Slip(az, Noe("HavalehEnteghal"), (kala, 4)));
             Assert.Contains("به انبار نمی تواند خالی باشد", error.Message);
@@ -59,7 +59,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala();
+            var kala = Shop.Kala(1000, 700);
             var omoomi = ForooshgahContext.OmoomiSettings;
             omoomi.SodoorAvvalDorehAvailable = true;
             MercuryContext.CurrentSession.SaveSettings(omoomi);
@@ -83,9 +83,9 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kasri = Kala();
-            var sarak = Kala();
-            var barabar = Kala();
+            var kasri = Shop.Kala(1000, 700);
+            var sarak = Shop.Kala(1000, 700);
+            var barabar = Shop.Kala(1000, 700);
             Slip(anbar, Noe("SarakAnbarGardani"), (kasri, 10), (sarak, 5), (barabar, 3));
             TakAnbareh(anbar, () =>
             {
@@ -112,7 +112,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala();
+            var kala = Shop.Kala(1000, 700);
             Slip(anbar, Noe("SarakAnbarGardani"), (kala, 4));
             anbar.SeriAnbarGardani = 52;
             anbar.Save();
@@ -137,9 +137,9 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kasri = Kala();
-            var sarak = Kala(500);
-            var barabar = Kala();
+            var kasri = Shop.Kala(1000, 700);
+            var sarak = Shop.Kala(1000, 500);
+            var barabar = Shop.Kala(1000, 700);
             Slip(anbar, Noe("SarakAnbarGardani"), (kasri, 10), (sarak, 10), (barabar, 4));
             TadilMojoodiKala.Tadil(new[] { Tadil(kasri, 7), Tadil(sarak, 12), Tadil(barabar, 4) }.ToList(), anbar);
             Assert.Equal(7, Shop.Mojoodi(kasri, anbar));
@@ -149,7 +149,7 @@ namespace Forooshgah.Tests
             Assert.Equal(new[] { "SarakAnbarGardani", "KasriAnbarGardani", "SarakAnbarGardani" }, asnad.Select(sanad => sanad.NoeSanadAnbar.Code));
             Assert.Equal(2100, asnad[1].SarJam);
             Assert.Equal(1000, asnad[2].SarJam);
-            var bedooneSanad = Kala();
+            var bedooneSanad = Shop.Kala(1000, 700);
             var error = Assert.Throws<ValidationException>(() => TadilMojoodiKala.Tadil(new[] { Tadil(bedooneSanad, 1) }.ToList(), anbar));
             Assert.Contains(bedooneSanad.Onvan, error.Message);
             var karmand = Shop.LogIn();
@@ -165,7 +165,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala();
+            var kala = Shop.Kala(1000, 700);
             Slip(anbar, Noe("SarakAnbarGardani"), (kala, 5));
             Validation(3, 0, () =>
             {
@@ -194,7 +194,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala();
+            var kala = Shop.Kala(1000, 700);
             kala.HadeaghalMeghdarKalaDarAnbar = 4;
             kala.HadeaksarMeghdarKalaDarAnbar = 12;
             kala.Save();
@@ -224,7 +224,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala();
+            var kala = Shop.Kala(1000, 700);
             kala.Seriali = true;
             Seriali(() =>
             {
@@ -367,16 +367,6 @@ namespace Forooshgah.Tests
             foreach (var (kala, meghdar) in counts)
                 sanad.Radifha.Single(r => r.KalaDarAnbarGardaniID == kala.ID).MojoodiShomareshShodeh = meghdar;
             sanad.Confirm();
-        }
-
-        /// <summary>Goods with a barcode of their own (two goods without one count as a duplicate barcode).</summary>
-        private static Kala Kala(decimal gheymat = 700)
-        {
-            var vahed = Shop.Vahed();
-            var kala = new Kala { Code = Shop.Next(), Barcode = "B" + vahed.Code, Onvan = "کالا " + vahed.Code, Vahed = vahed, VahedAnbar = vahed, ZaribTabdilVahed = 1, GheymatForoosh = 1000, Gheymat = gheymat };
-            kala.AfterCreation();
-            kala.Save();
-            return kala;
         }
 
         private static NoeSanadAnbar Noe(string code) => ForooshgahContext.NoeSanadAnbar.Single(noe => noe.Code == code);
