@@ -58,7 +58,7 @@ namespace Forooshgah.Tests
             daryaft.AfterCreation();
             daryaft.NoeSanad = NoeSanad.DaryaftAzMoshtari;
             daryaft.TarafAval = sandooghdar;
-            daryaft.TarafMoghabel = Moshtari();
+            daryaft.TarafMoghabel = Shop.ShakhsHaghighi();
             var chek = new Chek();
             chek.AfterCreation();
             chek.Mablagh = 2000;
@@ -115,7 +115,7 @@ namespace Forooshgah.Tests
             var sandooghdar = Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000);
-            var moshtari = Moshtari();
+            var moshtari = Shop.ShakhsHaghighi();
             var doreh = ForooshgahContext.DorehMaliFaal.First();
             decimal markazi = MandehMarkazi(doreh);
             var factor = Factor(anbar, kala, 3, moshtari);
@@ -186,7 +186,7 @@ namespace Forooshgah.Tests
             var factor = new FactorForoosh();
             factor.AfterCreation();
             factor.Anbar = Shop.Anbar();
-            factor.Moshtari = Moshtari();
+            factor.Moshtari = Shop.ShakhsHaghighi();
             var radif = new RadifFactorForoosh();
             factor.Radifha.Add(radif);
             radif.Kala = Shop.Kala(100);
@@ -295,7 +295,7 @@ namespace Forooshgah.Tests
         public void SummariesSplitOpeningFromPeriodTurnover()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Moshtari();
+            var moshtari = Shop.ShakhsHaghighi();
             var factor = Factor(Shop.Anbar(), Shop.Kala(1000), 3, moshtari);
             var daryaft = factor.DaryaftNaghdi();
             daryaft.Radifha.First().Mablagh = 1000;
@@ -374,16 +374,6 @@ namespace Forooshgah.Tests
         private static decimal MandehMarkazi(DorehMali doreh)
             => ForooshgahContext.KholasehMoroorGardeshMaliSandooghdar(doreh.TarikhShoro.Value, doreh.TarikhPayan.Value, 1)
                 .Where(k => k.SandooghdarID == 3).Select(k => k.MandehTajamoeiPayanDoreh).ToList().Sum();
-
-        private static ShakhsHaghighi Moshtari()
-        {
-            var moshtari = new ShakhsHaghighi();
-            moshtari.AfterCreation();
-            moshtari.Nam = "مشتری";
-            moshtari.NamKhanevadegi = "h9-" + Shop.Next();
-            moshtari.Confirm();
-            return moshtari;
-        }
 
         /// <summary>The close-out a document is linked to, read from the database.</summary>
         private static int? Closer(Sanad sanad)

@@ -10,16 +10,6 @@ namespace Forooshgah.Tests
     [Collection("Database")]
     public class MasterDataTests
     {
-        private static ShakhsHaghighi Shakhs()
-        {
-            var shakhs = new ShakhsHaghighi();
-            shakhs.AfterCreation();
-            shakhs.Nam = "علی";
-            shakhs.NamKhanevadegi = "مشتری " + Shop.Next();
-            shakhs.Save();
-            return shakhs;
-        }
-
         private static FactorForoosh Foroosh(TarafHesab moshtari, decimal gheymat, decimal meghdar)
         {
             var factor = new FactorForoosh();
@@ -285,7 +275,7 @@ namespace Forooshgah.Tests
             var factor = new FactorForoosh();
             factor.AfterCreation();
             Assert.Equal(vahedSenfi.ID, factor.Shobeh.ID);
-            var shakhs = Shakhs();
+            var shakhs = Shop.ShakhsHaghighi();
             Foroosh(shakhs, 7000, 1);
             Assert.Equal(7000, shakhs.Mandeh);
             ForooshgahContext.LoggedInSandooghdar = ForooshgahContext.Karmand.First(k => k.ID == 4);
@@ -410,7 +400,7 @@ namespace Forooshgah.Tests
                 shomareh.TaShomarehSanad = 2000000;
                 shomareh.Validate();
                 Assert.True(shomareh.IsValid);
-                Foroosh(Shakhs(), 1000, 1);
+                Foroosh(Shop.ShakhsHaghighi(), 1000, 1);
                 var akharin = ForooshgahContext.SanadStates.AkharinShomarehFactorForoosh;
                 shomareh.BeforePersist();
                 MercuryContext.CurrentSession.SaveSettings(shomareh);
@@ -468,7 +458,7 @@ namespace Forooshgah.Tests
         public void PartyBalanceSumsOpeningAndConfirmedDocumentsOfThePartyInTheBranch()
         {
             var sandooghdar = Shop.LogIn();
-            var shakhs = Shakhs();
+            var shakhs = Shop.ShakhsHaghighi();
             Assert.Equal(0, shakhs.Mandeh);
             var doreh = ForooshgahContext.DorehMaliFaal.First();
             shakhs.MandehAvvalDoreh = 500;
@@ -536,7 +526,7 @@ namespace Forooshgah.Tests
             try
             {
                 var hamrah = "09" + (100000000 + Shop.Next());
-                var aval = Shakhs();
+                var aval = Shop.ShakhsHaghighi();
                 aval.TelephoneHamrah = hamrah;
                 aval.Save();
                 settings.CodeMeliEjbari = true;
@@ -561,7 +551,7 @@ namespace Forooshgah.Tests
             rishe.Save();
             var zir = new GoroohTarafHesab { Code = Shop.Next(), Onvan = "عمده", GoroohPedar = rishe };
             zir.Save();
-            var shakhs = Shakhs();
+            var shakhs = Shop.ShakhsHaghighi();
             shakhs.Gorooh = zir;
             shakhs.Save();
             var khandeh = Reloaded<GoroohTarafHesab>(rishe.ID);

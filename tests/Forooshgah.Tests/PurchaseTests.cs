@@ -15,7 +15,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000, 800);
-            var factor = Kharid(TaminKonandeh(), anbar, (kala, 4, 900m));
+            var factor = Kharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 4, 900m));
             Assert.Equal(900, factor.Radifha[0].BahayeVahedBeVahedJoz);
             Assert.Equal(3600, factor.JamBahayeKol);
             factor.Confirm();
@@ -41,7 +41,7 @@ namespace Forooshgah.Tests
             MercuryContext.CurrentSession.SaveSettings(settings);
             try
             {
-                var factor = Kharid(TaminKonandeh(), anbar, (kala, 1, 1000m));
+                var factor = Kharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 1, 1000m));
                 factor.Radifha[0].MojoodiAnbar = new MojoodiAnbar { Kala = kala, Anbar = anbar, ShomarehSerial = "S" + Shop.Next() };
                 factor.Confirm();
                 Assert.NotEqual(0, factor.Radifha[0].MojoodiAnbar.ID);
@@ -66,9 +66,9 @@ namespace Forooshgah.Tests
             MercuryContext.CurrentSession.SaveSettings(settings);
             try
             {
-                var aval = Kharid(TaminKonandeh(), anbar, (kala, 1, 1000m));
+                var aval = Kharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 1, 1000m));
                 aval.Confirm();
-                var dovom = Kharid(TaminKonandeh(), anbar, (kala, 1, 2000m));
+                var dovom = Kharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 1, 2000m));
                 dovom.Confirm();
                 Assert.Equal(aval.ShomarehSanad + 1, dovom.ShomarehSanad);
                 Assert.Equal(dovom.ShomarehSanad, ForooshgahContext.SanadStates.AkharinShomarehFactorKharid);
@@ -108,7 +108,7 @@ namespace Forooshgah.Tests
             var arz = new Arz { Onvan = "دلار " + Shop.Next(), Nerkh = 50000, Tarikh = DateTime.Today };
             arz.Save();
             var anbar = Shop.Anbar();
-            var factor = Kharid(TaminKonandeh(), anbar);
+            var factor = Kharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar);
             factor.Arz = arz;
             Assert.Equal(50000, factor.NerkhArz);
             var radif = new RadifFactorKharid();
@@ -125,7 +125,7 @@ namespace Forooshgah.Tests
             Assert.Equal(arz.ID, kala.AkharinArz.ID);
             Assert.Equal(100000, kala.Gheymat);
 
-            var dovom = Kharid(TaminKonandeh(), anbar, (kala, 1, 7000m));
+            var dovom = Kharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 1, 7000m));
             dovom.Arz = arz;
             dovom.SetBahayeVahedArzi();
             Assert.Equal(2, dovom.Radifha[0].BahayeVahedArzi);
@@ -139,7 +139,7 @@ namespace Forooshgah.Tests
         public void CashPaymentSettlesThePurchaseInvoiceOnConfirm()
         {
             Shop.LogIn();
-            var taminKonandeh = TaminKonandeh();
+            var taminKonandeh = Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh);
             var factor = Kharid(taminKonandeh, Shop.Anbar(), (Shop.Kala(1000, 500), 3, 2000m));
             factor.Validate();
             Assert.True(factor.PardakhtNaghdiAvailable());
@@ -163,7 +163,7 @@ namespace Forooshgah.Tests
         public void NonCashPaymentIsLinkedToTheInvoiceAndSettlesWhatItPays()
         {
             Shop.LogIn();
-            var taminKonandeh = TaminKonandeh();
+            var taminKonandeh = Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh);
             var factor = Kharid(taminKonandeh, Shop.Anbar(), (Shop.Kala(1000, 500), 2, 1000m));
             factor.Confirm();
             factor.Validate();
@@ -185,7 +185,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000, 500, zaribTabdilVahed: 12);
-            var factor = Kharid(TaminKonandeh(), anbar, (kala, 5, 12000m));
+            var factor = Kharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 5, 12000m));
             factor.Confirm();
             Assert.Equal(1000, factor.Radifha[0].BahayeVahedBeVahedJoz);
             Assert.Equal(60, Shop.Mojoodi(kala, anbar));
@@ -212,7 +212,7 @@ namespace Forooshgah.Tests
         public void ConfirmedReturnIsRefundedLaterByAReceiptLinkedToIt()
         {
             Shop.LogIn();
-            var taminKonandeh = TaminKonandeh();
+            var taminKonandeh = Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh);
             var factor = Kharid(taminKonandeh, Shop.Anbar(), (Shop.Kala(1000, 1000), 3, 1000m));
             factor.Confirm();
             var odat = factor.Odat();
@@ -233,7 +233,7 @@ namespace Forooshgah.Tests
         public void CashRefundIsOffWhenTheReturnedInvoiceIsOwedOrSettledOnce()
         {
             Shop.LogIn();
-            var taminKonandeh = TaminKonandeh();
+            var taminKonandeh = Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh);
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000, 1000);
             var naghdi = Kharid(taminKonandeh, anbar, (kala, 1, 1000m));
@@ -256,7 +256,7 @@ namespace Forooshgah.Tests
         public void InvoicePreviewListsItsPaymentsAndSettlements()
         {
             Shop.LogIn();
-            var factor = Kharid(TaminKonandeh(), Shop.Anbar(), (Shop.Kala(1000, 1000), 2, 1000m));
+            var factor = Kharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), Shop.Anbar(), (Shop.Kala(1000, 1000), 2, 1000m));
             factor.Confirm();
             var aval = factor.PardakhtGheyrNaghdi();
             Pay(aval, 500);
@@ -294,14 +294,6 @@ namespace Forooshgah.Tests
             radif.NoeVajh = NoeVajh.Naghdi;
             radif.Mablagh = mablagh;
             pardakht.Confirm();
-        }
-
-        private static ShakhsHaghighi TaminKonandeh()
-        {
-            var taminKonandeh = new ShakhsHaghighi { Nam = "تامین", NamKhanevadegi = "کننده " + Shop.Next(), NoeFaaliyat = NoeFaaliyat.TaminKonandeh };
-            taminKonandeh.AfterCreation();
-            taminKonandeh.Save();
-            return taminKonandeh;
         }
 
         private static FactorKharid Kharid(TarafHesab taminKonandeh, Anbar anbar, params (Kala kala, decimal meghdar, decimal bahayeVahed)[] rows)

@@ -12,14 +12,6 @@ namespace Forooshgah.Tests
     [Collection("Database")]
     public class ReceiptPaymentTests
     {
-        private static ShakhsHaghighi Shakhs()
-        {
-            var shakhs = new ShakhsHaghighi { Nam = "طرف", NamKhanevadegi = "شماره " + Shop.Next() };
-            shakhs.AfterCreation();
-            shakhs.Save();
-            return shakhs;
-        }
-
         private static HesabBanki Hesab()
         {
             var bank = new Bank { ShenasehBank = "B" + Shop.Next(), NamBank = "بانک " + Shop.Next() };
@@ -160,7 +152,7 @@ namespace Forooshgah.Tests
         {
             var sandooghdar = Shop.LogIn();
             var hesab = Hesab();
-            var daryaft = Sanad<Daryaft>(sandooghdar, Shakhs());
+            var daryaft = Sanad<Daryaft>(sandooghdar, Shop.ShakhsHaghighi());
             Radif(daryaft, NoeVajh.Naghdi, 100);
             var chek = ChekRadif(daryaft, 50, hesab, true);
             Radif(daryaft, NoeVajh.DaryaftiKartKhan, 30).DaryaftiKartKhan.KartKhan.HesabBanki = hesab;
@@ -193,7 +185,7 @@ namespace Forooshgah.Tests
         public void ReceiptAndPaymentPostTheirAutomaticVouchers()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
+            var moshtari = Shop.ShakhsHaghighi();
             var hesab = Hesab();
             var last = LastSanadMali();
             SanadMaliAutomatic(true);
@@ -217,8 +209,8 @@ namespace Forooshgah.Tests
         public void PaymentHandsOverOwnChequeAndSpendsTheTillsCheque()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
-            var taminKonandeh = Shakhs();
+            var moshtari = Shop.ShakhsHaghighi();
+            var taminKonandeh = Shop.ShakhsHaghighi();
             var hesab = Hesab();
             var daryafti = ReceivedChek(sandooghdar, moshtari, hesab, 300);
             Assert.False(Sanad<Pardakht>(sandooghdar, taminKonandeh).DeleteAvailable());
@@ -279,7 +271,7 @@ namespace Forooshgah.Tests
         public void SettlementReceiptPaysTheChosenInvoices()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
+            var moshtari = Shop.ShakhsHaghighi();
             var aval = Factor(moshtari, 3000);
             var dovom = Factor(moshtari, 2000);
             var tasvieh = FactorForoosh.TasviehGoroohi(new[] { aval, dovom });
@@ -302,7 +294,7 @@ namespace Forooshgah.Tests
         public void PartialReceiptAgainstAnInvoiceLeavesItsBalance()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
+            var moshtari = Shop.ShakhsHaghighi();
             var factor = Factor(moshtari, 1000);
             var tasvieh = new SanadTasvieh();
             tasvieh.AfterCreation();
@@ -323,7 +315,7 @@ namespace Forooshgah.Tests
         public void DepositedChequeIsCollectedWithVouchers()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
+            var moshtari = Shop.ShakhsHaghighi();
             var hesab = Hesab();
             var chek = ReceivedChek(sandooghdar, moshtari, hesab, 700);
             var last = LastSanadMali();
@@ -350,7 +342,7 @@ namespace Forooshgah.Tests
         public void BouncedAndReturnedChequesComeBackToTheTill()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
+            var moshtari = Shop.ShakhsHaghighi();
             var hesab = Hesab();
             foreach (var (eventName, vazeyat) in new[] { ("Bargasht", VazeyatChek.BargashtShodeh), ("Odat", VazeyatChek.OdatShodeh) })
             {
@@ -373,7 +365,7 @@ namespace Forooshgah.Tests
         public void ChequeCashedAtTheTillTopsUpTheCashierWithVoucher()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
+            var moshtari = Shop.ShakhsHaghighi();
             var chek = ReceivedChek(sandooghdar, moshtari, Hesab(), 250);
             var last = LastSanadMali();
             SanadMaliAutomatic(true);
@@ -392,7 +384,7 @@ namespace Forooshgah.Tests
         public void ChequesAreReturnedToTheirIssuerOrTakenBack()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
+            var moshtari = Shop.ShakhsHaghighi();
             var hesab = Hesab();
             var daryafti = ReceivedChek(sandooghdar, moshtari, hesab, 120);
             var last = LastSanadMali();
@@ -400,7 +392,7 @@ namespace Forooshgah.Tests
             Assert.Equal((VazeyatChek.MostaradShodeh, moshtari.ID), (daryafti.AkharinVazeyatChek.Value, daryafti.MahalChek.ID));
             Assert.Single(ForooshgahContext.Pardakht.Where(p => p.TarafMoghabelID == moshtari.ID).ToList());
 
-            var taminKonandeh = Shakhs();
+            var taminKonandeh = Shop.ShakhsHaghighi();
             var pardakht = Sanad<Pardakht>(sandooghdar, taminKonandeh);
             var sadereh = ChekRadif(pardakht, 80, hesab, false);
             pardakht.Confirm();
@@ -416,7 +408,7 @@ namespace Forooshgah.Tests
         public void SpendAndHandOverEventsMoveTheChequeOnly()
         {
             var sandooghdar = Shop.LogIn();
-            var chek = ReceivedChek(sandooghdar, Shakhs(), Hesab(), 40);
+            var chek = ReceivedChek(sandooghdar, Shop.ShakhsHaghighi(), Hesab(), 40);
             Assert.False((bool)((IEntityWithEvents)chek).GetEventsConditions()["Tahvil"].Compile().DynamicInvoke(chek));
             chek = Raise(chek, "Kharj");
             Assert.Equal(VazeyatChek.KharjShodeh, chek.AkharinVazeyatChek);
@@ -427,7 +419,7 @@ namespace Forooshgah.Tests
         public void OverpaidInvoiceReceiptRefundsTheSurplusInCash()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
+            var moshtari = Shop.ShakhsHaghighi();
             var factor = Factor(moshtari, 3000);
             var daryaft = factor.DaryaftGheyrNaghdi();
             Assert.Equal(3000, daryaft.Mablagh);
@@ -444,7 +436,7 @@ namespace Forooshgah.Tests
         public void CustomerReceiptSettlesOpenInvoicesByItself()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
+            var moshtari = Shop.ShakhsHaghighi();
             var factor = Factor(moshtari, 3000);
             var daryaft = Sanad<Daryaft>(sandooghdar, moshtari, NoeSanad.DaryaftAzMoshtari);
             Radif(daryaft, NoeVajh.Naghdi, 2000);
@@ -459,7 +451,7 @@ namespace Forooshgah.Tests
         public void GroupPaymentOfPurchaseInvoicesStopsWhereTheMoneyEnds()
         {
             var sandooghdar = Shop.LogIn();
-            var taminKonandeh = Shakhs();
+            var taminKonandeh = Shop.ShakhsHaghighi();
             var aval = FactorKharid(taminKonandeh, 3000);
             var dovom = FactorKharid(taminKonandeh, 2000);
             var tasvieh = Forooshgah.FactorKharid.TasviehGoroohi(new[] { aval, dovom });
@@ -476,7 +468,7 @@ namespace Forooshgah.Tests
         public void IncomeReceiptsAndExpensePaymentsRaiseTheirMirror()
         {
             var sandooghdar = Shop.LogIn();
-            var sayer = Shakhs();
+            var sayer = Shop.ShakhsHaghighi();
             var daramad = Sanad<Daryaft>(sandooghdar, sayer, NoeSanad.DaryaftAzSayer);
             daramad.NoeDaryaftPardakht = Noe(GoroohDaryaftPardakht.Daramad);
             Radif(daramad, NoeVajh.Naghdi, 700);
@@ -524,11 +516,11 @@ namespace Forooshgah.Tests
         public void ReturnsAndOrdersAreSettledInGroupInTheirDirection()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
+            var moshtari = Shop.ShakhsHaghighi();
             var bargasht = Factor(moshtari, 3000).BargashtAzForoosh();
             bargasht.Radifha.Single().Meghdar = 1;
             bargasht.Confirm();
-            var odat = FactorKharid(Shakhs(), 2000).Odat();
+            var odat = FactorKharid(Shop.ShakhsHaghighi(), 2000).Odat();
             odat.Radifha.Single().Meghdar = 1;
             odat.Confirm();
             var sefaresh = new Sefaresh();

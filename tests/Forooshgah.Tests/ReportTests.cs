@@ -51,19 +51,8 @@ namespace Forooshgah.Tests
             return sanad;
         }
 
-        private static ShakhsHaghighi Party(NoeFaaliyat noe)
-        {
-            var party = new ShakhsHaghighi();
-            party.AfterCreation();
-            party.Nam = "طرف";
-            party.NamKhanevadegi = "حساب " + Shop.Next();
-            party.NoeFaaliyat = noe;
-            party.Save();
-            return party;
-        }
-
         private static FactorKharid Kharid(Anbar anbar, Kala kala, decimal meghdar, decimal fee, TarafHesab taminKonandeh = null)
-            => Document<FactorKharid, RadifFactorKharid>(anbar, kala, meghdar, fee, f => f.TaminKonandeh = taminKonandeh ?? Party(NoeFaaliyat.TaminKonandeh));
+            => Document<FactorKharid, RadifFactorKharid>(anbar, kala, meghdar, fee, f => f.TaminKonandeh = taminKonandeh ?? Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh));
 
         private static FactorForoosh Foroosh(Anbar anbar, Kala kala, decimal meghdar, Action<FactorForoosh> set = null)
             => Document<FactorForoosh, RadifFactorForoosh>(anbar, kala, meghdar, 0, set);
@@ -80,7 +69,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1500);
-            var moshtari = Party(NoeFaaliyat.Moshtari);
+            var moshtari = Shop.ShakhsHaghighi(NoeFaaliyat.Moshtari);
             var slip = Anbari(anbar, kala, 7, "EftetahiyehAnbar");
             var factor = Foroosh(anbar, kala, 2, moshtari);
 
@@ -209,7 +198,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1500);
-            var moshtari = Party(NoeFaaliyat.Moshtari);
+            var moshtari = Shop.ShakhsHaghighi(NoeFaaliyat.Moshtari);
             var soodZyan = SoodZyanNow();
             Kharid(anbar, kala, 10, 1000);
             var factor = Foroosh(anbar, kala, 4, moshtari);
@@ -233,7 +222,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1500);
-            var party = Party(NoeFaaliyat.Moshtari);
+            var party = Shop.ShakhsHaghighi(NoeFaaliyat.Moshtari);
             var kharid = Kharid(anbar, kala, 10, 1000, party);
             var foroosh = Foroosh(anbar, kala, 4, party);
             var daryaft = DaryaftPardakht<Daryaft>(ForooshgahContext.LoggedInSandooghdar, party, NoeVajh.Naghdi, 2000);
@@ -256,7 +245,7 @@ namespace Forooshgah.Tests
         public void BankAccountTurnoverRunsItsBalance()
         {
             Shop.LogIn();
-            var party = Party(NoeFaaliyat.Moshtari);
+            var party = Shop.ShakhsHaghighi(NoeFaaliyat.Moshtari);
             var noe = new NoeHesabBanki { Onvan = "جاری", DastehChekDarad = false };
             noe.Save();
             var shobeh = new ShobehBank { Bank = NewBank(), CodeShobeh = "1", NamShobeh = "مرکزی" };
@@ -276,7 +265,7 @@ namespace Forooshgah.Tests
         public void CashierTurnoverCountsCashAndChequesStayAtTheTill()
         {
             var sandooghdar = Shop.LogIn();
-            var party = Party(NoeFaaliyat.Moshtari);
+            var party = Shop.ShakhsHaghighi(NoeFaaliyat.Moshtari);
             DaryaftPardakht<Daryaft>(sandooghdar, party, NoeVajh.Naghdi, 2000);
             DaryaftPardakht<Pardakht>(sandooghdar, party, NoeVajh.Naghdi, 500);
             var bank = NewBank();
@@ -298,7 +287,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000);
-            var moshtari = Party(NoeFaaliyat.Moshtari);
+            var moshtari = Shop.ShakhsHaghighi(NoeFaaliyat.Moshtari);
             var naseyeh = Foroosh(anbar, kala, 2, moshtari);
             // FactorForoosh.IsEtebari hides the mapped SanadKala.IsEtebari; the mapped one is what is stored.
             var etebari = Foroosh(anbar, kala, 3, f => { f.Moshtari = moshtari; ((SanadKala)f).IsEtebari = true; });
@@ -327,7 +316,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1500);
-            var party = Party(NoeFaaliyat.Moshtari);
+            var party = Shop.ShakhsHaghighi(NoeFaaliyat.Moshtari);
             Kharid(anbar, kala, 10, 1000, party);
             Foroosh(anbar, kala, 4, party);
             Foroosh(anbar, kala, 1, party);
@@ -362,7 +351,7 @@ namespace Forooshgah.Tests
             var khedmat = Shop.Kala(800);
             khedmat.Khedmat = true;
             khedmat.Save();
-            var party = Party(NoeFaaliyat.Moshtari);
+            var party = Shop.ShakhsHaghighi(NoeFaaliyat.Moshtari);
 
             var kalaha = Q<Kalaha>().Single(k => k.Code == kala.Code);
             Assert.Equal((kala.Vahed.Onvan, 1500d), (kalaha.OnvanVahed, kalaha.GheymatForoosh));

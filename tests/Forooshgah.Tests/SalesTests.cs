@@ -93,7 +93,7 @@ namespace Forooshgah.Tests
         public void CreditSaleIsCheckedAgainstTheCreditLimit()
         {
             Shop.LogIn();
-            var moshtari = Moshtari(10000);
+            var moshtari = Shop.ShakhsHaghighi(mizanEtebar: 10000);
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000);
             var aval = Factor(anbar, (kala, 6));
@@ -161,7 +161,7 @@ namespace Forooshgah.Tests
         public void NonCashSettlementLinksTheFilledReceipt()
         {
             Shop.LogIn();
-            var moshtari = Moshtari(0);
+            var moshtari = Shop.ShakhsHaghighi();
             var factor = Factor(Shop.Anbar(), (Shop.Kala(4000), 2));
             factor.Moshtari = moshtari;
             factor.Confirm();
@@ -186,7 +186,7 @@ namespace Forooshgah.Tests
         public void CustomersOpenReceiptIsOffsetAgainstTheNewInvoice()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Moshtari(0);
+            var moshtari = Shop.ShakhsHaghighi();
             var pishDaryaft = new Daryaft();
             pishDaryaft.AfterCreation();
             pishDaryaft.TarafAval = sandooghdar;
@@ -231,7 +231,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(5000);
-            var moshtari = Moshtari(0);
+            var moshtari = Shop.ShakhsHaghighi();
             var factor = Factor(anbar, (kala, 4));
             factor.Moshtari = moshtari;
             factor.Confirm();
@@ -267,7 +267,7 @@ namespace Forooshgah.Tests
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000);
             var factor = Factor(anbar, (kala, 1));
-            factor.Moshtari = Moshtari(0);
+            factor.Moshtari = Shop.ShakhsHaghighi();
             factor.Save();
             var bargasht = factor.BargashtAzForoosh();
             bargasht.Radifha[0].Meghdar = 1;
@@ -390,7 +390,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(3000);
-            var moshtari = Moshtari(0);
+            var moshtari = Shop.ShakhsHaghighi();
             var factor = Factor(anbar, (kala, 2));
             factor.Moshtari = moshtari;
             factor.Confirm();
@@ -429,7 +429,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000);
-            var moshtari = Moshtari(0);
+            var moshtari = Shop.ShakhsHaghighi();
             var factor = Factor(anbar, (kala, 3));
             factor.Moshtari = moshtari;
             factor.Confirm();
@@ -553,16 +553,6 @@ namespace Forooshgah.Tests
                 (settings.DarsadMaliat, settings.ShomarehSanadAutomatic, settings.ForooshSeriali) = saved;
                 MercuryContext.CurrentSession.SaveSettings(settings);
             }
-        }
-
-        private static ShakhsHaghighi Moshtari(int mizanEtebar)
-        {
-            var moshtari = new ShakhsHaghighi { Nam = "مشتری", NamKhanevadegi = "شماره " + Shop.Next() };
-            moshtari.AfterCreation();
-            moshtari.ControlEtebar = mizanEtebar != 0;
-            moshtari.MizanEtebar = mizanEtebar;
-            moshtari.Save();
-            return moshtari;
         }
 
         private static HesabBanki Hesab()

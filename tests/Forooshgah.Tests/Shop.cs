@@ -50,6 +50,18 @@ namespace Forooshgah.Tests
             return kala;
         }
 
+        /// <summary>A person as a party: a customer unless another activity is given; a credit limit other than 0 turns the credit check on.</summary>
+        public static ShakhsHaghighi ShakhsHaghighi(NoeFaaliyat noeFaaliyat = NoeFaaliyat.Moshtari, int mizanEtebar = 0)
+        {
+            var shakhs = new ShakhsHaghighi { Nam = "طرف", NamKhanevadegi = "شماره " + Next() };
+            shakhs.AfterCreation();
+            shakhs.NoeFaaliyat = noeFaaliyat;
+            shakhs.ControlEtebar = mizanEtebar != 0;
+            shakhs.MizanEtebar = mizanEtebar;
+            shakhs.Save();
+            return shakhs;
+        }
+
         public static decimal Mojoodi(Kala kala, Anbar anbar)
             => ForooshgahContext.MojoodijAnbar.Where(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID).Select(m => m.Mojoodi).ToList().Sum();
     }
