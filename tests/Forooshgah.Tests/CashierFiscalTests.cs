@@ -64,7 +64,7 @@ namespace Forooshgah.Tests
             chek.Mablagh = 2000;
             chek.ShomarehMadrak = "h9-" + Shop.Next();
             chek.Tarikh = MercuryContext.CurrentDate;
-            chek.Bank = Bank();
+            chek.Bank = Shop.Bank();
             chek.CodeShobeh = "1";
             chek.SharhChek = "چک مشتری";
             var radif = new DaryaftPardakhtChek();
@@ -124,7 +124,7 @@ namespace Forooshgah.Tests
             daryaft.Save();
             daryaft.Confirm();
             Close(sandooghdar);
-            var bank = HesabBanki();
+            var bank = Shop.HesabBanki();
             Variz(sandooghdar, bank, 400);
             try
             {
@@ -301,7 +301,7 @@ namespace Forooshgah.Tests
             daryaft.Radifha.First().Mablagh = 1000;
             daryaft.Save();
             daryaft.Confirm();
-            var bank = HesabBanki();
+            var bank = Shop.HesabBanki();
             Variz(sandooghdar, bank, 400);
             var az = MercuryContext.CurrentDate.Value.Date;
             var ta = MercuryContext.CurrentDate.Value;
@@ -329,33 +329,6 @@ namespace Forooshgah.Tests
             naghdi.NoeVajh = NoeVajh.Naghdi;
             naghdi.Mablagh = mablagh;
             variz.Confirm();
-        }
-
-        private static Bank Bank()
-        {
-            var bank = new Bank { NamBank = "بانک h9-" + Shop.Next(), ShenasehBank = "h9-" + Shop.Next() };
-            bank.AfterCreation();
-            bank.Save();
-            return bank;
-        }
-
-        private static HesabBanki HesabBanki()
-        {
-            var shobeh = new ShobehBank { Bank = Bank(), CodeShobeh = "1", NamShobeh = "مرکزی" };
-            shobeh.AfterCreation();
-            shobeh.Save();
-            var noe = new NoeHesabBanki { Onvan = "جاری h9-" + Shop.Next(), DastehChekDarad = false };
-            noe.AfterCreation();
-            noe.Save();
-            var hesab = new HesabBanki();
-            hesab.AfterCreation();
-            hesab.Nam = "حساب";
-            hesab.ShomarehHesabBanki = "h9-" + Shop.Next();
-            hesab.NoeHesabBanki = noe;
-            hesab.Shobeh = shobeh;
-            hesab.NamSahbHesab1 = "فروشگاه";
-            hesab.Confirm();
-            return hesab;
         }
 
         private static decimal AvvalDoreh(TarafHesab tarafHesab)

@@ -12,20 +12,6 @@ namespace Forooshgah.Tests
     [Collection("Database")]
     public class ReceiptPaymentTests
     {
-        private static HesabBanki Hesab()
-        {
-            var bank = new Bank { ShenasehBank = "B" + Shop.Next(), NamBank = "بانک " + Shop.Next() };
-            bank.Save();
-            var shobeh = new ShobehBank { CodeShobeh = "S" + Shop.Next(), NamShobeh = "شعبه", Bank = bank };
-            shobeh.Save();
-            var noe = new NoeHesabBanki { Onvan = "جاری", DastehChekDarad = true };
-            noe.Save();
-            var hesab = new HesabBanki { ShomarehHesabBanki = "H" + Shop.Next(), NoeHesabBanki = noe, Shobeh = shobeh, NamSahbHesab1 = "فروشگاه" };
-            hesab.AfterCreation();
-            hesab.Save();
-            return hesab;
-        }
-
         private static T Sanad<T>(TarafHesab tarafAval, TarafHesab tarafMoghabel, NoeSanad? noeSanad = null) where T : SanadDaryaftPardakht, new()
         {
             var sanad = new T();
@@ -151,7 +137,7 @@ namespace Forooshgah.Tests
         public void ReceiptWithEveryLineKindIsTotalledTypedAndPutsChequeAtTheTill()
         {
             var sandooghdar = Shop.LogIn();
-            var hesab = Hesab();
+            var hesab = Shop.HesabBanki();
             var daryaft = Sanad<Daryaft>(sandooghdar, Shop.ShakhsHaghighi());
             Radif(daryaft, NoeVajh.Naghdi, 100);
             var chek = ChekRadif(daryaft, 50, hesab, true);
@@ -186,7 +172,7 @@ namespace Forooshgah.Tests
         {
             var sandooghdar = Shop.LogIn();
             var moshtari = Shop.ShakhsHaghighi();
-            var hesab = Hesab();
+            var hesab = Shop.HesabBanki();
             var last = LastSanadMali();
             SanadMaliAutomatic(true);
             try
@@ -211,7 +197,7 @@ namespace Forooshgah.Tests
             var sandooghdar = Shop.LogIn();
             var moshtari = Shop.ShakhsHaghighi();
             var taminKonandeh = Shop.ShakhsHaghighi();
-            var hesab = Hesab();
+            var hesab = Shop.HesabBanki();
             var daryafti = ReceivedChek(sandooghdar, moshtari, hesab, 300);
             Assert.False(Sanad<Pardakht>(sandooghdar, taminKonandeh).DeleteAvailable());
             var pardakht = Sanad<Pardakht>(sandooghdar, taminKonandeh);
@@ -233,8 +219,8 @@ namespace Forooshgah.Tests
         public void TransfersAndTopUpsRaiseTheirMirroredReceipt()
         {
             var sandooghdar = Shop.LogIn();
-            var mabda = Hesab();
-            var maghsad = Hesab();
+            var mabda = Shop.HesabBanki();
+            var maghsad = Shop.HesabBanki();
             var enteghal = Sanad<Pardakht>(sandooghdar, maghsad, NoeSanad.SandooghBeBank);
             Radif(enteghal, NoeVajh.ElamiehVarizYaBardasht, 500, maghsad);
             enteghal.Confirm();
@@ -316,7 +302,7 @@ namespace Forooshgah.Tests
         {
             var sandooghdar = Shop.LogIn();
             var moshtari = Shop.ShakhsHaghighi();
-            var hesab = Hesab();
+            var hesab = Shop.HesabBanki();
             var chek = ReceivedChek(sandooghdar, moshtari, hesab, 700);
             var last = LastSanadMali();
             SanadMaliAutomatic(true);
@@ -343,7 +329,7 @@ namespace Forooshgah.Tests
         {
             var sandooghdar = Shop.LogIn();
             var moshtari = Shop.ShakhsHaghighi();
-            var hesab = Hesab();
+            var hesab = Shop.HesabBanki();
             foreach (var (eventName, vazeyat) in new[] { ("Bargasht", VazeyatChek.BargashtShodeh), ("Odat", VazeyatChek.OdatShodeh) })
             {
                 var chek = ReceivedChek(sandooghdar, moshtari, hesab, 90);
@@ -366,7 +352,7 @@ namespace Forooshgah.Tests
         {
             var sandooghdar = Shop.LogIn();
             var moshtari = Shop.ShakhsHaghighi();
-            var chek = ReceivedChek(sandooghdar, moshtari, Hesab(), 250);
+            var chek = ReceivedChek(sandooghdar, moshtari, Shop.HesabBanki(), 250);
             var last = LastSanadMali();
             SanadMaliAutomatic(true);
             try
@@ -385,7 +371,7 @@ namespace Forooshgah.Tests
         {
             var sandooghdar = Shop.LogIn();
             var moshtari = Shop.ShakhsHaghighi();
-            var hesab = Hesab();
+            var hesab = Shop.HesabBanki();
             var daryafti = ReceivedChek(sandooghdar, moshtari, hesab, 120);
             var last = LastSanadMali();
             daryafti = Raise(daryafti, "Esterdad", new EsterdadTransaction { Chek = daryafti, TarafMoghabel = moshtari, TarikhEsterdad = MercuryContext.CurrentDate });
@@ -408,7 +394,7 @@ namespace Forooshgah.Tests
         public void SpendAndHandOverEventsMoveTheChequeOnly()
         {
             var sandooghdar = Shop.LogIn();
-            var chek = ReceivedChek(sandooghdar, Shop.ShakhsHaghighi(), Hesab(), 40);
+            var chek = ReceivedChek(sandooghdar, Shop.ShakhsHaghighi(), Shop.HesabBanki(), 40);
             Assert.False((bool)((IEntityWithEvents)chek).GetEventsConditions()["Tahvil"].Compile().DynamicInvoke(chek));
             chek = Raise(chek, "Kharj");
             Assert.Equal(VazeyatChek.KharjShodeh, chek.AkharinVazeyatChek);
@@ -488,8 +474,8 @@ namespace Forooshgah.Tests
         public void TransfersPostTheirVouchersAndCashOwnCheque()
         {
             var sandooghdar = Shop.LogIn();
-            var mabda = Hesab();
-            var maghsad = Hesab();
+            var mabda = Shop.HesabBanki();
+            var maghsad = Shop.HesabBanki();
             var last = LastSanadMali();
             Chek chek;
             SanadMaliAutomatic(true);

@@ -27,13 +27,6 @@ namespace Forooshgah.Tests
             return sanad;
         }
 
-        private static Bank NewBank()
-        {
-            var bank = new Bank { NamBank = "بانک " + Shop.Next(), ShenasehBank = "1" };
-            bank.Save();
-            return bank;
-        }
-
         /// <summary>A receipt (Daryaft) or payment (Pardakht) between TarafAval and TarafMoghabel with one line of the given kind.</summary>
         private static T DaryaftPardakht<T>(TarafHesab tarafAval, TarafHesab tarafMoghabel, NoeVajh noeVajh, decimal mablagh, Action<RadifSanadDaryaftPardakht> set = null)
             where T : SanadDaryaftPardakht, new()
@@ -248,7 +241,7 @@ namespace Forooshgah.Tests
             var party = Shop.ShakhsHaghighi(NoeFaaliyat.Moshtari);
             var noe = new NoeHesabBanki { Onvan = "جاری", DastehChekDarad = false };
             noe.Save();
-            var shobeh = new ShobehBank { Bank = NewBank(), CodeShobeh = "1", NamShobeh = "مرکزی" };
+            var shobeh = new ShobehBank { Bank = Shop.Bank(), CodeShobeh = "1", NamShobeh = "مرکزی" };
             shobeh.Save();
             var hesab = new HesabBanki { Nam = "حساب", NamKhanevadegi = "بانکی", ShomarehHesabBanki = "H" + Shop.Next(), NoeHesabBanki = noe, Shobeh = shobeh, NamSahbHesab1 = "فروشگاه" };
             hesab.AfterCreation();
@@ -268,7 +261,7 @@ namespace Forooshgah.Tests
             var party = Shop.ShakhsHaghighi(NoeFaaliyat.Moshtari);
             DaryaftPardakht<Daryaft>(sandooghdar, party, NoeVajh.Naghdi, 2000);
             DaryaftPardakht<Pardakht>(sandooghdar, party, NoeVajh.Naghdi, 500);
-            var bank = NewBank();
+            var bank = Shop.Bank();
             var daryaft = DaryaftPardakht<Daryaft>(sandooghdar, party, NoeVajh.Chek, 5000, radif =>
             {
                 var chek = radif.DaryaftPardakhtChek.Chek;
@@ -328,7 +321,7 @@ namespace Forooshgah.Tests
         [Fact]
         public void ChequeDueDatesCountDaysAhead()
         {
-            var bank = NewBank();
+            var bank = Shop.Bank();
             var chek = new Chek();
             chek.AfterCreation();
             chek.NoeChek = NoeChek.Aadi;

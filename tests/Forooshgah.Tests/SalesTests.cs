@@ -173,7 +173,7 @@ namespace Forooshgah.Tests
             daryaft.Radifha.Add(radif);
             radif.NoeVajh = NoeVajh.ElamiehVarizYaBardasht;
             radif.Mablagh = 3000;
-            radif.ShomarehHesabMa = Hesab();
+            radif.ShomarehHesabMa = Shop.HesabBanki();
             daryaft.Confirm();
             var stored = Reload(factor);
             Assert.Equal(5000, stored.Mandeh);
@@ -553,20 +553,6 @@ namespace Forooshgah.Tests
                 (settings.DarsadMaliat, settings.ShomarehSanadAutomatic, settings.ForooshSeriali) = saved;
                 MercuryContext.CurrentSession.SaveSettings(settings);
             }
-        }
-
-        private static HesabBanki Hesab()
-        {
-            var bank = new Bank { ShenasehBank = "B" + Shop.Next(), NamBank = "بانک " + Shop.Next() };
-            bank.Save();
-            var shobeh = new ShobehBank { CodeShobeh = "S" + Shop.Next(), NamShobeh = "شعبه", Bank = bank };
-            shobeh.Save();
-            var noe = new NoeHesabBanki { Onvan = "جاری", DastehChekDarad = true };
-            noe.Save();
-            var hesab = new HesabBanki { ShomarehHesabBanki = "H" + Shop.Next(), NoeHesabBanki = noe, Shobeh = shobeh, NamSahbHesab1 = "فروشگاه" };
-            hesab.AfterCreation();
-            hesab.Save();
-            return hesab;
         }
 
         /// <summary>The entity read again in a new session, as the host does when it opens a stored record.</summary>

@@ -62,6 +62,27 @@ namespace Forooshgah.Tests
             return shakhs;
         }
 
+        public static Bank Bank()
+        {
+            var bank = new Bank { NamBank = "بانک " + Next(), ShenasehBank = "B" + next };
+            bank.AfterCreation();
+            bank.Save();
+            return bank;
+        }
+
+        /// <summary>The shop's account, with a cheque book, at a branch of a new bank.</summary>
+        public static HesabBanki HesabBanki()
+        {
+            var shobeh = new ShobehBank { CodeShobeh = "S" + Next(), NamShobeh = "شعبه", Bank = Bank() };
+            shobeh.Save();
+            var noe = new NoeHesabBanki { Onvan = "جاری", DastehChekDarad = true };
+            noe.Save();
+            var hesab = new HesabBanki { ShomarehHesabBanki = "H" + Next(), NoeHesabBanki = noe, Shobeh = shobeh, NamSahbHesab1 = "فروشگاه" };
+            hesab.AfterCreation();
+            hesab.Save();
+            return hesab;
+        }
+
         public static decimal Mojoodi(Kala kala, Anbar anbar)
             => ForooshgahContext.MojoodijAnbar.Where(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID).Select(m => m.Mojoodi).ToList().Sum();
     }
