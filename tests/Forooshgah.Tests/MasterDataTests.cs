@@ -30,12 +30,6 @@ namespace Forooshgah.Tests
             return entity.PropertyErrors.TryGetValue(property, out var error) ? error : null;
         }
 
-        private static T Reloaded<T>(int id) where T : EntityObject
-        {
-            MercuryContext.ResetSession();
-            return MercuryContext.CurrentSession.Get<T>(id);
-        }
-
         [Fact]
         public void ProductKeepsUnitsPricesGroupAndStock()
         {
@@ -58,10 +52,10 @@ namespace Forooshgah.Tests
             Assert.Equal(10000, kala.GheymatKharidBeVahedJoz);
             kala.GheymatForoosh = 16000;
             kala.Save();
-            var khandeh = Reloaded<Kala>(kala.ID);
+            var khandeh = Shop.Reload<Kala>(kala);
             Assert.Equal((16000m, 10000m, vahed.ID, gorooh.ID), (khandeh.GheymatForoosh, khandeh.GheymatKharidBeVahedJoz, khandeh.Vahed.ID, khandeh.Gorooh.ID));
             Assert.Equal(kala.Tasvir, khandeh.Tasvir);
-            Assert.Equal(new[] { kala.ID }, Reloaded<GoroohKala>(gorooh.ID).Kalaha.Select(k => k.ID));
+            Assert.Equal(new[] { kala.ID }, Shop.Reload<GoroohKala>(gorooh).Kalaha.Select(k => k.ID));
             Shop.LogIn();
             foreach (var meghdar in new[] { 2m, 3m })
             {
@@ -135,7 +129,7 @@ namespace Forooshgah.Tests
             Assert.Equal("عنوان نمی تواند تکراری باشد", Error(hamsatr, hamsatr.Save, "Onvan"));
             hamsatr.GoroohPedar = farzand;
             hamsatr.Save();
-            Assert.Equal(new[] { farzand.ID }, Reloaded<GoroohKala>(rishe.ID).ZeirGorohha.Select(g => g.ID));
+            Assert.Equal(new[] { farzand.ID }, Shop.Reload<GoroohKala>(rishe).ZeirGorohha.Select(g => g.ID));
             var kochak = new GoroohKala { Code = 40 + Shop.Next() % 50, Onvan = "کوچک " + Shop.Next() };
             kochak.Save();
             var tekrari = new GoroohKala { Code = kochak.Code, Onvan = "کوچک " + Shop.Next() };
@@ -156,7 +150,7 @@ namespace Forooshgah.Tests
             vijegiKala.Save();
             var bikala = new MeghdarVijegiKala { MeghdarVijegi = meghdar };
             Assert.NotNull(Error(bikala, bikala.Save, "Kala"));
-            Assert.Equal("قرمز", Reloaded<MeghdarVijegiKala>(vijegiKala.ID).MeghdarVijegi.Meghdar);
+            Assert.Equal("قرمز", Shop.Reload<MeghdarVijegiKala>(vijegiKala).MeghdarVijegi.Meghdar);
 
             var vahed = Shop.Vahed();
             var vahedTekrari = new VahedKala { Code = vahed.Code, Onvan = vahed.Onvan };
@@ -166,7 +160,7 @@ namespace Forooshgah.Tests
 
             var dastresi = new DastresiSariKala { Kala = kala, Shakhes = 3 };
             dastresi.Save();
-            Assert.Equal(kala.ID, Reloaded<DastresiSariKala>(dastresi.ID).Kala.ID);
+            Assert.Equal(kala.ID, Shop.Reload<DastresiSariKala>(dastresi).Kala.ID);
 
             var forooshandeh = new Forooshandeh { Code = Shop.Next(), Onvan = "فروشنده" };
             forooshandeh.Save();
@@ -186,9 +180,9 @@ namespace Forooshgah.Tests
             shahr.Save();
             var edareh = new EdarehKolOmoorMaliati { Code = Shop.Next(), Onvan = "اداره کل", Ostan = ostan };
             edareh.Save();
-            var khandeh = Reloaded<MahalJoghrafiaei>(shahr.ID);
+            var khandeh = Shop.Reload<MahalJoghrafiaei>(shahr);
             Assert.Equal(("ری", "تهران", "ایران"), (khandeh.Nam, ((Shahr)khandeh).Ostan.Nam, ((Shahr)khandeh).Ostan.Keshvar.Nam));
-            Assert.Equal("23", Reloaded<EdarehKolOmoorMaliati>(edareh.ID).Ostan.CodeVezaratDaraei);
+            Assert.Equal("23", Shop.Reload<EdarehKolOmoorMaliati>(edareh).Ostan.CodeVezaratDaraei);
 
             var bank = new Bank { ShenasehBank = "10", NamBank = "مرکزی" };
             bank.Save();
@@ -198,7 +192,7 @@ namespace Forooshgah.Tests
             shobeh.CodeShobeh = "123";
             Assert.Equal("01000123", shobeh.ShenasehShobeh);
             shobeh.Save();
-            Assert.Equal(new[] { shobeh.ID }, Reloaded<Bank>(bank.ID).ShobehHa.Select(sh => sh.ID));
+            Assert.Equal(new[] { shobeh.ID }, Shop.Reload<Bank>(bank).ShobehHa.Select(sh => sh.ID));
             var bishobeh = new ShobehBank { Bank = bank, CodeShobeh = "1" };
             Assert.Equal(EntityObject.RequiredError, Error(bishobeh, bishobeh.Save, "NamShobeh"));
 
@@ -212,12 +206,12 @@ namespace Forooshgah.Tests
             Assert.Equal(EntityObject.RequiredError, Error(hesab, hesab.Save, "NamSahbHesab1"));
             hesab.NamSahbHesab1 = "فروشگاه";
             hesab.Save();
-            Assert.Equal(hesab.ShomarehHesabBanki, Reloaded<TarafHesab>(hesab.ID).Nam);
+            Assert.Equal(hesab.ShomarehHesabBanki, Shop.Reload<TarafHesab>(hesab).Nam);
             var kartKhan = new KartKhan { Onvan = "کارتخوان", ShomarehTerminal = "77" };
             Assert.Equal(EntityObject.RequiredError, Error(kartKhan, kartKhan.Save, "HesabBanki"));
             kartKhan.HesabBanki = ForooshgahContext.HesabBanki.First(h => h.ID == hesab.ID);
             kartKhan.Save();
-            Assert.Equal(hesab.ShomarehHesabBanki, Reloaded<KartKhan>(kartKhan.ID).HesabBanki.ShomarehHesabBanki);
+            Assert.Equal(hesab.ShomarehHesabBanki, Shop.Reload<KartKhan>(kartKhan).HesabBanki.ShomarehHesabBanki);
         }
 
         [Fact]
@@ -226,7 +220,7 @@ namespace Forooshgah.Tests
             var masool = Shop.LogIn();
             var anbar = new Anbar { Code = Shop.Next(), Onvan = "انبار " + Shop.Next(), MasoolAnbar = masool };
             anbar.Save();
-            Assert.Equal(masool.ID, Reloaded<Anbar>(anbar.ID).MasoolAnbar.ID);
+            Assert.Equal(masool.ID, Shop.Reload<Anbar>(anbar).MasoolAnbar.ID);
             var bicode = new Anbar { Onvan = "بی کد" };
             Assert.Equal(EntityObject.RequiredError, Error(bicode, bicode.Save, "Code"));
             var sandoogh = new Sandoogh { Onvan = "صندوق " + Shop.Next() };
@@ -238,7 +232,7 @@ namespace Forooshgah.Tests
             Assert.Equal("عنوان ارز نمی تواند تکراری باشد.", Error(arzTekrari, arzTekrari.Save, "Onvan"));
             arz.Nerkh = 610000;
             arz.Save();
-            Assert.Equal(610000, Reloaded<Arz>(arz.ID).Nerkh);
+            Assert.Equal(610000, Shop.Reload<Arz>(arz).Nerkh);
 
             var noeForoosh = new NoeForoosh { Onvan = "عمده " + Shop.Next(), NoeGheymat = NoeGheymat.GheymatOmdeh };
             noeForoosh.Save();
@@ -255,7 +249,7 @@ namespace Forooshgah.Tests
             MercuryContext.ResetSession();
             Assert.Equal(NoeGheymat.GheymatOmdeh, ForooshgahContext.DefaultNoeForoosh.First(n => n.ID == noeForoosh.ID).NoeGheymat);
             Assert.Equal(-1, ForooshgahContext.NoeSanadAnbar.First(n => n.Code == noeAnbar.Code).Voroodi);
-            Assert.Equal(GoroohDaryaftPardakht.Hazineh, Reloaded<NoeDaryaftPardakht>(noeDaryaft.ID).DastehDaryaftPardakht.GoroohDaryaftPardakht);
+            Assert.Equal(GoroohDaryaftPardakht.Hazineh, Shop.Reload<NoeDaryaftPardakht>(noeDaryaft).DastehDaryaftPardakht.GoroohDaryaftPardakht);
             Assert.Equal(moein.Moein, ForooshgahContext.HesabMoein.First(h => h.ID == moein.ID).Moein);
             Assert.Equal(13, ForooshgahContext.HesabMoein.First(h => h.ID == 13).Moein);
         }
@@ -268,7 +262,7 @@ namespace Forooshgah.Tests
             Assert.Equal(EntityObject.RequiredError, Error(vahedSenfi, vahedSenfi.Save, "Nam"));
             vahedSenfi.Nam = "شعبه " + Shop.Next();
             vahedSenfi.Save();
-            Assert.Equal(vahedSenfi.Nam, Reloaded<VahedSenfi>(vahedSenfi.ID).Nam);
+            Assert.Equal(vahedSenfi.Nam, Shop.Reload<VahedSenfi>(vahedSenfi).Nam);
             var shobehUser = ForooshgahContext.ShobehUserSettings;
             shobehUser.ShobehJari = vahedSenfi.ID;
             MercuryContext.CurrentSession.SaveUserSettings(shobehUser, karmand.User);
@@ -308,8 +302,8 @@ namespace Forooshgah.Tests
             forooshandeh.Save();
             var modir = new SMERole { Name = "مدیر " + Shop.Next() };
             modir.Save();
-            Assert.Equal(new[] { foroosh.ID }, Reloaded<SMERole>(forooshandeh.ID).RolePermissions.Select(p => p.ID));
-            Assert.Equal(new[] { ebtal.ID }, Reloaded<Permission>(foroosh.ID).Childs.Select(p => p.ID));
+            Assert.Equal(new[] { foroosh.ID }, Shop.Reload<SMERole>(forooshandeh).RolePermissions.Select(p => p.ID));
+            Assert.Equal(new[] { ebtal.ID }, Shop.Reload<Permission>(foroosh).Childs.Select(p => p.ID));
 
             var karmand = Karmand("pw", "pw");
             karmand.SaveUser(forooshandeh);
@@ -325,7 +319,7 @@ namespace Forooshgah.Tests
             Assert.False(ForooshgahContext.Karmand.Any(k => k.ID == karmand.ID));
             Assert.False(ForooshgahContext.UserRole.Any(r => r.UserID == user.ID));
             Assert.False(ForooshgahContext.UserSetting.Any(u => u.UserID == user.ID));
-            Assert.Null(Reloaded<User>(user.ID));
+            Assert.Null(Shop.Reload<User>(user));
             Assert.Null(new User { ID = -1 }.GetRole());
         }
 
@@ -362,7 +356,7 @@ namespace Forooshgah.Tests
             peyk.Peyk = true;
             peyk.Sayer = true;
             peyk.Save();
-            Assert.Equal((true, true), (Reloaded<Karmand>(peyk.ID).Peyk, Reloaded<Karmand>(peyk.ID).Sayer));
+            Assert.Equal((true, true), (Shop.Reload<Karmand>(peyk).Peyk, Shop.Reload<Karmand>(peyk).Sayer));
         }
 
         [Fact]
@@ -519,7 +513,7 @@ namespace Forooshgah.Tests
                 new[] { "ShomarehEghtesadi", "Telephone", "ShomarehSabt" }.Select(p => sherkat.PropertyErrors[p]));
             sherkat = new ShakhsHoghooghi { Nam = "شرکت " + Shop.Next(), ShomarehEghtesadi = "4123456789012345", Telephone = "12345678", NoeFaaliyat = NoeFaaliyat.Moshtari };
             sherkat.Save();
-            Assert.Equal("4123456789012345", Reloaded<ShakhsHoghooghi>(sherkat.ID).ShomarehEghtesadi);
+            Assert.Equal("4123456789012345", Shop.Reload<ShakhsHoghooghi>(sherkat).ShomarehEghtesadi);
 
             var settings = ForooshgahContext.ValidationSettings;
             var (codeMeliEjbari, controlHamrah) = (settings.CodeMeliEjbari, settings.ControlTelephoneHamrahTekrari);
@@ -554,7 +548,7 @@ namespace Forooshgah.Tests
             var shakhs = Shop.ShakhsHaghighi();
             shakhs.Gorooh = zir;
             shakhs.Save();
-            var khandeh = Reloaded<GoroohTarafHesab>(rishe.ID);
+            var khandeh = Shop.Reload<GoroohTarafHesab>(rishe);
             Assert.Equal(new[] { zir.ID }, khandeh.ZeirGorohha.Select(g => g.ID));
             Assert.Equal(new[] { shakhs.ID }, khandeh.ZeirGorohha[0].TarafHesabHa.Select(t => t.ID));
             var binam = new GoroohTarafHesab { Code = Shop.Next() };

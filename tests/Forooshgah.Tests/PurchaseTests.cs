@@ -23,7 +23,7 @@ namespace Forooshgah.Tests
             Assert.Equal(400, factor.KhordehPool);
             Assert.Equal(4000, factor.Mandeh);
             Assert.Equal(4, Shop.Mojoodi(kala, anbar));
-            var stored = Reload(kala);
+            var stored = Shop.Reload(kala);
             Assert.Equal(900, stored.Gheymat);
             Assert.Equal(1000, stored.GheymatForoosh);
             Assert.Equal(900, stored.AkharinGheymatKharid);
@@ -72,7 +72,7 @@ namespace Forooshgah.Tests
                 dovom.Confirm();
                 Assert.Equal(aval.ShomarehSanad + 1, dovom.ShomarehSanad);
                 Assert.Equal(dovom.ShomarehSanad, ForooshgahContext.SanadStates.AkharinShomarehFactorKharid);
-                Assert.Equal(1500, Reload(kala).GheymatMianginKharid);
+                Assert.Equal(1500, Shop.Reload(kala).GheymatMianginKharid);
                 Assert.Equal(2, Shop.Mojoodi(kala, anbar));
             }
             finally
@@ -120,7 +120,7 @@ namespace Forooshgah.Tests
             factor.Confirm();
             Assert.Equal(300000, factor.SarJam);
             Assert.Equal(6, factor.SarJamArzi);
-            var kala = Reload(radif.Kala);
+            var kala = Shop.Reload(radif.Kala);
             Assert.Equal(2, kala.AkharinGheymatKharidArzi);
             Assert.Equal(arz.ID, kala.AkharinArz.ID);
             Assert.Equal(100000, kala.Gheymat);
@@ -311,12 +311,6 @@ namespace Forooshgah.Tests
                 radif.Meghdar = row.meghdar;
             }
             return factor;
-        }
-
-        private static Kala Reload(Kala kala)
-        {
-            MercuryContext.CurrentSession.Evict(kala);
-            return ForooshgahContext.Kala.First(k => k.ID == kala.ID);
         }
     }
 }

@@ -56,13 +56,7 @@ namespace Forooshgah.Tests
             var daryaft = Sanad<Daryaft>(sandooghdar, moshtari);
             var chek = ChekRadif(daryaft, mablagh, hesab, true, moshtari);
             daryaft.Confirm();
-            return Load(chek);
-        }
-
-        private static Chek Load(Chek chek)
-        {
-            MercuryContext.ResetSession();
-            return ForooshgahContext.Chek.First(c => c.ID == chek.ID);
+            return Shop.Reload(chek);
         }
 
         /// <summary>Raises a cheque event the way the host does: the event's own record (if any) is confirmed, then the cheque is moved and saved.</summary>
@@ -74,7 +68,7 @@ namespace Forooshgah.Tests
             transaction?.Confirm();
             chek.RaiseEvent(eventName);
             chek.Save();
-            return Load(chek);
+            return Shop.Reload(chek);
         }
 
         private static int LastSanadMali()
@@ -150,7 +144,7 @@ namespace Forooshgah.Tests
             var saved = ForooshgahContext.Daryaft.First(d => d.ID == daryaft.ID);
             Assert.Equal(new[] { "DaryaftPardakhtChek", "DaryaftiKartKhan", "ElamiehVarizYaBardasht", "Naghdi", "TakhfifNaghdi" },
                 saved.Radifha.Select(r => r.GetType().Name).OrderBy(n => n, StringComparer.Ordinal));
-            Assert.Equal(VazeyatChek.NazdSandoogh, Load(chek).AkharinVazeyatChek);
+            Assert.Equal(VazeyatChek.NazdSandoogh, Shop.Reload(chek).AkharinVazeyatChek);
         }
 
         [Fact]
@@ -208,9 +202,9 @@ namespace Forooshgah.Tests
             radif.DaryaftPardakhtChek.AzSandoogh = true;
             pardakht.Confirm();
             Assert.Equal(550, pardakht.Majmoo);
-            khodi = Load(khodi);
+            khodi = Shop.Reload(khodi);
             Assert.Equal((VazeyatChek.TahvilShodeh, taminKonandeh.ID), (khodi.AkharinVazeyatChek.Value, khodi.MahalChek.ID));
-            daryafti = Load(daryafti);
+            daryafti = Shop.Reload(daryafti);
             Assert.Equal((VazeyatChek.KharjShodeh, taminKonandeh.ID), (daryafti.AkharinVazeyatChek.Value, daryafti.MahalChek.ID));
             Assert.False(daryafti.VirayeshAvailable());
         }
@@ -382,7 +376,7 @@ namespace Forooshgah.Tests
             var pardakht = Sanad<Pardakht>(sandooghdar, taminKonandeh);
             var sadereh = ChekRadif(pardakht, 80, hesab, false);
             pardakht.Confirm();
-            sadereh = Load(sadereh);
+            sadereh = Shop.Reload(sadereh);
             Assert.Throws<KeyNotFoundException>(() => ((IEntityWithEvents)sadereh).GetEventsConditions()["Nothing"]);
             sadereh = Raise(sadereh, "Esterdad", new EsterdadTransaction { Chek = sadereh, TarafMoghabel = taminKonandeh, TarikhEsterdad = MercuryContext.CurrentDate });
             Assert.Equal((VazeyatChek.MostaradShodeh, sandooghdar.ID), (sadereh.AkharinVazeyatChek.Value, sadereh.MahalChek.ID));
@@ -494,7 +488,7 @@ namespace Forooshgah.Tests
             finally { SanadMaliAutomatic(false); }
             int s = sandooghdar.ID, a = mabda.ID, b = maghsad.ID;
             Assert.Equal(new[] { $"C 1 {a} 500", $"C 1 {a} 60", "C 2 3 80", $"D 1 {b} 500", $"D 2 {s} 60", $"D 2 {s} 80" }.OrderBy(x => x, StringComparer.Ordinal), Vouchers(last));
-            chek = Load(chek);
+            chek = Shop.Reload(chek);
             Assert.Equal((VazeyatChek.VosoolShodeh, a), (chek.AkharinVazeyatChek.Value, chek.MahalChek.ID));
         }
 

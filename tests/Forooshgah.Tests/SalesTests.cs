@@ -46,7 +46,7 @@ namespace Forooshgah.Tests
                 Assert.Equal(akharin + 1, factor.ShomarehSanad);
             });
             Assert.Equal(-3, Shop.Mojoodi(kala, anbar));
-            Assert.Equal(1200, Reload(kala).GheymatForoosh);
+            Assert.Equal(1200, Shop.Reload(kala).GheymatForoosh);
         }
 
         [Fact]
@@ -76,7 +76,7 @@ namespace Forooshgah.Tests
             Kala kala1 = Shop.Kala(1000), kala2 = Shop.Kala(2000);
             var factor = Factor(anbar, (kala1, 5), (kala2, 2));
             factor.Confirm();
-            factor = Reload(factor);
+            factor = Shop.Reload(factor);
             factor.EditMode = true;
             factor.RadifGhabli = factor.Radifha.Cast<RadifSanadKala>().ToList();
             factor.Radifha.ForEach(radif => radif.MeghdarGhabli = radif.Meghdar);
@@ -85,7 +85,7 @@ namespace Forooshgah.Tests
             factor.Confirm();
             Assert.Equal(-3, Shop.Mojoodi(kala1, anbar));
             Assert.Equal(0, Shop.Mojoodi(kala2, anbar));
-            Assert.Equal(3000, Reload(factor).SarJam);
+            Assert.Equal(3000, Shop.Reload(factor).SarJam);
         }
 
         // SAL-3: a credit invoice may not take the customer's unsettled credit past the limit.
@@ -100,7 +100,7 @@ namespace Forooshgah.Tests
             aval.Moshtari = moshtari;
             aval.IsEtebari = true;
             aval.Confirm();
-            Assert.Equal(6000, Reload(moshtari).BedehiEtebari);
+            Assert.Equal(6000, Shop.Reload(moshtari).BedehiEtebari);
 
             var dovom = Factor(anbar, (kala, 5));
             dovom.Moshtari = moshtari;
@@ -109,12 +109,12 @@ namespace Forooshgah.Tests
             Assert.Contains("سقف اعتبار", error.Message);
             dovom.Radifha[0].Meghdar = 4;
             dovom.Confirm();
-            Assert.Equal(10000, Reload(moshtari).BedehiEtebari);
+            Assert.Equal(10000, Shop.Reload(moshtari).BedehiEtebari);
 
             var naghdi = Factor(anbar, (kala, 5));
             naghdi.Moshtari = moshtari;
             naghdi.Confirm();
-            Assert.Equal(10000, Reload(moshtari).BedehiEtebari);
+            Assert.Equal(10000, Shop.Reload(moshtari).BedehiEtebari);
         }
 
         // SAL-4: rows are repriced from the sale type; the price of that type is updated on confirm.
@@ -134,7 +134,7 @@ namespace Forooshgah.Tests
             Assert.Equal(4000, factor.Radifha[0].BahayeKol);
             factor.Radifha[0].BahayeVahed = 2500;
             factor.Confirm();
-            Assert.Equal(2500, Reload(kala).GheymatOmdeh);
+            Assert.Equal(2500, Shop.Reload(kala).GheymatOmdeh);
             Assert.Equal(3000, kala.GheymatForoosh);
         }
 
@@ -149,7 +149,7 @@ namespace Forooshgah.Tests
             var daryaft = factor.DaryaftNaghdi();
             daryaft.Save();
             daryaft.Confirm();
-            var stored = Reload(factor);
+            var stored = Shop.Reload(factor);
             Assert.Equal(0, stored.Mandeh);
             Assert.Equal(10000, stored.MablaghTasvieh);
             Assert.Equal(new[] { 10000 }, stored.DaryaftPardakhts.Select(d => d.Majmoo));
@@ -175,7 +175,7 @@ namespace Forooshgah.Tests
             radif.Mablagh = 3000;
             radif.ShomarehHesabMa = Shop.HesabBanki();
             daryaft.Confirm();
-            var stored = Reload(factor);
+            var stored = Shop.Reload(factor);
             Assert.Equal(5000, stored.Mandeh);
             Assert.Equal(new[] { 3000 }, stored.DaryaftPardakhts.Select(d => d.Majmoo));
             Assert.Equal(NoeSanad.Daryaft, stored.DaryaftPardakhts[0].NoeSanad);
@@ -202,7 +202,7 @@ namespace Forooshgah.Tests
             daryaft.KasrAzTalabAutomatically = true;
             factor.SanadDaryaftPardakht = daryaft;
             factor.Confirm();
-            Assert.Equal(2000, Reload(factor).Mandeh);
+            Assert.Equal(2000, Shop.Reload(factor).Mandeh);
             Assert.Equal(0, ForooshgahContext.Daryaft.Single(d => d.ID == pishDaryaft.ID).Mandeh);
             Assert.True(ForooshgahContext.SanadTasvieh.Single(t => t.SanadDaryaftID == pishDaryaft.ID).Generated);
         }
@@ -251,7 +251,7 @@ namespace Forooshgah.Tests
             pardakht.Save();
             pardakht.Confirm();
             Assert.Equal(-3, Shop.Mojoodi(kala, anbar));
-            var stored = Reload(bargasht);
+            var stored = Shop.Reload(bargasht);
             Assert.Equal(5000, stored.SarJam);
             Assert.Equal(0, stored.Mandeh);
             Assert.Equal(new[] { 5000 }, stored.DaryaftPardakhts.Select(d => d.Majmoo));
@@ -328,14 +328,14 @@ namespace Forooshgah.Tests
             var daryaft = sefaresh.DaryaftNaghdi();
             daryaft.Save();
             daryaft.Confirm();
-            Assert.Equal(VazeyatSefaresh.PishDaryaftShodeh, Reload(sefaresh).AkharinVazeyatSefaresh);
+            Assert.Equal(VazeyatSefaresh.PishDaryaftShodeh, Shop.Reload(sefaresh).AkharinVazeyatSefaresh);
             var factor = ForooshgahContext.Sefaresh.Single(s => s.ID == sefaresh.ID).Factor();
             Assert.Equal(7, factor.ShomarehMiz);
             factor.Confirm();
             Assert.Equal(6000, factor.MablaghTasviehSefaresh);
             Assert.Equal(0, factor.Mandeh);
             Assert.Equal(-2, Shop.Mojoodi(kala, anbar));
-            Assert.Equal(VazeyatSefaresh.Tamam, Reload(sefaresh).AkharinVazeyatSefaresh);
+            Assert.Equal(VazeyatSefaresh.Tamam, Shop.Reload(sefaresh).AkharinVazeyatSefaresh);
         }
 
         // SAL-10: an invoice with payment rows may not be suspended.
@@ -368,14 +368,14 @@ namespace Forooshgah.Tests
             var factor = Factor(anbar, (kala, 2));
             factor.Confirm();
             factor.DaryaftNaghdi().Confirm();
-            factor = Reload(factor);
+            factor = Shop.Reload(factor);
             Assert.Equal(EntityState.Unchanged, factor.State);
             Assert.False(factor.EbtalAvailable());
             factor.State = EntityState.Persistent;
             Assert.True(factor.EbtalAvailable());
             factor.Ebtal();
             Assert.Equal(0, Shop.Mojoodi(kala, anbar));
-            var stored = Reload(factor);
+            var stored = Shop.Reload(factor);
             Assert.Equal(EntityState.Abtal, stored.State);
             Assert.Equal(0, stored.SarJam);
             Assert.Equal(6000, stored.SarJamGhabli);
@@ -399,10 +399,10 @@ namespace Forooshgah.Tests
             bargasht.Confirm();
             Assert.Equal(0, Shop.Mojoodi(kala, anbar));
             Shop.LogIn();
-            factor = Reload(factor);
+            factor = Shop.Reload(factor);
             factor.State = EntityState.Persistent;
             Assert.False(factor.EbtalAvailable());
-            var stored = Reload(bargasht);
+            var stored = Shop.Reload(bargasht);
             stored.State = EntityState.Detached;
             ForooshgahContext.LoggedInSandooghdar = ForooshgahContext.Karmand.Single(k => k.ID == 4);
             var validation = ForooshgahContext.ValidationSettings;
@@ -435,7 +435,7 @@ namespace Forooshgah.Tests
             factor.Confirm();
             factor.State = EntityState.Persistent;
             factor.Ebtal();
-            var stored = Reload(factor);
+            var stored = Shop.Reload(factor);
             Assert.Equal(EntityState.Abtal, stored.State);
             Assert.Equal(VazeyatTasvieh.TasviehShodeh, stored.VazeyatTasvieh);
             Assert.Equal(3000, stored.MandehGhabli);
@@ -553,13 +553,6 @@ namespace Forooshgah.Tests
                 (settings.DarsadMaliat, settings.ShomarehSanadAutomatic, settings.ForooshSeriali) = saved;
                 MercuryContext.CurrentSession.SaveSettings(settings);
             }
-        }
-
-        /// <summary>The entity read again in a new session, as the host does when it opens a stored record.</summary>
-        private static T Reload<T>(T entity) where T : EntityObject
-        {
-            MercuryContext.ResetSession();
-            return MercuryContext.CurrentSession.Get<T>(entity.ID);
         }
 
         private static FactorForoosh Factor(Anbar anbar, params (Kala kala, decimal meghdar)[] radifha)

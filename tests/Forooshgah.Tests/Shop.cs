@@ -83,6 +83,13 @@ namespace Forooshgah.Tests
             return hesab;
         }
 
+        /// <summary>The entity read again in a new session, as the host does when it opens a stored record.</summary>
+        public static T Reload<T>(T entity) where T : EntityObject
+        {
+            MercuryContext.ResetSession();
+            return MercuryContext.CurrentSession.Get<T>(entity.ID);
+        }
+
         public static decimal Mojoodi(Kala kala, Anbar anbar)
             => ForooshgahContext.MojoodijAnbar.Where(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID).Select(m => m.Mojoodi).ToList().Sum();
     }
