@@ -13,7 +13,7 @@ namespace Forooshgah.Tests
         public void CashierCloseOutHandsCashToCentralCashBox()
         {
             var sandooghdar = Shop.LogIn();
-            var factor = Factor(Shop.Anbar(), Shop.Kala(1000), 3);
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(1000), 3)).Confirmed();
             var daryaft = factor.DaryaftNaghdi();
             daryaft.Save();
             daryaft.Confirm();
@@ -38,7 +38,7 @@ namespace Forooshgah.Tests
             var error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => Close(sandooghdar));
             Assert.Contains("در این بازه تاریخی سندی برای تسویه وجود ندارد", error.Message);
 
-            var daryaft = Factor(Shop.Anbar(), Shop.Kala(1000), 2).DaryaftNaghdi();
+            var daryaft = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(1000), 2)).Confirmed().DaryaftNaghdi();
             daryaft.Save();
             daryaft.Confirm();
             MercuryContext.ResetSession();
@@ -89,7 +89,7 @@ namespace Forooshgah.Tests
         public void CancelledCloseOutFreesItsDocuments()
         {
             var sandooghdar = Shop.LogIn();
-            var factor = Factor(Shop.Anbar(), Shop.Kala(500), 2);
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(500), 2)).Confirmed();
             var daryaft = factor.DaryaftNaghdi();
             daryaft.Save();
             daryaft.Confirm();
@@ -118,7 +118,7 @@ namespace Forooshgah.Tests
             var moshtari = Shop.ShakhsHaghighi();
             var doreh = ForooshgahContext.DorehMaliFaal.First();
             decimal markazi = MandehMarkazi(doreh);
-            var factor = Factor(anbar, kala, 3, moshtari);
+            var factor = Shop.FactorForoosh(anbar, moshtari, (kala, 3)).Confirmed();
             var daryaft = factor.DaryaftNaghdi();
             daryaft.Radifha.First().Mablagh = 1000;
             daryaft.Save();
@@ -157,7 +157,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(700);
-            Factor(anbar, kala, 2);
+            Shop.FactorForoosh(anbar, null, (kala, 2)).Confirm();
             var doreh = ForooshgahContext.DorehMaliFaal.First();
             Assert.Throws<ApplicationException>(() => doreh.OpeningAvailable());
             var jadid = CloseDoreh(doreh);
@@ -255,7 +255,7 @@ namespace Forooshgah.Tests
             Assert.Equal(800, kholaseh.BedehkariAvalDoreh);
             Assert.Equal(800, kholaseh.MandehTajamoeiPayanDoreh);
 
-            Factor(Shop.Anbar(), Shop.Kala(100), 1, moshtari);
+            Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(100), 1)).Confirm();
             Assert.False(ForooshgahContext.Rahandazi);
             moshtari.MandehAvvalDoreh = 900;
             moshtari.Confirm();
@@ -266,7 +266,7 @@ namespace Forooshgah.Tests
         public void InstallmentBookletKeepsItsRows()
         {
             Shop.LogIn();
-            var factor = Factor(Shop.Anbar(), Shop.Kala(1500), 2);
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(1500), 2)).Confirmed();
             var emrooz = MercuryContext.CurrentDate.Value.Date;
             var daftarcheh = DaftarchehAghsat.Create(3000, emrooz, factor);
             Assert.Equal(emrooz, daftarcheh.Tarikh);
@@ -296,7 +296,7 @@ namespace Forooshgah.Tests
         {
             var sandooghdar = Shop.LogIn();
             var moshtari = Shop.ShakhsHaghighi();
-            var factor = Factor(Shop.Anbar(), Shop.Kala(1000), 3, moshtari);
+            var factor = Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(1000), 3)).Confirmed();
             var daryaft = factor.DaryaftNaghdi();
             daryaft.Radifha.First().Mablagh = 1000;
             daryaft.Save();
@@ -351,22 +351,6 @@ namespace Forooshgah.Tests
         /// <summary>The close-out a document is linked to, read from the database.</summary>
         private static int? Closer(Sanad sanad)
             => ForooshgahContext.Sanad.Where(s => s.ID == sanad.ID).Select(s => s.SanadHesabSandooghdarID).Single();
-
-        private static FactorForoosh Factor(Anbar anbar, Kala kala, decimal meghdar, TarafHesab moshtari = null)
-        {
-            var factor = new FactorForoosh();
-            factor.AfterCreation();
-            factor.Anbar = anbar;
-            if (moshtari != null)
-                factor.Moshtari = moshtari;
-            var radif = new RadifFactorForoosh();
-            factor.Radifha.Add(radif);
-            radif.Kala = kala;
-            radif.Meghdar = meghdar;
-            factor.Confirm();
-            factor.Save();
-            return factor;
-        }
 
         /// <summary>In a new session (the close-out screen is opened later), closes the cashier's account from today's start to now as the host does: Create, then the Close command after Confirm.</summary>
         private static SanadHesabSandooghdar Close(Karmand sandooghdar)

@@ -10,20 +10,6 @@ namespace Forooshgah.Tests
     [Collection("Database")]
     public class MasterDataTests
     {
-        private static FactorForoosh Foroosh(TarafHesab moshtari, decimal gheymat, decimal meghdar)
-        {
-            var factor = new FactorForoosh();
-            factor.AfterCreation();
-            factor.Anbar = Shop.Anbar();
-            factor.Moshtari = moshtari;
-            var radif = new RadifFactorForoosh();
-            factor.Radifha.Add(radif);
-            radif.Kala = Shop.Kala(gheymat);
-            radif.Meghdar = meghdar;
-            factor.Confirm();
-            return factor;
-        }
-
         private static string Error(EntityObject entity, Action save, string property)
         {
             Assert.Throws<Refused>(save);
@@ -270,7 +256,7 @@ namespace Forooshgah.Tests
             factor.AfterCreation();
             Assert.Equal(vahedSenfi.ID, factor.Shobeh.ID);
             var shakhs = Shop.ShakhsHaghighi();
-            Foroosh(shakhs, 7000, 1);
+            Shop.FactorForoosh(Shop.Anbar(), shakhs, (Shop.Kala(7000), 1)).Confirm();
             Assert.Equal(7000, shakhs.Mandeh);
             ForooshgahContext.LoggedInSandooghdar = ForooshgahContext.Karmand.First(k => k.ID == 4);
             Assert.Equal(1, ForooshgahContext.ShobehUserSettings.ShobehJari);
@@ -394,7 +380,7 @@ namespace Forooshgah.Tests
                 shomareh.TaShomarehSanad = 2000000;
                 shomareh.Validate();
                 Assert.True(shomareh.IsValid);
-                Foroosh(Shop.ShakhsHaghighi(), 1000, 1);
+                Shop.FactorForoosh(Shop.Anbar(), Shop.ShakhsHaghighi(), (Shop.Kala(1000), 1)).Confirm();
                 var akharin = ForooshgahContext.SanadStates.AkharinShomarehFactorForoosh;
                 shomareh.BeforePersist();
                 MercuryContext.CurrentSession.SaveSettings(shomareh);
@@ -458,7 +444,7 @@ namespace Forooshgah.Tests
             shakhs.MandehAvvalDoreh = 500;
             AvvalDorehTarafHesab.CreatingAvvalDorehTarafHesab(doreh, doreh, shakhs);
             Assert.Equal(-500, shakhs.Mandeh);
-            Foroosh(shakhs, 1000, 3);
+            Shop.FactorForoosh(Shop.Anbar(), shakhs, (Shop.Kala(1000), 3)).Confirm();
             Sanad(new Pardakht(), sandooghdar, shakhs, 300, confirm: false);
             Assert.Equal(2500, shakhs.Mandeh);
             Sanad(new Pardakht(), sandooghdar, shakhs, 300);

@@ -37,7 +37,7 @@ namespace Forooshgah.Tests
                 states.AkharinShomarehFactorForoosh = 41;
                 MercuryContext.CurrentSession.SaveStates(states);
 
-                var factor = Invoice(Shop.Anbar(), Shop.Kala(500), 1);
+                var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(500), 1));
                 factor.Confirm();
 
                 Assert.Equal(42, factor.ShomarehSanad);
@@ -58,7 +58,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(250);
-            var factor = Invoice(anbar, kala, 4);
+            var factor = Shop.FactorForoosh(anbar, null, (kala, 4));
             factor.Tozihat = "خواندن دوباره";
             factor.Save();
 
@@ -85,18 +85,6 @@ namespace Forooshgah.Tests
             Assert.Contains("Onvan", error.Message);
             Assert.Equal(0, kala.ID);
             Assert.False(ForooshgahContext.Kala.Any(k => k.Code == kala.Code));
-        }
-
-        private static FactorForoosh Invoice(Anbar anbar, Kala kala, decimal meghdar)
-        {
-            var factor = new FactorForoosh();
-            factor.AfterCreation();
-            factor.Anbar = anbar;
-            var radif = new RadifFactorForoosh();
-            factor.Radifha.Add(radif);
-            radif.Kala = kala;
-            radif.Meghdar = meghdar;
-            return factor;
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000, 800);
-            var factor = Kharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 4, 900m));
+            var factor = Shop.FactorKharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 4, 900m));
             Assert.Equal(900, factor.Radifha[0].BahayeVahedBeVahedJoz);
             Assert.Equal(3600, factor.JamBahayeKol);
             factor.Confirm();
@@ -41,7 +41,7 @@ namespace Forooshgah.Tests
             MercuryContext.CurrentSession.SaveSettings(settings);
             try
             {
-                var factor = Kharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 1, 1000m));
+                var factor = Shop.FactorKharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 1, 1000m));
                 factor.Radifha[0].MojoodiAnbar = new MojoodiAnbar { Kala = kala, Anbar = anbar, ShomarehSerial = "S" + Shop.Next() };
                 factor.Confirm();
                 Assert.NotEqual(0, factor.Radifha[0].MojoodiAnbar.ID);
@@ -66,9 +66,9 @@ namespace Forooshgah.Tests
             MercuryContext.CurrentSession.SaveSettings(settings);
             try
             {
-                var aval = Kharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 1, 1000m));
+                var aval = Shop.FactorKharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 1, 1000m));
                 aval.Confirm();
-                var dovom = Kharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 1, 2000m));
+                var dovom = Shop.FactorKharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 1, 2000m));
                 dovom.Confirm();
                 Assert.Equal(aval.ShomarehSanad + 1, dovom.ShomarehSanad);
                 Assert.Equal(dovom.ShomarehSanad, ForooshgahContext.SanadStates.AkharinShomarehFactorKharid);
@@ -87,7 +87,7 @@ namespace Forooshgah.Tests
         public void WalkInSupplierMustBePaidInFullAndNoMoreCanBeReturnedThanBought()
         {
             Shop.LogIn();
-            var factor = Kharid(ForooshgahContext.TarafHesab.First(motefaregheh => motefaregheh.ID == 2), Shop.Anbar(), (Shop.Kala(1000, 1000), 2, 1000m));
+            var factor = Shop.FactorKharid(ForooshgahContext.TarafHesab.First(motefaregheh => motefaregheh.ID == 2), Shop.Anbar(), (Shop.Kala(1000, 1000), 2, 1000m));
             factor.Validate();
             var pardakht = factor.PardakhtNaghdi();
             pardakht.Radifha[0].Mablagh = 500;
@@ -108,7 +108,7 @@ namespace Forooshgah.Tests
             var arz = new Arz { Onvan = "دلار " + Shop.Next(), Nerkh = 50000, Tarikh = DateTime.Today };
             arz.Save();
             var anbar = Shop.Anbar();
-            var factor = Kharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar);
+            var factor = Shop.FactorKharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar);
             factor.Arz = arz;
             Assert.Equal(50000, factor.NerkhArz);
             var radif = new RadifFactorKharid();
@@ -125,7 +125,7 @@ namespace Forooshgah.Tests
             Assert.Equal(arz.ID, kala.AkharinArz.ID);
             Assert.Equal(100000, kala.Gheymat);
 
-            var dovom = Kharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 1, 7000m));
+            var dovom = Shop.FactorKharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 1, 7000m));
             dovom.Arz = arz;
             dovom.SetBahayeVahedArzi();
             Assert.Equal(2, dovom.Radifha[0].BahayeVahedArzi);
@@ -140,7 +140,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var taminKonandeh = Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh);
-            var factor = Kharid(taminKonandeh, Shop.Anbar(), (Shop.Kala(1000, 500), 3, 2000m));
+            var factor = Shop.FactorKharid(taminKonandeh, Shop.Anbar(), (Shop.Kala(1000, 500), 3, 2000m));
             factor.Validate();
             Assert.True(factor.PardakhtNaghdiAvailable());
             var pardakht = factor.PardakhtNaghdi();
@@ -164,7 +164,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var taminKonandeh = Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh);
-            var factor = Kharid(taminKonandeh, Shop.Anbar(), (Shop.Kala(1000, 500), 2, 1000m));
+            var factor = Shop.FactorKharid(taminKonandeh, Shop.Anbar(), (Shop.Kala(1000, 500), 2, 1000m));
             factor.Confirm();
             factor.Validate();
             Assert.True(factor.PardakhtGheyrNaghdiAvailable());
@@ -185,7 +185,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000, 500, zaribTabdilVahed: 12);
-            var factor = Kharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 5, 12000m));
+            var factor = Shop.FactorKharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 5, 12000m));
             factor.Confirm();
             Assert.Equal(1000, factor.Radifha[0].BahayeVahedBeVahedJoz);
             Assert.Equal(60, Shop.Mojoodi(kala, anbar));
@@ -213,7 +213,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var taminKonandeh = Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh);
-            var factor = Kharid(taminKonandeh, Shop.Anbar(), (Shop.Kala(1000, 1000), 3, 1000m));
+            var factor = Shop.FactorKharid(taminKonandeh, Shop.Anbar(), (Shop.Kala(1000, 1000), 3, 1000m));
             factor.Confirm();
             var odat = factor.Odat();
             odat.Radifha[0].Meghdar = 1;
@@ -236,13 +236,13 @@ namespace Forooshgah.Tests
             var taminKonandeh = Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh);
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000, 1000);
-            var naghdi = Kharid(taminKonandeh, anbar, (kala, 1, 1000m));
+            var naghdi = Shop.FactorKharid(taminKonandeh, anbar, (kala, 1, 1000m));
             naghdi.Validate();
             naghdi.PardakhtNaghdi();
             naghdi.Confirm();
-            var nesyeh = Kharid(taminKonandeh, anbar, (kala, 1, 1000m));
+            var nesyeh = Shop.FactorKharid(taminKonandeh, anbar, (kala, 1, 1000m));
             nesyeh.Confirm();
-            var doBar = Kharid(taminKonandeh, anbar, (kala, 2, 1000m));
+            var doBar = Shop.FactorKharid(taminKonandeh, anbar, (kala, 2, 1000m));
             doBar.Confirm();
             Pay(doBar.PardakhtGheyrNaghdi(), 1000);
             Pay(doBar.PardakhtGheyrNaghdi(), 1000);
@@ -256,7 +256,7 @@ namespace Forooshgah.Tests
         public void InvoicePreviewListsItsPaymentsAndSettlements()
         {
             Shop.LogIn();
-            var factor = Kharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), Shop.Anbar(), (Shop.Kala(1000, 1000), 2, 1000m));
+            var factor = Shop.FactorKharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), Shop.Anbar(), (Shop.Kala(1000, 1000), 2, 1000m));
             factor.Confirm();
             var aval = factor.PardakhtGheyrNaghdi();
             Pay(aval, 500);
@@ -294,23 +294,6 @@ namespace Forooshgah.Tests
             radif.NoeVajh = NoeVajh.Naghdi;
             radif.Mablagh = mablagh;
             pardakht.Confirm();
-        }
-
-        private static FactorKharid Kharid(TarafHesab taminKonandeh, Anbar anbar, params (Kala kala, decimal meghdar, decimal bahayeVahed)[] rows)
-        {
-            var factor = new FactorKharid();
-            factor.AfterCreation();
-            factor.TaminKonandeh = taminKonandeh;
-            factor.Anbar = anbar;
-            foreach (var row in rows)
-            {
-                var radif = new RadifFactorKharid();
-                factor.Radifha.Add(radif);
-                radif.Kala = row.kala;
-                radif.BahayeVahed = row.bahayeVahed;
-                radif.Meghdar = row.meghdar;
-            }
-            return factor;
         }
     }
 }

@@ -89,35 +89,6 @@ namespace Forooshgah.Tests
             MercuryContext.CurrentSession.SaveSettings(settings);
         }
 
-        private static FactorForoosh Factor(TarafHesab moshtari, decimal gheymat)
-        {
-            var factor = new FactorForoosh();
-            factor.AfterCreation();
-            factor.Anbar = Shop.Anbar();
-            factor.Moshtari = moshtari;
-            var radif = new RadifFactorForoosh();
-            factor.Radifha.Add(radif);
-            radif.Kala = Shop.Kala(gheymat);
-            radif.Meghdar = 1;
-            factor.Confirm();
-            return factor;
-        }
-
-        private static FactorKharid FactorKharid(TarafHesab taminKonandeh, decimal gheymat)
-        {
-            var factor = new FactorKharid();
-            factor.AfterCreation();
-            factor.Anbar = Shop.Anbar();
-            factor.TaminKonandeh = taminKonandeh;
-            var radif = new RadifFactorKharid();
-            factor.Radifha.Add(radif);
-            radif.Kala = Shop.Kala(gheymat);
-            radif.Meghdar = 1;
-            radif.BahayeVahed = gheymat;
-            factor.Confirm();
-            return factor;
-        }
-
         private static NoeDaryaftPardakht Noe(GoroohDaryaftPardakht gorooh)
         {
             var dasteh = new DastehDaryaftPardakht { Onvan = "دسته " + Shop.Next(), GoroohDaryaftPardakht = gorooh };
@@ -252,8 +223,8 @@ namespace Forooshgah.Tests
         {
             var sandooghdar = Shop.LogIn();
             var moshtari = Shop.ShakhsHaghighi();
-            var aval = Factor(moshtari, 3000);
-            var dovom = Factor(moshtari, 2000);
+            var aval = Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(3000), 1)).Confirmed();
+            var dovom = Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(2000), 1)).Confirmed();
             var tasvieh = FactorForoosh.TasviehGoroohi(new[] { aval, dovom });
             Assert.Equal((true, 5000m, moshtari.ID), (tasvieh.ShouldCreateDaryaft, tasvieh.MablaghDastoorDaryaftPardakht, tasvieh.TarafMoghabel.ID));
             Assert.True(tasvieh.DaryaftAvailable());
@@ -275,7 +246,7 @@ namespace Forooshgah.Tests
         {
             var sandooghdar = Shop.LogIn();
             var moshtari = Shop.ShakhsHaghighi();
-            var factor = Factor(moshtari, 1000);
+            var factor = Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(1000), 1)).Confirmed();
             var tasvieh = new SanadTasvieh();
             tasvieh.AfterCreation();
             var radif = new RadifSanadTasvieh();
@@ -400,7 +371,7 @@ namespace Forooshgah.Tests
         {
             var sandooghdar = Shop.LogIn();
             var moshtari = Shop.ShakhsHaghighi();
-            var factor = Factor(moshtari, 3000);
+            var factor = Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(3000), 1)).Confirmed();
             var daryaft = factor.DaryaftGheyrNaghdi();
             Assert.Equal(3000, daryaft.Mablagh);
             daryaft.EzafehVariziPardakhtShavad = true;
@@ -417,7 +388,7 @@ namespace Forooshgah.Tests
         {
             var sandooghdar = Shop.LogIn();
             var moshtari = Shop.ShakhsHaghighi();
-            var factor = Factor(moshtari, 3000);
+            var factor = Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(3000), 1)).Confirmed();
             var daryaft = Sanad<Daryaft>(sandooghdar, moshtari, NoeSanad.DaryaftAzMoshtari);
             Radif(daryaft, NoeVajh.Naghdi, 2000);
             daryaft.Confirm();
@@ -432,8 +403,8 @@ namespace Forooshgah.Tests
         {
             var sandooghdar = Shop.LogIn();
             var taminKonandeh = Shop.ShakhsHaghighi();
-            var aval = FactorKharid(taminKonandeh, 3000);
-            var dovom = FactorKharid(taminKonandeh, 2000);
+            var aval = Shop.FactorKharid(taminKonandeh, Shop.Anbar(), (Shop.Kala(3000), 1, 3000)).Confirmed();
+            var dovom = Shop.FactorKharid(taminKonandeh, Shop.Anbar(), (Shop.Kala(2000), 1, 2000)).Confirmed();
             var tasvieh = Forooshgah.FactorKharid.TasviehGoroohi(new[] { aval, dovom });
             Assert.Equal((false, 5000m), (tasvieh.ShouldCreateDaryaft, tasvieh.MablaghDastoorDaryaftPardakht));
             var pardakht = tasvieh.Pardakht();
@@ -497,10 +468,10 @@ namespace Forooshgah.Tests
         {
             var sandooghdar = Shop.LogIn();
             var moshtari = Shop.ShakhsHaghighi();
-            var bargasht = Factor(moshtari, 3000).BargashtAzForoosh();
+            var bargasht = Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(3000), 1)).Confirmed().BargashtAzForoosh();
             bargasht.Radifha.Single().Meghdar = 1;
             bargasht.Confirm();
-            var odat = FactorKharid(Shop.ShakhsHaghighi(), 2000).Odat();
+            var odat = Shop.FactorKharid(Shop.ShakhsHaghighi(), Shop.Anbar(), (Shop.Kala(2000), 1, 2000)).Confirmed().Odat();
             odat.Radifha.Single().Meghdar = 1;
             odat.Confirm();
             var sefaresh = new Sefaresh();

@@ -28,7 +28,7 @@ namespace Forooshgah.Tests
             khedmat.Save();
             Settings(s => { s.DarsadMaliat = 0.09m; s.ShomarehSanadAutomatic = true; }, () =>
             {
-                var factor = Factor(anbar, (kala, 3), (khedmat, 1));
+                var factor = Shop.FactorForoosh(anbar, null, (kala, 3), (khedmat, 1));
                 factor.Radifha[0].BahayeVahed = 1200;
                 Assert.Equal(3600, factor.Radifha[0].BahayeKol);
                 Assert.Equal(324, factor.Radifha[0].Maliat);
@@ -58,7 +58,7 @@ namespace Forooshgah.Tests
             kala.Save();
             Settings(s => s.DarsadMaliat = 0.1m, () =>
             {
-                var factor = Factor(Shop.Anbar(), (kala, 1));
+                var factor = Shop.FactorForoosh(Shop.Anbar(), null, (kala, 1));
                 Assert.Equal(11000, factor.SarJam);
                 factor.EhtesabMaliat = false;
                 Assert.Equal(1000, factor.JamMaliatMohasebehShodeh);
@@ -74,7 +74,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             Kala kala1 = Shop.Kala(1000), kala2 = Shop.Kala(2000);
-            var factor = Factor(anbar, (kala1, 5), (kala2, 2));
+            var factor = Shop.FactorForoosh(anbar, null, (kala1, 5), (kala2, 2));
             factor.Confirm();
             factor = Shop.Reload(factor);
             factor.EditMode = true;
@@ -96,13 +96,13 @@ namespace Forooshgah.Tests
             var moshtari = Shop.ShakhsHaghighi(mizanEtebar: 10000);
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000);
-            var aval = Factor(anbar, (kala, 6));
+            var aval = Shop.FactorForoosh(anbar, null, (kala, 6));
             aval.Moshtari = moshtari;
             aval.IsEtebari = true;
             aval.Confirm();
             Assert.Equal(6000, Shop.Reload(moshtari).BedehiEtebari);
 
-            var dovom = Factor(anbar, (kala, 5));
+            var dovom = Shop.FactorForoosh(anbar, null, (kala, 5));
             dovom.Moshtari = moshtari;
             dovom.IsEtebari = true;
             var error = Assert.Throws<ValidationException>(() => dovom.Confirm());
@@ -111,7 +111,7 @@ namespace Forooshgah.Tests
             dovom.Confirm();
             Assert.Equal(10000, Shop.Reload(moshtari).BedehiEtebari);
 
-            var naghdi = Factor(anbar, (kala, 5));
+            var naghdi = Shop.FactorForoosh(anbar, null, (kala, 5));
             naghdi.Moshtari = moshtari;
             naghdi.Confirm();
             Assert.Equal(10000, Shop.Reload(moshtari).BedehiEtebari);
@@ -125,7 +125,7 @@ namespace Forooshgah.Tests
             var kala = Shop.Kala(3000);
             kala.GheymatOmdeh = 2000;
             kala.Save();
-            var factor = Factor(Shop.Anbar(), (kala, 2));
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (kala, 2));
             Assert.Equal(6000, factor.Radifha[0].BahayeKol);
             factor.NoeForoosh = ForooshgahContext.DefaultNoeForoosh.Single(noe => noe.ID == 2);
             factor.Radifha[0].BahayeVahed = 2500;
@@ -143,7 +143,7 @@ namespace Forooshgah.Tests
         public void CashSettlementLinksReceiptToInvoice()
         {
             Shop.LogIn();
-            var factor = Factor(Shop.Anbar(), (Shop.Kala(5000), 2));
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(5000), 2));
             factor.Confirm();
             Assert.True(factor.DaryaftNaghdiAvailable());
             var daryaft = factor.DaryaftNaghdi();
@@ -162,7 +162,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var moshtari = Shop.ShakhsHaghighi();
-            var factor = Factor(Shop.Anbar(), (Shop.Kala(4000), 2));
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(4000), 2));
             factor.Moshtari = moshtari;
             factor.Confirm();
             Assert.True(factor.TasviehBaElamiehVarizAvailable);
@@ -196,7 +196,7 @@ namespace Forooshgah.Tests
             radif.NoeVajh = NoeVajh.Naghdi;
             radif.Mablagh = 3000;
             pishDaryaft.Confirm();
-            var factor = Factor(Shop.Anbar(), (Shop.Kala(5000), 1));
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(5000), 1));
             factor.Moshtari = moshtari;
             var daryaft = factor.DaryaftGheyrNaghdi();
             daryaft.KasrAzTalabAutomatically = true;
@@ -211,7 +211,7 @@ namespace Forooshgah.Tests
         public void WalkInCustomerMustPayTheWholeInvoice()
         {
             Shop.LogIn();
-            var factor = Factor(Shop.Anbar(), (Shop.Kala(4000), 1));
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(4000), 1));
             Assert.False(factor.TasviehBaChekAvailable);
             Assert.False(factor.NesyehAvailable);
             var daryaft = factor.DaryaftGheyrNaghdi();
@@ -232,7 +232,7 @@ namespace Forooshgah.Tests
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(5000);
             var moshtari = Shop.ShakhsHaghighi();
-            var factor = Factor(anbar, (kala, 4));
+            var factor = Shop.FactorForoosh(anbar, null, (kala, 4));
             factor.Moshtari = moshtari;
             factor.Confirm();
             factor.DaryaftNaghdi().Confirm();
@@ -266,7 +266,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000);
-            var factor = Factor(anbar, (kala, 1));
+            var factor = Shop.FactorForoosh(anbar, null, (kala, 1));
             factor.Moshtari = Shop.ShakhsHaghighi();
             factor.Save();
             var bargasht = factor.BargashtAzForoosh();
@@ -343,7 +343,7 @@ namespace Forooshgah.Tests
         public void InvoiceWithPaymentRowsCannotBeSuspended()
         {
             Shop.LogIn();
-            var factor = Factor(Shop.Anbar(), (Shop.Kala(2000), 1));
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(2000), 1));
             Assert.True(factor.TalighAvailable);
             factor.ValidateForTaligh();
             Assert.True(factor.IsValid);
@@ -365,7 +365,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(3000);
-            var factor = Factor(anbar, (kala, 2));
+            var factor = Shop.FactorForoosh(anbar, null, (kala, 2));
             factor.Confirm();
             factor.DaryaftNaghdi().Confirm();
             factor = Shop.Reload(factor);
@@ -391,7 +391,7 @@ namespace Forooshgah.Tests
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(3000);
             var moshtari = Shop.ShakhsHaghighi();
-            var factor = Factor(anbar, (kala, 2));
+            var factor = Shop.FactorForoosh(anbar, null, (kala, 2));
             factor.Moshtari = moshtari;
             factor.Confirm();
             var bargasht = factor.BargashtAzForoosh();
@@ -430,7 +430,7 @@ namespace Forooshgah.Tests
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000);
             var moshtari = Shop.ShakhsHaghighi();
-            var factor = Factor(anbar, (kala, 3));
+            var factor = Shop.FactorForoosh(anbar, null, (kala, 3));
             factor.Moshtari = moshtari;
             factor.Confirm();
             factor.State = EntityState.Persistent;
@@ -463,7 +463,7 @@ namespace Forooshgah.Tests
             baTaKhfif.NoeForooshha.Add(ForooshgahContext.DefaultNoeForoosh.Single(noe => noe.ID == 2));
             baTaKhfif.Save();
 
-            var factor = Factor(Shop.Anbar(), (kala, 3));
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (kala, 3));
             var radif = factor.Radifha[0];
             Assert.Equal(600, radif.Takhfif);
             Assert.Equal(new[] { 600m }, radif.Takhfifha.Select(t => t.MablaghTakhfif));
@@ -494,7 +494,7 @@ namespace Forooshgah.Tests
             settings.ControlMaxTakhfif = true;
             settings.MaxTakhfif = 10;
             MercuryContext.CurrentSession.SaveUserSettings(settings, karmand.User);
-            var factor = Factor(Shop.Anbar(), (Shop.Kala(2000), 3));
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(2000), 3));
             var radif = factor.Radifha[0];
             radif.NoeTakhfif = NoeTakhfif.Darsadi;
             radif.TakhfifDarsadi = 20;
@@ -508,7 +508,7 @@ namespace Forooshgah.Tests
             Assert.Equal(600, factor.MablaghTakhfif);
             Assert.Equal(5400, factor.JamBahayeKol);
 
-            var mablaghi = Factor(Shop.Anbar(), (Shop.Kala(2000), 3));
+            var mablaghi = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(2000), 3));
             mablaghi.Radifha[0].Takhfif = 700;
             mablaghi.Validate();
             Assert.Equal("مقدار تخفیف برای این کاربر مجاز نیست", mablaghi.Radifha[0].PropertyErrors["Takhfif"]);
@@ -522,7 +522,7 @@ namespace Forooshgah.Tests
         public void WholeInvoiceDiscountIsSpreadCappedAndRemoved()
         {
             Shop.LogIn();
-            var factor = Factor(Shop.Anbar(), (Shop.Kala(1000), 2), (Shop.Kala(2000), 4));
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(1000), 2), (Shop.Kala(2000), 4));
             Assert.Equal(10000, factor.SarJam);
             factor.ValidateTakhfif(true, 10);
             factor.TakhfifDarsadi(10);
@@ -553,21 +553,6 @@ namespace Forooshgah.Tests
                 (settings.DarsadMaliat, settings.ShomarehSanadAutomatic, settings.ForooshSeriali) = saved;
                 MercuryContext.CurrentSession.SaveSettings(settings);
             }
-        }
-
-        private static FactorForoosh Factor(Anbar anbar, params (Kala kala, decimal meghdar)[] radifha)
-        {
-            var factor = new FactorForoosh();
-            factor.AfterCreation();
-            factor.Anbar = anbar;
-            foreach (var (kala, meghdar) in radifha)
-            {
-                var radif = new RadifFactorForoosh();
-                factor.Radifha.Add(radif);
-                radif.Kala = kala;
-                radif.Meghdar = meghdar;
-            }
-            return factor;
         }
     }
 }

@@ -83,6 +83,54 @@ namespace Forooshgah.Tests
             return hesab;
         }
 
+        /// <summary>A sales invoice, not yet confirmed, to the customer (the default one when null) with a row for each goods and quantity.</summary>
+        public static FactorForoosh FactorForoosh(Anbar anbar, TarafHesab moshtari, params (Kala kala, decimal meghdar)[] radifha)
+            => FactorForoosh(anbar, moshtari, radifha.Select(radif => (radif.kala, radif.meghdar, (MojoodiAnbar)null)).ToArray());
+
+        /// <summary>The same with the stock row (a serial) each row is sold from, chosen before the quantity as on the host's screen.</summary>
+        public static FactorForoosh FactorForoosh(Anbar anbar, TarafHesab moshtari, params (Kala kala, decimal meghdar, MojoodiAnbar mojoodiAnbar)[] radifha)
+        {
+            var factor = new FactorForoosh();
+            factor.AfterCreation();
+            factor.Anbar = anbar;
+            if (moshtari != null)
+                factor.Moshtari = moshtari;
+            foreach (var (kala, meghdar, mojoodiAnbar) in radifha)
+            {
+                var radif = new RadifFactorForoosh();
+                factor.Radifha.Add(radif);
+                radif.Kala = kala;
+                radif.MojoodiAnbar = mojoodiAnbar;
+                radif.Meghdar = meghdar;
+            }
+            return factor;
+        }
+
+        /// <summary>A purchase invoice, not yet confirmed, from the supplier with a row for each goods, quantity and unit price.</summary>
+        public static FactorKharid FactorKharid(TarafHesab taminKonandeh, Anbar anbar, params (Kala kala, decimal meghdar, decimal bahayeVahed)[] radifha)
+        {
+            var factor = new FactorKharid();
+            factor.AfterCreation();
+            factor.TaminKonandeh = taminKonandeh;
+            factor.Anbar = anbar;
+            foreach (var (kala, meghdar, bahayeVahed) in radifha)
+            {
+                var radif = new RadifFactorKharid();
+                factor.Radifha.Add(radif);
+                radif.Kala = kala;
+                radif.Meghdar = meghdar;
+                radif.BahayeVahed = bahayeVahed;
+            }
+            return factor;
+        }
+
+        /// <summary>Confirms the document (as the host's Confirm command) and hands it on.</summary>
+        public static T Confirmed<T>(this T sanad) where T : EntityObject
+        {
+            sanad.Confirm();
+            return sanad;
+        }
+
         /// <summary>The entity read again in a new session, as the host does when it opens a stored record.</summary>
         public static T Reload<T>(T entity) where T : EntityObject
         {

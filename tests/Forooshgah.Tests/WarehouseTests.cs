@@ -169,20 +169,20 @@ namespace Forooshgah.Tests
             Slip(anbar, Noe("SarakAnbarGardani"), (kala, 5));
             Validation(3, 0, () =>
             {
-                var error = Assert.Throws<RefusedException>(() => HostConfirm(Foroosh(anbar, kala, 8)));
+                var error = Assert.Throws<RefusedException>(() => HostConfirm(Shop.FactorForoosh(anbar, null, (kala, 8))));
                 Assert.Contains("موجودی " + kala.Onvan + " کافی نیست", error.Message);
                 Assert.Equal(5, Shop.Mojoodi(kala, anbar));
-                Foroosh(anbar, kala, 5).Confirm();
+                Shop.FactorForoosh(anbar, null, (kala, 5)).Confirm();
             });
             Validation(2, 0, () =>
             {
-                var factor = Foroosh(anbar, kala, 2);
+                var factor = Shop.FactorForoosh(anbar, null, (kala, 2));
                 factor.Confirm();
                 Assert.Equal("موجودی " + kala.Onvan + " کافی نیست", factor.Radifha[0].PropertyWarnings["Meghdar"]);
             });
             Validation(1, 0, () =>
             {
-                var factor = Foroosh(anbar, kala, 2);
+                var factor = Shop.FactorForoosh(anbar, null, (kala, 2));
                 factor.Confirm();
                 Assert.Empty(factor.Radifha[0].PropertyWarnings);
             });
@@ -201,7 +201,7 @@ namespace Forooshgah.Tests
             Slip(anbar, Noe("SarakAnbarGardani"), (kala, 10));
             Validation(2, 3, () =>
             {
-                var error = Assert.Throws<RefusedException>(() => HostConfirm(Foroosh(anbar, kala, 7)));
+                var error = Assert.Throws<RefusedException>(() => HostConfirm(Shop.FactorForoosh(anbar, null, (kala, 7))));
                 Assert.Contains("کمتر از حداقل موجودی", error.Message);
                 error = Assert.Throws<RefusedException>(() => HostConfirm(Kharid(anbar, kala, 3)));
                 Assert.Contains("بیشتر از حداکثر موجودی", error.Message);
@@ -209,7 +209,7 @@ namespace Forooshgah.Tests
             });
             Validation(2, 2, () =>
             {
-                var foroosh = Foroosh(anbar, kala, 9);
+                var foroosh = Shop.FactorForoosh(anbar, null, (kala, 9));
                 foroosh.Confirm();
                 Assert.Contains("کمتر از حداقل موجودی", foroosh.Radifha[0].PropertyWarnings["Meghdar"]);
                 var kharid = Kharid(anbar, kala, 20);
@@ -240,16 +240,16 @@ namespace Forooshgah.Tests
                 var error = Assert.Throws<RefusedException>(() => Serial(kala, anbar, "S1", 1).Save());
                 Assert.Contains("شماره سریال قبلاً ثبت شده است", error.Message);
                 var s1 = kala.SerialHayeMojood.Single(m => m.ShomarehSerial == "S1");
-                error = Assert.Throws<RefusedException>(() => HostConfirm(Foroosh(anbar, kala, (1, s1), (1, s1))));
+                error = Assert.Throws<RefusedException>(() => HostConfirm(Shop.FactorForoosh(anbar, null, (kala, 1, s1), (kala, 1, s1))));
                 Assert.Contains("سریال نمی تواند تکراری باشد", error.Message);
-                error = Assert.Throws<RefusedException>(() => HostConfirm(Foroosh(anbar, kala, (1, null))));
+                error = Assert.Throws<RefusedException>(() => HostConfirm(Shop.FactorForoosh(anbar, null, (kala, 1, null))));
                 Assert.Contains("شماره سریال برای کالاهای سریال پذیر نمی تواند خالی باشد.", error.Message);
                 var anbar2 = Shop.Anbar();
                 var s5 = Serial(kala, anbar2, "S5", 1);
                 s5.Save();
                 Validation(2, 0, () =>
                 {
-                    error = Assert.Throws<RefusedException>(() => HostConfirm(Foroosh(anbar2, kala, (2, s5))));
+                    error = Assert.Throws<RefusedException>(() => HostConfirm(Shop.FactorForoosh(anbar2, null, (kala, 2, s5))));
                     Assert.Contains("نمی تواند از 1 بیشتر باشد", error.Message);
                 });
             });
@@ -298,24 +298,6 @@ namespace Forooshgah.Tests
             radif.Kala = kala;
             radif.MojoodiAnbar = ForooshgahContext.MojoodijAnbar.Single(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID);
             radif.Meghdar = meghdar;
-            return factor;
-        }
-
-        private static FactorForoosh Foroosh(Anbar anbar, Kala kala, decimal meghdar) => Foroosh(anbar, kala, (meghdar, null));
-
-        private static FactorForoosh Foroosh(Anbar anbar, Kala kala, params (decimal meghdar, MojoodiAnbar serial)[] rows)
-        {
-            var factor = new FactorForoosh();
-            factor.AfterCreation();
-            factor.Anbar = anbar;
-            foreach (var (meghdar, serial) in rows)
-            {
-                var radif = new RadifFactorForoosh();
-                factor.Radifha.Add(radif);
-                radif.Kala = kala;
-                radif.MojoodiAnbar = serial;
-                radif.Meghdar = meghdar;
-            }
             return factor;
         }
 
