@@ -183,14 +183,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var doreh = ForooshgahContext.DorehMaliFaal.First();
             var emrooz = MercuryContext.CurrentDate.Value.Date;
-            var factor = new FactorForoosh();
-            factor.AfterCreation();
-            factor.Anbar = Shop.Anbar();
-            factor.Moshtari = Shop.ShakhsHaghighi();
-            var radif = new RadifFactorForoosh();
-            factor.Radifha.Add(radif);
-            radif.Kala = Shop.Kala(100);
-            radif.Meghdar = 1;
+            var factor = Shop.FactorForoosh(Shop.Anbar(), Shop.ShakhsHaghighi(), (Shop.Kala(100), 1));
 
             factor.Tarikh = doreh.TarikhPayan.Value.AddDays(10);
             Assert.Equal(doreh.TarikhPayan, factor.Tarikh);

@@ -44,16 +44,7 @@ namespace Forooshgah.Tests
             Assert.Equal(new[] { kala.ID }, Shop.Reload<GoroohKala>(gorooh).Kalaha.Select(k => k.ID));
             Shop.LogIn();
             foreach (var meghdar in new[] { 2m, 3m })
-            {
-                var factor = new FactorForoosh();
-                factor.AfterCreation();
-                factor.Anbar = Shop.Anbar();
-                var radif = new RadifFactorForoosh();
-                factor.Radifha.Add(radif);
-                radif.Kala = ForooshgahContext.Kala.First(k => k.ID == kala.ID);
-                radif.Meghdar = meghdar;
-                factor.Confirm();
-            }
+                Shop.FactorForoosh(Shop.Anbar(), null, (ForooshgahContext.Kala.First(k => k.ID == kala.ID), meghdar)).Confirm();
             Assert.Equal(-5, ForooshgahContext.Kala.First(k => k.ID == kala.ID).MojoodiKol);
             var bikar = Shop.Kala(100);
             bikar.Delete();
@@ -450,16 +441,7 @@ namespace Forooshgah.Tests
             Sanad(new Pardakht(), sandooghdar, shakhs, 300);
             Sanad(new Daryaft(), sandooghdar, shakhs, 1900);
             Assert.Equal(900, shakhs.Mandeh);
-            var kharid = new FactorKharid();
-            kharid.AfterCreation();
-            kharid.Anbar = Shop.Anbar();
-            kharid.TaminKonandeh = shakhs;
-            var radif = new RadifFactorKharid();
-            kharid.Radifha.Add(radif);
-            radif.Kala = Shop.Kala(100);
-            radif.Meghdar = 1;
-            radif.BahayeVahed = 1000;
-            kharid.Confirm();
+            Shop.FactorKharid(shakhs, Shop.Anbar(), (Shop.Kala(100), 1, 1000)).Confirm();
             Assert.Equal(-100, shakhs.Mandeh);
             var emrooz = MercuryContext.CurrentDate.Value;
             var kholaseh = ForooshgahContext.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(doreh.TarikhShoro.Value, emrooz, shakhs.ID, 1);

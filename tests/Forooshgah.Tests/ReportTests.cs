@@ -119,13 +119,7 @@ namespace Forooshgah.Tests
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1500);
             Kharid(anbar, kala, 10, 1000);
-            var bazFactor = new FactorForoosh();
-            bazFactor.AfterCreation();
-            bazFactor.Anbar = anbar;
-            var radif = new RadifFactorForoosh();
-            bazFactor.Radifha.Add(radif);
-            radif.Kala = kala;
-            radif.Meghdar = 5;
+            var bazFactor = Shop.FactorForoosh(anbar, null, (kala, 5));
             bazFactor.Save();
 
             Assert.Equal(new[] { "FactorKharid" }, Q<KardexTedadi>().Where(k => k.KalaID == kala.ID).Select(k => k.Type).ToList());

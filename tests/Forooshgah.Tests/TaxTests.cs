@@ -191,33 +191,16 @@ namespace Forooshgah.Tests
 
         private static FactorForoosh Foroosh(Anbar anbar, Kala kala, TarafHesab moshtari, decimal meghdar, string mahRooz)
         {
-            var factor = new FactorForoosh();
-            factor.AfterCreation();
-            factor.Anbar = anbar;
-            factor.Moshtari = moshtari;
+            var factor = Shop.FactorForoosh(anbar, moshtari, (kala, meghdar));
             factor.Tarikh = Tarikh(mahRooz);
-            var radif = new RadifFactorForoosh();
-            factor.Radifha.Add(radif);
-            radif.Kala = kala;
-            radif.Meghdar = meghdar;
-            factor.Confirm();
-            return factor;
+            return factor.Confirmed();
         }
 
         private static FactorKharid Kharid(Anbar anbar, Kala kala, TarafHesab taminKonandeh, decimal meghdar, decimal bahayeVahed, string mahRooz)
         {
-            var factor = new FactorKharid();
-            factor.AfterCreation();
-            factor.Anbar = anbar;
-            factor.TaminKonandeh = taminKonandeh;
+            var factor = Shop.FactorKharid(taminKonandeh, anbar, (kala, meghdar, bahayeVahed));
             factor.Tarikh = Tarikh(mahRooz);
-            var radif = new RadifFactorKharid();
-            factor.Radifha.Add(radif);
-            radif.Kala = kala;
-            radif.Meghdar = meghdar;
-            radif.BahayeVahed = bahayeVahed;
-            factor.Confirm();
-            return factor;
+            return factor.Confirmed();
         }
 
         /// <summary>
