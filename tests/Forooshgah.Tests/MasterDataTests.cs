@@ -413,18 +413,6 @@ namespace Forooshgah.Tests
             }
         }
 
-        private static void Sanad(SanadDaryaftPardakht sanad, Karmand sandooghdar, TarafHesab taraf, decimal mablagh, bool confirm = true)
-        {
-            sanad.AfterCreation();
-            sanad.TarafAval = sandooghdar;
-            sanad.TarafMoghabel = taraf;
-            var radif = new RadifSanadDaryaftPardakht();
-            sanad.Radifha.Add(radif);
-            radif.NoeVajh = NoeVajh.Naghdi;
-            radif.Mablagh = mablagh;
-            if (confirm) sanad.Confirm(); else sanad.Save();
-        }
-
         [Fact]
         public void PartyBalanceSumsOpeningAndConfirmedDocumentsOfThePartyInTheBranch()
         {
@@ -436,10 +424,16 @@ namespace Forooshgah.Tests
             AvvalDorehTarafHesab.CreatingAvvalDorehTarafHesab(doreh, doreh, shakhs);
             Assert.Equal(-500, shakhs.Mandeh);
             Shop.FactorForoosh(Shop.Anbar(), shakhs, (Shop.Kala(1000), 3)).Confirm();
-            Sanad(new Pardakht(), sandooghdar, shakhs, 300, confirm: false);
+            var bazPardakht = Shop.DaryaftPardakht<Pardakht>(sandooghdar, shakhs);
+            Shop.RadifDaryaftPardakht(bazPardakht, NoeVajh.Naghdi, 300);
+            bazPardakht.Save();
             Assert.Equal(2500, shakhs.Mandeh);
-            Sanad(new Pardakht(), sandooghdar, shakhs, 300);
-            Sanad(new Daryaft(), sandooghdar, shakhs, 1900);
+            var pardakht = Shop.DaryaftPardakht<Pardakht>(sandooghdar, shakhs);
+            Shop.RadifDaryaftPardakht(pardakht, NoeVajh.Naghdi, 300);
+            pardakht.Confirm();
+            var daryaft = Shop.DaryaftPardakht<Daryaft>(sandooghdar, shakhs);
+            Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 1900);
+            daryaft.Confirm();
             Assert.Equal(900, shakhs.Mandeh);
             Shop.FactorKharid(shakhs, Shop.Anbar(), (Shop.Kala(100), 1, 1000)).Confirm();
             Assert.Equal(-100, shakhs.Mandeh);

@@ -289,10 +289,7 @@ namespace Forooshgah.Tests
         /// <summary>Fills the payment with one cash row and confirms it.</summary>
         private static void Pay(SanadDaryaftPardakht pardakht, decimal mablagh)
         {
-            var radif = new RadifSanadDaryaftPardakht();
-            pardakht.Radifha.Add(radif);
-            radif.NoeVajh = NoeVajh.Naghdi;
-            radif.Mablagh = mablagh;
+            Shop.RadifDaryaftPardakht(pardakht, NoeVajh.Naghdi, mablagh);
             pardakht.Confirm();
         }
     }

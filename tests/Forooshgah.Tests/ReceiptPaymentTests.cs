@@ -12,30 +12,10 @@ namespace Forooshgah.Tests
     [Collection("Database")]
     public class ReceiptPaymentTests
     {
-        private static T Sanad<T>(TarafHesab tarafAval, TarafHesab tarafMoghabel, NoeSanad? noeSanad = null) where T : SanadDaryaftPardakht, new()
-        {
-            var sanad = new T();
-            sanad.AfterCreation();
-            if (noeSanad != null) sanad.NoeSanad = noeSanad.Value;
-            sanad.TarafAval = tarafAval;
-            sanad.TarafMoghabel = tarafMoghabel;
-            return sanad;
-        }
-
-        private static RadifSanadDaryaftPardakht Radif(SanadDaryaftPardakht sanad, NoeVajh noeVajh, decimal mablagh, HesabBanki hesab = null)
-        {
-            var radif = new RadifSanadDaryaftPardakht();
-            sanad.Radifha.Add(radif);
-            radif.NoeVajh = noeVajh;
-            radif.Mablagh = mablagh;
-            radif.ShomarehHesabMa = hesab;
-            return radif;
-        }
-
         /// <summary>A cheque row as the user fills it: the cheque's number, amount, bank, account, direction and place.</summary>
         private static Chek ChekRadif(SanadDaryaftPardakht sanad, decimal mablagh, HesabBanki hesab, bool daryafti, TarafHesab saderKonandeh = null)
         {
-            var radif = Radif(sanad, NoeVajh.Chek, mablagh);
+            var radif = Shop.RadifDaryaftPardakht(sanad, NoeVajh.Chek, mablagh);
             var chek = radif.DaryaftPardakhtChek.Chek;
             chek.Mablagh = mablagh;
             chek.ShomarehMadrak = "C" + Shop.Next();
@@ -53,7 +33,7 @@ namespace Forooshgah.Tests
 
         private static Chek ReceivedChek(Karmand sandooghdar, TarafHesab moshtari, HesabBanki hesab, decimal mablagh)
         {
-            var daryaft = Sanad<Daryaft>(sandooghdar, moshtari);
+            var daryaft = Shop.DaryaftPardakht<Daryaft>(sandooghdar, moshtari);
             var chek = ChekRadif(daryaft, mablagh, hesab, true, moshtari);
             daryaft.Confirm();
             return Shop.Reload(chek);
@@ -103,12 +83,12 @@ namespace Forooshgah.Tests
         {
             var sandooghdar = Shop.LogIn();
             var hesab = Shop.HesabBanki();
-            var daryaft = Sanad<Daryaft>(sandooghdar, Shop.ShakhsHaghighi());
-            Radif(daryaft, NoeVajh.Naghdi, 100);
+            var daryaft = Shop.DaryaftPardakht<Daryaft>(sandooghdar, Shop.ShakhsHaghighi());
+            Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 100);
             var chek = ChekRadif(daryaft, 50, hesab, true);
-            Radif(daryaft, NoeVajh.DaryaftiKartKhan, 30).DaryaftiKartKhan.KartKhan.HesabBanki = hesab;
-            Radif(daryaft, NoeVajh.ElamiehVarizYaBardasht, 20, hesab);
-            Radif(daryaft, NoeVajh.TakhfifNaghdi, 10);
+            Shop.RadifDaryaftPardakht(daryaft, NoeVajh.DaryaftiKartKhan, 30).DaryaftiKartKhan.KartKhan.HesabBanki = hesab;
+            Shop.RadifDaryaftPardakht(daryaft, NoeVajh.ElamiehVarizYaBardasht, 20, hesab);
+            Shop.RadifDaryaftPardakht(daryaft, NoeVajh.TakhfifNaghdi, 10);
             daryaft.Confirm();
             Assert.Equal(new[] { 100m, 30, 50, 20, 10, 200, 210 }, new[] { daryaft.MablaghNaghd, daryaft.MablaghKart, daryaft.MablaghChek, daryaft.MablaghVariz, daryaft.MablaghTakhfifNaghdi, daryaft.MablaghVagheeiDaryaftiPardakhti, daryaft.Majmoo });
             MercuryContext.ResetSession();
@@ -122,12 +102,12 @@ namespace Forooshgah.Tests
         public void LineKindsOfferedFollowTheDocumentKind()
         {
             Shop.LogIn();
-            var daryaft = Sanad<Daryaft>(null, null);
+            var daryaft = Shop.DaryaftPardakht<Daryaft>(null, null);
             Assert.True(daryaft.ChekAvailable && daryaft.NaghdiAvailable && daryaft.KartKhanAvailable && daryaft.ElamiehVarizYaBardashtAvailable && daryaft.TakhfifNaghdiAvailable);
-            var enteghal = Sanad<Pardakht>(null, null, NoeSanad.HesabBeHesab);
+            var enteghal = Shop.DaryaftPardakht<Pardakht>(null, null, NoeSanad.HesabBeHesab);
             Assert.False(enteghal.NaghdiAvailable || enteghal.KartKhanAvailable || enteghal.TakhfifNaghdiAvailable);
             Assert.True(enteghal.ChekAvailable && enteghal.ElamiehVarizYaBardashtAvailable);
-            var sharj = Sanad<Pardakht>(null, null, NoeSanad.SharjSandoogh);
+            var sharj = Shop.DaryaftPardakht<Pardakht>(null, null, NoeSanad.SharjSandoogh);
             Assert.True(sharj.NaghdiAvailable);
             Assert.False(sharj.ChekAvailable || sharj.ElamiehVarizYaBardashtAvailable);
         }
@@ -142,13 +122,13 @@ namespace Forooshgah.Tests
             SanadMaliAutomatic(true);
             try
             {
-                var daryaft = Sanad<Daryaft>(sandooghdar, moshtari, NoeSanad.DaryaftAzMoshtari);
-                Radif(daryaft, NoeVajh.Naghdi, 100);
-                Radif(daryaft, NoeVajh.ElamiehVarizYaBardasht, 40, hesab);
+                var daryaft = Shop.DaryaftPardakht<Daryaft>(sandooghdar, moshtari, NoeSanad.DaryaftAzMoshtari);
+                Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 100);
+                Shop.RadifDaryaftPardakht(daryaft, NoeVajh.ElamiehVarizYaBardasht, 40, hesab);
                 daryaft.Confirm();
-                var pardakht = Sanad<Pardakht>(sandooghdar, moshtari, NoeSanad.PardakhtBeTaminKonandeh);
-                Radif(pardakht, NoeVajh.Naghdi, 70);
-                Radif(pardakht, NoeVajh.TakhfifNaghdi, 5);
+                var pardakht = Shop.DaryaftPardakht<Pardakht>(sandooghdar, moshtari, NoeSanad.PardakhtBeTaminKonandeh);
+                Shop.RadifDaryaftPardakht(pardakht, NoeVajh.Naghdi, 70);
+                Shop.RadifDaryaftPardakht(pardakht, NoeVajh.TakhfifNaghdi, 5);
                 pardakht.Confirm();
             }
             finally { SanadMaliAutomatic(false); }
@@ -164,11 +144,11 @@ namespace Forooshgah.Tests
             var taminKonandeh = Shop.ShakhsHaghighi();
             var hesab = Shop.HesabBanki();
             var daryafti = ReceivedChek(sandooghdar, moshtari, hesab, 300);
-            Assert.False(Sanad<Pardakht>(sandooghdar, taminKonandeh).DeleteAvailable());
-            var pardakht = Sanad<Pardakht>(sandooghdar, taminKonandeh);
-            Radif(pardakht, NoeVajh.Naghdi, 50);
+            Assert.False(Shop.DaryaftPardakht<Pardakht>(sandooghdar, taminKonandeh).DeleteAvailable());
+            var pardakht = Shop.DaryaftPardakht<Pardakht>(sandooghdar, taminKonandeh);
+            Shop.RadifDaryaftPardakht(pardakht, NoeVajh.Naghdi, 50);
             var khodi = ChekRadif(pardakht, 200, hesab, false);
-            var radif = Radif(pardakht, NoeVajh.Chek, 0);
+            var radif = Shop.RadifDaryaftPardakht(pardakht, NoeVajh.Chek, 0);
             radif.DaryaftPardakhtChek.Chek = daryafti;
             radif.DaryaftPardakhtChek.AzSandoogh = true;
             pardakht.Confirm();
@@ -186,11 +166,11 @@ namespace Forooshgah.Tests
             var sandooghdar = Shop.LogIn();
             var mabda = Shop.HesabBanki();
             var maghsad = Shop.HesabBanki();
-            var enteghal = Sanad<Pardakht>(sandooghdar, maghsad, NoeSanad.SandooghBeBank);
-            Radif(enteghal, NoeVajh.ElamiehVarizYaBardasht, 500, maghsad);
+            var enteghal = Shop.DaryaftPardakht<Pardakht>(sandooghdar, maghsad, NoeSanad.SandooghBeBank);
+            Shop.RadifDaryaftPardakht(enteghal, NoeVajh.ElamiehVarizYaBardasht, 500, maghsad);
             enteghal.Confirm();
-            var sharj = Sanad<Pardakht>(ForooshgahContext.SandooghMarkazi.First(), sandooghdar, NoeSanad.SharjSandoogh);
-            Radif(sharj, NoeVajh.Naghdi, 80);
+            var sharj = Shop.DaryaftPardakht<Pardakht>(ForooshgahContext.SandooghMarkazi.First(), sandooghdar, NoeSanad.SharjSandoogh);
+            Shop.RadifDaryaftPardakht(sharj, NoeVajh.Naghdi, 80);
             sharj.Confirm();
             MercuryContext.ResetSession();
             var mirror = ForooshgahContext.Daryaft.First(d => d.DaryaftPardakhtMortabetID == enteghal.ID);
@@ -198,8 +178,8 @@ namespace Forooshgah.Tests
             Assert.IsType<Naghdi>(mirror.Radifha.Single());
             var sharjAz = ForooshgahContext.Daryaft.First(d => d.DaryaftPardakhtMortabetID == sharj.ID);
             Assert.Equal((NoeSanad.SharjAzSandoogh, sandooghdar.ID, 3, 80m), (sharjAz.NoeSanad, sharjAz.TarafAval.ID, sharjAz.TarafMoghabel.ID, sharjAz.Majmoo));
-            var yeksan = Sanad<Pardakht>(mabda, mabda, NoeSanad.HesabBeHesab);
-            Radif(yeksan, NoeVajh.ElamiehVarizYaBardasht, 10, mabda);
+            var yeksan = Shop.DaryaftPardakht<Pardakht>(mabda, mabda, NoeSanad.HesabBeHesab);
+            Shop.RadifDaryaftPardakht(yeksan, NoeVajh.ElamiehVarizYaBardasht, 10, mabda);
             Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => yeksan.Confirm());
         }
 
@@ -207,8 +187,8 @@ namespace Forooshgah.Tests
         public void DeletingATopUpDeletesItsMirror()
         {
             var sandooghdar = Shop.LogIn();
-            var sharj = Sanad<Pardakht>(ForooshgahContext.SandooghMarkazi.First(), sandooghdar, NoeSanad.SharjSandoogh);
-            Radif(sharj, NoeVajh.Naghdi, 60);
+            var sharj = Shop.DaryaftPardakht<Pardakht>(ForooshgahContext.SandooghMarkazi.First(), sandooghdar, NoeSanad.SharjSandoogh);
+            Shop.RadifDaryaftPardakht(sharj, NoeVajh.Naghdi, 60);
             sharj.Confirm();
             MercuryContext.ResetSession();
             var saved = ForooshgahContext.Pardakht.First(p => p.ID == sharj.ID);
@@ -230,7 +210,7 @@ namespace Forooshgah.Tests
             Assert.True(tasvieh.DaryaftAvailable());
             var daryaft = tasvieh.Daryaft();
             daryaft.TarafAval = sandooghdar;
-            Radif(daryaft, NoeVajh.Naghdi, 5000);
+            Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 5000);
             daryaft.Confirm();
             MercuryContext.ResetSession();
             foreach (var id in new[] { aval.ID, dovom.ID })
@@ -255,7 +235,7 @@ namespace Forooshgah.Tests
             radif.MablaghTasviehAinFactor = 1000;
             var daryaft = tasvieh.Daryaft();
             daryaft.TarafAval = sandooghdar;
-            Radif(daryaft, NoeVajh.Naghdi, 400);
+            Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 400);
             daryaft.Confirm();
             MercuryContext.ResetSession();
             var saved = ForooshgahContext.FactorForoosh.First(f => f.ID == factor.ID);
@@ -344,7 +324,7 @@ namespace Forooshgah.Tests
             Assert.Single(ForooshgahContext.Pardakht.Where(p => p.TarafMoghabelID == moshtari.ID).ToList());
 
             var taminKonandeh = Shop.ShakhsHaghighi();
-            var pardakht = Sanad<Pardakht>(sandooghdar, taminKonandeh);
+            var pardakht = Shop.DaryaftPardakht<Pardakht>(sandooghdar, taminKonandeh);
             var sadereh = ChekRadif(pardakht, 80, hesab, false);
             pardakht.Confirm();
             sadereh = Shop.Reload(sadereh);
@@ -375,7 +355,7 @@ namespace Forooshgah.Tests
             var daryaft = factor.DaryaftGheyrNaghdi();
             Assert.Equal(3000, daryaft.Mablagh);
             daryaft.EzafehVariziPardakhtShavad = true;
-            Radif(daryaft, NoeVajh.Naghdi, 3500);
+            Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 3500);
             daryaft.Confirm();
             MercuryContext.ResetSession();
             Assert.Equal((0m, VazeyatTasvieh.TasviehShodeh), ForooshgahContext.FactorForoosh.Where(f => f.ID == factor.ID).Select(f => new { f.Mandeh, f.VazeyatTasvieh }).ToList().Select(f => (f.Mandeh, f.VazeyatTasvieh.Value)).Single());
@@ -389,8 +369,8 @@ namespace Forooshgah.Tests
             var sandooghdar = Shop.LogIn();
             var moshtari = Shop.ShakhsHaghighi();
             var factor = Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(3000), 1)).Confirmed();
-            var daryaft = Sanad<Daryaft>(sandooghdar, moshtari, NoeSanad.DaryaftAzMoshtari);
-            Radif(daryaft, NoeVajh.Naghdi, 2000);
+            var daryaft = Shop.DaryaftPardakht<Daryaft>(sandooghdar, moshtari, NoeSanad.DaryaftAzMoshtari);
+            Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 2000);
             daryaft.Confirm();
             MercuryContext.ResetSession();
             var saved = ForooshgahContext.FactorForoosh.First(f => f.ID == factor.ID);
@@ -409,7 +389,7 @@ namespace Forooshgah.Tests
             Assert.Equal((false, 5000m), (tasvieh.ShouldCreateDaryaft, tasvieh.MablaghDastoorDaryaftPardakht));
             var pardakht = tasvieh.Pardakht();
             pardakht.TarafAval = sandooghdar;
-            Radif(pardakht, NoeVajh.Naghdi, 4000);
+            Shop.RadifDaryaftPardakht(pardakht, NoeVajh.Naghdi, 4000);
             pardakht.Confirm();
             MercuryContext.ResetSession();
             Assert.Equal(new[] { 0m, 1000m }, new[] { aval.ID, dovom.ID }.Select(id => ForooshgahContext.FactorKharid.First(f => f.ID == id).Mandeh));
@@ -420,13 +400,13 @@ namespace Forooshgah.Tests
         {
             var sandooghdar = Shop.LogIn();
             var sayer = Shop.ShakhsHaghighi();
-            var daramad = Sanad<Daryaft>(sandooghdar, sayer, NoeSanad.DaryaftAzSayer);
+            var daramad = Shop.DaryaftPardakht<Daryaft>(sandooghdar, sayer, NoeSanad.DaryaftAzSayer);
             daramad.NoeDaryaftPardakht = Noe(GoroohDaryaftPardakht.Daramad);
-            Radif(daramad, NoeVajh.Naghdi, 700);
+            Shop.RadifDaryaftPardakht(daramad, NoeVajh.Naghdi, 700);
             daramad.Confirm();
-            var hazineh = Sanad<Pardakht>(sandooghdar, sayer, NoeSanad.PardakhtBeSayer);
+            var hazineh = Shop.DaryaftPardakht<Pardakht>(sandooghdar, sayer, NoeSanad.PardakhtBeSayer);
             hazineh.NoeDaryaftPardakht = Noe(GoroohDaryaftPardakht.Hazineh);
-            Radif(hazineh, NoeVajh.Naghdi, 300);
+            Shop.RadifDaryaftPardakht(hazineh, NoeVajh.Naghdi, 300);
             hazineh.Confirm();
             MercuryContext.ResetSession();
             var sanadDaramad = ForooshgahContext.Pardakht.First(p => p.DaryaftPardakhtMortabetID == daramad.ID);
@@ -446,13 +426,13 @@ namespace Forooshgah.Tests
             SanadMaliAutomatic(true);
             try
             {
-                var enteghal = Sanad<Pardakht>(mabda, maghsad, NoeSanad.HesabBeHesab);
-                Radif(enteghal, NoeVajh.ElamiehVarizYaBardasht, 500, mabda);
+                var enteghal = Shop.DaryaftPardakht<Pardakht>(mabda, maghsad, NoeSanad.HesabBeHesab);
+                Shop.RadifDaryaftPardakht(enteghal, NoeVajh.ElamiehVarizYaBardasht, 500, mabda);
                 enteghal.Confirm();
-                var sharj = Sanad<Pardakht>(ForooshgahContext.SandooghMarkazi.First(), sandooghdar, NoeSanad.SharjSandoogh);
-                Radif(sharj, NoeVajh.Naghdi, 80);
+                var sharj = Shop.DaryaftPardakht<Pardakht>(ForooshgahContext.SandooghMarkazi.First(), sandooghdar, NoeSanad.SharjSandoogh);
+                Shop.RadifDaryaftPardakht(sharj, NoeVajh.Naghdi, 80);
                 sharj.Confirm();
-                var bardasht = Sanad<Pardakht>(mabda, sandooghdar, NoeSanad.BankBeSandoogh);
+                var bardasht = Shop.DaryaftPardakht<Pardakht>(mabda, sandooghdar, NoeSanad.BankBeSandoogh);
                 chek = ChekRadif(bardasht, 60, mabda, false);
                 bardasht.Confirm();
             }
@@ -488,7 +468,7 @@ namespace Forooshgah.Tests
                 Assert.Equal((daryaft, mablagh), (tasvieh.ShouldCreateDaryaft, tasvieh.MablaghDastoorDaryaftPardakht));
                 SanadDaryaftPardakht sanad = daryaft ? tasvieh.Daryaft() : tasvieh.Pardakht();
                 sanad.TarafAval = sandooghdar;
-                Radif(sanad, NoeVajh.Naghdi, mablagh);
+                Shop.RadifDaryaftPardakht(sanad, NoeVajh.Naghdi, mablagh);
                 sanad.Confirm();
                 var factorId = tasvieh.Radifha.Single().Factor.ID;
                 MercuryContext.ResetSession();

@@ -31,17 +31,10 @@ namespace Forooshgah.Tests
         private static T DaryaftPardakht<T>(TarafHesab tarafAval, TarafHesab tarafMoghabel, NoeVajh noeVajh, decimal mablagh, Action<RadifSanadDaryaftPardakht> set = null)
             where T : SanadDaryaftPardakht, new()
         {
-            var sanad = new T();
-            sanad.AfterCreation();
-            sanad.TarafAval = tarafAval;
-            sanad.TarafMoghabel = tarafMoghabel;
-            var radif = new RadifSanadDaryaftPardakht();
-            sanad.Radifha.Add(radif);
-            radif.NoeVajh = noeVajh;
-            radif.Mablagh = mablagh;
+            var sanad = Shop.DaryaftPardakht<T>(tarafAval, tarafMoghabel);
+            var radif = Shop.RadifDaryaftPardakht(sanad, noeVajh, mablagh);
             set?.Invoke(radif);
-            sanad.Confirm();
-            return sanad;
+            return sanad.Confirmed();
         }
 
         private static FactorKharid Kharid(Anbar anbar, Kala kala, decimal meghdar, decimal fee, TarafHesab taminKonandeh = null)

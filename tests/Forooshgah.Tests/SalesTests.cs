@@ -187,14 +187,8 @@ namespace Forooshgah.Tests
         {
             var sandooghdar = Shop.LogIn();
             var moshtari = Shop.ShakhsHaghighi();
-            var pishDaryaft = new Daryaft();
-            pishDaryaft.AfterCreation();
-            pishDaryaft.TarafAval = sandooghdar;
-            pishDaryaft.TarafMoghabel = moshtari;
-            var radif = new RadifSanadDaryaftPardakht();
-            pishDaryaft.Radifha.Add(radif);
-            radif.NoeVajh = NoeVajh.Naghdi;
-            radif.Mablagh = 3000;
+            var pishDaryaft = Shop.DaryaftPardakht<Daryaft>(sandooghdar, moshtari);
+            Shop.RadifDaryaftPardakht(pishDaryaft, NoeVajh.Naghdi, 3000);
             pishDaryaft.Confirm();
             var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(5000), 1));
             factor.Moshtari = moshtari;

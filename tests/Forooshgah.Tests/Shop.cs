@@ -124,6 +124,28 @@ namespace Forooshgah.Tests
             return factor;
         }
 
+        /// <summary>A receipt (Daryaft) or payment (Pardakht), not yet confirmed, from TarafAval to TarafMoghabel, of the given kind (NoeSanad) if any.</summary>
+        public static T DaryaftPardakht<T>(TarafHesab tarafAval, TarafHesab tarafMoghabel, NoeSanad? noeSanad = null) where T : SanadDaryaftPardakht, new()
+        {
+            var sanad = new T();
+            sanad.AfterCreation();
+            if (noeSanad != null) sanad.NoeSanad = noeSanad.Value;
+            sanad.TarafAval = tarafAval;
+            sanad.TarafMoghabel = tarafMoghabel;
+            return sanad;
+        }
+
+        /// <summary>Adds a line of the kind and amount to the receipt or payment (with the shop's bank account, if given).</summary>
+        public static RadifSanadDaryaftPardakht RadifDaryaftPardakht(SanadDaryaftPardakht sanad, NoeVajh noeVajh, decimal mablagh, HesabBanki hesab = null)
+        {
+            var radif = new RadifSanadDaryaftPardakht();
+            sanad.Radifha.Add(radif);
+            radif.NoeVajh = noeVajh;
+            radif.Mablagh = mablagh;
+            radif.ShomarehHesabMa = hesab;
+            return radif;
+        }
+
         /// <summary>Confirms the document (as the host's Confirm command) and hands it on.</summary>
         public static T Confirmed<T>(this T sanad) where T : EntityObject
         {
