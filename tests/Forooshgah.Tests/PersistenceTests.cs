@@ -28,10 +28,7 @@ namespace Forooshgah.Tests
         public void AutomaticNumberingTakesTheStoredCounterPlusOneAndStoresIt()
         {
             Shop.LogIn();
-            var settings = ForooshgahContext.SanadSettings;
-            settings.ShomarehSanadAutomatic = true;
-            MercuryContext.CurrentSession.SaveSettings(settings);
-            try
+            Shop.SanadSettings(s => s.ShomarehSanadAutomatic = true, () =>
             {
                 var states = ForooshgahContext.SanadStates;
                 states.AkharinShomarehFactorForoosh = 41;
@@ -43,13 +40,7 @@ namespace Forooshgah.Tests
                 Assert.Equal(42, factor.ShomarehSanad);
                 MercuryContext.ResetSession();
                 Assert.Equal(42, ForooshgahContext.SanadStates.AkharinShomarehFactorForoosh);
-            }
-            finally
-            {
-                settings = ForooshgahContext.SanadSettings;
-                settings.ShomarehSanadAutomatic = false;
-                MercuryContext.CurrentSession.SaveSettings(settings);
-            }
+            });
         }
 
         [Fact]

@@ -36,22 +36,14 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000, 800);
-            var settings = ForooshgahContext.SanadSettings;
-            settings.ForooshSeriali = true;
-            MercuryContext.CurrentSession.SaveSettings(settings);
-            try
+            Shop.SanadSettings(s => s.ForooshSeriali = true, () =>
             {
                 var factor = Shop.FactorKharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 1, 1000m));
                 factor.Radifha[0].MojoodiAnbar = new MojoodiAnbar { Kala = kala, Anbar = anbar, ShomarehSerial = "S" + Shop.Next() };
                 factor.Confirm();
                 Assert.NotEqual(0, factor.Radifha[0].MojoodiAnbar.ID);
                 Assert.Equal(1, Shop.Mojoodi(kala, anbar));
-            }
-            finally
-            {
-                settings.ForooshSeriali = false;
-                MercuryContext.CurrentSession.SaveSettings(settings);
-            }
+            });
         }
 
         [Fact]
@@ -60,11 +52,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000, 800);
-            var settings = ForooshgahContext.SanadSettings;
-            settings.ShomarehSanadAutomatic = true;
-            settings.ResetShomarehSanad = true;
-            MercuryContext.CurrentSession.SaveSettings(settings);
-            try
+            Shop.SanadSettings(s => { s.ShomarehSanadAutomatic = true; s.ResetShomarehSanad = true; }, () =>
             {
                 var aval = Shop.FactorKharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 1, 1000m));
                 aval.Confirm();
@@ -74,13 +62,7 @@ namespace Forooshgah.Tests
                 Assert.Equal(dovom.ShomarehSanad, ForooshgahContext.SanadStates.AkharinShomarehFactorKharid);
                 Assert.Equal(1500, Shop.Reload(kala).GheymatMianginKharid);
                 Assert.Equal(2, Shop.Mojoodi(kala, anbar));
-            }
-            finally
-            {
-                settings.ShomarehSanadAutomatic = null;
-                settings.ResetShomarehSanad = false;
-                MercuryContext.CurrentSession.SaveSettings(settings);
-            }
+            });
         }
 
         [Fact]

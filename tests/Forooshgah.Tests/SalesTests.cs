@@ -26,7 +26,7 @@ namespace Forooshgah.Tests
             khedmat.Khedmat = true;
             khedmat.MashmoolMaliat = false;
             khedmat.Save();
-            Settings(s => { s.DarsadMaliat = 0.09m; s.ShomarehSanadAutomatic = true; }, () =>
+            Shop.SanadSettings(s => { s.DarsadMaliat = 0.09m; s.ShomarehSanadAutomatic = true; }, () =>
             {
                 var factor = Shop.FactorForoosh(anbar, null, (kala, 3), (khedmat, 1));
                 factor.Radifha[0].BahayeVahed = 1200;
@@ -56,7 +56,7 @@ namespace Forooshgah.Tests
             var kala = Shop.Kala(10000);
             kala.MashmoolMaliat = true;
             kala.Save();
-            Settings(s => s.DarsadMaliat = 0.1m, () =>
+            Shop.SanadSettings(s => s.DarsadMaliat = 0.1m, () =>
             {
                 var factor = Shop.FactorForoosh(Shop.Anbar(), null, (kala, 1));
                 Assert.Equal(11000, factor.SarJam);
@@ -267,7 +267,7 @@ namespace Forooshgah.Tests
             bargasht.Radifha[0].Meghdar = 1;
             var serial = new MojoodiAnbar { Kala = kala, Anbar = anbar, ShomarehSerial = "SN" + Shop.Next() };
             bargasht.Radifha[0].MojoodiAnbar = serial;
-            Settings(s => s.ForooshSeriali = true, () => bargasht.Save());
+            Shop.SanadSettings(s => s.ForooshSeriali = true, () => bargasht.Save());
             Assert.NotEqual(0, serial.ID);
             Assert.Equal(serial.ShomarehSerial, ForooshgahContext.MojoodijAnbar.Single(m => m.ID == serial.ID).ShomarehSerial);
         }
@@ -279,7 +279,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(7000);
-            Settings(s => s.ShomarehSanadAutomatic = true, () =>
+            Shop.SanadSettings(s => s.ShomarehSanadAutomatic = true, () =>
             {
                 var pish = new PishFactorForoosh();
                 pish.AfterCreation();
@@ -529,24 +529,6 @@ namespace Forooshgah.Tests
             Assert.Equal(10000, factor.SarJam);
             Assert.Throws<ApplicationException>(() => factor.ValidateTakhfif(false, 10001));
             Assert.Throws<ApplicationException>(() => factor.ValidateTakhfif(true, 101));
-        }
-
-        private static void Settings(Action<SanadSettings> change, Action test)
-        {
-            var settings = ForooshgahContext.SanadSettings;
-            var saved = (settings.DarsadMaliat, settings.ShomarehSanadAutomatic, settings.ForooshSeriali);
-            change(settings);
-            MercuryContext.CurrentSession.SaveSettings(settings);
-            try
-            {
-                test();
-            }
-            finally
-            {
-                settings = ForooshgahContext.SanadSettings;
-                (settings.DarsadMaliat, settings.ShomarehSanadAutomatic, settings.ForooshSeriali) = saved;
-                MercuryContext.CurrentSession.SaveSettings(settings);
-            }
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Forooshgah;
 using Mercury.Framework;
@@ -151,6 +152,25 @@ namespace Forooshgah.Tests
         {
             sanad.Confirm();
             return sanad;
+        }
+
+        /// <summary>Runs the test with the document settings changed, then puts back what it changed.</summary>
+        public static void SanadSettings(Action<SanadSettings> change, Action test)
+        {
+            var settings = ForooshgahContext.SanadSettings;
+            var saved = (settings.DarsadMaliat, settings.ShomarehSanadAutomatic, settings.ResetShomarehSanad, settings.ForooshSeriali);
+            change(settings);
+            MercuryContext.CurrentSession.SaveSettings(settings);
+            try
+            {
+                test();
+            }
+            finally
+            {
+                settings = ForooshgahContext.SanadSettings;
+                (settings.DarsadMaliat, settings.ShomarehSanadAutomatic, settings.ResetShomarehSanad, settings.ForooshSeriali) = saved;
+                MercuryContext.CurrentSession.SaveSettings(settings);
+            }
         }
 
         /// <summary>The entity read again in a new session, as the host does when it opens a stored record.</summary>

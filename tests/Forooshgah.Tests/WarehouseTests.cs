@@ -226,7 +226,7 @@ namespace Forooshgah.Tests
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000, 700);
             kala.Seriali = true;
-            Seriali(() =>
+            Shop.SanadSettings(s => s.ForooshSeriali = true, () =>
             {
                 kala.MojoodiAnbarHa.Add(Serial(kala, anbar, "S1", 1));
                 kala.MojoodiAnbarHa.Add(Serial(kala, anbar, "S2", 1));
@@ -270,22 +270,6 @@ namespace Forooshgah.Tests
 
         private static MojoodiAnbar Serial(Kala kala, Anbar anbar, string shomarehSerial, decimal mojoodi)
             => new MojoodiAnbar { Kala = kala, Anbar = anbar, ShomarehSerial = shomarehSerial, Mojoodi = mojoodi, GhabelForoosh = true };
-
-        private static void Seriali(Action action)
-        {
-            var settings = ForooshgahContext.SanadSettings;
-            settings.ForooshSeriali = true;
-            MercuryContext.CurrentSession.SaveSettings(settings);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                settings.ForooshSeriali = false;
-                MercuryContext.CurrentSession.SaveSettings(settings);
-            }
-        }
 
         private static FactorKharid Kharid(Anbar anbar, Kala kala, decimal meghdar)
         {
