@@ -11,7 +11,7 @@ namespace Forooshgah.Tests
     {
         private static IQueryable<T> Q<T>() => MercuryContext.CurrentSession.Query<T>();
 
-        private static T Document<T, TRadif>(Anbar anbar, Kala kala, decimal meghdar, decimal bahayeVahed, Action<T> set = null)
+        private static T Document<T, TRadif>(Anbar anbar, Kala kala, decimal meghdar, Action<T> set = null)
             where T : SanadKala, new() where TRadif : RadifSanadKala, new()
         {
             var sanad = new T();
@@ -22,7 +22,6 @@ namespace Forooshgah.Tests
             sanad.Radifha.Add(radif);
             radif.Kala = kala;
             radif.Meghdar = meghdar;
-            if (bahayeVahed != 0) radif.BahayeVahed = bahayeVahed;
             sanad.Confirm();
             return sanad;
         }
@@ -38,16 +37,16 @@ namespace Forooshgah.Tests
         }
 
         private static FactorKharid Kharid(Anbar anbar, Kala kala, decimal meghdar, decimal fee, TarafHesab taminKonandeh = null)
-            => Document<FactorKharid, RadifFactorKharid>(anbar, kala, meghdar, fee, f => f.TaminKonandeh = taminKonandeh ?? Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh));
+            => Shop.FactorKharid(taminKonandeh ?? Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, meghdar, fee)).Confirmed();
 
         private static FactorForoosh Foroosh(Anbar anbar, Kala kala, decimal meghdar, Action<FactorForoosh> set = null)
-            => Document<FactorForoosh, RadifFactorForoosh>(anbar, kala, meghdar, 0, set);
+            => Document<FactorForoosh, RadifFactorForoosh>(anbar, kala, meghdar, set);
 
         private static SanadAnbar Anbari(Anbar anbar, Kala kala, decimal meghdar, string code, Action<SanadAnbar> set = null)
-            => Document<SanadAnbar, RadifSanadAnbar>(anbar, kala, meghdar, 0, s => { s.NoeSanadAnbar = ForooshgahContext.NoeSanadAnbar.First(n => n.Code == code); set?.Invoke(s); });
+            => Document<SanadAnbar, RadifSanadAnbar>(anbar, kala, meghdar, s => { s.NoeSanadAnbar = ForooshgahContext.NoeSanadAnbar.First(n => n.Code == code); set?.Invoke(s); });
 
         private static FactorForoosh Foroosh(Anbar anbar, Kala kala, decimal meghdar, TarafHesab moshtari)
-            => Foroosh(anbar, kala, meghdar, f => f.Moshtari = moshtari);
+            => Shop.FactorForoosh(anbar, moshtari, (kala, meghdar)).Confirmed();
 
         [Fact]
         public void DocumentListsShowInvoicesAndWarehouseSlipsWithTheirLines()

@@ -5,7 +5,7 @@ using Mercury.Framework;
 
 namespace Forooshgah.Tests
 {
-    /// <summary>Master data that the job tests share: a unit, a warehouse, a logged-in cashier and goods.</summary>
+    /// <summary>What the job tests share: master data (units, warehouses, a logged-in cashier, goods, parties, bank accounts), documents, settings and reloading.</summary>
     public static class Shop
     {
         private static int next = 1000;
