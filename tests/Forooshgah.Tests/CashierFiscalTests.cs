@@ -13,7 +13,7 @@ namespace Forooshgah.Tests
         public void CashierCloseOutHandsCashToCentralCashBox()
         {
             var sandooghdar = Shop.LogIn();
-            var factor = Factor(Shop.Anbar(), Kala(1000), 3);
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(1000), 3)).Confirmed();
             var daryaft = factor.DaryaftNaghdi();
             daryaft.Save();
             daryaft.Confirm();
@@ -38,7 +38,7 @@ namespace Forooshgah.Tests
             var error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => Close(sandooghdar));
             Assert.Contains("در این بازه تاریخی سندی برای تسویه وجود ندارد", error.Message);
 
-            var daryaft = Factor(Shop.Anbar(), Kala(1000), 2).DaryaftNaghdi();
+            var daryaft = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(1000), 2)).Confirmed().DaryaftNaghdi();
             daryaft.Save();
             daryaft.Confirm();
             MercuryContext.ResetSession();
@@ -58,13 +58,13 @@ namespace Forooshgah.Tests
             daryaft.AfterCreation();
             daryaft.NoeSanad = NoeSanad.DaryaftAzMoshtari;
             daryaft.TarafAval = sandooghdar;
-            daryaft.TarafMoghabel = Moshtari();
+            daryaft.TarafMoghabel = Shop.ShakhsHaghighi();
             var chek = new Chek();
             chek.AfterCreation();
             chek.Mablagh = 2000;
             chek.ShomarehMadrak = "h9-" + Shop.Next();
             chek.Tarikh = MercuryContext.CurrentDate;
-            chek.Bank = Bank();
+            chek.Bank = Shop.Bank();
             chek.CodeShobeh = "1";
             chek.SharhChek = "چک مشتری";
             var radif = new DaryaftPardakhtChek();
@@ -89,7 +89,7 @@ namespace Forooshgah.Tests
         public void CancelledCloseOutFreesItsDocuments()
         {
             var sandooghdar = Shop.LogIn();
-            var factor = Factor(Shop.Anbar(), Kala(500), 2);
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(500), 2)).Confirmed();
             var daryaft = factor.DaryaftNaghdi();
             daryaft.Save();
             daryaft.Confirm();
@@ -114,17 +114,17 @@ namespace Forooshgah.Tests
             DatabaseFixture.Recreate();
             var sandooghdar = Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1000);
-            var moshtari = Moshtari();
+            var kala = Shop.Kala(1000);
+            var moshtari = Shop.ShakhsHaghighi();
             var doreh = ForooshgahContext.DorehMaliFaal.First();
             decimal markazi = MandehMarkazi(doreh);
-            var factor = Factor(anbar, kala, 3, moshtari);
+            var factor = Shop.FactorForoosh(anbar, moshtari, (kala, 3)).Confirmed();
             var daryaft = factor.DaryaftNaghdi();
             daryaft.Radifha.First().Mablagh = 1000;
             daryaft.Save();
             daryaft.Confirm();
             Close(sandooghdar);
-            var bank = HesabBanki();
+            var bank = Shop.HesabBanki();
             Variz(sandooghdar, bank, 400);
             try
             {
@@ -156,8 +156,8 @@ namespace Forooshgah.Tests
             DatabaseFixture.Recreate();
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(700);
-            Factor(anbar, kala, 2);
+            var kala = Shop.Kala(700);
+            Shop.FactorForoosh(anbar, null, (kala, 2)).Confirm();
             var doreh = ForooshgahContext.DorehMaliFaal.First();
             Assert.Throws<ApplicationException>(() => doreh.OpeningAvailable());
             var jadid = CloseDoreh(doreh);
@@ -183,14 +183,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var doreh = ForooshgahContext.DorehMaliFaal.First();
             var emrooz = MercuryContext.CurrentDate.Value.Date;
-            var factor = new FactorForoosh();
-            factor.AfterCreation();
-            factor.Anbar = Shop.Anbar();
-            factor.Moshtari = Moshtari();
-            var radif = new RadifFactorForoosh();
-            factor.Radifha.Add(radif);
-            radif.Kala = Kala(100);
-            radif.Meghdar = 1;
+            var factor = Shop.FactorForoosh(Shop.Anbar(), Shop.ShakhsHaghighi(), (Shop.Kala(100), 1));
 
             factor.Tarikh = doreh.TarikhPayan.Value.AddDays(10);
             Assert.Equal(doreh.TarikhPayan, factor.Tarikh);
@@ -255,7 +248,7 @@ namespace Forooshgah.Tests
             Assert.Equal(800, kholaseh.BedehkariAvalDoreh);
             Assert.Equal(800, kholaseh.MandehTajamoeiPayanDoreh);
 
-            Factor(Shop.Anbar(), Kala(100), 1, moshtari);
+            Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(100), 1)).Confirm();
             Assert.False(ForooshgahContext.Rahandazi);
             moshtari.MandehAvvalDoreh = 900;
             moshtari.Confirm();
@@ -266,7 +259,7 @@ namespace Forooshgah.Tests
         public void InstallmentBookletKeepsItsRows()
         {
             Shop.LogIn();
-            var factor = Factor(Shop.Anbar(), Kala(1500), 2);
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(1500), 2)).Confirmed();
             var emrooz = MercuryContext.CurrentDate.Value.Date;
             var daftarcheh = DaftarchehAghsat.Create(3000, emrooz, factor);
             Assert.Equal(emrooz, daftarcheh.Tarikh);
@@ -295,13 +288,13 @@ namespace Forooshgah.Tests
         public void SummariesSplitOpeningFromPeriodTurnover()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Moshtari();
-            var factor = Factor(Shop.Anbar(), Kala(1000), 3, moshtari);
+            var moshtari = Shop.ShakhsHaghighi();
+            var factor = Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(1000), 3)).Confirmed();
             var daryaft = factor.DaryaftNaghdi();
             daryaft.Radifha.First().Mablagh = 1000;
             daryaft.Save();
             daryaft.Confirm();
-            var bank = HesabBanki();
+            var bank = Shop.HesabBanki();
             Variz(sandooghdar, bank, 400);
             var az = MercuryContext.CurrentDate.Value.Date;
             var ta = MercuryContext.CurrentDate.Value;
@@ -331,33 +324,6 @@ namespace Forooshgah.Tests
             variz.Confirm();
         }
 
-        private static Bank Bank()
-        {
-            var bank = new Bank { NamBank = "بانک h9-" + Shop.Next(), ShenasehBank = "h9-" + Shop.Next() };
-            bank.AfterCreation();
-            bank.Save();
-            return bank;
-        }
-
-        private static HesabBanki HesabBanki()
-        {
-            var shobeh = new ShobehBank { Bank = Bank(), CodeShobeh = "1", NamShobeh = "مرکزی" };
-            shobeh.AfterCreation();
-            shobeh.Save();
-            var noe = new NoeHesabBanki { Onvan = "جاری h9-" + Shop.Next(), DastehChekDarad = false };
-            noe.AfterCreation();
-            noe.Save();
-            var hesab = new HesabBanki();
-            hesab.AfterCreation();
-            hesab.Nam = "حساب";
-            hesab.ShomarehHesabBanki = "h9-" + Shop.Next();
-            hesab.NoeHesabBanki = noe;
-            hesab.Shobeh = shobeh;
-            hesab.NamSahbHesab1 = "فروشگاه";
-            hesab.Confirm();
-            return hesab;
-        }
-
         private static decimal AvvalDoreh(TarafHesab tarafHesab)
             => ForooshgahContext.AvvalDorehTarafHesab.Where(a => a.TarafHesabID == tarafHesab.ID).Select(a => a.Mablagh).Single();
 
@@ -375,46 +341,9 @@ namespace Forooshgah.Tests
             => ForooshgahContext.KholasehMoroorGardeshMaliSandooghdar(doreh.TarikhShoro.Value, doreh.TarikhPayan.Value, 1)
                 .Where(k => k.SandooghdarID == 3).Select(k => k.MandehTajamoeiPayanDoreh).ToList().Sum();
 
-        private static ShakhsHaghighi Moshtari()
-        {
-            var moshtari = new ShakhsHaghighi();
-            moshtari.AfterCreation();
-            moshtari.Nam = "مشتری";
-            moshtari.NamKhanevadegi = "h9-" + Shop.Next();
-            moshtari.Confirm();
-            return moshtari;
-        }
-
-        /// <summary>Shop.Kala with its own barcode (goods without one count as duplicates of each other).</summary>
-        private static Kala Kala(decimal gheymatForoosh)
-        {
-            var vahed = Shop.Vahed();
-            var kala = new Kala { Code = Shop.Next(), Onvan = "کالا h9-" + Shop.Next(), Vahed = vahed, VahedAnbar = vahed, ZaribTabdilVahed = 1, GheymatForoosh = gheymatForoosh };
-            kala.AfterCreation();
-            kala.Barcode = "h9-" + kala.Code;
-            kala.Save();
-            return kala;
-        }
-
         /// <summary>The close-out a document is linked to, read from the database.</summary>
         private static int? Closer(Sanad sanad)
             => ForooshgahContext.Sanad.Where(s => s.ID == sanad.ID).Select(s => s.SanadHesabSandooghdarID).Single();
-
-        private static FactorForoosh Factor(Anbar anbar, Kala kala, decimal meghdar, TarafHesab moshtari = null)
-        {
-            var factor = new FactorForoosh();
-            factor.AfterCreation();
-            factor.Anbar = anbar;
-            if (moshtari != null)
-                factor.Moshtari = moshtari;
-            var radif = new RadifFactorForoosh();
-            factor.Radifha.Add(radif);
-            radif.Kala = kala;
-            radif.Meghdar = meghdar;
-            factor.Confirm();
-            factor.Save();
-            return factor;
-        }
 
         /// <summary>In a new session (the close-out screen is opened later), closes the cashier's account from today's start to now as the host does: Create, then the Close command after Confirm.</summary>
         private static SanadHesabSandooghdar Close(Karmand sandooghdar)

@@ -10,40 +10,10 @@ namespace Forooshgah.Tests
     [Collection("Database")]
     public class MasterDataTests
     {
-        private static ShakhsHaghighi Shakhs()
-        {
-            var shakhs = new ShakhsHaghighi();
-            shakhs.AfterCreation();
-            shakhs.Nam = "علی";
-            shakhs.NamKhanevadegi = "مشتری " + Shop.Next();
-            shakhs.Save();
-            return shakhs;
-        }
-
-        private static FactorForoosh Foroosh(TarafHesab moshtari, decimal gheymat, decimal meghdar)
-        {
-            var factor = new FactorForoosh();
-            factor.AfterCreation();
-            factor.Anbar = Shop.Anbar();
-            factor.Moshtari = moshtari;
-            var radif = new RadifFactorForoosh();
-            factor.Radifha.Add(radif);
-            radif.Kala = Shop.Kala(gheymat);
-            radif.Meghdar = meghdar;
-            factor.Confirm();
-            return factor;
-        }
-
         private static string Error(EntityObject entity, Action save, string property)
         {
             Assert.Throws<Refused>(save);
             return entity.PropertyErrors.TryGetValue(property, out var error) ? error : null;
-        }
-
-        private static T Reloaded<T>(int id) where T : EntityObject
-        {
-            MercuryContext.ResetSession();
-            return MercuryContext.CurrentSession.Get<T>(id);
         }
 
         [Fact]
@@ -68,22 +38,13 @@ namespace Forooshgah.Tests
             Assert.Equal(10000, kala.GheymatKharidBeVahedJoz);
             kala.GheymatForoosh = 16000;
             kala.Save();
-            var khandeh = Reloaded<Kala>(kala.ID);
+            var khandeh = Shop.Reload<Kala>(kala);
             Assert.Equal((16000m, 10000m, vahed.ID, gorooh.ID), (khandeh.GheymatForoosh, khandeh.GheymatKharidBeVahedJoz, khandeh.Vahed.ID, khandeh.Gorooh.ID));
             Assert.Equal(kala.Tasvir, khandeh.Tasvir);
-            Assert.Equal(new[] { kala.ID }, Reloaded<GoroohKala>(gorooh.ID).Kalaha.Select(k => k.ID));
+            Assert.Equal(new[] { kala.ID }, Shop.Reload<GoroohKala>(gorooh).Kalaha.Select(k => k.ID));
             Shop.LogIn();
             foreach (var meghdar in new[] { 2m, 3m })
-            {
-                var factor = new FactorForoosh();
-                factor.AfterCreation();
-                factor.Anbar = Shop.Anbar();
-                var radif = new RadifFactorForoosh();
-                factor.Radifha.Add(radif);
-                radif.Kala = ForooshgahContext.Kala.First(k => k.ID == kala.ID);
-                radif.Meghdar = meghdar;
-                factor.Confirm();
-            }
+                Shop.FactorForoosh(Shop.Anbar(), null, (ForooshgahContext.Kala.First(k => k.ID == kala.ID), meghdar)).Confirm();
             Assert.Equal(-5, ForooshgahContext.Kala.First(k => k.ID == kala.ID).MojoodiKol);
             var bikar = Shop.Kala(100);
             bikar.Delete();
@@ -145,7 +106,7 @@ namespace Forooshgah.Tests
             Assert.Equal("عنوان نمی تواند تکراری باشد", Error(hamsatr, hamsatr.Save, "Onvan"));
             hamsatr.GoroohPedar = farzand;
             hamsatr.Save();
-            Assert.Equal(new[] { farzand.ID }, Reloaded<GoroohKala>(rishe.ID).ZeirGorohha.Select(g => g.ID));
+            Assert.Equal(new[] { farzand.ID }, Shop.Reload<GoroohKala>(rishe).ZeirGorohha.Select(g => g.ID));
             var kochak = new GoroohKala { Code = 40 + Shop.Next() % 50, Onvan = "کوچک " + Shop.Next() };
             kochak.Save();
             var tekrari = new GoroohKala { Code = kochak.Code, Onvan = "کوچک " + Shop.Next() };
@@ -166,7 +127,7 @@ namespace Forooshgah.Tests
             vijegiKala.Save();
             var bikala = new MeghdarVijegiKala { MeghdarVijegi = meghdar };
             Assert.NotNull(Error(bikala, bikala.Save, "Kala"));
-            Assert.Equal("قرمز", Reloaded<MeghdarVijegiKala>(vijegiKala.ID).MeghdarVijegi.Meghdar);
+            Assert.Equal("قرمز", Shop.Reload<MeghdarVijegiKala>(vijegiKala).MeghdarVijegi.Meghdar);
 
             var vahed = Shop.Vahed();
             var vahedTekrari = new VahedKala { Code = vahed.Code, Onvan = vahed.Onvan };
@@ -176,7 +137,7 @@ namespace Forooshgah.Tests
 
             var dastresi = new DastresiSariKala { Kala = kala, Shakhes = 3 };
             dastresi.Save();
-            Assert.Equal(kala.ID, Reloaded<DastresiSariKala>(dastresi.ID).Kala.ID);
+            Assert.Equal(kala.ID, Shop.Reload<DastresiSariKala>(dastresi).Kala.ID);
 
             var forooshandeh = new Forooshandeh { Code = Shop.Next(), Onvan = "فروشنده" };
             forooshandeh.Save();
@@ -196,9 +157,9 @@ namespace Forooshgah.Tests
             shahr.Save();
             var edareh = new EdarehKolOmoorMaliati { Code = Shop.Next(), Onvan = "اداره کل", Ostan = ostan };
             edareh.Save();
-            var khandeh = Reloaded<MahalJoghrafiaei>(shahr.ID);
+            var khandeh = Shop.Reload<MahalJoghrafiaei>(shahr);
             Assert.Equal(("ری", "تهران", "ایران"), (khandeh.Nam, ((Shahr)khandeh).Ostan.Nam, ((Shahr)khandeh).Ostan.Keshvar.Nam));
-            Assert.Equal("23", Reloaded<EdarehKolOmoorMaliati>(edareh.ID).Ostan.CodeVezaratDaraei);
+            Assert.Equal("23", Shop.Reload<EdarehKolOmoorMaliati>(edareh).Ostan.CodeVezaratDaraei);
 
             var bank = new Bank { ShenasehBank = "10", NamBank = "مرکزی" };
             bank.Save();
@@ -208,7 +169,7 @@ namespace Forooshgah.Tests
             shobeh.CodeShobeh = "123";
             Assert.Equal("01000123", shobeh.ShenasehShobeh);
             shobeh.Save();
-            Assert.Equal(new[] { shobeh.ID }, Reloaded<Bank>(bank.ID).ShobehHa.Select(sh => sh.ID));
+            Assert.Equal(new[] { shobeh.ID }, Shop.Reload<Bank>(bank).ShobehHa.Select(sh => sh.ID));
             var bishobeh = new ShobehBank { Bank = bank, CodeShobeh = "1" };
             Assert.Equal(EntityObject.RequiredError, Error(bishobeh, bishobeh.Save, "NamShobeh"));
 
@@ -222,12 +183,12 @@ namespace Forooshgah.Tests
             Assert.Equal(EntityObject.RequiredError, Error(hesab, hesab.Save, "NamSahbHesab1"));
             hesab.NamSahbHesab1 = "فروشگاه";
             hesab.Save();
-            Assert.Equal(hesab.ShomarehHesabBanki, Reloaded<TarafHesab>(hesab.ID).Nam);
+            Assert.Equal(hesab.ShomarehHesabBanki, Shop.Reload<TarafHesab>(hesab).Nam);
             var kartKhan = new KartKhan { Onvan = "کارتخوان", ShomarehTerminal = "77" };
             Assert.Equal(EntityObject.RequiredError, Error(kartKhan, kartKhan.Save, "HesabBanki"));
             kartKhan.HesabBanki = ForooshgahContext.HesabBanki.First(h => h.ID == hesab.ID);
             kartKhan.Save();
-            Assert.Equal(hesab.ShomarehHesabBanki, Reloaded<KartKhan>(kartKhan.ID).HesabBanki.ShomarehHesabBanki);
+            Assert.Equal(hesab.ShomarehHesabBanki, Shop.Reload<KartKhan>(kartKhan).HesabBanki.ShomarehHesabBanki);
         }
 
         [Fact]
@@ -236,7 +197,7 @@ namespace Forooshgah.Tests
             var masool = Shop.LogIn();
             var anbar = new Anbar { Code = Shop.Next(), Onvan = "انبار " + Shop.Next(), MasoolAnbar = masool };
             anbar.Save();
-            Assert.Equal(masool.ID, Reloaded<Anbar>(anbar.ID).MasoolAnbar.ID);
+            Assert.Equal(masool.ID, Shop.Reload<Anbar>(anbar).MasoolAnbar.ID);
             var bicode = new Anbar { Onvan = "بی کد" };
             Assert.Equal(EntityObject.RequiredError, Error(bicode, bicode.Save, "Code"));
             var sandoogh = new Sandoogh { Onvan = "صندوق " + Shop.Next() };
@@ -248,7 +209,7 @@ namespace Forooshgah.Tests
             Assert.Equal("عنوان ارز نمی تواند تکراری باشد.", Error(arzTekrari, arzTekrari.Save, "Onvan"));
             arz.Nerkh = 610000;
             arz.Save();
-            Assert.Equal(610000, Reloaded<Arz>(arz.ID).Nerkh);
+            Assert.Equal(610000, Shop.Reload<Arz>(arz).Nerkh);
 
             var noeForoosh = new NoeForoosh { Onvan = "عمده " + Shop.Next(), NoeGheymat = NoeGheymat.GheymatOmdeh };
             noeForoosh.Save();
@@ -265,7 +226,7 @@ namespace Forooshgah.Tests
             MercuryContext.ResetSession();
             Assert.Equal(NoeGheymat.GheymatOmdeh, ForooshgahContext.DefaultNoeForoosh.First(n => n.ID == noeForoosh.ID).NoeGheymat);
             Assert.Equal(-1, ForooshgahContext.NoeSanadAnbar.First(n => n.Code == noeAnbar.Code).Voroodi);
-            Assert.Equal(GoroohDaryaftPardakht.Hazineh, Reloaded<NoeDaryaftPardakht>(noeDaryaft.ID).DastehDaryaftPardakht.GoroohDaryaftPardakht);
+            Assert.Equal(GoroohDaryaftPardakht.Hazineh, Shop.Reload<NoeDaryaftPardakht>(noeDaryaft).DastehDaryaftPardakht.GoroohDaryaftPardakht);
             Assert.Equal(moein.Moein, ForooshgahContext.HesabMoein.First(h => h.ID == moein.ID).Moein);
             Assert.Equal(13, ForooshgahContext.HesabMoein.First(h => h.ID == 13).Moein);
         }
@@ -278,15 +239,15 @@ namespace Forooshgah.Tests
             Assert.Equal(EntityObject.RequiredError, Error(vahedSenfi, vahedSenfi.Save, "Nam"));
             vahedSenfi.Nam = "شعبه " + Shop.Next();
             vahedSenfi.Save();
-            Assert.Equal(vahedSenfi.Nam, Reloaded<VahedSenfi>(vahedSenfi.ID).Nam);
+            Assert.Equal(vahedSenfi.Nam, Shop.Reload<VahedSenfi>(vahedSenfi).Nam);
             var shobehUser = ForooshgahContext.ShobehUserSettings;
             shobehUser.ShobehJari = vahedSenfi.ID;
             MercuryContext.CurrentSession.SaveUserSettings(shobehUser, karmand.User);
             var factor = new FactorForoosh();
             factor.AfterCreation();
             Assert.Equal(vahedSenfi.ID, factor.Shobeh.ID);
-            var shakhs = Shakhs();
-            Foroosh(shakhs, 7000, 1);
+            var shakhs = Shop.ShakhsHaghighi();
+            Shop.FactorForoosh(Shop.Anbar(), shakhs, (Shop.Kala(7000), 1)).Confirm();
             Assert.Equal(7000, shakhs.Mandeh);
             ForooshgahContext.LoggedInSandooghdar = ForooshgahContext.Karmand.First(k => k.ID == 4);
             Assert.Equal(1, ForooshgahContext.ShobehUserSettings.ShobehJari);
@@ -318,8 +279,8 @@ namespace Forooshgah.Tests
             forooshandeh.Save();
             var modir = new SMERole { Name = "مدیر " + Shop.Next() };
             modir.Save();
-            Assert.Equal(new[] { foroosh.ID }, Reloaded<SMERole>(forooshandeh.ID).RolePermissions.Select(p => p.ID));
-            Assert.Equal(new[] { ebtal.ID }, Reloaded<Permission>(foroosh.ID).Childs.Select(p => p.ID));
+            Assert.Equal(new[] { foroosh.ID }, Shop.Reload<SMERole>(forooshandeh).RolePermissions.Select(p => p.ID));
+            Assert.Equal(new[] { ebtal.ID }, Shop.Reload<Permission>(foroosh).Childs.Select(p => p.ID));
 
             var karmand = Karmand("pw", "pw");
             karmand.SaveUser(forooshandeh);
@@ -335,7 +296,7 @@ namespace Forooshgah.Tests
             Assert.False(ForooshgahContext.Karmand.Any(k => k.ID == karmand.ID));
             Assert.False(ForooshgahContext.UserRole.Any(r => r.UserID == user.ID));
             Assert.False(ForooshgahContext.UserSetting.Any(u => u.UserID == user.ID));
-            Assert.Null(Reloaded<User>(user.ID));
+            Assert.Null(Shop.Reload<User>(user));
             Assert.Null(new User { ID = -1 }.GetRole());
         }
 
@@ -372,7 +333,7 @@ namespace Forooshgah.Tests
             peyk.Peyk = true;
             peyk.Sayer = true;
             peyk.Save();
-            Assert.Equal((true, true), (Reloaded<Karmand>(peyk.ID).Peyk, Reloaded<Karmand>(peyk.ID).Sayer));
+            Assert.Equal((true, true), (Shop.Reload<Karmand>(peyk).Peyk, Shop.Reload<Karmand>(peyk).Sayer));
         }
 
         [Fact]
@@ -410,7 +371,7 @@ namespace Forooshgah.Tests
                 shomareh.TaShomarehSanad = 2000000;
                 shomareh.Validate();
                 Assert.True(shomareh.IsValid);
-                Foroosh(Shakhs(), 1000, 1);
+                Shop.FactorForoosh(Shop.Anbar(), Shop.ShakhsHaghighi(), (Shop.Kala(1000), 1)).Confirm();
                 var akharin = ForooshgahContext.SanadStates.AkharinShomarehFactorForoosh;
                 shomareh.BeforePersist();
                 MercuryContext.CurrentSession.SaveSettings(shomareh);
@@ -452,44 +413,29 @@ namespace Forooshgah.Tests
             }
         }
 
-        private static void Sanad(SanadDaryaftPardakht sanad, Karmand sandooghdar, TarafHesab taraf, decimal mablagh, bool confirm = true)
-        {
-            sanad.AfterCreation();
-            sanad.TarafAval = sandooghdar;
-            sanad.TarafMoghabel = taraf;
-            var radif = new RadifSanadDaryaftPardakht();
-            sanad.Radifha.Add(radif);
-            radif.NoeVajh = NoeVajh.Naghdi;
-            radif.Mablagh = mablagh;
-            if (confirm) sanad.Confirm(); else sanad.Save();
-        }
-
         [Fact]
         public void PartyBalanceSumsOpeningAndConfirmedDocumentsOfThePartyInTheBranch()
         {
             var sandooghdar = Shop.LogIn();
-            var shakhs = Shakhs();
+            var shakhs = Shop.ShakhsHaghighi();
             Assert.Equal(0, shakhs.Mandeh);
             var doreh = ForooshgahContext.DorehMaliFaal.First();
             shakhs.MandehAvvalDoreh = 500;
             AvvalDorehTarafHesab.CreatingAvvalDorehTarafHesab(doreh, doreh, shakhs);
             Assert.Equal(-500, shakhs.Mandeh);
-            Foroosh(shakhs, 1000, 3);
-            Sanad(new Pardakht(), sandooghdar, shakhs, 300, confirm: false);
+            Shop.FactorForoosh(Shop.Anbar(), shakhs, (Shop.Kala(1000), 3)).Confirm();
+            var bazPardakht = Shop.DaryaftPardakht<Pardakht>(sandooghdar, shakhs);
+            Shop.RadifDaryaftPardakht(bazPardakht, NoeVajh.Naghdi, 300);
+            bazPardakht.Save();
             Assert.Equal(2500, shakhs.Mandeh);
-            Sanad(new Pardakht(), sandooghdar, shakhs, 300);
-            Sanad(new Daryaft(), sandooghdar, shakhs, 1900);
+            var pardakht = Shop.DaryaftPardakht<Pardakht>(sandooghdar, shakhs);
+            Shop.RadifDaryaftPardakht(pardakht, NoeVajh.Naghdi, 300);
+            pardakht.Confirm();
+            var daryaft = Shop.DaryaftPardakht<Daryaft>(sandooghdar, shakhs);
+            Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 1900);
+            daryaft.Confirm();
             Assert.Equal(900, shakhs.Mandeh);
-            var kharid = new FactorKharid();
-            kharid.AfterCreation();
-            kharid.Anbar = Shop.Anbar();
-            kharid.TaminKonandeh = shakhs;
-            var radif = new RadifFactorKharid();
-            kharid.Radifha.Add(radif);
-            radif.Kala = Shop.Kala(100);
-            radif.Meghdar = 1;
-            radif.BahayeVahed = 1000;
-            kharid.Confirm();
+            Shop.FactorKharid(shakhs, Shop.Anbar(), (Shop.Kala(100), 1, 1000)).Confirm();
             Assert.Equal(-100, shakhs.Mandeh);
             var emrooz = MercuryContext.CurrentDate.Value;
             var kholaseh = ForooshgahContext.KholasehMoroorGardeshMaliTarafHesabEntekhabShodeh(doreh.TarikhShoro.Value, emrooz, shakhs.ID, 1);
@@ -529,14 +475,14 @@ namespace Forooshgah.Tests
                 new[] { "ShomarehEghtesadi", "Telephone", "ShomarehSabt" }.Select(p => sherkat.PropertyErrors[p]));
             sherkat = new ShakhsHoghooghi { Nam = "شرکت " + Shop.Next(), ShomarehEghtesadi = "4123456789012345", Telephone = "12345678", NoeFaaliyat = NoeFaaliyat.Moshtari };
             sherkat.Save();
-            Assert.Equal("4123456789012345", Reloaded<ShakhsHoghooghi>(sherkat.ID).ShomarehEghtesadi);
+            Assert.Equal("4123456789012345", Shop.Reload<ShakhsHoghooghi>(sherkat).ShomarehEghtesadi);
 
             var settings = ForooshgahContext.ValidationSettings;
             var (codeMeliEjbari, controlHamrah) = (settings.CodeMeliEjbari, settings.ControlTelephoneHamrahTekrari);
             try
             {
                 var hamrah = "09" + (100000000 + Shop.Next());
-                var aval = Shakhs();
+                var aval = Shop.ShakhsHaghighi();
                 aval.TelephoneHamrah = hamrah;
                 aval.Save();
                 settings.CodeMeliEjbari = true;
@@ -561,10 +507,10 @@ namespace Forooshgah.Tests
             rishe.Save();
             var zir = new GoroohTarafHesab { Code = Shop.Next(), Onvan = "عمده", GoroohPedar = rishe };
             zir.Save();
-            var shakhs = Shakhs();
+            var shakhs = Shop.ShakhsHaghighi();
             shakhs.Gorooh = zir;
             shakhs.Save();
-            var khandeh = Reloaded<GoroohTarafHesab>(rishe.ID);
+            var khandeh = Shop.Reload<GoroohTarafHesab>(rishe);
             Assert.Equal(new[] { zir.ID }, khandeh.ZeirGorohha.Select(g => g.ID));
             Assert.Equal(new[] { shakhs.ID }, khandeh.ZeirGorohha[0].TarafHesabHa.Select(t => t.ID));
             var binam = new GoroohTarafHesab { Code = Shop.Next() };

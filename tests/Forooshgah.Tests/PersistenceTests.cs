@@ -28,28 +28,19 @@ namespace Forooshgah.Tests
         public void AutomaticNumberingTakesTheStoredCounterPlusOneAndStoresIt()
         {
             Shop.LogIn();
-            var settings = ForooshgahContext.SanadSettings;
-            settings.ShomarehSanadAutomatic = true;
-            MercuryContext.CurrentSession.SaveSettings(settings);
-            try
+            Shop.SanadSettings(s => s.ShomarehSanadAutomatic = true, () =>
             {
                 var states = ForooshgahContext.SanadStates;
                 states.AkharinShomarehFactorForoosh = 41;
                 MercuryContext.CurrentSession.SaveStates(states);
 
-                var factor = Invoice(Shop.Anbar(), Shop.Kala(500), 1);
+                var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(500), 1));
                 factor.Confirm();
 
                 Assert.Equal(42, factor.ShomarehSanad);
                 MercuryContext.ResetSession();
                 Assert.Equal(42, ForooshgahContext.SanadStates.AkharinShomarehFactorForoosh);
-            }
-            finally
-            {
-                settings = ForooshgahContext.SanadSettings;
-                settings.ShomarehSanadAutomatic = false;
-                MercuryContext.CurrentSession.SaveSettings(settings);
-            }
+            });
         }
 
         [Fact]
@@ -58,7 +49,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(250);
-            var factor = Invoice(anbar, kala, 4);
+            var factor = Shop.FactorForoosh(anbar, null, (kala, 4));
             factor.Tozihat = "خواندن دوباره";
             factor.Save();
 
@@ -85,18 +76,6 @@ namespace Forooshgah.Tests
             Assert.Contains("Onvan", error.Message);
             Assert.Equal(0, kala.ID);
             Assert.False(ForooshgahContext.Kala.Any(k => k.Code == kala.Code));
-        }
-
-        private static FactorForoosh Invoice(Anbar anbar, Kala kala, decimal meghdar)
-        {
-            var factor = new FactorForoosh();
-            factor.AfterCreation();
-            factor.Anbar = anbar;
-            var radif = new RadifFactorForoosh();
-            factor.Radifha.Add(radif);
-            radif.Kala = kala;
-            radif.Meghdar = meghdar;
-            return factor;
         }
     }
 }

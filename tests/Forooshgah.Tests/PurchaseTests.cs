@@ -14,8 +14,8 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(800);
-            var factor = Kharid(TaminKonandeh(), anbar, (kala, 4, 900m));
+            var kala = Shop.Kala(1000, 800);
+            var factor = Shop.FactorKharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 4, 900m));
             Assert.Equal(900, factor.Radifha[0].BahayeVahedBeVahedJoz);
             Assert.Equal(3600, factor.JamBahayeKol);
             factor.Confirm();
@@ -23,7 +23,7 @@ namespace Forooshgah.Tests
             Assert.Equal(400, factor.KhordehPool);
             Assert.Equal(4000, factor.Mandeh);
             Assert.Equal(4, Shop.Mojoodi(kala, anbar));
-            var stored = Reload(kala);
+            var stored = Shop.Reload(kala);
             Assert.Equal(900, stored.Gheymat);
             Assert.Equal(1000, stored.GheymatForoosh);
             Assert.Equal(900, stored.AkharinGheymatKharid);
@@ -35,23 +35,15 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(800);
-            var settings = ForooshgahContext.SanadSettings;
-            settings.ForooshSeriali = true;
-            MercuryContext.CurrentSession.SaveSettings(settings);
-            try
+            var kala = Shop.Kala(1000, 800);
+            Shop.SanadSettings(s => s.ForooshSeriali = true, () =>
             {
-                var factor = Kharid(TaminKonandeh(), anbar, (kala, 1, 1000m));
+                var factor = Shop.FactorKharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 1, 1000m));
                 factor.Radifha[0].MojoodiAnbar = new MojoodiAnbar { Kala = kala, Anbar = anbar, ShomarehSerial = "S" + Shop.Next() };
                 factor.Confirm();
                 Assert.NotEqual(0, factor.Radifha[0].MojoodiAnbar.ID);
                 Assert.Equal(1, Shop.Mojoodi(kala, anbar));
-            }
-            finally
-            {
-                settings.ForooshSeriali = false;
-                MercuryContext.CurrentSession.SaveSettings(settings);
-            }
+            });
         }
 
         [Fact]
@@ -59,35 +51,25 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(800);
-            var settings = ForooshgahContext.SanadSettings;
-            settings.ShomarehSanadAutomatic = true;
-            settings.ResetShomarehSanad = true;
-            MercuryContext.CurrentSession.SaveSettings(settings);
-            try
+            var kala = Shop.Kala(1000, 800);
+            Shop.SanadSettings(s => { s.ShomarehSanadAutomatic = true; s.ResetShomarehSanad = true; }, () =>
             {
-                var aval = Kharid(TaminKonandeh(), anbar, (kala, 1, 1000m));
+                var aval = Shop.FactorKharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 1, 1000m));
                 aval.Confirm();
-                var dovom = Kharid(TaminKonandeh(), anbar, (kala, 1, 2000m));
+                var dovom = Shop.FactorKharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 1, 2000m));
                 dovom.Confirm();
                 Assert.Equal(aval.ShomarehSanad + 1, dovom.ShomarehSanad);
                 Assert.Equal(dovom.ShomarehSanad, ForooshgahContext.SanadStates.AkharinShomarehFactorKharid);
-                Assert.Equal(1500, Reload(kala).GheymatMianginKharid);
+                Assert.Equal(1500, Shop.Reload(kala).GheymatMianginKharid);
                 Assert.Equal(2, Shop.Mojoodi(kala, anbar));
-            }
-            finally
-            {
-                settings.ShomarehSanadAutomatic = null;
-                settings.ResetShomarehSanad = false;
-                MercuryContext.CurrentSession.SaveSettings(settings);
-            }
+            });
         }
 
         [Fact]
         public void WalkInSupplierMustBePaidInFullAndNoMoreCanBeReturnedThanBought()
         {
             Shop.LogIn();
-            var factor = Kharid(ForooshgahContext.TarafHesab.First(motefaregheh => motefaregheh.ID == 2), Shop.Anbar(), (Kala(1000), 2, 1000m));
+            var factor = Shop.FactorKharid(ForooshgahContext.TarafHesab.First(motefaregheh => motefaregheh.ID == 2), Shop.Anbar(), (Shop.Kala(1000, 1000), 2, 1000m));
             factor.Validate();
             var pardakht = factor.PardakhtNaghdi();
             pardakht.Radifha[0].Mablagh = 500;
@@ -108,24 +90,24 @@ namespace Forooshgah.Tests
             var arz = new Arz { Onvan = "دلار " + Shop.Next(), Nerkh = 50000, Tarikh = DateTime.Today };
             arz.Save();
             var anbar = Shop.Anbar();
-            var factor = Kharid(TaminKonandeh(), anbar);
+            var factor = Shop.FactorKharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar);
             factor.Arz = arz;
             Assert.Equal(50000, factor.NerkhArz);
             var radif = new RadifFactorKharid();
             factor.Radifha.Add(radif);
-            radif.Kala = Kala(1000);
+            radif.Kala = Shop.Kala(1000, 1000);
             radif.Meghdar = 3;
             radif.BahayeVahedArzi = 2;
             Assert.Equal(100000, radif.BahayeVahed);
             factor.Confirm();
             Assert.Equal(300000, factor.SarJam);
             Assert.Equal(6, factor.SarJamArzi);
-            var kala = Reload(radif.Kala);
+            var kala = Shop.Reload(radif.Kala);
             Assert.Equal(2, kala.AkharinGheymatKharidArzi);
             Assert.Equal(arz.ID, kala.AkharinArz.ID);
             Assert.Equal(100000, kala.Gheymat);
 
-            var dovom = Kharid(TaminKonandeh(), anbar, (kala, 1, 7000m));
+            var dovom = Shop.FactorKharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 1, 7000m));
             dovom.Arz = arz;
             dovom.SetBahayeVahedArzi();
             Assert.Equal(2, dovom.Radifha[0].BahayeVahedArzi);
@@ -139,8 +121,8 @@ namespace Forooshgah.Tests
         public void CashPaymentSettlesThePurchaseInvoiceOnConfirm()
         {
             Shop.LogIn();
-            var taminKonandeh = TaminKonandeh();
-            var factor = Kharid(taminKonandeh, Shop.Anbar(), (Kala(500), 3, 2000m));
+            var taminKonandeh = Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh);
+            var factor = Shop.FactorKharid(taminKonandeh, Shop.Anbar(), (Shop.Kala(1000, 500), 3, 2000m));
             factor.Validate();
             Assert.True(factor.PardakhtNaghdiAvailable());
             var pardakht = factor.PardakhtNaghdi();
@@ -163,8 +145,8 @@ namespace Forooshgah.Tests
         public void NonCashPaymentIsLinkedToTheInvoiceAndSettlesWhatItPays()
         {
             Shop.LogIn();
-            var taminKonandeh = TaminKonandeh();
-            var factor = Kharid(taminKonandeh, Shop.Anbar(), (Kala(500), 2, 1000m));
+            var taminKonandeh = Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh);
+            var factor = Shop.FactorKharid(taminKonandeh, Shop.Anbar(), (Shop.Kala(1000, 500), 2, 1000m));
             factor.Confirm();
             factor.Validate();
             Assert.True(factor.PardakhtGheyrNaghdiAvailable());
@@ -184,8 +166,8 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(500, zarib: 12);
-            var factor = Kharid(TaminKonandeh(), anbar, (kala, 5, 12000m));
+            var kala = Shop.Kala(1000, 500, zaribTabdilVahed: 12);
+            var factor = Shop.FactorKharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, 5, 12000m));
             factor.Confirm();
             Assert.Equal(1000, factor.Radifha[0].BahayeVahedBeVahedJoz);
             Assert.Equal(60, Shop.Mojoodi(kala, anbar));
@@ -212,8 +194,8 @@ namespace Forooshgah.Tests
         public void ConfirmedReturnIsRefundedLaterByAReceiptLinkedToIt()
         {
             Shop.LogIn();
-            var taminKonandeh = TaminKonandeh();
-            var factor = Kharid(taminKonandeh, Shop.Anbar(), (Kala(1000), 3, 1000m));
+            var taminKonandeh = Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh);
+            var factor = Shop.FactorKharid(taminKonandeh, Shop.Anbar(), (Shop.Kala(1000, 1000), 3, 1000m));
             factor.Confirm();
             var odat = factor.Odat();
             odat.Radifha[0].Meghdar = 1;
@@ -233,16 +215,16 @@ namespace Forooshgah.Tests
         public void CashRefundIsOffWhenTheReturnedInvoiceIsOwedOrSettledOnce()
         {
             Shop.LogIn();
-            var taminKonandeh = TaminKonandeh();
+            var taminKonandeh = Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh);
             var anbar = Shop.Anbar();
-            var kala = Kala(1000);
-            var naghdi = Kharid(taminKonandeh, anbar, (kala, 1, 1000m));
+            var kala = Shop.Kala(1000, 1000);
+            var naghdi = Shop.FactorKharid(taminKonandeh, anbar, (kala, 1, 1000m));
             naghdi.Validate();
             naghdi.PardakhtNaghdi();
             naghdi.Confirm();
-            var nesyeh = Kharid(taminKonandeh, anbar, (kala, 1, 1000m));
+            var nesyeh = Shop.FactorKharid(taminKonandeh, anbar, (kala, 1, 1000m));
             nesyeh.Confirm();
-            var doBar = Kharid(taminKonandeh, anbar, (kala, 2, 1000m));
+            var doBar = Shop.FactorKharid(taminKonandeh, anbar, (kala, 2, 1000m));
             doBar.Confirm();
             Pay(doBar.PardakhtGheyrNaghdi(), 1000);
             Pay(doBar.PardakhtGheyrNaghdi(), 1000);
@@ -256,7 +238,7 @@ namespace Forooshgah.Tests
         public void InvoicePreviewListsItsPaymentsAndSettlements()
         {
             Shop.LogIn();
-            var factor = Kharid(TaminKonandeh(), Shop.Anbar(), (Kala(1000), 2, 1000m));
+            var factor = Shop.FactorKharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), Shop.Anbar(), (Shop.Kala(1000, 1000), 2, 1000m));
             factor.Confirm();
             var aval = factor.PardakhtGheyrNaghdi();
             Pay(aval, 500);
@@ -289,53 +271,8 @@ namespace Forooshgah.Tests
         /// <summary>Fills the payment with one cash row and confirms it.</summary>
         private static void Pay(SanadDaryaftPardakht pardakht, decimal mablagh)
         {
-            var radif = new RadifSanadDaryaftPardakht();
-            pardakht.Radifha.Add(radif);
-            radif.NoeVajh = NoeVajh.Naghdi;
-            radif.Mablagh = mablagh;
+            Shop.RadifDaryaftPardakht(pardakht, NoeVajh.Naghdi, mablagh);
             pardakht.Confirm();
-        }
-
-        /// <summary>Goods bought by VahedAnbar, which holds zarib units of Vahed; each with its own barcode.</summary>
-        private static Kala Kala(decimal gheymat, int zarib = 1)
-        {
-            var vahed = Shop.Vahed();
-            var kala = new Kala { Code = Shop.Next(), Onvan = "کالا " + Shop.Next(), Barcode = "B" + Shop.Next(), Vahed = vahed,
-                                  VahedAnbar = zarib == 1 ? vahed : Shop.Vahed(), ZaribTabdilVahed = zarib, GheymatForoosh = 1000, Gheymat = gheymat };
-            kala.AfterCreation();
-            kala.Save();
-            return kala;
-        }
-
-        private static ShakhsHaghighi TaminKonandeh()
-        {
-            var taminKonandeh = new ShakhsHaghighi { Nam = "تامین", NamKhanevadegi = "کننده " + Shop.Next(), NoeFaaliyat = NoeFaaliyat.TaminKonandeh };
-            taminKonandeh.AfterCreation();
-            taminKonandeh.Save();
-            return taminKonandeh;
-        }
-
-        private static FactorKharid Kharid(TarafHesab taminKonandeh, Anbar anbar, params (Kala kala, decimal meghdar, decimal bahayeVahed)[] rows)
-        {
-            var factor = new FactorKharid();
-            factor.AfterCreation();
-            factor.TaminKonandeh = taminKonandeh;
-            factor.Anbar = anbar;
-            foreach (var row in rows)
-            {
-                var radif = new RadifFactorKharid();
-                factor.Radifha.Add(radif);
-                radif.Kala = row.kala;
-                radif.BahayeVahed = row.bahayeVahed;
-                radif.Meghdar = row.meghdar;
-            }
-            return factor;
-        }
-
-        private static Kala Reload(Kala kala)
-        {
-            MercuryContext.CurrentSession.Evict(kala);
-            return ForooshgahContext.Kala.First(k => k.ID == kala.ID);
         }
     }
 }

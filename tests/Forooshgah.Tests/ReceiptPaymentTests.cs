@@ -12,52 +12,10 @@ namespace Forooshgah.Tests
     [Collection("Database")]
     public class ReceiptPaymentTests
     {
-        private static ShakhsHaghighi Shakhs()
-        {
-            var shakhs = new ShakhsHaghighi { Nam = "طرف", NamKhanevadegi = "شماره " + Shop.Next() };
-            shakhs.AfterCreation();
-            shakhs.Save();
-            return shakhs;
-        }
-
-        private static HesabBanki Hesab()
-        {
-            var bank = new Bank { ShenasehBank = "B" + Shop.Next(), NamBank = "بانک " + Shop.Next() };
-            bank.Save();
-            var shobeh = new ShobehBank { CodeShobeh = "S" + Shop.Next(), NamShobeh = "شعبه", Bank = bank };
-            shobeh.Save();
-            var noe = new NoeHesabBanki { Onvan = "جاری", DastehChekDarad = true };
-            noe.Save();
-            var hesab = new HesabBanki { ShomarehHesabBanki = "H" + Shop.Next(), NoeHesabBanki = noe, Shobeh = shobeh, NamSahbHesab1 = "فروشگاه" };
-            hesab.AfterCreation();
-            hesab.Save();
-            return hesab;
-        }
-
-        private static T Sanad<T>(TarafHesab tarafAval, TarafHesab tarafMoghabel, NoeSanad? noeSanad = null) where T : SanadDaryaftPardakht, new()
-        {
-            var sanad = new T();
-            sanad.AfterCreation();
-            if (noeSanad != null) sanad.NoeSanad = noeSanad.Value;
-            sanad.TarafAval = tarafAval;
-            sanad.TarafMoghabel = tarafMoghabel;
-            return sanad;
-        }
-
-        private static RadifSanadDaryaftPardakht Radif(SanadDaryaftPardakht sanad, NoeVajh noeVajh, decimal mablagh, HesabBanki hesab = null)
-        {
-            var radif = new RadifSanadDaryaftPardakht();
-            sanad.Radifha.Add(radif);
-            radif.NoeVajh = noeVajh;
-            radif.Mablagh = mablagh;
-            radif.ShomarehHesabMa = hesab;
-            return radif;
-        }
-
         /// <summary>A cheque row as the user fills it: the cheque's number, amount, bank, account, direction and place.</summary>
         private static Chek ChekRadif(SanadDaryaftPardakht sanad, decimal mablagh, HesabBanki hesab, bool daryafti, TarafHesab saderKonandeh = null)
         {
-            var radif = Radif(sanad, NoeVajh.Chek, mablagh);
+            var radif = Shop.RadifDaryaftPardakht(sanad, NoeVajh.Chek, mablagh);
             var chek = radif.DaryaftPardakhtChek.Chek;
             chek.Mablagh = mablagh;
             chek.ShomarehMadrak = "C" + Shop.Next();
@@ -75,16 +33,10 @@ namespace Forooshgah.Tests
 
         private static Chek ReceivedChek(Karmand sandooghdar, TarafHesab moshtari, HesabBanki hesab, decimal mablagh)
         {
-            var daryaft = Sanad<Daryaft>(sandooghdar, moshtari);
+            var daryaft = Shop.DaryaftPardakht<Daryaft>(sandooghdar, moshtari);
             var chek = ChekRadif(daryaft, mablagh, hesab, true, moshtari);
             daryaft.Confirm();
-            return Load(chek);
-        }
-
-        private static Chek Load(Chek chek)
-        {
-            MercuryContext.ResetSession();
-            return ForooshgahContext.Chek.First(c => c.ID == chek.ID);
+            return Shop.Reload(chek);
         }
 
         /// <summary>Raises a cheque event the way the host does: the event's own record (if any) is confirmed, then the cheque is moved and saved.</summary>
@@ -96,7 +48,7 @@ namespace Forooshgah.Tests
             transaction?.Confirm();
             chek.RaiseEvent(eventName);
             chek.Save();
-            return Load(chek);
+            return Shop.Reload(chek);
         }
 
         private static int LastSanadMali()
@@ -117,44 +69,6 @@ namespace Forooshgah.Tests
             MercuryContext.CurrentSession.SaveSettings(settings);
         }
 
-        private static Kala Kala(decimal gheymat)
-        {
-            var vahed = Shop.Vahed();
-            var kala = new Kala { Code = Shop.Next(), Onvan = "کالا " + Shop.Next(), Barcode = "K" + Shop.Next(), Vahed = vahed, VahedAnbar = vahed, ZaribTabdilVahed = 1, GheymatForoosh = gheymat };
-            kala.AfterCreation();
-            kala.Save();
-            return kala;
-        }
-
-        private static FactorForoosh Factor(TarafHesab moshtari, decimal gheymat)
-        {
-            var factor = new FactorForoosh();
-            factor.AfterCreation();
-            factor.Anbar = Shop.Anbar();
-            factor.Moshtari = moshtari;
-            var radif = new RadifFactorForoosh();
-            factor.Radifha.Add(radif);
-            radif.Kala = Kala(gheymat);
-            radif.Meghdar = 1;
-            factor.Confirm();
-            return factor;
-        }
-
-        private static FactorKharid FactorKharid(TarafHesab taminKonandeh, decimal gheymat)
-        {
-            var factor = new FactorKharid();
-            factor.AfterCreation();
-            factor.Anbar = Shop.Anbar();
-            factor.TaminKonandeh = taminKonandeh;
-            var radif = new RadifFactorKharid();
-            factor.Radifha.Add(radif);
-            radif.Kala = Kala(gheymat);
-            radif.Meghdar = 1;
-            radif.BahayeVahed = gheymat;
-            factor.Confirm();
-            return factor;
-        }
-
         private static NoeDaryaftPardakht Noe(GoroohDaryaftPardakht gorooh)
         {
             var dasteh = new DastehDaryaftPardakht { Onvan = "دسته " + Shop.Next(), GoroohDaryaftPardakht = gorooh };
@@ -168,32 +82,32 @@ namespace Forooshgah.Tests
         public void ReceiptWithEveryLineKindIsTotalledTypedAndPutsChequeAtTheTill()
         {
             var sandooghdar = Shop.LogIn();
-            var hesab = Hesab();
-            var daryaft = Sanad<Daryaft>(sandooghdar, Shakhs());
-            Radif(daryaft, NoeVajh.Naghdi, 100);
+            var hesab = Shop.HesabBanki();
+            var daryaft = Shop.DaryaftPardakht<Daryaft>(sandooghdar, Shop.ShakhsHaghighi());
+            Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 100);
             var chek = ChekRadif(daryaft, 50, hesab, true);
-            Radif(daryaft, NoeVajh.DaryaftiKartKhan, 30).DaryaftiKartKhan.KartKhan.HesabBanki = hesab;
-            Radif(daryaft, NoeVajh.ElamiehVarizYaBardasht, 20, hesab);
-            Radif(daryaft, NoeVajh.TakhfifNaghdi, 10);
+            Shop.RadifDaryaftPardakht(daryaft, NoeVajh.DaryaftiKartKhan, 30).DaryaftiKartKhan.KartKhan.HesabBanki = hesab;
+            Shop.RadifDaryaftPardakht(daryaft, NoeVajh.ElamiehVarizYaBardasht, 20, hesab);
+            Shop.RadifDaryaftPardakht(daryaft, NoeVajh.TakhfifNaghdi, 10);
             daryaft.Confirm();
             Assert.Equal(new[] { 100m, 30, 50, 20, 10, 200, 210 }, new[] { daryaft.MablaghNaghd, daryaft.MablaghKart, daryaft.MablaghChek, daryaft.MablaghVariz, daryaft.MablaghTakhfifNaghdi, daryaft.MablaghVagheeiDaryaftiPardakhti, daryaft.Majmoo });
             MercuryContext.ResetSession();
             var saved = ForooshgahContext.Daryaft.First(d => d.ID == daryaft.ID);
             Assert.Equal(new[] { "DaryaftPardakhtChek", "DaryaftiKartKhan", "ElamiehVarizYaBardasht", "Naghdi", "TakhfifNaghdi" },
                 saved.Radifha.Select(r => r.GetType().Name).OrderBy(n => n, StringComparer.Ordinal));
-            Assert.Equal(VazeyatChek.NazdSandoogh, Load(chek).AkharinVazeyatChek);
+            Assert.Equal(VazeyatChek.NazdSandoogh, Shop.Reload(chek).AkharinVazeyatChek);
         }
 
         [Fact]
         public void LineKindsOfferedFollowTheDocumentKind()
         {
             Shop.LogIn();
-            var daryaft = Sanad<Daryaft>(null, null);
+            var daryaft = Shop.DaryaftPardakht<Daryaft>(null, null);
             Assert.True(daryaft.ChekAvailable && daryaft.NaghdiAvailable && daryaft.KartKhanAvailable && daryaft.ElamiehVarizYaBardashtAvailable && daryaft.TakhfifNaghdiAvailable);
-            var enteghal = Sanad<Pardakht>(null, null, NoeSanad.HesabBeHesab);
+            var enteghal = Shop.DaryaftPardakht<Pardakht>(null, null, NoeSanad.HesabBeHesab);
             Assert.False(enteghal.NaghdiAvailable || enteghal.KartKhanAvailable || enteghal.TakhfifNaghdiAvailable);
             Assert.True(enteghal.ChekAvailable && enteghal.ElamiehVarizYaBardashtAvailable);
-            var sharj = Sanad<Pardakht>(null, null, NoeSanad.SharjSandoogh);
+            var sharj = Shop.DaryaftPardakht<Pardakht>(null, null, NoeSanad.SharjSandoogh);
             Assert.True(sharj.NaghdiAvailable);
             Assert.False(sharj.ChekAvailable || sharj.ElamiehVarizYaBardashtAvailable);
         }
@@ -202,19 +116,19 @@ namespace Forooshgah.Tests
         public void ReceiptAndPaymentPostTheirAutomaticVouchers()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
-            var hesab = Hesab();
+            var moshtari = Shop.ShakhsHaghighi();
+            var hesab = Shop.HesabBanki();
             var last = LastSanadMali();
             SanadMaliAutomatic(true);
             try
             {
-                var daryaft = Sanad<Daryaft>(sandooghdar, moshtari, NoeSanad.DaryaftAzMoshtari);
-                Radif(daryaft, NoeVajh.Naghdi, 100);
-                Radif(daryaft, NoeVajh.ElamiehVarizYaBardasht, 40, hesab);
+                var daryaft = Shop.DaryaftPardakht<Daryaft>(sandooghdar, moshtari, NoeSanad.DaryaftAzMoshtari);
+                Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 100);
+                Shop.RadifDaryaftPardakht(daryaft, NoeVajh.ElamiehVarizYaBardasht, 40, hesab);
                 daryaft.Confirm();
-                var pardakht = Sanad<Pardakht>(sandooghdar, moshtari, NoeSanad.PardakhtBeTaminKonandeh);
-                Radif(pardakht, NoeVajh.Naghdi, 70);
-                Radif(pardakht, NoeVajh.TakhfifNaghdi, 5);
+                var pardakht = Shop.DaryaftPardakht<Pardakht>(sandooghdar, moshtari, NoeSanad.PardakhtBeTaminKonandeh);
+                Shop.RadifDaryaftPardakht(pardakht, NoeVajh.Naghdi, 70);
+                Shop.RadifDaryaftPardakht(pardakht, NoeVajh.TakhfifNaghdi, 5);
                 pardakht.Confirm();
             }
             finally { SanadMaliAutomatic(false); }
@@ -226,22 +140,22 @@ namespace Forooshgah.Tests
         public void PaymentHandsOverOwnChequeAndSpendsTheTillsCheque()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
-            var taminKonandeh = Shakhs();
-            var hesab = Hesab();
+            var moshtari = Shop.ShakhsHaghighi();
+            var taminKonandeh = Shop.ShakhsHaghighi();
+            var hesab = Shop.HesabBanki();
             var daryafti = ReceivedChek(sandooghdar, moshtari, hesab, 300);
-            Assert.False(Sanad<Pardakht>(sandooghdar, taminKonandeh).DeleteAvailable());
-            var pardakht = Sanad<Pardakht>(sandooghdar, taminKonandeh);
-            Radif(pardakht, NoeVajh.Naghdi, 50);
+            Assert.False(Shop.DaryaftPardakht<Pardakht>(sandooghdar, taminKonandeh).DeleteAvailable());
+            var pardakht = Shop.DaryaftPardakht<Pardakht>(sandooghdar, taminKonandeh);
+            Shop.RadifDaryaftPardakht(pardakht, NoeVajh.Naghdi, 50);
             var khodi = ChekRadif(pardakht, 200, hesab, false);
-            var radif = Radif(pardakht, NoeVajh.Chek, 0);
+            var radif = Shop.RadifDaryaftPardakht(pardakht, NoeVajh.Chek, 0);
             radif.DaryaftPardakhtChek.Chek = daryafti;
             radif.DaryaftPardakhtChek.AzSandoogh = true;
             pardakht.Confirm();
             Assert.Equal(550, pardakht.Majmoo);
-            khodi = Load(khodi);
+            khodi = Shop.Reload(khodi);
             Assert.Equal((VazeyatChek.TahvilShodeh, taminKonandeh.ID), (khodi.AkharinVazeyatChek.Value, khodi.MahalChek.ID));
-            daryafti = Load(daryafti);
+            daryafti = Shop.Reload(daryafti);
             Assert.Equal((VazeyatChek.KharjShodeh, taminKonandeh.ID), (daryafti.AkharinVazeyatChek.Value, daryafti.MahalChek.ID));
             Assert.False(daryafti.VirayeshAvailable());
         }
@@ -250,13 +164,13 @@ namespace Forooshgah.Tests
         public void TransfersAndTopUpsRaiseTheirMirroredReceipt()
         {
             var sandooghdar = Shop.LogIn();
-            var mabda = Hesab();
-            var maghsad = Hesab();
-            var enteghal = Sanad<Pardakht>(sandooghdar, maghsad, NoeSanad.SandooghBeBank);
-            Radif(enteghal, NoeVajh.ElamiehVarizYaBardasht, 500, maghsad);
+            var mabda = Shop.HesabBanki();
+            var maghsad = Shop.HesabBanki();
+            var enteghal = Shop.DaryaftPardakht<Pardakht>(sandooghdar, maghsad, NoeSanad.SandooghBeBank);
+            Shop.RadifDaryaftPardakht(enteghal, NoeVajh.ElamiehVarizYaBardasht, 500, maghsad);
             enteghal.Confirm();
-            var sharj = Sanad<Pardakht>(ForooshgahContext.SandooghMarkazi.First(), sandooghdar, NoeSanad.SharjSandoogh);
-            Radif(sharj, NoeVajh.Naghdi, 80);
+            var sharj = Shop.DaryaftPardakht<Pardakht>(ForooshgahContext.SandooghMarkazi.First(), sandooghdar, NoeSanad.SharjSandoogh);
+            Shop.RadifDaryaftPardakht(sharj, NoeVajh.Naghdi, 80);
             sharj.Confirm();
             MercuryContext.ResetSession();
             var mirror = ForooshgahContext.Daryaft.First(d => d.DaryaftPardakhtMortabetID == enteghal.ID);
@@ -264,8 +178,8 @@ namespace Forooshgah.Tests
             Assert.IsType<Naghdi>(mirror.Radifha.Single());
             var sharjAz = ForooshgahContext.Daryaft.First(d => d.DaryaftPardakhtMortabetID == sharj.ID);
             Assert.Equal((NoeSanad.SharjAzSandoogh, sandooghdar.ID, 3, 80m), (sharjAz.NoeSanad, sharjAz.TarafAval.ID, sharjAz.TarafMoghabel.ID, sharjAz.Majmoo));
-            var yeksan = Sanad<Pardakht>(mabda, mabda, NoeSanad.HesabBeHesab);
-            Radif(yeksan, NoeVajh.ElamiehVarizYaBardasht, 10, mabda);
+            var yeksan = Shop.DaryaftPardakht<Pardakht>(mabda, mabda, NoeSanad.HesabBeHesab);
+            Shop.RadifDaryaftPardakht(yeksan, NoeVajh.ElamiehVarizYaBardasht, 10, mabda);
             Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => yeksan.Confirm());
         }
 
@@ -273,8 +187,8 @@ namespace Forooshgah.Tests
         public void DeletingATopUpDeletesItsMirror()
         {
             var sandooghdar = Shop.LogIn();
-            var sharj = Sanad<Pardakht>(ForooshgahContext.SandooghMarkazi.First(), sandooghdar, NoeSanad.SharjSandoogh);
-            Radif(sharj, NoeVajh.Naghdi, 60);
+            var sharj = Shop.DaryaftPardakht<Pardakht>(ForooshgahContext.SandooghMarkazi.First(), sandooghdar, NoeSanad.SharjSandoogh);
+            Shop.RadifDaryaftPardakht(sharj, NoeVajh.Naghdi, 60);
             sharj.Confirm();
             MercuryContext.ResetSession();
             var saved = ForooshgahContext.Pardakht.First(p => p.ID == sharj.ID);
@@ -288,15 +202,15 @@ namespace Forooshgah.Tests
         public void SettlementReceiptPaysTheChosenInvoices()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
-            var aval = Factor(moshtari, 3000);
-            var dovom = Factor(moshtari, 2000);
+            var moshtari = Shop.ShakhsHaghighi();
+            var aval = Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(3000), 1)).Confirmed();
+            var dovom = Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(2000), 1)).Confirmed();
             var tasvieh = FactorForoosh.TasviehGoroohi(new[] { aval, dovom });
             Assert.Equal((true, 5000m, moshtari.ID), (tasvieh.ShouldCreateDaryaft, tasvieh.MablaghDastoorDaryaftPardakht, tasvieh.TarafMoghabel.ID));
             Assert.True(tasvieh.DaryaftAvailable());
             var daryaft = tasvieh.Daryaft();
             daryaft.TarafAval = sandooghdar;
-            Radif(daryaft, NoeVajh.Naghdi, 5000);
+            Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 5000);
             daryaft.Confirm();
             MercuryContext.ResetSession();
             foreach (var id in new[] { aval.ID, dovom.ID })
@@ -311,8 +225,8 @@ namespace Forooshgah.Tests
         public void PartialReceiptAgainstAnInvoiceLeavesItsBalance()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
-            var factor = Factor(moshtari, 1000);
+            var moshtari = Shop.ShakhsHaghighi();
+            var factor = Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(1000), 1)).Confirmed();
             var tasvieh = new SanadTasvieh();
             tasvieh.AfterCreation();
             var radif = new RadifSanadTasvieh();
@@ -321,7 +235,7 @@ namespace Forooshgah.Tests
             radif.MablaghTasviehAinFactor = 1000;
             var daryaft = tasvieh.Daryaft();
             daryaft.TarafAval = sandooghdar;
-            Radif(daryaft, NoeVajh.Naghdi, 400);
+            Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 400);
             daryaft.Confirm();
             MercuryContext.ResetSession();
             var saved = ForooshgahContext.FactorForoosh.First(f => f.ID == factor.ID);
@@ -332,8 +246,8 @@ namespace Forooshgah.Tests
         public void DepositedChequeIsCollectedWithVouchers()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
-            var hesab = Hesab();
+            var moshtari = Shop.ShakhsHaghighi();
+            var hesab = Shop.HesabBanki();
             var chek = ReceivedChek(sandooghdar, moshtari, hesab, 700);
             var last = LastSanadMali();
             SanadMaliAutomatic(true);
@@ -359,8 +273,8 @@ namespace Forooshgah.Tests
         public void BouncedAndReturnedChequesComeBackToTheTill()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
-            var hesab = Hesab();
+            var moshtari = Shop.ShakhsHaghighi();
+            var hesab = Shop.HesabBanki();
             foreach (var (eventName, vazeyat) in new[] { ("Bargasht", VazeyatChek.BargashtShodeh), ("Odat", VazeyatChek.OdatShodeh) })
             {
                 var chek = ReceivedChek(sandooghdar, moshtari, hesab, 90);
@@ -382,8 +296,8 @@ namespace Forooshgah.Tests
         public void ChequeCashedAtTheTillTopsUpTheCashierWithVoucher()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
-            var chek = ReceivedChek(sandooghdar, moshtari, Hesab(), 250);
+            var moshtari = Shop.ShakhsHaghighi();
+            var chek = ReceivedChek(sandooghdar, moshtari, Shop.HesabBanki(), 250);
             var last = LastSanadMali();
             SanadMaliAutomatic(true);
             try
@@ -401,19 +315,19 @@ namespace Forooshgah.Tests
         public void ChequesAreReturnedToTheirIssuerOrTakenBack()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
-            var hesab = Hesab();
+            var moshtari = Shop.ShakhsHaghighi();
+            var hesab = Shop.HesabBanki();
             var daryafti = ReceivedChek(sandooghdar, moshtari, hesab, 120);
             var last = LastSanadMali();
             daryafti = Raise(daryafti, "Esterdad", new EsterdadTransaction { Chek = daryafti, TarafMoghabel = moshtari, TarikhEsterdad = MercuryContext.CurrentDate });
             Assert.Equal((VazeyatChek.MostaradShodeh, moshtari.ID), (daryafti.AkharinVazeyatChek.Value, daryafti.MahalChek.ID));
             Assert.Single(ForooshgahContext.Pardakht.Where(p => p.TarafMoghabelID == moshtari.ID).ToList());
 
-            var taminKonandeh = Shakhs();
-            var pardakht = Sanad<Pardakht>(sandooghdar, taminKonandeh);
+            var taminKonandeh = Shop.ShakhsHaghighi();
+            var pardakht = Shop.DaryaftPardakht<Pardakht>(sandooghdar, taminKonandeh);
             var sadereh = ChekRadif(pardakht, 80, hesab, false);
             pardakht.Confirm();
-            sadereh = Load(sadereh);
+            sadereh = Shop.Reload(sadereh);
             Assert.Throws<KeyNotFoundException>(() => ((IEntityWithEvents)sadereh).GetEventsConditions()["Nothing"]);
             sadereh = Raise(sadereh, "Esterdad", new EsterdadTransaction { Chek = sadereh, TarafMoghabel = taminKonandeh, TarikhEsterdad = MercuryContext.CurrentDate });
             Assert.Equal((VazeyatChek.MostaradShodeh, sandooghdar.ID), (sadereh.AkharinVazeyatChek.Value, sadereh.MahalChek.ID));
@@ -425,7 +339,7 @@ namespace Forooshgah.Tests
         public void SpendAndHandOverEventsMoveTheChequeOnly()
         {
             var sandooghdar = Shop.LogIn();
-            var chek = ReceivedChek(sandooghdar, Shakhs(), Hesab(), 40);
+            var chek = ReceivedChek(sandooghdar, Shop.ShakhsHaghighi(), Shop.HesabBanki(), 40);
             Assert.False((bool)((IEntityWithEvents)chek).GetEventsConditions()["Tahvil"].Compile().DynamicInvoke(chek));
             chek = Raise(chek, "Kharj");
             Assert.Equal(VazeyatChek.KharjShodeh, chek.AkharinVazeyatChek);
@@ -436,12 +350,12 @@ namespace Forooshgah.Tests
         public void OverpaidInvoiceReceiptRefundsTheSurplusInCash()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
-            var factor = Factor(moshtari, 3000);
+            var moshtari = Shop.ShakhsHaghighi();
+            var factor = Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(3000), 1)).Confirmed();
             var daryaft = factor.DaryaftGheyrNaghdi();
             Assert.Equal(3000, daryaft.Mablagh);
             daryaft.EzafehVariziPardakhtShavad = true;
-            Radif(daryaft, NoeVajh.Naghdi, 3500);
+            Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 3500);
             daryaft.Confirm();
             MercuryContext.ResetSession();
             Assert.Equal((0m, VazeyatTasvieh.TasviehShodeh), ForooshgahContext.FactorForoosh.Where(f => f.ID == factor.ID).Select(f => new { f.Mandeh, f.VazeyatTasvieh }).ToList().Select(f => (f.Mandeh, f.VazeyatTasvieh.Value)).Single());
@@ -453,10 +367,10 @@ namespace Forooshgah.Tests
         public void CustomerReceiptSettlesOpenInvoicesByItself()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
-            var factor = Factor(moshtari, 3000);
-            var daryaft = Sanad<Daryaft>(sandooghdar, moshtari, NoeSanad.DaryaftAzMoshtari);
-            Radif(daryaft, NoeVajh.Naghdi, 2000);
+            var moshtari = Shop.ShakhsHaghighi();
+            var factor = Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(3000), 1)).Confirmed();
+            var daryaft = Shop.DaryaftPardakht<Daryaft>(sandooghdar, moshtari, NoeSanad.DaryaftAzMoshtari);
+            Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 2000);
             daryaft.Confirm();
             MercuryContext.ResetSession();
             var saved = ForooshgahContext.FactorForoosh.First(f => f.ID == factor.ID);
@@ -468,14 +382,14 @@ namespace Forooshgah.Tests
         public void GroupPaymentOfPurchaseInvoicesStopsWhereTheMoneyEnds()
         {
             var sandooghdar = Shop.LogIn();
-            var taminKonandeh = Shakhs();
-            var aval = FactorKharid(taminKonandeh, 3000);
-            var dovom = FactorKharid(taminKonandeh, 2000);
+            var taminKonandeh = Shop.ShakhsHaghighi();
+            var aval = Shop.FactorKharid(taminKonandeh, Shop.Anbar(), (Shop.Kala(3000), 1, 3000)).Confirmed();
+            var dovom = Shop.FactorKharid(taminKonandeh, Shop.Anbar(), (Shop.Kala(2000), 1, 2000)).Confirmed();
             var tasvieh = Forooshgah.FactorKharid.TasviehGoroohi(new[] { aval, dovom });
             Assert.Equal((false, 5000m), (tasvieh.ShouldCreateDaryaft, tasvieh.MablaghDastoorDaryaftPardakht));
             var pardakht = tasvieh.Pardakht();
             pardakht.TarafAval = sandooghdar;
-            Radif(pardakht, NoeVajh.Naghdi, 4000);
+            Shop.RadifDaryaftPardakht(pardakht, NoeVajh.Naghdi, 4000);
             pardakht.Confirm();
             MercuryContext.ResetSession();
             Assert.Equal(new[] { 0m, 1000m }, new[] { aval.ID, dovom.ID }.Select(id => ForooshgahContext.FactorKharid.First(f => f.ID == id).Mandeh));
@@ -485,14 +399,14 @@ namespace Forooshgah.Tests
         public void IncomeReceiptsAndExpensePaymentsRaiseTheirMirror()
         {
             var sandooghdar = Shop.LogIn();
-            var sayer = Shakhs();
-            var daramad = Sanad<Daryaft>(sandooghdar, sayer, NoeSanad.DaryaftAzSayer);
+            var sayer = Shop.ShakhsHaghighi();
+            var daramad = Shop.DaryaftPardakht<Daryaft>(sandooghdar, sayer, NoeSanad.DaryaftAzSayer);
             daramad.NoeDaryaftPardakht = Noe(GoroohDaryaftPardakht.Daramad);
-            Radif(daramad, NoeVajh.Naghdi, 700);
+            Shop.RadifDaryaftPardakht(daramad, NoeVajh.Naghdi, 700);
             daramad.Confirm();
-            var hazineh = Sanad<Pardakht>(sandooghdar, sayer, NoeSanad.PardakhtBeSayer);
+            var hazineh = Shop.DaryaftPardakht<Pardakht>(sandooghdar, sayer, NoeSanad.PardakhtBeSayer);
             hazineh.NoeDaryaftPardakht = Noe(GoroohDaryaftPardakht.Hazineh);
-            Radif(hazineh, NoeVajh.Naghdi, 300);
+            Shop.RadifDaryaftPardakht(hazineh, NoeVajh.Naghdi, 300);
             hazineh.Confirm();
             MercuryContext.ResetSession();
             var sanadDaramad = ForooshgahContext.Pardakht.First(p => p.DaryaftPardakhtMortabetID == daramad.ID);
@@ -505,27 +419,27 @@ namespace Forooshgah.Tests
         public void TransfersPostTheirVouchersAndCashOwnCheque()
         {
             var sandooghdar = Shop.LogIn();
-            var mabda = Hesab();
-            var maghsad = Hesab();
+            var mabda = Shop.HesabBanki();
+            var maghsad = Shop.HesabBanki();
             var last = LastSanadMali();
             Chek chek;
             SanadMaliAutomatic(true);
             try
             {
-                var enteghal = Sanad<Pardakht>(mabda, maghsad, NoeSanad.HesabBeHesab);
-                Radif(enteghal, NoeVajh.ElamiehVarizYaBardasht, 500, mabda);
+                var enteghal = Shop.DaryaftPardakht<Pardakht>(mabda, maghsad, NoeSanad.HesabBeHesab);
+                Shop.RadifDaryaftPardakht(enteghal, NoeVajh.ElamiehVarizYaBardasht, 500, mabda);
                 enteghal.Confirm();
-                var sharj = Sanad<Pardakht>(ForooshgahContext.SandooghMarkazi.First(), sandooghdar, NoeSanad.SharjSandoogh);
-                Radif(sharj, NoeVajh.Naghdi, 80);
+                var sharj = Shop.DaryaftPardakht<Pardakht>(ForooshgahContext.SandooghMarkazi.First(), sandooghdar, NoeSanad.SharjSandoogh);
+                Shop.RadifDaryaftPardakht(sharj, NoeVajh.Naghdi, 80);
                 sharj.Confirm();
-                var bardasht = Sanad<Pardakht>(mabda, sandooghdar, NoeSanad.BankBeSandoogh);
+                var bardasht = Shop.DaryaftPardakht<Pardakht>(mabda, sandooghdar, NoeSanad.BankBeSandoogh);
                 chek = ChekRadif(bardasht, 60, mabda, false);
                 bardasht.Confirm();
             }
             finally { SanadMaliAutomatic(false); }
             int s = sandooghdar.ID, a = mabda.ID, b = maghsad.ID;
             Assert.Equal(new[] { $"C 1 {a} 500", $"C 1 {a} 60", "C 2 3 80", $"D 1 {b} 500", $"D 2 {s} 60", $"D 2 {s} 80" }.OrderBy(x => x, StringComparer.Ordinal), Vouchers(last));
-            chek = Load(chek);
+            chek = Shop.Reload(chek);
             Assert.Equal((VazeyatChek.VosoolShodeh, a), (chek.AkharinVazeyatChek.Value, chek.MahalChek.ID));
         }
 
@@ -533,11 +447,11 @@ namespace Forooshgah.Tests
         public void ReturnsAndOrdersAreSettledInGroupInTheirDirection()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Shakhs();
-            var bargasht = Factor(moshtari, 3000).BargashtAzForoosh();
+            var moshtari = Shop.ShakhsHaghighi();
+            var bargasht = Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(3000), 1)).Confirmed().BargashtAzForoosh();
             bargasht.Radifha.Single().Meghdar = 1;
             bargasht.Confirm();
-            var odat = FactorKharid(Shakhs(), 2000).Odat();
+            var odat = Shop.FactorKharid(Shop.ShakhsHaghighi(), Shop.Anbar(), (Shop.Kala(2000), 1, 2000)).Confirmed().Odat();
             odat.Radifha.Single().Meghdar = 1;
             odat.Confirm();
             var sefaresh = new Sefaresh();
@@ -546,7 +460,7 @@ namespace Forooshgah.Tests
             sefaresh.Moshtari = moshtari;
             var radif = new RadifSefaresh();
             sefaresh.Radifha.Add(radif);
-            radif.Kala = Kala(4000);
+            radif.Kala = Shop.Kala(4000);
             radif.Meghdar = 1;
             sefaresh.Confirm();
             foreach (var (tasvieh, daryaft, mablagh) in new[] { (BargashtAzForoosh.TasviehGoroohi(new[] { bargasht }), false, 3000m), (OdatKharid.TasviehGoroohi(new[] { odat }), true, 2000m), (Sefaresh.TasviehGoroohi(new[] { sefaresh }), true, 4000m) })
@@ -554,7 +468,7 @@ namespace Forooshgah.Tests
                 Assert.Equal((daryaft, mablagh), (tasvieh.ShouldCreateDaryaft, tasvieh.MablaghDastoorDaryaftPardakht));
                 SanadDaryaftPardakht sanad = daryaft ? tasvieh.Daryaft() : tasvieh.Pardakht();
                 sanad.TarafAval = sandooghdar;
-                Radif(sanad, NoeVajh.Naghdi, mablagh);
+                Shop.RadifDaryaftPardakht(sanad, NoeVajh.Naghdi, mablagh);
                 sanad.Confirm();
                 var factorId = tasvieh.Radifha.Single().Factor.ID;
                 MercuryContext.ResetSession();

@@ -11,7 +11,7 @@ namespace Forooshgah.Tests
     {
         private static IQueryable<T> Q<T>() => MercuryContext.CurrentSession.Query<T>();
 
-        private static T Document<T, TRadif>(Anbar anbar, Kala kala, decimal meghdar, decimal bahayeVahed, Action<T> set = null)
+        private static T Document<T, TRadif>(Anbar anbar, Kala kala, decimal meghdar, Action<T> set = null)
             where T : SanadKala, new() where TRadif : RadifSanadKala, new()
         {
             var sanad = new T();
@@ -22,75 +22,39 @@ namespace Forooshgah.Tests
             sanad.Radifha.Add(radif);
             radif.Kala = kala;
             radif.Meghdar = meghdar;
-            if (bahayeVahed != 0) radif.BahayeVahed = bahayeVahed;
             sanad.Confirm();
             return sanad;
-        }
-
-        /// <summary>A product as Shop.Kala makes it, with its own barcode (products without one count as duplicates of each other).</summary>
-        private static Kala Kala(decimal gheymatForoosh)
-        {
-            var vahed = Shop.Vahed();
-            var kala = new Kala { Code = Shop.Next(), Onvan = "کالای " + vahed.Code, Barcode = vahed.Code.ToString(), Vahed = vahed, VahedAnbar = vahed, ZaribTabdilVahed = 1, GheymatForoosh = gheymatForoosh };
-            kala.AfterCreation();
-            kala.Save();
-            return kala;
-        }
-
-        private static Bank NewBank()
-        {
-            var bank = new Bank { NamBank = "بانک " + Shop.Next(), ShenasehBank = "1" };
-            bank.Save();
-            return bank;
         }
 
         /// <summary>A receipt (Daryaft) or payment (Pardakht) between TarafAval and TarafMoghabel with one line of the given kind.</summary>
         private static T DaryaftPardakht<T>(TarafHesab tarafAval, TarafHesab tarafMoghabel, NoeVajh noeVajh, decimal mablagh, Action<RadifSanadDaryaftPardakht> set = null)
             where T : SanadDaryaftPardakht, new()
         {
-            var sanad = new T();
-            sanad.AfterCreation();
-            sanad.TarafAval = tarafAval;
-            sanad.TarafMoghabel = tarafMoghabel;
-            var radif = new RadifSanadDaryaftPardakht();
-            sanad.Radifha.Add(radif);
-            radif.NoeVajh = noeVajh;
-            radif.Mablagh = mablagh;
+            var sanad = Shop.DaryaftPardakht<T>(tarafAval, tarafMoghabel);
+            var radif = Shop.RadifDaryaftPardakht(sanad, noeVajh, mablagh);
             set?.Invoke(radif);
-            sanad.Confirm();
-            return sanad;
-        }
-
-        private static ShakhsHaghighi Party(NoeFaaliyat noe)
-        {
-            var party = new ShakhsHaghighi();
-            party.AfterCreation();
-            party.Nam = "طرف";
-            party.NamKhanevadegi = "حساب " + Shop.Next();
-            party.NoeFaaliyat = noe;
-            party.Save();
-            return party;
+            return sanad.Confirmed();
         }
 
         private static FactorKharid Kharid(Anbar anbar, Kala kala, decimal meghdar, decimal fee, TarafHesab taminKonandeh = null)
-            => Document<FactorKharid, RadifFactorKharid>(anbar, kala, meghdar, fee, f => f.TaminKonandeh = taminKonandeh ?? Party(NoeFaaliyat.TaminKonandeh));
+            => Shop.FactorKharid(taminKonandeh ?? Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (kala, meghdar, fee)).Confirmed();
 
         private static FactorForoosh Foroosh(Anbar anbar, Kala kala, decimal meghdar, Action<FactorForoosh> set = null)
-            => Document<FactorForoosh, RadifFactorForoosh>(anbar, kala, meghdar, 0, set);
+            => Document<FactorForoosh, RadifFactorForoosh>(anbar, kala, meghdar, set);
 
         private static SanadAnbar Anbari(Anbar anbar, Kala kala, decimal meghdar, string code, Action<SanadAnbar> set = null)
-            => Document<SanadAnbar, RadifSanadAnbar>(anbar, kala, meghdar, 0, s => { s.NoeSanadAnbar = ForooshgahContext.NoeSanadAnbar.First(n => n.Code == code); set?.Invoke(s); });
+            => Document<SanadAnbar, RadifSanadAnbar>(anbar, kala, meghdar, s => { s.NoeSanadAnbar = ForooshgahContext.NoeSanadAnbar.First(n => n.Code == code); set?.Invoke(s); });
 
         private static FactorForoosh Foroosh(Anbar anbar, Kala kala, decimal meghdar, TarafHesab moshtari)
-            => Foroosh(anbar, kala, meghdar, f => f.Moshtari = moshtari);
+            => Shop.FactorForoosh(anbar, moshtari, (kala, meghdar)).Confirmed();
 
         [Fact]
         public void DocumentListsShowInvoicesAndWarehouseSlipsWithTheirLines()
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1500);
-            var moshtari = Party(NoeFaaliyat.Moshtari);
+            var kala = Shop.Kala(1500);
+            var moshtari = Shop.ShakhsHaghighi(NoeFaaliyat.Moshtari);
             var slip = Anbari(anbar, kala, 7, "EftetahiyehAnbar");
             var factor = Foroosh(anbar, kala, 2, moshtari);
 
@@ -115,7 +79,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1500);
+            var kala = Shop.Kala(1500);
             Anbari(anbar, kala, 2, "EftetahiyehAnbar");
             Kharid(anbar, kala, 10, 1000);
             Foroosh(anbar, kala, 4);
@@ -145,15 +109,9 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1500);
+            var kala = Shop.Kala(1500);
             Kharid(anbar, kala, 10, 1000);
-            var bazFactor = new FactorForoosh();
-            bazFactor.AfterCreation();
-            bazFactor.Anbar = anbar;
-            var radif = new RadifFactorForoosh();
-            bazFactor.Radifha.Add(radif);
-            radif.Kala = kala;
-            radif.Meghdar = 5;
+            var bazFactor = Shop.FactorForoosh(anbar, null, (kala, 5));
             bazFactor.Save();
 
             Assert.Equal(new[] { "FactorKharid" }, Q<KardexTedadi>().Where(k => k.KalaID == kala.ID).Select(k => k.Type).ToList());
@@ -168,7 +126,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var mabda = Shop.Anbar();
             var maghsad = Shop.Anbar();
-            var kala = Kala(1500);
+            var kala = Shop.Kala(1500);
             Anbari(mabda, kala, 5, "EftetahiyehAnbar");
             Anbari(mabda, kala, 3, "HavalehEnteghal", s => s.AnbarMaghsad = maghsad);
 
@@ -199,7 +157,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            Kala(1000);
+            Shop.Kala(1000);
             anbar.DarhaleAnbargardani = false;
             var settings = ForooshgahContext.AnbarGardaniSettings;
             settings.TedadDafeAnbarGardani = 2;
@@ -218,8 +176,8 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1500);
-            var moshtari = Party(NoeFaaliyat.Moshtari);
+            var kala = Shop.Kala(1500);
+            var moshtari = Shop.ShakhsHaghighi(NoeFaaliyat.Moshtari);
             var soodZyan = SoodZyanNow();
             Kharid(anbar, kala, 10, 1000);
             var factor = Foroosh(anbar, kala, 4, moshtari);
@@ -242,8 +200,8 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1500);
-            var party = Party(NoeFaaliyat.Moshtari);
+            var kala = Shop.Kala(1500);
+            var party = Shop.ShakhsHaghighi(NoeFaaliyat.Moshtari);
             var kharid = Kharid(anbar, kala, 10, 1000, party);
             var foroosh = Foroosh(anbar, kala, 4, party);
             var daryaft = DaryaftPardakht<Daryaft>(ForooshgahContext.LoggedInSandooghdar, party, NoeVajh.Naghdi, 2000);
@@ -266,10 +224,10 @@ namespace Forooshgah.Tests
         public void BankAccountTurnoverRunsItsBalance()
         {
             Shop.LogIn();
-            var party = Party(NoeFaaliyat.Moshtari);
+            var party = Shop.ShakhsHaghighi(NoeFaaliyat.Moshtari);
             var noe = new NoeHesabBanki { Onvan = "جاری", DastehChekDarad = false };
             noe.Save();
-            var shobeh = new ShobehBank { Bank = NewBank(), CodeShobeh = "1", NamShobeh = "مرکزی" };
+            var shobeh = new ShobehBank { Bank = Shop.Bank(), CodeShobeh = "1", NamShobeh = "مرکزی" };
             shobeh.Save();
             var hesab = new HesabBanki { Nam = "حساب", NamKhanevadegi = "بانکی", ShomarehHesabBanki = "H" + Shop.Next(), NoeHesabBanki = noe, Shobeh = shobeh, NamSahbHesab1 = "فروشگاه" };
             hesab.AfterCreation();
@@ -286,10 +244,10 @@ namespace Forooshgah.Tests
         public void CashierTurnoverCountsCashAndChequesStayAtTheTill()
         {
             var sandooghdar = Shop.LogIn();
-            var party = Party(NoeFaaliyat.Moshtari);
+            var party = Shop.ShakhsHaghighi(NoeFaaliyat.Moshtari);
             DaryaftPardakht<Daryaft>(sandooghdar, party, NoeVajh.Naghdi, 2000);
             DaryaftPardakht<Pardakht>(sandooghdar, party, NoeVajh.Naghdi, 500);
-            var bank = NewBank();
+            var bank = Shop.Bank();
             var daryaft = DaryaftPardakht<Daryaft>(sandooghdar, party, NoeVajh.Chek, 5000, radif =>
             {
                 var chek = radif.DaryaftPardakhtChek.Chek;
@@ -307,8 +265,8 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1000);
-            var moshtari = Party(NoeFaaliyat.Moshtari);
+            var kala = Shop.Kala(1000);
+            var moshtari = Shop.ShakhsHaghighi(NoeFaaliyat.Moshtari);
             var naseyeh = Foroosh(anbar, kala, 2, moshtari);
             // FactorForoosh.IsEtebari hides the mapped SanadKala.IsEtebari; the mapped one is what is stored.
             var etebari = Foroosh(anbar, kala, 3, f => { f.Moshtari = moshtari; ((SanadKala)f).IsEtebari = true; });
@@ -336,8 +294,8 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1500);
-            var party = Party(NoeFaaliyat.Moshtari);
+            var kala = Shop.Kala(1500);
+            var party = Shop.ShakhsHaghighi(NoeFaaliyat.Moshtari);
             Kharid(anbar, kala, 10, 1000, party);
             Foroosh(anbar, kala, 4, party);
             Foroosh(anbar, kala, 1, party);
@@ -349,7 +307,7 @@ namespace Forooshgah.Tests
         [Fact]
         public void ChequeDueDatesCountDaysAhead()
         {
-            var bank = NewBank();
+            var bank = Shop.Bank();
             var chek = new Chek();
             chek.AfterCreation();
             chek.NoeChek = NoeChek.Aadi;
@@ -368,11 +326,11 @@ namespace Forooshgah.Tests
         [Fact]
         public void LookUpListsGoodsServicesAndParties()
         {
-            var kala = Kala(1500);
-            var khedmat = Kala(800);
+            var kala = Shop.Kala(1500);
+            var khedmat = Shop.Kala(800);
             khedmat.Khedmat = true;
             khedmat.Save();
-            var party = Party(NoeFaaliyat.Moshtari);
+            var party = Shop.ShakhsHaghighi(NoeFaaliyat.Moshtari);
 
             var kalaha = Q<Kalaha>().Single(k => k.Code == kala.Code);
             Assert.Equal((kala.Vahed.Onvan, 1500d), (kalaha.OnvanVahed, kalaha.GheymatForoosh));
@@ -385,7 +343,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala(1500);
+            var kala = Shop.Kala(1500);
             var forooshandeh = new Karmand { Nam = "فروشنده", NamKhanevadegi = "شماره " + Shop.Next(), Forooshandeh = true, DarsadPoorsant = 10 };
             forooshandeh.AfterCreation();
             forooshandeh.Save();

@@ -26,9 +26,9 @@ namespace Forooshgah.Tests
             khedmat.Khedmat = true;
             khedmat.MashmoolMaliat = false;
             khedmat.Save();
-            Settings(s => { s.DarsadMaliat = 0.09m; s.ShomarehSanadAutomatic = true; }, () =>
+            Shop.SanadSettings(s => { s.DarsadMaliat = 0.09m; s.ShomarehSanadAutomatic = true; }, () =>
             {
-                var factor = Factor(anbar, (kala, 3), (khedmat, 1));
+                var factor = Shop.FactorForoosh(anbar, null, (kala, 3), (khedmat, 1));
                 factor.Radifha[0].BahayeVahed = 1200;
                 Assert.Equal(3600, factor.Radifha[0].BahayeKol);
                 Assert.Equal(324, factor.Radifha[0].Maliat);
@@ -46,7 +46,7 @@ namespace Forooshgah.Tests
                 Assert.Equal(akharin + 1, factor.ShomarehSanad);
             });
             Assert.Equal(-3, Shop.Mojoodi(kala, anbar));
-            Assert.Equal(1200, Reload(kala).GheymatForoosh);
+            Assert.Equal(1200, Shop.Reload(kala).GheymatForoosh);
         }
 
         [Fact]
@@ -56,9 +56,9 @@ namespace Forooshgah.Tests
             var kala = Shop.Kala(10000);
             kala.MashmoolMaliat = true;
             kala.Save();
-            Settings(s => s.DarsadMaliat = 0.1m, () =>
+            Shop.SanadSettings(s => s.DarsadMaliat = 0.1m, () =>
             {
-                var factor = Factor(Shop.Anbar(), (kala, 1));
+                var factor = Shop.FactorForoosh(Shop.Anbar(), null, (kala, 1));
                 Assert.Equal(11000, factor.SarJam);
                 factor.EhtesabMaliat = false;
                 Assert.Equal(1000, factor.JamMaliatMohasebehShodeh);
@@ -74,9 +74,9 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             Kala kala1 = Shop.Kala(1000), kala2 = Shop.Kala(2000);
-            var factor = Factor(anbar, (kala1, 5), (kala2, 2));
+            var factor = Shop.FactorForoosh(anbar, null, (kala1, 5), (kala2, 2));
             factor.Confirm();
-            factor = Reload(factor);
+            factor = Shop.Reload(factor);
             factor.EditMode = true;
             factor.RadifGhabli = factor.Radifha.Cast<RadifSanadKala>().ToList();
             factor.Radifha.ForEach(radif => radif.MeghdarGhabli = radif.Meghdar);
@@ -85,7 +85,7 @@ namespace Forooshgah.Tests
             factor.Confirm();
             Assert.Equal(-3, Shop.Mojoodi(kala1, anbar));
             Assert.Equal(0, Shop.Mojoodi(kala2, anbar));
-            Assert.Equal(3000, Reload(factor).SarJam);
+            Assert.Equal(3000, Shop.Reload(factor).SarJam);
         }
 
         // SAL-3: a credit invoice may not take the customer's unsettled credit past the limit.
@@ -93,28 +93,28 @@ namespace Forooshgah.Tests
         public void CreditSaleIsCheckedAgainstTheCreditLimit()
         {
             Shop.LogIn();
-            var moshtari = Moshtari(10000);
+            var moshtari = Shop.ShakhsHaghighi(mizanEtebar: 10000);
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000);
-            var aval = Factor(anbar, (kala, 6));
+            var aval = Shop.FactorForoosh(anbar, null, (kala, 6));
             aval.Moshtari = moshtari;
             aval.IsEtebari = true;
             aval.Confirm();
-            Assert.Equal(6000, Reload(moshtari).BedehiEtebari);
+            Assert.Equal(6000, Shop.Reload(moshtari).BedehiEtebari);
 
-            var dovom = Factor(anbar, (kala, 5));
+            var dovom = Shop.FactorForoosh(anbar, null, (kala, 5));
             dovom.Moshtari = moshtari;
             dovom.IsEtebari = true;
             var error = Assert.Throws<ValidationException>(() => dovom.Confirm());
             Assert.Contains("سقف اعتبار", error.Message);
             dovom.Radifha[0].Meghdar = 4;
             dovom.Confirm();
-            Assert.Equal(10000, Reload(moshtari).BedehiEtebari);
+            Assert.Equal(10000, Shop.Reload(moshtari).BedehiEtebari);
 
-            var naghdi = Factor(anbar, (kala, 5));
+            var naghdi = Shop.FactorForoosh(anbar, null, (kala, 5));
             naghdi.Moshtari = moshtari;
             naghdi.Confirm();
-            Assert.Equal(10000, Reload(moshtari).BedehiEtebari);
+            Assert.Equal(10000, Shop.Reload(moshtari).BedehiEtebari);
         }
 
         // SAL-4: rows are repriced from the sale type; the price of that type is updated on confirm.
@@ -125,7 +125,7 @@ namespace Forooshgah.Tests
             var kala = Shop.Kala(3000);
             kala.GheymatOmdeh = 2000;
             kala.Save();
-            var factor = Factor(Shop.Anbar(), (kala, 2));
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (kala, 2));
             Assert.Equal(6000, factor.Radifha[0].BahayeKol);
             factor.NoeForoosh = ForooshgahContext.DefaultNoeForoosh.Single(noe => noe.ID == 2);
             factor.Radifha[0].BahayeVahed = 2500;
@@ -134,7 +134,7 @@ namespace Forooshgah.Tests
             Assert.Equal(4000, factor.Radifha[0].BahayeKol);
             factor.Radifha[0].BahayeVahed = 2500;
             factor.Confirm();
-            Assert.Equal(2500, Reload(kala).GheymatOmdeh);
+            Assert.Equal(2500, Shop.Reload(kala).GheymatOmdeh);
             Assert.Equal(3000, kala.GheymatForoosh);
         }
 
@@ -143,13 +143,13 @@ namespace Forooshgah.Tests
         public void CashSettlementLinksReceiptToInvoice()
         {
             Shop.LogIn();
-            var factor = Factor(Shop.Anbar(), (Shop.Kala(5000), 2));
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(5000), 2));
             factor.Confirm();
             Assert.True(factor.DaryaftNaghdiAvailable());
             var daryaft = factor.DaryaftNaghdi();
             daryaft.Save();
             daryaft.Confirm();
-            var stored = Reload(factor);
+            var stored = Shop.Reload(factor);
             Assert.Equal(0, stored.Mandeh);
             Assert.Equal(10000, stored.MablaghTasvieh);
             Assert.Equal(new[] { 10000 }, stored.DaryaftPardakhts.Select(d => d.Majmoo));
@@ -161,8 +161,8 @@ namespace Forooshgah.Tests
         public void NonCashSettlementLinksTheFilledReceipt()
         {
             Shop.LogIn();
-            var moshtari = Moshtari(0);
-            var factor = Factor(Shop.Anbar(), (Shop.Kala(4000), 2));
+            var moshtari = Shop.ShakhsHaghighi();
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(4000), 2));
             factor.Moshtari = moshtari;
             factor.Confirm();
             Assert.True(factor.TasviehBaElamiehVarizAvailable);
@@ -173,9 +173,9 @@ namespace Forooshgah.Tests
             daryaft.Radifha.Add(radif);
             radif.NoeVajh = NoeVajh.ElamiehVarizYaBardasht;
             radif.Mablagh = 3000;
-            radif.ShomarehHesabMa = Hesab();
+            radif.ShomarehHesabMa = Shop.HesabBanki();
             daryaft.Confirm();
-            var stored = Reload(factor);
+            var stored = Shop.Reload(factor);
             Assert.Equal(5000, stored.Mandeh);
             Assert.Equal(new[] { 3000 }, stored.DaryaftPardakhts.Select(d => d.Majmoo));
             Assert.Equal(NoeSanad.Daryaft, stored.DaryaftPardakhts[0].NoeSanad);
@@ -186,23 +186,17 @@ namespace Forooshgah.Tests
         public void CustomersOpenReceiptIsOffsetAgainstTheNewInvoice()
         {
             var sandooghdar = Shop.LogIn();
-            var moshtari = Moshtari(0);
-            var pishDaryaft = new Daryaft();
-            pishDaryaft.AfterCreation();
-            pishDaryaft.TarafAval = sandooghdar;
-            pishDaryaft.TarafMoghabel = moshtari;
-            var radif = new RadifSanadDaryaftPardakht();
-            pishDaryaft.Radifha.Add(radif);
-            radif.NoeVajh = NoeVajh.Naghdi;
-            radif.Mablagh = 3000;
+            var moshtari = Shop.ShakhsHaghighi();
+            var pishDaryaft = Shop.DaryaftPardakht<Daryaft>(sandooghdar, moshtari);
+            Shop.RadifDaryaftPardakht(pishDaryaft, NoeVajh.Naghdi, 3000);
             pishDaryaft.Confirm();
-            var factor = Factor(Shop.Anbar(), (Shop.Kala(5000), 1));
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(5000), 1));
             factor.Moshtari = moshtari;
             var daryaft = factor.DaryaftGheyrNaghdi();
             daryaft.KasrAzTalabAutomatically = true;
             factor.SanadDaryaftPardakht = daryaft;
             factor.Confirm();
-            Assert.Equal(2000, Reload(factor).Mandeh);
+            Assert.Equal(2000, Shop.Reload(factor).Mandeh);
             Assert.Equal(0, ForooshgahContext.Daryaft.Single(d => d.ID == pishDaryaft.ID).Mandeh);
             Assert.True(ForooshgahContext.SanadTasvieh.Single(t => t.SanadDaryaftID == pishDaryaft.ID).Generated);
         }
@@ -211,7 +205,7 @@ namespace Forooshgah.Tests
         public void WalkInCustomerMustPayTheWholeInvoice()
         {
             Shop.LogIn();
-            var factor = Factor(Shop.Anbar(), (Shop.Kala(4000), 1));
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(4000), 1));
             Assert.False(factor.TasviehBaChekAvailable);
             Assert.False(factor.NesyehAvailable);
             var daryaft = factor.DaryaftGheyrNaghdi();
@@ -231,8 +225,8 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(5000);
-            var moshtari = Moshtari(0);
-            var factor = Factor(anbar, (kala, 4));
+            var moshtari = Shop.ShakhsHaghighi();
+            var factor = Shop.FactorForoosh(anbar, null, (kala, 4));
             factor.Moshtari = moshtari;
             factor.Confirm();
             factor.DaryaftNaghdi().Confirm();
@@ -251,7 +245,7 @@ namespace Forooshgah.Tests
             pardakht.Save();
             pardakht.Confirm();
             Assert.Equal(-3, Shop.Mojoodi(kala, anbar));
-            var stored = Reload(bargasht);
+            var stored = Shop.Reload(bargasht);
             Assert.Equal(5000, stored.SarJam);
             Assert.Equal(0, stored.Mandeh);
             Assert.Equal(new[] { 5000 }, stored.DaryaftPardakhts.Select(d => d.Majmoo));
@@ -266,14 +260,14 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000);
-            var factor = Factor(anbar, (kala, 1));
-            factor.Moshtari = Moshtari(0);
+            var factor = Shop.FactorForoosh(anbar, null, (kala, 1));
+            factor.Moshtari = Shop.ShakhsHaghighi();
             factor.Save();
             var bargasht = factor.BargashtAzForoosh();
             bargasht.Radifha[0].Meghdar = 1;
             var serial = new MojoodiAnbar { Kala = kala, Anbar = anbar, ShomarehSerial = "SN" + Shop.Next() };
             bargasht.Radifha[0].MojoodiAnbar = serial;
-            Settings(s => s.ForooshSeriali = true, () => bargasht.Save());
+            Shop.SanadSettings(s => s.ForooshSeriali = true, () => bargasht.Save());
             Assert.NotEqual(0, serial.ID);
             Assert.Equal(serial.ShomarehSerial, ForooshgahContext.MojoodijAnbar.Single(m => m.ID == serial.ID).ShomarehSerial);
         }
@@ -285,7 +279,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(7000);
-            Settings(s => s.ShomarehSanadAutomatic = true, () =>
+            Shop.SanadSettings(s => s.ShomarehSanadAutomatic = true, () =>
             {
                 var pish = new PishFactorForoosh();
                 pish.AfterCreation();
@@ -328,14 +322,14 @@ namespace Forooshgah.Tests
             var daryaft = sefaresh.DaryaftNaghdi();
             daryaft.Save();
             daryaft.Confirm();
-            Assert.Equal(VazeyatSefaresh.PishDaryaftShodeh, Reload(sefaresh).AkharinVazeyatSefaresh);
+            Assert.Equal(VazeyatSefaresh.PishDaryaftShodeh, Shop.Reload(sefaresh).AkharinVazeyatSefaresh);
             var factor = ForooshgahContext.Sefaresh.Single(s => s.ID == sefaresh.ID).Factor();
             Assert.Equal(7, factor.ShomarehMiz);
             factor.Confirm();
             Assert.Equal(6000, factor.MablaghTasviehSefaresh);
             Assert.Equal(0, factor.Mandeh);
             Assert.Equal(-2, Shop.Mojoodi(kala, anbar));
-            Assert.Equal(VazeyatSefaresh.Tamam, Reload(sefaresh).AkharinVazeyatSefaresh);
+            Assert.Equal(VazeyatSefaresh.Tamam, Shop.Reload(sefaresh).AkharinVazeyatSefaresh);
         }
 
         // SAL-10: an invoice with payment rows may not be suspended.
@@ -343,7 +337,7 @@ namespace Forooshgah.Tests
         public void InvoiceWithPaymentRowsCannotBeSuspended()
         {
             Shop.LogIn();
-            var factor = Factor(Shop.Anbar(), (Shop.Kala(2000), 1));
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(2000), 1));
             Assert.True(factor.TalighAvailable);
             factor.ValidateForTaligh();
             Assert.True(factor.IsValid);
@@ -365,17 +359,17 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(3000);
-            var factor = Factor(anbar, (kala, 2));
+            var factor = Shop.FactorForoosh(anbar, null, (kala, 2));
             factor.Confirm();
             factor.DaryaftNaghdi().Confirm();
-            factor = Reload(factor);
+            factor = Shop.Reload(factor);
             Assert.Equal(EntityState.Unchanged, factor.State);
             Assert.False(factor.EbtalAvailable());
             factor.State = EntityState.Persistent;
             Assert.True(factor.EbtalAvailable());
             factor.Ebtal();
             Assert.Equal(0, Shop.Mojoodi(kala, anbar));
-            var stored = Reload(factor);
+            var stored = Shop.Reload(factor);
             Assert.Equal(EntityState.Abtal, stored.State);
             Assert.Equal(0, stored.SarJam);
             Assert.Equal(6000, stored.SarJamGhabli);
@@ -390,8 +384,8 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(3000);
-            var moshtari = Moshtari(0);
-            var factor = Factor(anbar, (kala, 2));
+            var moshtari = Shop.ShakhsHaghighi();
+            var factor = Shop.FactorForoosh(anbar, null, (kala, 2));
             factor.Moshtari = moshtari;
             factor.Confirm();
             var bargasht = factor.BargashtAzForoosh();
@@ -399,10 +393,10 @@ namespace Forooshgah.Tests
             bargasht.Confirm();
             Assert.Equal(0, Shop.Mojoodi(kala, anbar));
             Shop.LogIn();
-            factor = Reload(factor);
+            factor = Shop.Reload(factor);
             factor.State = EntityState.Persistent;
             Assert.False(factor.EbtalAvailable());
-            var stored = Reload(bargasht);
+            var stored = Shop.Reload(bargasht);
             stored.State = EntityState.Detached;
             ForooshgahContext.LoggedInSandooghdar = ForooshgahContext.Karmand.Single(k => k.ID == 4);
             var validation = ForooshgahContext.ValidationSettings;
@@ -429,13 +423,13 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(1000);
-            var moshtari = Moshtari(0);
-            var factor = Factor(anbar, (kala, 3));
+            var moshtari = Shop.ShakhsHaghighi();
+            var factor = Shop.FactorForoosh(anbar, null, (kala, 3));
             factor.Moshtari = moshtari;
             factor.Confirm();
             factor.State = EntityState.Persistent;
             factor.Ebtal();
-            var stored = Reload(factor);
+            var stored = Shop.Reload(factor);
             Assert.Equal(EntityState.Abtal, stored.State);
             Assert.Equal(VazeyatTasvieh.TasviehShodeh, stored.VazeyatTasvieh);
             Assert.Equal(3000, stored.MandehGhabli);
@@ -463,7 +457,7 @@ namespace Forooshgah.Tests
             baTaKhfif.NoeForooshha.Add(ForooshgahContext.DefaultNoeForoosh.Single(noe => noe.ID == 2));
             baTaKhfif.Save();
 
-            var factor = Factor(Shop.Anbar(), (kala, 3));
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (kala, 3));
             var radif = factor.Radifha[0];
             Assert.Equal(600, radif.Takhfif);
             Assert.Equal(new[] { 600m }, radif.Takhfifha.Select(t => t.MablaghTakhfif));
@@ -494,7 +488,7 @@ namespace Forooshgah.Tests
             settings.ControlMaxTakhfif = true;
             settings.MaxTakhfif = 10;
             MercuryContext.CurrentSession.SaveUserSettings(settings, karmand.User);
-            var factor = Factor(Shop.Anbar(), (Shop.Kala(2000), 3));
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(2000), 3));
             var radif = factor.Radifha[0];
             radif.NoeTakhfif = NoeTakhfif.Darsadi;
             radif.TakhfifDarsadi = 20;
@@ -508,7 +502,7 @@ namespace Forooshgah.Tests
             Assert.Equal(600, factor.MablaghTakhfif);
             Assert.Equal(5400, factor.JamBahayeKol);
 
-            var mablaghi = Factor(Shop.Anbar(), (Shop.Kala(2000), 3));
+            var mablaghi = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(2000), 3));
             mablaghi.Radifha[0].Takhfif = 700;
             mablaghi.Validate();
             Assert.Equal("مقدار تخفیف برای این کاربر مجاز نیست", mablaghi.Radifha[0].PropertyErrors["Takhfif"]);
@@ -522,7 +516,7 @@ namespace Forooshgah.Tests
         public void WholeInvoiceDiscountIsSpreadCappedAndRemoved()
         {
             Shop.LogIn();
-            var factor = Factor(Shop.Anbar(), (Shop.Kala(1000), 2), (Shop.Kala(2000), 4));
+            var factor = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(1000), 2), (Shop.Kala(2000), 4));
             Assert.Equal(10000, factor.SarJam);
             factor.ValidateTakhfif(true, 10);
             factor.TakhfifDarsadi(10);
@@ -535,70 +529,6 @@ namespace Forooshgah.Tests
             Assert.Equal(10000, factor.SarJam);
             Assert.Throws<ApplicationException>(() => factor.ValidateTakhfif(false, 10001));
             Assert.Throws<ApplicationException>(() => factor.ValidateTakhfif(true, 101));
-        }
-
-        private static void Settings(Action<SanadSettings> change, Action test)
-        {
-            var settings = ForooshgahContext.SanadSettings;
-            var saved = (settings.DarsadMaliat, settings.ShomarehSanadAutomatic, settings.ForooshSeriali);
-            change(settings);
-            MercuryContext.CurrentSession.SaveSettings(settings);
-            try
-            {
-                test();
-            }
-            finally
-            {
-                settings = ForooshgahContext.SanadSettings;
-                (settings.DarsadMaliat, settings.ShomarehSanadAutomatic, settings.ForooshSeriali) = saved;
-                MercuryContext.CurrentSession.SaveSettings(settings);
-            }
-        }
-
-        private static ShakhsHaghighi Moshtari(int mizanEtebar)
-        {
-            var moshtari = new ShakhsHaghighi { Nam = "مشتری", NamKhanevadegi = "شماره " + Shop.Next() };
-            moshtari.AfterCreation();
-            moshtari.ControlEtebar = mizanEtebar != 0;
-            moshtari.MizanEtebar = mizanEtebar;
-            moshtari.Save();
-            return moshtari;
-        }
-
-        private static HesabBanki Hesab()
-        {
-            var bank = new Bank { ShenasehBank = "B" + Shop.Next(), NamBank = "بانک " + Shop.Next() };
-            bank.Save();
-            var shobeh = new ShobehBank { CodeShobeh = "S" + Shop.Next(), NamShobeh = "شعبه", Bank = bank };
-            shobeh.Save();
-            var noe = new NoeHesabBanki { Onvan = "جاری", DastehChekDarad = true };
-            noe.Save();
-            var hesab = new HesabBanki { ShomarehHesabBanki = "H" + Shop.Next(), NoeHesabBanki = noe, Shobeh = shobeh, NamSahbHesab1 = "فروشگاه" };
-            hesab.AfterCreation();
-            hesab.Save();
-            return hesab;
-        }
-
-        /// <summary>The entity read again in a new session, as the host does when it opens a stored record.</summary>
-        private static T Reload<T>(T entity) where T : EntityObject
-        {
-            MercuryContext.ResetSession();
-            return MercuryContext.CurrentSession.Get<T>(entity.ID);
-        }
-
-        private static FactorForoosh Factor(Anbar anbar, params (Kala kala, decimal meghdar)[] radifha)
-        {
-            var factor = new FactorForoosh();
-            factor.AfterCreation();
-            factor.Anbar = anbar;
-            foreach (var (kala, meghdar) in radifha)
-            {
-                var radif = new RadifFactorForoosh();
-                factor.Radifha.Add(radif);
-                radif.Kala = kala;
-                radif.Meghdar = meghdar;
-            }
-            return factor;
         }
     }
 }

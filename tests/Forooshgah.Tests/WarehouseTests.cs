@@ -15,13 +15,13 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala();
+            var kala = Shop.Kala(1000, 700);
             var raised = Slip(anbar, Noe("SarakAnbarGardani"), (kala, 10));
             Assert.Equal(7000, raised.SarJam);
             Assert.Equal(10, Shop.Mojoodi(kala, anbar));
             Slip(anbar, Noe("KasriAnbarGardani"), (kala, 4));
             Assert.Equal(6, Shop.Mojoodi(kala, anbar));
-            var bedooneMojoodi = Kala();
+            var bedooneMojoodi = Shop.Kala(1000, 700);
             Slip(anbar, Noe(0), (kala, 25), (bedooneMojoodi, 3));
             var mojoodi = ForooshgahContext.MojoodijAnbar.Single(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID);
             Assert.Equal(25, mojoodi.Mojoodi);
@@ -35,7 +35,7 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var az = Shop.Anbar();
             var be = Shop.Anbar();
-            var kala = Kala();
+            var kala = Shop.Kala(1000, 700);
             Slip(az, Noe("SarakAnbarGardani"), (kala, 10));
             var error = Assert.Throws<RefusedException>(() => Slip(az, Noe("HavalehEnteghal"), (kala, 4)));
             Assert.Contains("به انبار نمی تواند خالی باشد", error.Message);
@@ -59,7 +59,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala();
+            var kala = Shop.Kala(1000, 700);
             var omoomi = ForooshgahContext.OmoomiSettings;
             omoomi.SodoorAvvalDorehAvailable = true;
             MercuryContext.CurrentSession.SaveSettings(omoomi);
@@ -83,9 +83,9 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kasri = Kala();
-            var sarak = Kala();
-            var barabar = Kala();
+            var kasri = Shop.Kala(1000, 700);
+            var sarak = Shop.Kala(1000, 700);
+            var barabar = Shop.Kala(1000, 700);
             Slip(anbar, Noe("SarakAnbarGardani"), (kasri, 10), (sarak, 5), (barabar, 3));
             TakAnbareh(anbar, () =>
             {
@@ -112,7 +112,7 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala();
+            var kala = Shop.Kala(1000, 700);
             Slip(anbar, Noe("SarakAnbarGardani"), (kala, 4));
             anbar.SeriAnbarGardani = 52;
             anbar.Save();
@@ -137,9 +137,9 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kasri = Kala();
-            var sarak = Kala(500);
-            var barabar = Kala();
+            var kasri = Shop.Kala(1000, 700);
+            var sarak = Shop.Kala(1000, 500);
+            var barabar = Shop.Kala(1000, 700);
             Slip(anbar, Noe("SarakAnbarGardani"), (kasri, 10), (sarak, 10), (barabar, 4));
             TadilMojoodiKala.Tadil(new[] { Tadil(kasri, 7), Tadil(sarak, 12), Tadil(barabar, 4) }.ToList(), anbar);
             Assert.Equal(7, Shop.Mojoodi(kasri, anbar));
@@ -149,7 +149,7 @@ namespace Forooshgah.Tests
             Assert.Equal(new[] { "SarakAnbarGardani", "KasriAnbarGardani", "SarakAnbarGardani" }, asnad.Select(sanad => sanad.NoeSanadAnbar.Code));
             Assert.Equal(2100, asnad[1].SarJam);
             Assert.Equal(1000, asnad[2].SarJam);
-            var bedooneSanad = Kala();
+            var bedooneSanad = Shop.Kala(1000, 700);
             var error = Assert.Throws<ValidationException>(() => TadilMojoodiKala.Tadil(new[] { Tadil(bedooneSanad, 1) }.ToList(), anbar));
             Assert.Contains(bedooneSanad.Onvan, error.Message);
             var karmand = Shop.LogIn();
@@ -165,24 +165,24 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala();
+            var kala = Shop.Kala(1000, 700);
             Slip(anbar, Noe("SarakAnbarGardani"), (kala, 5));
             Validation(3, 0, () =>
             {
-                var error = Assert.Throws<RefusedException>(() => HostConfirm(Foroosh(anbar, kala, 8)));
+                var error = Assert.Throws<RefusedException>(() => HostConfirm(Shop.FactorForoosh(anbar, null, (kala, 8))));
                 Assert.Contains("موجودی " + kala.Onvan + " کافی نیست", error.Message);
                 Assert.Equal(5, Shop.Mojoodi(kala, anbar));
-                Foroosh(anbar, kala, 5).Confirm();
+                Shop.FactorForoosh(anbar, null, (kala, 5)).Confirm();
             });
             Validation(2, 0, () =>
             {
-                var factor = Foroosh(anbar, kala, 2);
+                var factor = Shop.FactorForoosh(anbar, null, (kala, 2));
                 factor.Confirm();
                 Assert.Equal("موجودی " + kala.Onvan + " کافی نیست", factor.Radifha[0].PropertyWarnings["Meghdar"]);
             });
             Validation(1, 0, () =>
             {
-                var factor = Foroosh(anbar, kala, 2);
+                var factor = Shop.FactorForoosh(anbar, null, (kala, 2));
                 factor.Confirm();
                 Assert.Empty(factor.Radifha[0].PropertyWarnings);
             });
@@ -194,14 +194,14 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala();
+            var kala = Shop.Kala(1000, 700);
             kala.HadeaghalMeghdarKalaDarAnbar = 4;
             kala.HadeaksarMeghdarKalaDarAnbar = 12;
             kala.Save();
             Slip(anbar, Noe("SarakAnbarGardani"), (kala, 10));
             Validation(2, 3, () =>
             {
-                var error = Assert.Throws<RefusedException>(() => HostConfirm(Foroosh(anbar, kala, 7)));
+                var error = Assert.Throws<RefusedException>(() => HostConfirm(Shop.FactorForoosh(anbar, null, (kala, 7))));
                 Assert.Contains("کمتر از حداقل موجودی", error.Message);
                 error = Assert.Throws<RefusedException>(() => HostConfirm(Kharid(anbar, kala, 3)));
                 Assert.Contains("بیشتر از حداکثر موجودی", error.Message);
@@ -209,7 +209,7 @@ namespace Forooshgah.Tests
             });
             Validation(2, 2, () =>
             {
-                var foroosh = Foroosh(anbar, kala, 9);
+                var foroosh = Shop.FactorForoosh(anbar, null, (kala, 9));
                 foroosh.Confirm();
                 Assert.Contains("کمتر از حداقل موجودی", foroosh.Radifha[0].PropertyWarnings["Meghdar"]);
                 var kharid = Kharid(anbar, kala, 20);
@@ -224,9 +224,9 @@ namespace Forooshgah.Tests
         {
             Shop.LogIn();
             var anbar = Shop.Anbar();
-            var kala = Kala();
+            var kala = Shop.Kala(1000, 700);
             kala.Seriali = true;
-            Seriali(() =>
+            Shop.SanadSettings(s => s.ForooshSeriali = true, () =>
             {
                 kala.MojoodiAnbarHa.Add(Serial(kala, anbar, "S1", 1));
                 kala.MojoodiAnbarHa.Add(Serial(kala, anbar, "S2", 1));
@@ -240,16 +240,16 @@ namespace Forooshgah.Tests
                 var error = Assert.Throws<RefusedException>(() => Serial(kala, anbar, "S1", 1).Save());
                 Assert.Contains("شماره سریال قبلاً ثبت شده است", error.Message);
                 var s1 = kala.SerialHayeMojood.Single(m => m.ShomarehSerial == "S1");
-                error = Assert.Throws<RefusedException>(() => HostConfirm(Foroosh(anbar, kala, (1, s1), (1, s1))));
+                error = Assert.Throws<RefusedException>(() => HostConfirm(Shop.FactorForoosh(anbar, null, (kala, 1, s1), (kala, 1, s1))));
                 Assert.Contains("سریال نمی تواند تکراری باشد", error.Message);
-                error = Assert.Throws<RefusedException>(() => HostConfirm(Foroosh(anbar, kala, (1, null))));
+                error = Assert.Throws<RefusedException>(() => HostConfirm(Shop.FactorForoosh(anbar, null, (kala, 1, null))));
                 Assert.Contains("شماره سریال برای کالاهای سریال پذیر نمی تواند خالی باشد.", error.Message);
                 var anbar2 = Shop.Anbar();
                 var s5 = Serial(kala, anbar2, "S5", 1);
                 s5.Save();
                 Validation(2, 0, () =>
                 {
-                    error = Assert.Throws<RefusedException>(() => HostConfirm(Foroosh(anbar2, kala, (2, s5))));
+                    error = Assert.Throws<RefusedException>(() => HostConfirm(Shop.FactorForoosh(anbar2, null, (kala, 2, s5))));
                     Assert.Contains("نمی تواند از 1 بیشتر باشد", error.Message);
                 });
             });
@@ -271,22 +271,6 @@ namespace Forooshgah.Tests
         private static MojoodiAnbar Serial(Kala kala, Anbar anbar, string shomarehSerial, decimal mojoodi)
             => new MojoodiAnbar { Kala = kala, Anbar = anbar, ShomarehSerial = shomarehSerial, Mojoodi = mojoodi, GhabelForoosh = true };
 
-        private static void Seriali(Action action)
-        {
-            var settings = ForooshgahContext.SanadSettings;
-            settings.ForooshSeriali = true;
-            MercuryContext.CurrentSession.SaveSettings(settings);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                settings.ForooshSeriali = false;
-                MercuryContext.CurrentSession.SaveSettings(settings);
-            }
-        }
-
         private static FactorKharid Kharid(Anbar anbar, Kala kala, decimal meghdar)
         {
             var factor = new FactorKharid();
@@ -298,24 +282,6 @@ namespace Forooshgah.Tests
             radif.Kala = kala;
             radif.MojoodiAnbar = ForooshgahContext.MojoodijAnbar.Single(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID);
             radif.Meghdar = meghdar;
-            return factor;
-        }
-
-        private static FactorForoosh Foroosh(Anbar anbar, Kala kala, decimal meghdar) => Foroosh(anbar, kala, (meghdar, null));
-
-        private static FactorForoosh Foroosh(Anbar anbar, Kala kala, params (decimal meghdar, MojoodiAnbar serial)[] rows)
-        {
-            var factor = new FactorForoosh();
-            factor.AfterCreation();
-            factor.Anbar = anbar;
-            foreach (var (meghdar, serial) in rows)
-            {
-                var radif = new RadifFactorForoosh();
-                factor.Radifha.Add(radif);
-                radif.Kala = kala;
-                radif.MojoodiAnbar = serial;
-                radif.Meghdar = meghdar;
-            }
             return factor;
         }
 
@@ -367,16 +333,6 @@ namespace Forooshgah.Tests
             foreach (var (kala, meghdar) in counts)
                 sanad.Radifha.Single(r => r.KalaDarAnbarGardaniID == kala.ID).MojoodiShomareshShodeh = meghdar;
             sanad.Confirm();
-        }
-
-        /// <summary>Goods with a barcode of their own (two goods without one count as a duplicate barcode).</summary>
-        private static Kala Kala(decimal gheymat = 700)
-        {
-            var vahed = Shop.Vahed();
-            var kala = new Kala { Code = Shop.Next(), Barcode = "B" + vahed.Code, Onvan = "کالا " + vahed.Code, Vahed = vahed, VahedAnbar = vahed, ZaribTabdilVahed = 1, GheymatForoosh = 1000, Gheymat = gheymat };
-            kala.AfterCreation();
-            kala.Save();
-            return kala;
         }
 
         private static NoeSanadAnbar Noe(string code) => ForooshgahContext.NoeSanadAnbar.Single(noe => noe.Code == code);
