@@ -170,9 +170,10 @@ namespace Mercury.Framework
                 finally { Session.Dispose(); }
                 return;
             }
-            if (failed)
-                MercuryContext.ambientDepth = Math.Max(1, MercuryContext.ambientDepth);
-            if (--MercuryContext.ambientDepth > 0 && !failed)
+            // A unit of work that an inner handler has already rolled back leaves nothing to commit.
+            if (Session != MercuryContext.ambient)
+                return;
+            if (!failed && --MercuryContext.ambientDepth > 0)
                 return;
             var transaction = MercuryContext.ambientTransaction;
             MercuryContext.ambientTransaction = null;
