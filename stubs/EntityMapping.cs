@@ -177,7 +177,7 @@ namespace Mercury.Framework
 
         private static void MapMembers<T>(IPropertyContainerMapper<T> container, Type type, bool hierarchy, HashSet<string> referenceColumns) where T : class
         {
-            bool view = IsView(type) || (type.BaseType != null && Info(type.BaseType) != null && IsView(RootOf(type)));
+            bool view = IsView(RootOf(type));
             foreach (var property in MappedProperties(type))
             {
                 var epi = property.GetCustomAttribute<EntityPropertyInfoAttribute>();
