@@ -358,7 +358,7 @@ namespace Forooshgah.Tests
                 sanad.DarsadAvarez = 0.03m;
                 sanad.Validate();
                 Assert.True(sanad.IsValid);
-                MercuryContext.CurrentSession.SaveSettings(sanad);
+                sanad.Save();
 
                 shomareh.AzShomarehSanad = 500;
                 shomareh.TaShomarehSanad = 100;
@@ -373,8 +373,7 @@ namespace Forooshgah.Tests
                 Assert.True(shomareh.IsValid);
                 Shop.FactorForoosh(Shop.Anbar(), Shop.ShakhsHaghighi(), (Shop.Kala(1000), 1)).Confirm();
                 var akharin = ForooshgahContext.SanadStates.AkharinShomarehFactorForoosh;
-                shomareh.BeforePersist();
-                MercuryContext.CurrentSession.SaveSettings(shomareh);
+                shomareh.Save();
                 Assert.Equal(akharin, ForooshgahContext.SanadStates.AkharinShomarehFactorForoosh);
 
                 var anbar = Shop.Anbar();
