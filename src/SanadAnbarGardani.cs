@@ -195,6 +195,7 @@ namespace Forooshgah
                     {
                         var sarak = new SanadAnbar();
                         sarak.AfterCreation();
+                        sarak.Anbar = anbar;
                         sarak.NoeSanadAnbar = handler.Session.Query<NoeSanadAnbar>().First(noeSanadAnbar => noeSanadAnbar.Code == "SarakAnbarGardani");
                         kalahaMojoodioeKamtarShodeh.ForEach(controlMojoodi =>
                         {
@@ -215,6 +216,7 @@ namespace Forooshgah
                     {
                         var kasri = new SanadAnbar();
                         kasri.AfterCreation();
+                        kasri.Anbar = anbar;
                         kasri.NoeSanadAnbar = handler.Session.Query<NoeSanadAnbar>().First(noeSanadAnbar => noeSanadAnbar.Code == "KasriAnbarGardani");
                         kalahaMojoodiextarAzkamtarShodeh.ForEach(controlMojoodi =>
                         {

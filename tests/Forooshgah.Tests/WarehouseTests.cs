@@ -87,7 +87,7 @@ namespace Forooshgah.Tests
             var sarak = Shop.Kala(1000, 700);
             var barabar = Shop.Kala(1000, 700);
             Slip(anbar, Noe("SarakAnbarGardani"), (kasri, 10), (sarak, 5), (barabar, 3));
-            TakAnbareh(anbar, () =>
+            DoDafe(() =>
             {
                 SanadAnbarGardani.ShorooAnbarGardani(anbar);
                 Assert.Equal(10, anbar.SeriAnbarGardani);
@@ -116,7 +116,7 @@ namespace Forooshgah.Tests
             Slip(anbar, Noe("SarakAnbarGardani"), (kala, 4));
             anbar.SeriAnbarGardani = 52;
             anbar.Save();
-            TakAnbareh(anbar, () =>
+            DoDafe(() =>
             {
                 Assert.Throws<ValidationException>(() => SanadAnbarGardani.Create(anbar));
                 Assert.Throws<ValidationException>(() => SanadAnbarGardani.EnserafAzAnbarGardani(anbar));
@@ -306,25 +306,13 @@ namespace Forooshgah.Tests
 
         private static TadilMojoodiKala Tadil(Kala kala, decimal meghdarJadid) => new TadilMojoodiKala { Kala = kala, MeghdarJadid = meghdarJadid };
 
-        /// <summary>Runs the action with the shop in single-warehouse mode on the warehouse and two counting rounds.</summary>
-        private static void TakAnbareh(Anbar anbar, Action action)
+        /// <summary>Runs the action with two counting rounds set for stock-takes.</summary>
+        private static void DoDafe(Action action)
         {
-            var anbarSettings = ForooshgahContext.AnbarSettings;
             var anbarGardaniSettings = ForooshgahContext.AnbarGardaniSettings;
-            anbarSettings.TakAnbareh = true;
-            anbarSettings.AnbarPishfarzID = anbar.ID;
             anbarGardaniSettings.TedadDafeAnbarGardani = 2;
-            MercuryContext.CurrentSession.SaveSettings(anbarSettings);
             MercuryContext.CurrentSession.SaveSettings(anbarGardaniSettings);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                anbarSettings.TakAnbareh = false;
-                MercuryContext.CurrentSession.SaveSettings(anbarSettings);
-            }
+            action();
         }
 
         /// <summary>Enters the counted quantities on the round's sheet and confirms it.</summary>
