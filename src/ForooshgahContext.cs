@@ -163,32 +163,26 @@ namespace Forooshgah
 
         /// <summary>Turnover per bank account, or of one account (SQL function over dbo.MovementHesabBankiView).</summary>
         public static List<KholasehMoroorGardeshMaliHesabBanki> KholasehMoroorGardeshMaliHesabBanki(DateTime azTarikh, DateTime taTarikh, int shobeh, int? hesabBanki)
-        {
-            var query = Session.CreateSQLQuery("select * from dbo.KholasehMoroorGardeshMaliHesabBanki(:az, :ta, :shobeh, :hesabBanki)")
-                .AddEntity(typeof(KholasehMoroorGardeshMaliHesabBanki))
-                .SetParameter("az", azTarikh).SetParameter("ta", taTarikh).SetParameter("shobeh", shobeh)
-                .SetParameter("hesabBanki", hesabBanki, NHibernateUtil.Int32);
-            var rows = query.List<KholasehMoroorGardeshMaliHesabBanki>().ToList();
-            EvictEntity(rows);
-            return rows;
-        }
+            => Summary<KholasehMoroorGardeshMaliHesabBanki>("KholasehMoroorGardeshMaliHesabBanki(:az, :ta, :shobeh, :id)", azTarikh, taTarikh, shobeh, hesabBanki);
 
-        /// <summary>The rows of a summary function; evicted, because the rows are keyed by account and differ between calls.</summary>
-        private static List<T> Summary<T>(string function, DateTime azTarikh, DateTime taTarikh, int shobeh)
+        /// <summary>
+        /// The rows of a summary function (id: the one account or party the function names with :id); evicted, because
+        /// the rows are keyed by account and differ between calls.
+        /// </summary>
+        private static List<T> Summary<T>(string function, DateTime azTarikh, DateTime taTarikh, int shobeh, int? id = null)
         {
-            var rows = Session.CreateSQLQuery("select * from dbo." + function).AddEntity(typeof(T))
-                .SetParameter("az", azTarikh).SetParameter("ta", taTarikh).SetParameter("shobeh", shobeh)
-                .List<T>().ToList();
+            var query = Session.CreateSQLQuery("select * from dbo." + function).AddEntity(typeof(T))
+                .SetParameter("az", azTarikh).SetParameter("ta", taTarikh).SetParameter("shobeh", shobeh);
+            if (function.Contains(":id"))
+                query.SetParameter("id", id, NHibernateUtil.Int32);
+            var rows = query.List<T>().ToList();
             EvictEntity(rows);
             return rows;
         }
 
         /// <summary>The party's credit limit and unsettled credit invoices (SQL function dbo.MoshtarianEtebariView).</summary>
         public static List<MoshtarianEtebari> MoshtarianEtebari(DateTime azTarikh, DateTime taTarikh, int tarafHesabId, int shobeh)
-            => Session.CreateSQLQuery("select * from dbo.MoshtarianEtebariView(:az, :ta, :tarafHesab, :shobeh)")
-                .AddEntity(typeof(MoshtarianEtebari))
-                .SetParameter("az", azTarikh).SetParameter("ta", taTarikh).SetParameter("tarafHesab", tarafHesabId).SetParameter("shobeh", shobeh)
-                .List<MoshtarianEtebari>().ToList();
+            => Summary<MoshtarianEtebari>("MoshtarianEtebariView(:az, :ta, :id, :shobeh)", azTarikh, taTarikh, shobeh, tarafHesabId);
 
         #endregion
     }
