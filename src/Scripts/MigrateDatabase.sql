@@ -376,12 +376,13 @@ WHERE s.Type = 'SanadAnbarGardani'
 GROUP BY s.AnbarID, s.Seri / 10, s.DorehMaliID, a.DarhaleAnbarGardani, a.SeriAnbarGardani;
 
 -- REP-8: profit. Cost of a sold line is its quantity × the product's GheymatMianginKharid (RadifSanadForoosh.MianginGheymatKharid
--- when set); profit = line amount − line discount − cost.
+-- when set); profit = line amount (BahayeKol, already less the line discount) − cost. Per party: its invoices' profits less the
+-- profit given back by its sales returns (as dbo.SoodBeTafkikKalaView counts them).
 DROP VIEW IF EXISTS dbo.SoodBeTafkikFactorView CASCADE;
 CREATE VIEW dbo.SoodBeTafkikFactorView AS
 SELECT s.ID, s.ID AS SanadID, s.ShomarehSanad, coalesce(nullif(s.TarikhShamsi, ''), dbo.GozareshTarikhShamsi(s.Tarikh)) AS TarikhShamsi,
        round(coalesce(s.SarJam, 0))::int AS SarJam, round(coalesce(s.Mandeh, 0))::int AS Mandeh,
-       round(coalesce((SELECT sum(coalesce(r.BahayeKol, 0) - coalesce(r.Takhfif, 0)
+       round(coalesce((SELECT sum(coalesce(r.BahayeKol, 0)
                                   - coalesce(r.Meghdar, 0) * coalesce(nullif(r.MianginGheymatKharid, 0), k.GheymatMianginKharid, 0))
                        FROM dbo.RadifSanad r JOIN dbo.Kala k ON k.ID = r.KalaID WHERE r.SanadID = s.ID), 0))::int AS Sood,
        s.MoshtariID
@@ -391,7 +392,9 @@ WHERE s.Type = 'FactorForoosh' AND s.ConfirmDate IS NOT NULL AND coalesce(s.Stat
 DROP VIEW IF EXISTS dbo.SoodBeTafkikTarafHesabView CASCADE;
 CREATE VIEW dbo.SoodBeTafkikTarafHesabView AS
 SELECT t.ID, t.ID AS TarafHesabID, t.Nam, t.NamKhanevadegi, t.Telephone, t.TelephoneHamrah, sum(f.Sood)::int AS Sood
-FROM dbo.SoodBeTafkikFactorView f
+FROM (SELECT MoshtariID, Sood FROM dbo.SoodBeTafkikFactorView
+      UNION ALL
+      SELECT TarafHesabID, Rial - BahayeKol FROM dbo.GozareshKardexRadif WHERE Type = 'BargashtAzForoosh') f
 JOIN dbo.TarafHesab t ON t.ID = f.MoshtariID
 GROUP BY t.ID, t.Nam, t.NamKhanevadegi, t.Telephone, t.TelephoneHamrah;
 
@@ -566,7 +569,8 @@ SELECT g.ID, g.TarafHesabID, trim(coalesce(t.Nam, '') || ' ' || coalesce(t.NamKh
 FROM dbo.GozareshGardeshTarafHesab g
 JOIN dbo.TarafHesab t ON t.ID = g.TarafHesabID;
 
--- Line level: goods lines of invoices and the lines of receipts and payments (cheque details), with the running balance per party.
+-- Line level: goods lines of invoices and the lines of receipts and payments (cheque details), a row (ID: − document ID) for what
+-- a document's ledger amount adds beyond its lines (the rounding KhordehPool, header freight), and the running balance per party.
 DROP VIEW IF EXISTS dbo.TarazMaliTarafHesabView CASCADE;
 CREATE VIEW dbo.TarazMaliTarafHesabView AS
 SELECT x.*, sum(x.Bedehkar - x.Bestankar) OVER (PARTITION BY x.TarafHesabID ORDER BY x.Tarikh, x.sanadID, x.ID) AS MandehTajamoei
@@ -580,7 +584,15 @@ FROM (SELECT r.ID, g.TarafHesabID, g.SanadID AS sanadID, g.ShomarehSanad, dbo.Go
       JOIN dbo.RadifSanad r ON r.SanadID = g.SanadID
       LEFT JOIN dbo.Kala k ON k.ID = r.KalaID
       LEFT JOIN dbo.Chek c ON c.ID = r.ChekID
-      WHERE g.Type <> 'SanadMali' AND g.TarafHesabID IS NOT NULL) x;
+      WHERE g.Type <> 'SanadMali' AND g.TarafHesabID IS NOT NULL
+      UNION ALL
+      SELECT -g.SanadID, g.TarafHesabID, g.SanadID, g.ShomarehSanad, dbo.GozareshTarikhShamsi(g.Tarikh), g.Tarikh, dbo.GozareshOnvanNoeSanad(g.NoeSanad),
+             NULL, NULL, (CASE WHEN g.Bedehkar > 0 THEN g.Bedehkar - j.Jam ELSE 0 END), (CASE WHEN g.Bestankar > 0 THEN g.Bestankar - j.Jam ELSE 0 END),
+             g.Type, NULL, NULL, NULL, NULL, NULL, g.Tozihat
+      FROM dbo.GozareshGardeshTarafHesab g
+      CROSS JOIN LATERAL (SELECT coalesce(sum(coalesce(r.BahayeKolBaEzafatVaKosoor, r.BahayeKol, r.Mablagh, 0)), 0) AS Jam
+                          FROM dbo.RadifSanad r WHERE r.SanadID = g.SanadID) j
+      WHERE g.Type <> 'SanadMali' AND g.TarafHesabID IS NOT NULL AND g.Bedehkar + g.Bestankar > 0 AND g.Bedehkar + g.Bestankar <> j.Jam) x;
 
 DROP VIEW IF EXISTS dbo.RadifSanadKalaDarMoroorGardeshMaliTarafHesabFunction CASCADE;
 CREATE VIEW dbo.RadifSanadKalaDarMoroorGardeshMaliTarafHesabFunction AS
@@ -758,9 +770,10 @@ SELECT -a.ID, a.HesabBankiID, NULL, NULL, NULL, d.TarikhShoro, NULL, a.DorehMali
 FROM dbo.AvvalDorehHesabBanki a JOIN dbo.DorehMali d ON d.ID = a.DorehMaliID;
 
 -- REP-6: bank accounts: the receipts / payments of an account (its TarafAval) and its opening balances as in
--- dbo.MovementHesabBankiView; unlike there, card (KartKhan.HesabBankiID, first) and deposit slip (ShomarehHesabMaID) lines of any
--- type and on payments too count on the hand-over to central cash and when only TarafMoghabel is an account, and collected
--- cheques (VosoolTransaction) do not count. ID: 2 × document ID, 2 × line ID + 1, − opening ID.
+-- dbo.MovementHesabBankiView; as there, lines count only where neither party is an account (a transfer's mirror receipt
+-- counts it); unlike there, card (KartKhan.HesabBankiID, first) and deposit slip (ShomarehHesabMaID) lines of any type and on
+-- payments too count on the hand-over to central cash, and collected cheques (VosoolTransaction) do not count.
+-- ID: 2 × document ID, 2 × line ID + 1, − opening ID.
 DROP VIEW IF EXISTS dbo.MoroorGardeshMaliHesabBankiView CASCADE;
 CREATE VIEW dbo.MoroorGardeshMaliHesabBankiView AS
 SELECT x.ID, x.HesabBankiID, h.ShomarehHesabBanki AS OnvanHesabBanki, x.ShomarehSanad, x.NoeSanad, dbo.GozareshOnvanNoeSanad(x.NoeSanad) AS OnvanNoeSanad,
@@ -776,8 +789,8 @@ FROM (SELECT coalesce(2 * m.SanadID, m.ID) AS ID, m.HesabBankiID, m.SanadID, m.S
              (CASE WHEN s.Type = 'Daryaft' THEN coalesce(r.Mablagh, 0) ELSE 0 END), (CASE WHEN s.Type = 'Pardakht' THEN coalesce(r.Mablagh, 0) ELSE 0 END)
       FROM dbo.RadifSanad r JOIN dbo.Sanad s ON s.ID = r.SanadID
       LEFT JOIN dbo.KartKhan kk ON kk.ID = r.KartKhanID
-      LEFT JOIN dbo.TarafHesab b ON b.ID = s.TarafAvalID
-      WHERE s.Type IN ('Daryaft', 'Pardakht') AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13 AND coalesce(b.Type, '') <> 'HesabBanki'
+      LEFT JOIN dbo.TarafHesab b ON b.ID IN (s.TarafAvalID, s.TarafMoghabelID) AND b.Type = 'HesabBanki'
+      WHERE s.Type IN ('Daryaft', 'Pardakht') AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13 AND b.ID IS NULL
         AND coalesce(kk.HesabBankiID, r.ShomarehHesabMaID) IS NOT NULL) x
 JOIN dbo.TarafHesab h ON h.ID = x.HesabBankiID;
 

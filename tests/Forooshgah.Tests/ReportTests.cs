@@ -241,6 +241,43 @@ namespace Forooshgah.Tests
         }
 
         [Fact]
+        public void PartyBalanceProfitAndBankTurnoverAgreeWithTheirSummaries()
+        {
+            var sandooghdar = Shop.LogIn();
+            var anbar = Shop.Anbar();
+            var (asal, daftar) = (Shop.Kala(25000), Shop.Kala(8000));
+            (asal.MashmoolMaliat, daftar.MashmoolMaliat) = (true, false);
+            asal.Save();
+            daftar.Save();
+            var (a, b, hesab) = (Shop.ShakhsHaghighi(), Shop.ShakhsHaghighi(), Shop.HesabBanki());
+            Shop.SanadSettings(s => s.DarsadMaliat = 0.09m, () =>
+            {
+                Shop.FactorKharid(Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), anbar, (asal, 20, 18000), (daftar, 50, 5000)).Confirm();
+                var foroosh = Shop.FactorForoosh(anbar, a, (asal, 3), (daftar, 4)).Confirmed();
+                var bargasht = foroosh.BargashtAzForoosh();
+                bargasht.Radifha.RemoveAt(1);
+                bargasht.Radifha[0].Meghdar = 1;
+                bargasht.Confirm();
+                var etebari = Shop.FactorForoosh(anbar, b, (asal, 2), (daftar, 5));
+                etebari.Radifha[1].Takhfif = 2000;
+                etebari.Confirm();
+                var daryaft = DaryaftPardakht<Daryaft>(sandooghdar, b, NoeVajh.ElamiehVarizYaBardasht, 10000, r => r.ShomarehHesabMa = hesab);
+                var variz = Shop.DaryaftPardakht<Pardakht>(sandooghdar, hesab, NoeSanad.SandooghBeBank);
+                Shop.RadifDaryaftPardakht(variz, NoeVajh.ElamiehVarizYaBardasht, 60000, hesab);
+                variz.Confirm();
+                DaryaftPardakht<Pardakht>(hesab, Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh), NoeVajh.Naghdi, 50000);
+
+                decimal Taraz(params int[] asnad) => Q<TarazMaliTarafHesab>().Where(t => asnad.Contains(t.sanadID)).ToList().OrderBy(t => (t.Tarikh, t.sanadID, t.ID)).Last().MandehTajamoei;
+                Assert.Equal((87000m, 82000m), (Taraz(foroosh.ID, bargasht.ID), Taraz(etebari.ID, daryaft.ID)));
+                var bank = Q<MoroorGardeshMaliHesabBanki>().Where(m => m.HesabBankiID == hesab.ID).ToList().OrderBy(m => (m.SanadID, m.ID)).Last();
+                var kholaseh = ForooshgahContext.KholasehMoroorGardeshMaliHesabBanki(MercuryContext.CurrentDate.Value.Date, MercuryContext.CurrentDate.Value, 1, hesab.ID).Single();
+                Assert.Equal((20000m, 20000m), (bank.MandehTajamoeiPayanDoreh, kholaseh.MandehTajamoeiPayanDoreh));
+                Assert.Equal(27000, Q<SoodBeTafkikFactor>().Single(s => s.SanadID == etebari.ID).Sood);
+                Assert.Equal((26000, 27000), (Q<SoodBeTafkikTarafHesab>().Single(s => s.TarafHesabID == a.ID).Sood, Q<SoodBeTafkikTarafHesab>().Single(s => s.TarafHesabID == b.ID).Sood));
+            });
+        }
+
+        [Fact]
         public void CashierTurnoverCountsCashAndChequesStayAtTheTill()
         {
             var sandooghdar = Shop.LogIn();
