@@ -46,6 +46,9 @@ namespace Forooshgah
 		{
 			base.AfterCreation();
 			this.NoeSanad = Forooshgah.NoeSanad.Daryaft;
+			// A new receipt starts with the settings of the same names; the user may change them on the form.
+			this.KasrAzTalabAutomatically = ForooshgahContext.SanadSettings.KasrAzTalabAutomatically == true;
+			this.EzafehVariziPardakhtShavad = ForooshgahContext.SanadSettings.EzafehVariziPardakhtShavad == true;
 		}
 		
 		public override void AfterConfirm()

@@ -157,8 +157,8 @@ namespace Forooshgah
       {
         if (!((Daryaft) this).GeneratedBecauseOfEzafehPardakhti)
         {
-          // The overpayment is refunded only when the user asked for it through
-          // EzafehVariziPardakhtShavad. Otherwise the extra amount stays on the receipt.
+          // The overpayment is refunded only when EzafehVariziPardakhtShavad is set (from the
+          // settings, or by the user). Otherwise the extra amount stays on the receipt.
           if (Majmoo > Mablagh && ((Daryaft) this).EzafehVariziPardakhtShavad)
           {
             // The whole receipt counts as used, because the surplus moves to the generated

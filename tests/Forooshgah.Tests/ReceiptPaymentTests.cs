@@ -352,15 +352,32 @@ namespace Forooshgah.Tests
             var sandooghdar = Shop.LogIn();
             var moshtari = Shop.ShakhsHaghighi();
             var factor = Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(3000), 1)).Confirmed();
-            var daryaft = factor.DaryaftGheyrNaghdi();
-            Assert.Equal(3000, daryaft.Mablagh);
-            daryaft.EzafehVariziPardakhtShavad = true;
-            Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 3500);
-            daryaft.Confirm();
+            Shop.SanadSettings(s => s.EzafehVariziPardakhtShavad = true, () =>
+            {
+                var daryaft = factor.DaryaftGheyrNaghdi();
+                Assert.Equal(3000, daryaft.Mablagh);
+                Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 3500);
+                daryaft.Confirm();
+            });
             MercuryContext.ResetSession();
             Assert.Equal((0m, VazeyatTasvieh.TasviehShodeh), ForooshgahContext.FactorForoosh.Where(f => f.ID == factor.ID).Select(f => new { f.Mandeh, f.VazeyatTasvieh }).ToList().Select(f => (f.Mandeh, f.VazeyatTasvieh.Value)).Single());
             var bazgasht = ForooshgahContext.Pardakht.Where(p => p.TarafMoghabelID == moshtari.ID).ToList().Single();
             Assert.Equal((500m, sandooghdar.ID), (bazgasht.Majmoo, bazgasht.TarafAval.ID));
+        }
+
+        [Fact]
+        public void PlainReceiptOffsetsOpenInvoiceAsTheSettingsSay()
+        {
+            var sandooghdar = Shop.LogIn();
+            var moshtari = Shop.ShakhsHaghighi();
+            var factor = Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(200000), 1)).Confirmed();
+            Shop.SanadSettings(s => s.KasrAzTalabAutomatically = true, () =>
+            {
+                var daryaft = Shop.DaryaftPardakht<Daryaft>(sandooghdar, moshtari);
+                Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 50000);
+                daryaft.Confirm();
+            });
+            Assert.Equal(150000, Shop.Reload(factor).Mandeh);
         }
 
         [Fact]

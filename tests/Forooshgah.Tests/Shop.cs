@@ -158,7 +158,7 @@ namespace Forooshgah.Tests
         public static void SanadSettings(Action<SanadSettings> change, Action test)
         {
             var settings = ForooshgahContext.SanadSettings;
-            var saved = (settings.DarsadMaliat, settings.ShomarehSanadAutomatic, settings.ResetShomarehSanad, settings.ForooshSeriali);
+            var saved = (settings.DarsadMaliat, settings.ShomarehSanadAutomatic, settings.ResetShomarehSanad, settings.ForooshSeriali, settings.KasrAzTalabAutomatically, settings.EzafehVariziPardakhtShavad);
             change(settings);
             MercuryContext.CurrentSession.SaveSettings(settings);
             try
@@ -168,7 +168,7 @@ namespace Forooshgah.Tests
             finally
             {
                 settings = ForooshgahContext.SanadSettings;
-                (settings.DarsadMaliat, settings.ShomarehSanadAutomatic, settings.ResetShomarehSanad, settings.ForooshSeriali) = saved;
+                (settings.DarsadMaliat, settings.ShomarehSanadAutomatic, settings.ResetShomarehSanad, settings.ForooshSeriali, settings.KasrAzTalabAutomatically, settings.EzafehVariziPardakhtShavad) = saved;
                 MercuryContext.CurrentSession.SaveSettings(settings);
             }
         }
