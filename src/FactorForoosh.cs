@@ -576,10 +576,10 @@ namespace Forooshgah
                             .SingleOrDefault(s => s.ID == this.ShomarehSefareshMarja);
                         if (sefaresh != null)
                         {
-                            // The order becomes Tamam when the invoice has no balance left,
-                            // otherwise EslahShodeh; in both cases its own balance is cleared.
+                            // The order becomes TasviehShodeh when the invoice has no balance left,
+                            // otherwise FactorShodeh; in both cases its own balance is cleared.
                             sefaresh.AkharinVazeyatSefaresh = this.Mandeh == 0 ?
-                                VazeyatSefaresh.Tamam : VazeyatSefaresh.EslahShodeh;
+                                VazeyatSefaresh.TasviehShodeh : VazeyatSefaresh.FactorShodeh;
                             sefaresh.Mandeh = 0;
                             sefaresh.Save();
                         }

@@ -729,10 +729,6 @@ namespace Forooshgah
         /// </summary>
         [NamedAttribute("TasviehShodeh")]
         TasviehShodeh = 4,
-        [NamedAttribute("Tamam")]
-        Tamam = 5,
-        [NamedAttribute("EslahShodeh")]
-        EslahShodeh = 6,
     }
 
     public enum VazeyatTaahol : int 

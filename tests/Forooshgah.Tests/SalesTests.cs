@@ -302,7 +302,7 @@ namespace Forooshgah.Tests
             Assert.Equal(-2, Shop.Mojoodi(kala, anbar));
         }
 
-        // SAL-9: the prepaid order's settlement is carried to its invoice and the order is closed.
+        // SAL-9: the prepaid order's settlement is carried to its invoice and the order is closed (it can't be invoiced again).
         [Fact]
         public void OrderIsPrepaidAndInvoiced()
         {
@@ -329,7 +329,8 @@ namespace Forooshgah.Tests
             Assert.Equal(6000, factor.MablaghTasviehSefaresh);
             Assert.Equal(0, factor.Mandeh);
             Assert.Equal(-2, Shop.Mojoodi(kala, anbar));
-            Assert.Equal(VazeyatSefaresh.Tamam, Shop.Reload(sefaresh).AkharinVazeyatSefaresh);
+            sefaresh = Shop.Reload(sefaresh);
+            Assert.Equal((VazeyatSefaresh.TasviehShodeh, false), (sefaresh.AkharinVazeyatSefaresh.Value, sefaresh.FactorAvailable));
         }
 
         // SAL-10: an invoice with payment rows may not be suspended.
