@@ -50,7 +50,15 @@ namespace Forooshgah
             // Saving happens inside this method, so callers must not save the voucher again. An
             // empty list (e.g. a generated top-up) saves nothing: a voucher needs at least one row.
             if (sanadMali.Radifha.Count != 0)
+            {
                 sanadMali.Save();
+                // The voucher's date is stored as the last voucher's date (in its own session, as the
+                // document counters are), so a later document may not be dated before it.
+                var maliStates = ForooshgahContext.MaliStates;
+                maliStates.TarikhAkharinSanadMali = sanadMali.Tarikh;
+                using (var hSandh = new SessionHandler(false, false, false, false, false))
+                    hSandh.Session.SaveStates(maliStates);
+            }
         }
         /// <summary>
         /// 

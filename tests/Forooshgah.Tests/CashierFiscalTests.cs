@@ -187,19 +187,6 @@ namespace Forooshgah.Tests
 
             factor.Tarikh = doreh.TarikhPayan.Value.AddDays(10);
             Assert.Equal(doreh.TarikhPayan, factor.Tarikh);
-            var states = ForooshgahContext.MaliStates;
-            states.TarikhAkharinSanadMali = emrooz;
-            MercuryContext.CurrentSession.SaveStates(states);
-            try
-            {
-                factor.Tarikh = emrooz.AddDays(-5);
-                Assert.Equal(emrooz, factor.Tarikh);
-            }
-            finally
-            {
-                states.TarikhAkharinSanadMali = null;
-                MercuryContext.CurrentSession.SaveStates(states);
-            }
             factor.Tarikh = doreh.TarikhShoro.Value.AddDays(-1);
             var error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => factor.Confirm());
             Assert.Contains("تاریخ سند قبل از تاریخ شروع سال مالی است", error.Message);

@@ -67,6 +67,10 @@ namespace Forooshgah.Tests
             var settings = ForooshgahContext.OmoomiSettings;
             settings.SanadMaliAutomatic = on;
             MercuryContext.CurrentSession.SaveSettings(settings);
+            // The posted vouchers' date is forgotten, so other tests may date documents before it.
+            var states = ForooshgahContext.MaliStates;
+            states.TarikhAkharinSanadMali = null;
+            MercuryContext.CurrentSession.SaveStates(states);
         }
 
         private static NoeDaryaftPardakht Noe(GoroohDaryaftPardakht gorooh)
@@ -134,6 +138,24 @@ namespace Forooshgah.Tests
             finally { SanadMaliAutomatic(false); }
             int s = sandooghdar.ID, m = moshtari.ID, h = hesab.ID;
             Assert.Equal(new[] { $"C 13  5", $"C 2 {s} 70", $"C 7 {m} 100", $"C 7 {m} 40", $"D 1 {h} 40", $"D 10 {m} 5", $"D 10 {m} 70", $"D 2 {s} 100" }.OrderBy(x => x, StringComparer.Ordinal), Vouchers(last));
+        }
+
+        [Fact]
+        public void DocumentDatedBeforeThePostedVoucherIsMovedUpToIt()
+        {
+            var sandooghdar = Shop.LogIn();
+            var moshtari = Shop.ShakhsHaghighi();
+            SanadMaliAutomatic(true);
+            try
+            {
+                var daryaft = Shop.DaryaftPardakht<Daryaft>(sandooghdar, moshtari);
+                Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 100);
+                daryaft.Confirm();
+                var baadi = Shop.DaryaftPardakht<Daryaft>(sandooghdar, moshtari);
+                baadi.Tarikh = MercuryContext.CurrentDate.Value.AddDays(-30);
+                Assert.Equal(MercuryContext.CurrentDate.Value.Date, baadi.Tarikh.Value.Date);
+            }
+            finally { SanadMaliAutomatic(false); }
         }
 
         [Fact]
