@@ -357,14 +357,14 @@ namespace Forooshgah
 		{
 			base.OnPropertyChanged(name);
 
-			// A cheque first attached to a receipt with no status yet is marked as received and
+			// A cheque first attached to a receipt with no direction yet is marked as received and
 			// held at the logged-in cashier's till; on a payment it is marked as not received.
-			// Cheques that already have a status are left as they are.
+			// Cheques that already have a direction (one taken from the till) are left as they are.
 			if (name == "Sanad" || name == "Chek")
 			{
 				// DaramadHesab - دریافت
 				if (Sanad != null && Chek != null && Sanad is Daryaft)
-					if (Chek.AkharinVazeyatChek == null)
+					if (Chek.IsDaryafti == null)
 					{
 						Chek.IsDaryafti = true;
 						
@@ -375,7 +375,7 @@ namespace Forooshgah
 
 				// HazineHesab - پرداخت
 				if (Sanad != null && Chek != null && Sanad is Pardakht)
-					if (Chek.AkharinVazeyatChek == null)
+					if (Chek.IsDaryafti == null)
 						Chek.IsDaryafti = false;
 				
 				if (name == "Chek")

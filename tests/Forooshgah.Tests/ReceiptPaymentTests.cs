@@ -12,8 +12,8 @@ namespace Forooshgah.Tests
     [Collection("Database")]
     public class ReceiptPaymentTests
     {
-        /// <summary>A cheque row as the user fills it: the cheque's number, amount, bank, account, direction and place.</summary>
-        private static Chek ChekRadif(SanadDaryaftPardakht sanad, decimal mablagh, HesabBanki hesab, bool daryafti, TarafHesab saderKonandeh = null)
+        /// <summary>A cheque row as the user fills it: the cheque's number, amount, bank and account (the document sets direction and place).</summary>
+        private static Chek ChekRadif(SanadDaryaftPardakht sanad, decimal mablagh, HesabBanki hesab, TarafHesab saderKonandeh = null)
         {
             var radif = Shop.RadifDaryaftPardakht(sanad, NoeVajh.Chek, mablagh);
             var chek = radif.DaryaftPardakhtChek.Chek;
@@ -24,17 +24,14 @@ namespace Forooshgah.Tests
             chek.CodeShobeh = hesab.Shobeh.CodeShobeh;
             chek.SharhChek = "چک";
             chek.Tarikh = MercuryContext.CurrentDate;
-            chek.IsDaryafti = daryafti;
             chek.SaderKonandehChek = saderKonandeh;
-            // The row's new cheque starts at NazdSandoogh, so DaryaftPardakhtChek never fills direction and place itself.
-            chek.MahalChek = daryafti ? ForooshgahContext.LoggedInSandooghdar : null;
             return chek;
         }
 
         private static Chek ReceivedChek(Karmand sandooghdar, TarafHesab moshtari, HesabBanki hesab, decimal mablagh)
         {
             var daryaft = Shop.DaryaftPardakht<Daryaft>(sandooghdar, moshtari);
-            var chek = ChekRadif(daryaft, mablagh, hesab, true, moshtari);
+            var chek = ChekRadif(daryaft, mablagh, hesab, moshtari);
             daryaft.Confirm();
             return Shop.Reload(chek);
         }
@@ -85,7 +82,7 @@ namespace Forooshgah.Tests
             var hesab = Shop.HesabBanki();
             var daryaft = Shop.DaryaftPardakht<Daryaft>(sandooghdar, Shop.ShakhsHaghighi());
             Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 100);
-            var chek = ChekRadif(daryaft, 50, hesab, true);
+            var chek = ChekRadif(daryaft, 50, hesab);
             Shop.RadifDaryaftPardakht(daryaft, NoeVajh.DaryaftiKartKhan, 30).DaryaftiKartKhan.KartKhan.HesabBanki = hesab;
             Shop.RadifDaryaftPardakht(daryaft, NoeVajh.ElamiehVarizYaBardasht, 20, hesab);
             Shop.RadifDaryaftPardakht(daryaft, NoeVajh.TakhfifNaghdi, 10);
@@ -95,7 +92,8 @@ namespace Forooshgah.Tests
             var saved = ForooshgahContext.Daryaft.First(d => d.ID == daryaft.ID);
             Assert.Equal(new[] { "DaryaftPardakhtChek", "DaryaftiKartKhan", "ElamiehVarizYaBardasht", "Naghdi", "TakhfifNaghdi" },
                 saved.Radifha.Select(r => r.GetType().Name).OrderBy(n => n, StringComparer.Ordinal));
-            Assert.Equal(VazeyatChek.NazdSandoogh, Shop.Reload(chek).AkharinVazeyatChek);
+            chek = Shop.Reload(chek);
+            Assert.Equal((VazeyatChek.NazdSandoogh, true, sandooghdar.ID), (chek.AkharinVazeyatChek.Value, chek.IsDaryafti.Value, chek.MahalChek.ID));
         }
 
         [Fact]
@@ -147,7 +145,7 @@ namespace Forooshgah.Tests
             Assert.False(Shop.DaryaftPardakht<Pardakht>(sandooghdar, taminKonandeh).DeleteAvailable());
             var pardakht = Shop.DaryaftPardakht<Pardakht>(sandooghdar, taminKonandeh);
             Shop.RadifDaryaftPardakht(pardakht, NoeVajh.Naghdi, 50);
-            var khodi = ChekRadif(pardakht, 200, hesab, false);
+            var khodi = ChekRadif(pardakht, 200, hesab);
             var radif = Shop.RadifDaryaftPardakht(pardakht, NoeVajh.Chek, 0);
             radif.DaryaftPardakhtChek.Chek = daryafti;
             radif.DaryaftPardakhtChek.AzSandoogh = true;
@@ -325,7 +323,7 @@ namespace Forooshgah.Tests
 
             var taminKonandeh = Shop.ShakhsHaghighi();
             var pardakht = Shop.DaryaftPardakht<Pardakht>(sandooghdar, taminKonandeh);
-            var sadereh = ChekRadif(pardakht, 80, hesab, false);
+            var sadereh = ChekRadif(pardakht, 80, hesab);
             pardakht.Confirm();
             sadereh = Shop.Reload(sadereh);
             Assert.Throws<KeyNotFoundException>(() => ((IEntityWithEvents)sadereh).GetEventsConditions()["Nothing"]);
@@ -433,7 +431,7 @@ namespace Forooshgah.Tests
                 Shop.RadifDaryaftPardakht(sharj, NoeVajh.Naghdi, 80);
                 sharj.Confirm();
                 var bardasht = Shop.DaryaftPardakht<Pardakht>(mabda, sandooghdar, NoeSanad.BankBeSandoogh);
-                chek = ChekRadif(bardasht, 60, mabda, false);
+                chek = ChekRadif(bardasht, 60, mabda);
                 bardasht.Confirm();
             }
             finally { SanadMaliAutomatic(false); }
