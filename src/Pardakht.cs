@@ -265,7 +265,8 @@ namespace Forooshgah
 				}
 				else
 				{
-					targetRadif.NoeVajh = sourceRadif.NoeVajh;
+					// A row the builder already typed (a transfer's cash row) keeps its kind.
+					targetRadif.NoeVajh = targetRadif.NoeVajh ?? sourceRadif.NoeVajh;
                     targetRadif.ShomarehHesabMa = sourceRadif.ShomarehHesabMa;
                     targetRadif.TarafHesab = sourceRadif.TarafHesab;
                     targetRadif.ShomarehMadrak = sourceRadif.ShomarehMadrak;
@@ -275,7 +276,7 @@ namespace Forooshgah
                     targetRadif.RadifResidVajh = sourceRadif.RadifResidVajh;
                     targetRadif.TarikhDaryaftPardakht = sourceRadif.TarikhDaryaftPardakht;
 
-				if(sourceRadif.NoeVajh == NoeVajh.Chek)
+				if(targetRadif.NoeVajh == NoeVajh.Chek)
 				{
 					// The target's Chek may be the same object as the source's, in which case
 					// these assignments write values back onto themselves.

@@ -170,7 +170,14 @@ namespace Forooshgah.Tests
             var sharj = Shop.DaryaftPardakht<Pardakht>(ForooshgahContext.SandooghMarkazi.First(), sandooghdar, NoeSanad.SharjSandoogh);
             Shop.RadifDaryaftPardakht(sharj, NoeVajh.Naghdi, 80);
             sharj.Confirm();
+            var hesabBeHesab = Shop.DaryaftPardakht<Pardakht>(mabda, maghsad, NoeSanad.HesabBeHesab);
+            Shop.RadifDaryaftPardakht(hesabBeHesab, NoeVajh.ElamiehVarizYaBardasht, 150000, mabda);
+            ChekRadif(hesabBeHesab, 100000, mabda);
+            hesabBeHesab.Confirm();
             MercuryContext.ResetSession();
+            Assert.Equal(new[] { 100000m, 150000 }, ForooshgahContext.Pardakht.First(p => p.ID == hesabBeHesab.ID).Radifha.Select(r => r.Mablagh).OrderBy(m => m));
+            var naghdi = ForooshgahContext.Daryaft.First(d => d.DaryaftPardakhtMortabetID == hesabBeHesab.ID).Radifha;
+            Assert.Equal((2, 250000m), (naghdi.OfType<Naghdi>().Count(), naghdi.Sum(r => r.Mablagh)));
             var mirror = ForooshgahContext.Daryaft.First(d => d.DaryaftPardakhtMortabetID == enteghal.ID);
             Assert.Equal((NoeSanad.SanadEnteghali, maghsad.ID, sandooghdar.ID, 500m), (mirror.NoeSanad, mirror.TarafAval.ID, mirror.TarafMoghabel.ID, mirror.Majmoo));
             Assert.IsType<Naghdi>(mirror.Radifha.Single());
