@@ -759,7 +759,7 @@ namespace Forooshgah
         }
 
         /// <summary>
-        /// Only these five events have a transaction type; Esterdad, Kharj and Tahvil have none.
+        /// Only these six events have a transaction type; Kharj and Tahvil have none.
         /// </summary>
         public override Dictionary<String, Type> EventsRelatedEntity
         {
@@ -771,6 +771,7 @@ namespace Forooshgah
                 eventsRelatedEntity.Add("Odat", typeof(OdatTransaction));
                 eventsRelatedEntity.Add("Bargasht", typeof(BargashtTransaction));
                 eventsRelatedEntity.Add("VosoolMostaghim", typeof(VosoolMostaghimTransaction));
+                eventsRelatedEntity.Add("Esterdad", typeof(EsterdadTransaction));
                 return eventsRelatedEntity;
             }
         }

@@ -36,12 +36,13 @@ namespace Forooshgah.Tests
             return Shop.Reload(chek);
         }
 
-        /// <summary>Raises a cheque event the way the host does: the event's own record (if any) is confirmed, then the cheque is moved and saved.</summary>
+        /// <summary>Raises a cheque event the way the host does: the record of the type the cheque registers for the event (if any) is confirmed, then the cheque is moved and saved.</summary>
         private static Chek Raise(Chek chek, string eventName, EntityObject transaction = null)
         {
             var condition = ((IEntityWithEvents)chek).GetEventsConditions()[eventName];
             Assert.True((bool)condition.Compile().DynamicInvoke(chek));
             Assert.Empty(chek.GetNonRaisableEventReason(eventName).Items);
+            Assert.Equal(chek.EventsRelatedEntity.GetValueOrDefault(eventName), transaction?.GetType());
             transaction?.Confirm();
             chek.RaiseEvent(eventName);
             chek.Save();
