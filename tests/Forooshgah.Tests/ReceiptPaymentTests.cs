@@ -12,8 +12,8 @@ namespace Forooshgah.Tests
     [Collection("Database")]
     public class ReceiptPaymentTests
     {
-        /// <summary>A cheque row as the user fills it: the cheque's number, amount, bank, account, direction and place.</summary>
-        private static Chek ChekRadif(SanadDaryaftPardakht sanad, decimal mablagh, HesabBanki hesab, bool daryafti, TarafHesab saderKonandeh = null)
+        /// <summary>A cheque row as the user fills it: the cheque's number, amount, bank and account (the document sets direction and place).</summary>
+        private static Chek ChekRadif(SanadDaryaftPardakht sanad, decimal mablagh, HesabBanki hesab, TarafHesab saderKonandeh = null)
         {
             var radif = Shop.RadifDaryaftPardakht(sanad, NoeVajh.Chek, mablagh);
             var chek = radif.DaryaftPardakhtChek.Chek;
@@ -24,27 +24,25 @@ namespace Forooshgah.Tests
             chek.CodeShobeh = hesab.Shobeh.CodeShobeh;
             chek.SharhChek = "چک";
             chek.Tarikh = MercuryContext.CurrentDate;
-            chek.IsDaryafti = daryafti;
             chek.SaderKonandehChek = saderKonandeh;
-            // The row's new cheque starts at NazdSandoogh, so DaryaftPardakhtChek never fills direction and place itself.
-            chek.MahalChek = daryafti ? ForooshgahContext.LoggedInSandooghdar : null;
             return chek;
         }
 
         private static Chek ReceivedChek(Karmand sandooghdar, TarafHesab moshtari, HesabBanki hesab, decimal mablagh)
         {
             var daryaft = Shop.DaryaftPardakht<Daryaft>(sandooghdar, moshtari);
-            var chek = ChekRadif(daryaft, mablagh, hesab, true, moshtari);
+            var chek = ChekRadif(daryaft, mablagh, hesab, moshtari);
             daryaft.Confirm();
             return Shop.Reload(chek);
         }
 
-        /// <summary>Raises a cheque event the way the host does: the event's own record (if any) is confirmed, then the cheque is moved and saved.</summary>
+        /// <summary>Raises a cheque event the way the host does: the record of the type the cheque registers for the event (if any) is confirmed, then the cheque is moved and saved.</summary>
         private static Chek Raise(Chek chek, string eventName, EntityObject transaction = null)
         {
             var condition = ((IEntityWithEvents)chek).GetEventsConditions()[eventName];
             Assert.True((bool)condition.Compile().DynamicInvoke(chek));
             Assert.Empty(chek.GetNonRaisableEventReason(eventName).Items);
+            Assert.Equal(chek.EventsRelatedEntity.GetValueOrDefault(eventName), transaction?.GetType());
             transaction?.Confirm();
             chek.RaiseEvent(eventName);
             chek.Save();
@@ -89,7 +87,7 @@ namespace Forooshgah.Tests
             var hesab = Shop.HesabBanki();
             var daryaft = Shop.DaryaftPardakht<Daryaft>(sandooghdar, Shop.ShakhsHaghighi());
             Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 100);
-            var chek = ChekRadif(daryaft, 50, hesab, true);
+            var chek = ChekRadif(daryaft, 50, hesab);
             Shop.RadifDaryaftPardakht(daryaft, NoeVajh.DaryaftiKartKhan, 30).DaryaftiKartKhan.KartKhan.HesabBanki = hesab;
             Shop.RadifDaryaftPardakht(daryaft, NoeVajh.ElamiehVarizYaBardasht, 20, hesab);
             Shop.RadifDaryaftPardakht(daryaft, NoeVajh.TakhfifNaghdi, 10);
@@ -99,7 +97,8 @@ namespace Forooshgah.Tests
             var saved = ForooshgahContext.Daryaft.First(d => d.ID == daryaft.ID);
             Assert.Equal(new[] { "DaryaftPardakhtChek", "DaryaftiKartKhan", "ElamiehVarizYaBardasht", "Naghdi", "TakhfifNaghdi" },
                 saved.Radifha.Select(r => r.GetType().Name).OrderBy(n => n, StringComparer.Ordinal));
-            Assert.Equal(VazeyatChek.NazdSandoogh, Shop.Reload(chek).AkharinVazeyatChek);
+            chek = Shop.Reload(chek);
+            Assert.Equal((VazeyatChek.NazdSandoogh, true, sandooghdar.ID), (chek.AkharinVazeyatChek.Value, chek.IsDaryafti.Value, chek.MahalChek.ID));
         }
 
         [Fact]
@@ -169,7 +168,7 @@ namespace Forooshgah.Tests
             Assert.False(Shop.DaryaftPardakht<Pardakht>(sandooghdar, taminKonandeh).DeleteAvailable());
             var pardakht = Shop.DaryaftPardakht<Pardakht>(sandooghdar, taminKonandeh);
             Shop.RadifDaryaftPardakht(pardakht, NoeVajh.Naghdi, 50);
-            var khodi = ChekRadif(pardakht, 200, hesab, false);
+            var khodi = ChekRadif(pardakht, 200, hesab);
             var radif = Shop.RadifDaryaftPardakht(pardakht, NoeVajh.Chek, 0);
             radif.DaryaftPardakhtChek.Chek = daryafti;
             radif.DaryaftPardakhtChek.AzSandoogh = true;
@@ -194,7 +193,14 @@ namespace Forooshgah.Tests
             var sharj = Shop.DaryaftPardakht<Pardakht>(ForooshgahContext.SandooghMarkazi.First(), sandooghdar, NoeSanad.SharjSandoogh);
             Shop.RadifDaryaftPardakht(sharj, NoeVajh.Naghdi, 80);
             sharj.Confirm();
+            var hesabBeHesab = Shop.DaryaftPardakht<Pardakht>(mabda, maghsad, NoeSanad.HesabBeHesab);
+            Shop.RadifDaryaftPardakht(hesabBeHesab, NoeVajh.ElamiehVarizYaBardasht, 150000, mabda);
+            ChekRadif(hesabBeHesab, 100000, mabda);
+            hesabBeHesab.Confirm();
             MercuryContext.ResetSession();
+            Assert.Equal(new[] { 100000m, 150000 }, ForooshgahContext.Pardakht.First(p => p.ID == hesabBeHesab.ID).Radifha.Select(r => r.Mablagh).OrderBy(m => m));
+            var naghdi = ForooshgahContext.Daryaft.First(d => d.DaryaftPardakhtMortabetID == hesabBeHesab.ID).Radifha;
+            Assert.Equal((2, 250000m), (naghdi.OfType<Naghdi>().Count(), naghdi.Sum(r => r.Mablagh)));
             var mirror = ForooshgahContext.Daryaft.First(d => d.DaryaftPardakhtMortabetID == enteghal.ID);
             Assert.Equal((NoeSanad.SanadEnteghali, maghsad.ID, sandooghdar.ID, 500m), (mirror.NoeSanad, mirror.TarafAval.ID, mirror.TarafMoghabel.ID, mirror.Majmoo));
             Assert.IsType<Naghdi>(mirror.Radifha.Single());
@@ -347,7 +353,7 @@ namespace Forooshgah.Tests
 
             var taminKonandeh = Shop.ShakhsHaghighi();
             var pardakht = Shop.DaryaftPardakht<Pardakht>(sandooghdar, taminKonandeh);
-            var sadereh = ChekRadif(pardakht, 80, hesab, false);
+            var sadereh = ChekRadif(pardakht, 80, hesab);
             pardakht.Confirm();
             sadereh = Shop.Reload(sadereh);
             Assert.Throws<KeyNotFoundException>(() => ((IEntityWithEvents)sadereh).GetEventsConditions()["Nothing"]);
@@ -472,7 +478,7 @@ namespace Forooshgah.Tests
                 Shop.RadifDaryaftPardakht(sharj, NoeVajh.Naghdi, 80);
                 sharj.Confirm();
                 var bardasht = Shop.DaryaftPardakht<Pardakht>(mabda, sandooghdar, NoeSanad.BankBeSandoogh);
-                chek = ChekRadif(bardasht, 60, mabda, false);
+                chek = ChekRadif(bardasht, 60, mabda);
                 bardasht.Confirm();
             }
             finally { SanadMaliAutomatic(false); }
