@@ -2,8 +2,9 @@
 // (ModelMapper) from the [EntityInfo] and [EntityPropertyInfo] attributes.
 // Rules: a root with subclasses is one table (per hierarchy) with the class name in discriminator column Type;
 // a reference X is written through column XID and a scalar on the same column is read-only; IList<T> collections
-// with KeyColumns are inverse one-to-many bags, with RelationTable many-to-many bags; view entities are read-only
-// on their view; State and ConfirmDate are columns of every table; Sanad.IsClosed is a formula.
+// with KeyColumns are inverse one-to-many bags (cascading when ParentChildRelation or named by GetCollections), with
+// RelationTable many-to-many bags; view entities are read-only on their view; State and ConfirmDate are columns of
+// every table; Sanad.IsClosed is a formula.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -245,9 +246,18 @@ namespace Mercury.Framework
                 m.Access(typeof(EntityPropertyAccessor));
                 m.Lazy(toView ? CollectionLazy.Lazy : CollectionLazy.NoLazy);
                 m.Fetch(CollectionFetchMode.Select);
-                if (epi.ParentChildRelation && !toView) m.Cascade(Cascade.All | Cascade.DeleteOrphans);
+                if ((epi.ParentChildRelation || NamedCollections(typeof(T)).Contains(property.Name)) && !toView) m.Cascade(Cascade.All | Cascade.DeleteOrphans);
                 if (toView) m.Mutable(false);
             }, r => r.OneToMany());
+        }
+
+        /// <summary>The collection properties that a new entity's GetCollections names: the framework saves them with the entity.</summary>
+        private static IEnumerable<string> NamedCollections(Type type)
+        {
+            if (type.IsAbstract || type.GetMethod(nameof(EntityObject.GetCollections)).DeclaringType == typeof(EntityObject)) return Enumerable.Empty<string>();
+            var entity = (EntityObject)Activator.CreateInstance(type);
+            var named = entity.GetCollections();
+            return type.GetProperties().Where(p => ElementType(p.PropertyType) != null && named.Any(c => c != null && ReferenceEquals(c, p.GetValue(entity)))).Select(p => p.Name);
         }
 
         private static void MapManyToMany<T, TElement>(IPropertyContainerMapper<T> container, PropertyInfo property, EntityPropertyInfoAttribute epi) where T : class

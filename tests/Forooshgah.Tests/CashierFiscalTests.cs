@@ -54,24 +54,7 @@ namespace Forooshgah.Tests
         public void CloseOutHandsChequesOverAndCannotBeCancelledOnceTheyLeave()
         {
             var sandooghdar = Shop.LogIn();
-            var daryaft = new Daryaft();
-            daryaft.AfterCreation();
-            daryaft.NoeSanad = NoeSanad.DaryaftAzMoshtari;
-            daryaft.TarafAval = sandooghdar;
-            daryaft.TarafMoghabel = Shop.ShakhsHaghighi();
-            var chek = new Chek();
-            chek.AfterCreation();
-            chek.Mablagh = 2000;
-            chek.ShomarehMadrak = "h9-" + Shop.Next();
-            chek.Tarikh = MercuryContext.CurrentDate;
-            chek.Bank = Shop.Bank();
-            chek.CodeShobeh = "1";
-            chek.SharhChek = "چک مشتری";
-            var radif = new DaryaftPardakhtChek();
-            daryaft.Radifha.Add(radif);
-            radif.NoeVajh = NoeVajh.Chek;
-            radif.Chek = chek;
-            daryaft.Confirm();
+            var chek = DaryaftChek(sandooghdar);
 
             var hesab = Close(sandooghdar);
             Assert.Equal((1, 2000m), (hesab.TedadKolChekHayeNazdSandoogh, hesab.JamKolMabaleghChekHayeNazdSandoogh));
@@ -83,6 +66,24 @@ namespace Forooshgah.Tests
             chek.AkharinVazeyatChek = VazeyatChek.VagozarShodeh;
             chek.Save();
             Assert.False(hesab.DeleteAvailable());
+        }
+
+        [Fact]
+        public void StoredCloseOutKeepsItsSummaryAndChequeRowsUntilCancelled()
+        {
+            var sandooghdar = Shop.LogIn();
+            var daryaft = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(1000), 2)).Confirmed().DaryaftNaghdi();
+            daryaft.Save();
+            daryaft.Confirm();
+            DaryaftChek(sandooghdar);
+            var hesab = Close(sandooghdar);
+            int kholaseh = hesab.Kholase.Count;
+
+            hesab = Shop.Reload(hesab);
+            Assert.Equal((kholaseh, 1), (hesab.Kholase.Count, hesab.ChekHa.Count));
+            hesab.DeleteSanadHesabSandooghdar();
+            Assert.False(MercuryContext.CurrentSession.Query<KholasehHesabSandooghdar>().Any(k => k.SanadID == hesab.ID));
+            Assert.False(MercuryContext.CurrentSession.Query<ChekSanadHesabSandooghdar>().Any(c => c.SanadID == hesab.ID));
         }
 
         [Fact]
@@ -307,6 +308,30 @@ namespace Forooshgah.Tests
             Assert.Equal((1000m, 400m, 600m), (sandoogh.BedehkariTeyDoreh, sandoogh.BestankariTeyDoreh, sandoogh.MandehTajamoeiPayanDoreh));
             var hesabBanki = ForooshgahContext.KholasehMoroorGardeshMaliHesabBanki(az, ta, 1, bank.ID).Single();
             Assert.Equal((bank.ID, 400m, 0m, 400m), (hesabBanki.HesabBankiID, hesabBanki.BedehkariTeyDoreh, hesabBanki.BestankariTeyDoreh, hesabBanki.MandehTajamoeiPayanDoreh));
+        }
+
+        /// <summary>The cashier receives a customer's cheque of 2,000.</summary>
+        private static Chek DaryaftChek(Karmand sandooghdar)
+        {
+            var daryaft = new Daryaft();
+            daryaft.AfterCreation();
+            daryaft.NoeSanad = NoeSanad.DaryaftAzMoshtari;
+            daryaft.TarafAval = sandooghdar;
+            daryaft.TarafMoghabel = Shop.ShakhsHaghighi();
+            var chek = new Chek();
+            chek.AfterCreation();
+            chek.Mablagh = 2000;
+            chek.ShomarehMadrak = "h9-" + Shop.Next();
+            chek.Tarikh = MercuryContext.CurrentDate;
+            chek.Bank = Shop.Bank();
+            chek.CodeShobeh = "1";
+            chek.SharhChek = "چک مشتری";
+            var radif = new DaryaftPardakhtChek();
+            daryaft.Radifha.Add(radif);
+            radif.NoeVajh = NoeVajh.Chek;
+            radif.Chek = chek;
+            daryaft.Confirm();
+            return chek;
         }
 
         /// <summary>The cashier pays cash into the bank account.</summary>
