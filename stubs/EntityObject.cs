@@ -286,7 +286,7 @@ namespace Mercury.Framework
             {
                 BeforePersist();
                 BeforeSave();
-                ParameterStore.Write(settings, 0);
+                ParameterStore.Write(settings, settings.UserID ?? 0);
                 AfterSave();
                 return;
             }
@@ -345,7 +345,11 @@ namespace Mercury.Framework
     }
 
     /// <summary>Base of the keyless settings and states singletons; stored by SessionExtensions.SaveSettings/SaveStates/SaveUserSettings.</summary>
-    public abstract class Parameters : EntityObject { }
+    public abstract class Parameters : EntityObject
+    {
+        /// <summary>The user the object was read for, or else first stored for; Save() stores it there (0: shared).</summary>
+        internal int? UserID;
+    }
 
     /// <summary>The framework's login user.</summary>
     [EntityInfo(Name = "Users")]

@@ -270,6 +270,7 @@ namespace Mercury.Framework
         public static void Write(Parameters settings, int userId)
         {
             cache[(settings.GetType(), userId)] = settings;
+            settings.UserID ??= userId;
             var values = StoredProperties(settings.GetType()).ToDictionary(p => p.Name, p => p.GetValue(settings));
             string json = System.Text.Json.JsonSerializer.Serialize(values);
             using (var connection = new NpgsqlConnection(MercuryContext.ConnectionString))
@@ -293,7 +294,7 @@ namespace Mercury.Framework
         }
 
         public static T Read<T>(int userId) where T : Parameters, new()
-            => (T)cache.GetOrAdd((typeof(T), userId), key => Load<T>(userId));
+            => (T)cache.GetOrAdd((typeof(T), userId), key => { var settings = Load<T>(userId); settings.UserID = userId; return settings; });
 
         /// <summary>The stored object; a user without their own falls back to the shared one (user 0).</summary>
         private static T Load<T>(int userId) where T : Parameters, new()

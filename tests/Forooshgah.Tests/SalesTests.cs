@@ -511,6 +511,22 @@ namespace Forooshgah.Tests
             Assert.Empty(mablaghi.Radifha[0].PropertyErrors);
         }
 
+        // USR-5: the settings screen saves a user's discount cap through its own Save: it stays that user's.
+        [Fact]
+        public void DiscountCapSavedThroughItsOwnSaveStaysTheUsers()
+        {
+            var karmand = Shop.LogIn();
+            var settings = ForooshgahContext.TakhfifUserSettings;
+            settings.ControlMaxTakhfif = true;
+            settings.MaxTakhfif = 5;
+            settings.Save();
+            Shop.LogIn();
+            Assert.NotEqual(5, ForooshgahContext.TakhfifUserSettings.MaxTakhfif);
+            MercuryContext.ResetSession();
+            ForooshgahContext.LoggedInSandooghdar = karmand;
+            Assert.Equal((true, 5), (ForooshgahContext.TakhfifUserSettings.ControlMaxTakhfif, ForooshgahContext.TakhfifUserSettings.MaxTakhfif));
+        }
+
         // DSC-3: a whole-invoice discount by percent or amount is spread over the rows; it can be removed; it is capped.
         [Fact]
         public void WholeInvoiceDiscountIsSpreadCappedAndRemoved()
