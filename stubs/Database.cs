@@ -52,7 +52,8 @@ namespace Commons.Database
 
     public static class FileUtil
     {
-        public static bool HasArchiveAttribute(string path) => File.GetAttributes(path).HasFlag(FileAttributes.Archive);
+        /// <summary>Where the platform keeps no archive bit (not Windows), every file counts as changed since its last backup.</summary>
+        public static bool HasArchiveAttribute(string path) => !OperatingSystem.IsWindows() || File.GetAttributes(path).HasFlag(FileAttributes.Archive);
     }
 
     public static class IDbConnectionExtensions

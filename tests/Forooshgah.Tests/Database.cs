@@ -17,7 +17,7 @@ namespace Forooshgah.Tests
             Recreate();
         }
 
-        public static void Recreate()
+        public static void Recreate(bool forceMigrate = true)
         {
             MercuryContext.ResetSession();
             using (var connection = new NpgsqlConnection(MercuryContext.ConnectionString))
@@ -27,7 +27,7 @@ namespace Forooshgah.Tests
                     command.ExecuteNonQuery();
             }
             var database = new NpgsqlConnectionStringBuilder(MercuryContext.ConnectionString).Database;
-            DatabaseMigrator.MigrateToLatest(database, forceMigrate: true);
+            DatabaseMigrator.MigrateToLatest(database, forceMigrate: forceMigrate);
             ForooshgahContext.LoggedInSandooghdar = null;
         }
     }

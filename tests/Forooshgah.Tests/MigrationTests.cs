@@ -24,5 +24,19 @@ namespace Forooshgah.Tests
             Assert.Equal(13, ForooshgahContext.HesabMoein.Count(m => m.ID <= 13));
             Assert.Equal(1, ForooshgahContext.ShobehUserSettings.ShobehJari);
         }
+
+        [Fact]
+        public void MigrationWithoutForceMigratesAFreshDatabase()
+        {
+            try
+            {
+                DatabaseFixture.Recreate(forceMigrate: false);
+                Assert.True(ForooshgahContext.SandooghMarkazi.Single().IsSandooghMarkazi);
+            }
+            finally
+            {
+                DatabaseFixture.Recreate();
+            }
+        }
     }
 }
