@@ -67,6 +67,17 @@ SELECT 0, name, value FROM (VALUES
   ('MaliStates', '{"DorehMaliFaal":1}')) AS seed(name, value)
 WHERE NOT EXISTS (SELECT 1 FROM dbo.UserSetting s WHERE s.UserID = 0 AND s.Name = seed.name);
 
+-- The supervisor's login (user sarparast, password 1234) while desk 4 has none, stored as Karmand.SaveUser stores one:
+-- the user, the desk's User column and the user's own current period, the active one.
+WITH sarparast AS (
+  INSERT INTO dbo.Users (Name, Password)
+  SELECT 'sarparast', '1234' WHERE EXISTS (SELECT 1 FROM dbo.TarafHesab WHERE ID = 4 AND "User" IS NULL)
+  RETURNING ID),
+karmand AS (UPDATE dbo.TarafHesab SET "User" = sarparast.ID FROM sarparast WHERE TarafHesab.ID = 4)
+INSERT INTO dbo.UserSetting (UserID, Name, Value)
+SELECT sarparast.ID, 'DorehMaliUserSettings', '{"DorehMaliJari":' || d.ID || '}'
+FROM sarparast, (SELECT ID FROM dbo.DorehMali WHERE Vaziyat ORDER BY ID LIMIT 1) d;
+
 -- Identity sequences moved past the seeded IDs.
 SELECT setval(pg_get_serial_sequence('dbo.tarafhesab', 'id'), (SELECT max(ID) FROM dbo.TarafHesab));
 SELECT setval(pg_get_serial_sequence('dbo.vahedsenfi', 'id'), (SELECT max(ID) FROM dbo.VahedSenfi));

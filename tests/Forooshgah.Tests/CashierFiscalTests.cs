@@ -179,6 +179,25 @@ namespace Forooshgah.Tests
         }
 
         [Fact]
+        public void SupervisorsDeskMovesToTheNewPeriodWithTheOtherUsers()
+        {
+            // Closing a period carries every warehouse and party of the database: start from a fresh one.
+            DatabaseFixture.Recreate();
+            ForooshgahContext.LoggedInSandooghdar = ForooshgahContext.Sandooghdar.First(k => k.ID == 4);
+            var doreh = ForooshgahContext.DorehMaliFaal.First();
+            CloseDoreh(doreh);
+            try
+            {
+                MercuryContext.ResetSession();
+                Assert.True(ForooshgahContext.DorehMaliJariIsDorehMaliFaal());
+            }
+            finally
+            {
+                ForooshgahContext.DorehMali.First(d => d.ID == doreh.ID).OpeningDorehMali();
+            }
+        }
+
+        [Fact]
         public void DocumentDatesStayInsideTheActivePeriod()
         {
             Shop.LogIn();
