@@ -246,18 +246,19 @@ namespace Mercury.Framework
                 m.Access(typeof(EntityPropertyAccessor));
                 m.Lazy(toView ? CollectionLazy.Lazy : CollectionLazy.NoLazy);
                 m.Fetch(CollectionFetchMode.Select);
-                if ((epi.ParentChildRelation || NamedCollections(typeof(T)).Contains(property.Name)) && !toView) m.Cascade(Cascade.All | Cascade.DeleteOrphans);
+                if ((epi.ParentChildRelation || NamedByGetCollections(typeof(T), property)) && !toView) m.Cascade(Cascade.All | Cascade.DeleteOrphans);
                 if (toView) m.Mutable(false);
             }, r => r.OneToMany());
         }
 
-        /// <summary>The collection properties that a new entity's GetCollections names: the framework saves them with the entity.</summary>
-        private static IEnumerable<string> NamedCollections(Type type)
+        /// <summary>Whether a new entity's GetCollections names the collection: the framework saves those with the entity.</summary>
+        private static bool NamedByGetCollections(Type type, PropertyInfo property)
         {
-            if (type.IsAbstract || type.GetMethod(nameof(EntityObject.GetCollections)).DeclaringType == typeof(EntityObject)) return Enumerable.Empty<string>();
+            if (type.IsAbstract || type.GetMethod(nameof(EntityObject.GetCollections)).DeclaringType == typeof(EntityObject)) return false;
             var entity = (EntityObject)Activator.CreateInstance(type);
             var named = entity.GetCollections();
-            return type.GetProperties().Where(p => ElementType(p.PropertyType) != null && named.Any(c => c != null && ReferenceEquals(c, p.GetValue(entity)))).Select(p => p.Name);
+            var collection = property.GetValue(entity);
+            return collection != null && named.Any(c => ReferenceEquals(c, collection));
         }
 
         private static void MapManyToMany<T, TElement>(IPropertyContainerMapper<T> container, PropertyInfo property, EntityPropertyInfoAttribute epi) where T : class
