@@ -192,7 +192,8 @@ namespace Forooshgah
 				switch(radif.NoeVajh)
 				{
 					case NoeVajh.DaryaftiKartKhan:
-						radifPardakht = radif.DaryaftiKartKhan;
+						// A new card line on the same card reader, as a cheque line keeps its cheque.
+						radifPardakht = new DaryaftiKartKhan { KartKhan = radif.DaryaftiKartKhan.KartKhan };
 					break;
 					
 					case NoeVajh.ElamiehVarizYaBardasht:

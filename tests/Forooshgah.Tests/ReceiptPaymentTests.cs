@@ -445,15 +445,18 @@ namespace Forooshgah.Tests
         {
             var sandooghdar = Shop.LogIn();
             var sayer = Shop.ShakhsHaghighi();
-            var daramad = Shop.DaryaftPardakht<Daryaft>(sandooghdar, sayer, NoeSanad.DaryaftAzSayer);
+            var daramad = Shop.DaryaftPardakht<Daryaft>(sandooghdar, sayer);
             daramad.NoeDaryaftPardakht = Noe(GoroohDaryaftPardakht.Daramad);
-            Shop.RadifDaryaftPardakht(daramad, NoeVajh.Naghdi, 700);
+            Shop.RadifDaryaftPardakht(daramad, NoeVajh.Naghdi, 400);
+            Shop.RadifDaryaftPardakht(daramad, NoeVajh.DaryaftiKartKhan, 300).DaryaftiKartKhan.KartKhan.HesabBanki = Shop.HesabBanki();
             daramad.Confirm();
             var hazineh = Shop.DaryaftPardakht<Pardakht>(sandooghdar, sayer, NoeSanad.PardakhtBeSayer);
             hazineh.NoeDaryaftPardakht = Noe(GoroohDaryaftPardakht.Hazineh);
             Shop.RadifDaryaftPardakht(hazineh, NoeVajh.Naghdi, 300);
             hazineh.Confirm();
             MercuryContext.ResetSession();
+            // The receipt keeps its card line; its mirror gets one of its own.
+            Assert.Equal(700m, ForooshgahContext.Daryaft.First(d => d.ID == daramad.ID).Radifha.Sum(r => r.Mablagh));
             var sanadDaramad = ForooshgahContext.Pardakht.First(p => p.DaryaftPardakhtMortabetID == daramad.ID);
             Assert.Equal((NoeSanad.SanadDaramad, sayer.ID, sandooghdar.ID, 700m), (sanadDaramad.NoeSanad, sanadDaramad.TarafAval.ID, sanadDaramad.TarafMoghabel.ID, sanadDaramad.Majmoo));
             var sanadHazineh = ForooshgahContext.Daryaft.First(d => d.DaryaftPardakhtMortabetID == hazineh.ID);
