@@ -127,6 +127,8 @@ namespace Forooshgah
             {
                 Daryaft daryaft = new Daryaft();
                 daryaft.AfterCreation();
+                // The receipt only reverses the payment: it neither offsets open invoices nor refunds a surplus.
+                daryaft.KasrAzTalabAutomatically = daryaft.EzafehVariziPardakhtShavad = false;
 
                 // Uses First rather than FirstOrDefault, so this throws when no payment row exists
                 // for the cheque. The null check below is therefore never false.

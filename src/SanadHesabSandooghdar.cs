@@ -1360,7 +1360,7 @@ namespace Forooshgah
          }
          
          // When there is no hand-over payment, only the checks above decide the result.
-         Pardakht sandoogh = ForooshgahContext.Pardakht.FirstOrDefault(p => p.SanadHesabSandooghdarID == ID);
+         Pardakht sandoogh = ForooshgahContext.Pardakht.FirstOrDefault(p => p.SanadHesabSandooghdarID == ID && p.NoeSanad == Forooshgah.NoeSanad.SandooghBeSandooghMarkazi);
          if (sandoogh != null)
          {
             sandoogh.Radifha.Where(radif => radif is DaryaftPardakhtChek).ToList()

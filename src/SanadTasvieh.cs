@@ -101,8 +101,9 @@ namespace Forooshgah
 
 			// For an invoice in PersistentUpdated state the balance is taken from its previous
 			// total, not the current one. Example: SarJamGhabli 1000, settled 400 gives Mandeh
-			// 600.
-			SanadKala.Mandeh = SanadKala.State == EntityState.PersistentUpdated? SanadKala.SarJamGhabli - SanadKala.MablaghTasvieh : SanadKala.SarJam - SanadKala.MablaghTasvieh;
+			// 600. A sale invoice's order settlement and late penalty are taken off too, as above.
+			SanadKala.Mandeh = (SanadKala.State == EntityState.PersistentUpdated? SanadKala.SarJamGhabli - SanadKala.MablaghTasvieh : SanadKala.SarJam - SanadKala.MablaghTasvieh)
+				- (SanadKala.GetType() == typeof(FactorForoosh) ? ((FactorForoosh)SanadKala).MablaghTasviehSefaresh + ((SanadForoosh)SanadKala).JarimehDirkard : 0);
 
 			// Linked orders are only looked up and saved when persistence is on; otherwise only
 			// the invoice itself changes.

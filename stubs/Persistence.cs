@@ -269,8 +269,10 @@ namespace Mercury.Framework
 
         public static void Write(Parameters settings, int userId)
         {
-            cache[(settings.GetType(), userId)] = settings;
             settings.UserID ??= userId;
+            // Cached only under its own user: another user's object is read again from its row.
+            if (settings.UserID == userId) cache[(settings.GetType(), userId)] = settings;
+            else cache.TryRemove((settings.GetType(), userId), out _);
             var values = StoredProperties(settings.GetType()).ToDictionary(p => p.Name, p => p.GetValue(settings));
             string json = System.Text.Json.JsonSerializer.Serialize(values);
             using (var connection = new NpgsqlConnection(MercuryContext.ConnectionString))

@@ -748,9 +748,9 @@ CREATE VIEW dbo.MovementTarafHesabView AS
 SELECT g.*, g.AvvalDoreh AS IsAvvalDoreh FROM dbo.GozareshGardeshTarafHesab g WHERE g.AvvalDoreh OR g.ID = 2 * g.SanadID;
 
 -- M_Bank: each bank account (HesabBanki). Receipts/payments whose first party is the account move their whole
--- total; on other receipts/payments (neither party a bank account, not the hand-over to central cash) deposit
--- slip rows (ShomarehHesabMa) and, on receipts, card rows (KartKhan.HesabBanki) move the row amount; collected
--- cheques (VosoolTransaction) debit (received) or credit (issued) the account.
+-- total; on other receipts/payments (neither party a bank account, not the hand-over to central cash, not a mirror
+-- that DaryaftPardakhtMortabet links to its source) deposit slip rows (ShomarehHesabMa) and, on receipts, card rows
+-- (KartKhan.HesabBanki) move the row amount; collected cheques (VosoolTransaction) debit (received) or credit (issued) the account.
 DROP VIEW IF EXISTS dbo.MovementHesabBankiView CASCADE;
 CREATE VIEW dbo.MovementHesabBankiView AS
 SELECT s.ID * 10 + 1 AS ID, s.TarafAvalID AS HesabBankiID, s.ID AS SanadID, s.NoeSanad, s.ShomarehSanad, s.Tarikh,
@@ -770,6 +770,7 @@ LEFT JOIN dbo.KartKhan k ON k.ID = r.KartKhanID AND r.Type = 'DaryaftiKartKhan' 
 WHERE s.Type IN ('Daryaft', 'Pardakht') AND coalesce(s.State, 0) <> 13 AND s.ConfirmDate IS NOT NULL AND coalesce(s.NoeSanad, 0) <> 13
   AND ((r.Type IN ('ElamiehVariz', 'ElamiehVarizYaBardasht') AND r.ShomarehHesabMaID IS NOT NULL) OR k.HesabBankiID IS NOT NULL)
   AND NOT EXISTS (SELECT 1 FROM dbo.TarafHesab t WHERE t.ID IN (s.TarafAvalID, s.TarafMoghabelID) AND t.Type = 'HesabBanki')
+  AND s.DaryaftPardakhtMortabetID IS NULL
 UNION ALL
 SELECT v.ID * 10 + 3, v.HesabBankiID, NULL, NULL, NULL, v.TarikhVosool, NULL, NULL, NULL,
        CASE WHEN c.IsDaryafti THEN c.Mablagh ELSE 0 END, CASE WHEN c.IsDaryafti THEN 0 ELSE c.Mablagh END, FALSE, FALSE
@@ -781,28 +782,29 @@ SELECT -a.ID, a.HesabBankiID, NULL, NULL, NULL, d.TarikhShoro, NULL, a.DorehMali
 FROM dbo.AvvalDorehHesabBanki a JOIN dbo.DorehMali d ON d.ID = a.DorehMaliID;
 
 -- REP-6: bank accounts: the receipts / payments of an account (its TarafAval) and its opening balances as in
--- dbo.MovementHesabBankiView; as there, lines count only where neither party is an account (a transfer's mirror receipt
--- counts it); unlike there, card (KartKhan.HesabBankiID, first) and deposit slip (ShomarehHesabMaID) lines of any type and on
--- payments too count on the hand-over to central cash, and collected cheques (VosoolTransaction) do not count.
--- ID: 2 × document ID, 2 × line ID + 1, − opening ID.
+-- dbo.MovementHesabBankiView, with its collected cheques; as there, lines count only where neither party is an account (a
+-- transfer's mirror receipt counts it) and not on a mirror; unlike there, card (KartKhan.HesabBankiID, first) and deposit slip
+-- (ShomarehHesabMaID) lines of any type and on payments too count on the hand-over to central cash.
+-- ID: 3 × document ID, 3 × line ID + 1, 3 × collection ID + 2, − opening ID.
 DROP VIEW IF EXISTS dbo.MoroorGardeshMaliHesabBankiView CASCADE;
 CREATE VIEW dbo.MoroorGardeshMaliHesabBankiView AS
 SELECT x.ID, x.HesabBankiID, h.ShomarehHesabBanki AS OnvanHesabBanki, x.ShomarehSanad, x.NoeSanad, dbo.GozareshOnvanNoeSanad(x.NoeSanad) AS OnvanNoeSanad,
-       (CASE WHEN x.SanadID IS NULL THEN x.Bedehkar ELSE 0 END) AS BedehkariAvalDoreh, (CASE WHEN x.SanadID IS NULL THEN x.Bestankar ELSE 0 END) AS BestankariAvalDoreh,
-       (CASE WHEN x.SanadID IS NULL THEN 0 ELSE x.Bestankar END) AS BestankariTeyDoreh, (CASE WHEN x.SanadID IS NULL THEN 0 ELSE x.Bedehkar END) AS BedehkariTeyDoreh,
+       (CASE WHEN x.IsAvvalDoreh THEN x.Bedehkar ELSE 0 END) AS BedehkariAvalDoreh, (CASE WHEN x.IsAvvalDoreh THEN x.Bestankar ELSE 0 END) AS BestankariAvalDoreh,
+       (CASE WHEN x.IsAvvalDoreh THEN 0 ELSE x.Bestankar END) AS BestankariTeyDoreh, (CASE WHEN x.IsAvvalDoreh THEN 0 ELSE x.Bedehkar END) AS BedehkariTeyDoreh,
        to_char(x.Tarikh, 'YYYY/MM/DD') AS Tarikh, dbo.GozareshTarikhShamsi(x.Tarikh) AS TarikhShamsi,
-       sum(x.Bedehkar - x.Bestankar) OVER (PARTITION BY x.HesabBankiID ORDER BY x.SanadID IS NOT NULL, x.Tarikh, x.SanadID, x.ID) AS MandehTajamoeiPayanDoreh,
+       sum(x.Bedehkar - x.Bestankar) OVER (PARTITION BY x.HesabBankiID ORDER BY NOT x.IsAvvalDoreh, x.Tarikh, x.SanadID, x.ID) AS MandehTajamoeiPayanDoreh,
        x.SanadID, x.SanadID IS NOT NULL AS IsDaryaftPardakht
-FROM (SELECT coalesce(2 * m.SanadID, m.ID) AS ID, m.HesabBankiID, m.SanadID, m.ShomarehSanad, m.NoeSanad, m.Tarikh, m.Bedehkar, m.Bestankar
-      FROM dbo.MovementHesabBankiView m WHERE m.IsAvvalDoreh OR m.ID = 10 * m.SanadID + 1
+FROM (SELECT CASE WHEN m.IsAvvalDoreh THEN m.ID WHEN m.SanadID IS NULL THEN 3 * (m.ID / 10) + 2 ELSE 3 * m.SanadID END AS ID,
+             m.HesabBankiID, m.SanadID, m.ShomarehSanad, m.NoeSanad, m.Tarikh, m.Bedehkar, m.Bestankar, m.IsAvvalDoreh
+      FROM dbo.MovementHesabBankiView m WHERE m.SanadID IS NULL OR m.ID = 10 * m.SanadID + 1
       UNION ALL
-      SELECT 2 * r.ID + 1, coalesce(kk.HesabBankiID, r.ShomarehHesabMaID), s.ID, s.ShomarehSanad, s.NoeSanad, s.Tarikh,
-             (CASE WHEN s.Type = 'Daryaft' THEN coalesce(r.Mablagh, 0) ELSE 0 END), (CASE WHEN s.Type = 'Pardakht' THEN coalesce(r.Mablagh, 0) ELSE 0 END)
+      SELECT 3 * r.ID + 1, coalesce(kk.HesabBankiID, r.ShomarehHesabMaID), s.ID, s.ShomarehSanad, s.NoeSanad, s.Tarikh,
+             (CASE WHEN s.Type = 'Daryaft' THEN coalesce(r.Mablagh, 0) ELSE 0 END), (CASE WHEN s.Type = 'Pardakht' THEN coalesce(r.Mablagh, 0) ELSE 0 END), FALSE
       FROM dbo.RadifSanad r JOIN dbo.Sanad s ON s.ID = r.SanadID
       LEFT JOIN dbo.KartKhan kk ON kk.ID = r.KartKhanID
       LEFT JOIN dbo.TarafHesab b ON b.ID IN (s.TarafAvalID, s.TarafMoghabelID) AND b.Type = 'HesabBanki'
       WHERE s.Type IN ('Daryaft', 'Pardakht') AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13 AND b.ID IS NULL
-        AND coalesce(kk.HesabBankiID, r.ShomarehHesabMaID) IS NOT NULL) x
+        AND s.DaryaftPardakhtMortabetID IS NULL AND coalesce(kk.HesabBankiID, r.ShomarehHesabMaID) IS NOT NULL) x
 JOIN dbo.TarafHesab h ON h.ID = x.HesabBankiID;
 
 -- The start of the fiscal period that holds az (or -infinity): movements count from there, and the opening

@@ -54,10 +54,14 @@ namespace Forooshgah.Tests
         public void CloseOutHandsChequesOverAndCannotBeCancelledOnceTheyLeave()
         {
             var sandooghdar = Shop.LogIn();
+            // A cash payment of the range is stamped with the close-out too, before its hand-over payment.
+            Shop.RadifDaryaftPardakht(Shop.DaryaftPardakht<Pardakht>(sandooghdar, Shop.ShakhsHaghighi(NoeFaaliyat.TaminKonandeh)), NoeVajh.Naghdi, 500).Sanad.Confirm();
             var chek = DaryaftChek(sandooghdar);
 
             var hesab = Close(sandooghdar);
             Assert.Equal((1, 2000m), (hesab.TedadKolChekHayeNazdSandoogh, hesab.JamKolMabaleghChekHayeNazdSandoogh));
+            // Rows stored in ID order, as after CLUSTER: a scan meets the cash payment before the hand-over payment.
+            using (var handler = new SessionHandler()) handler.Session.Execute("CLUSTER dbo.Sanad USING sanad_pkey");
             MercuryContext.ResetSession();
             chek = ForooshgahContext.Chek.Single(c => c.ID == chek.ID);
             Assert.Equal((3, VazeyatChek.NazdSandoogh), (chek.MahalChekID, chek.AkharinVazeyatChek));
@@ -183,12 +187,21 @@ namespace Forooshgah.Tests
         {
             // Closing a period carries every warehouse and party of the database: start from a fresh one.
             DatabaseFixture.Recreate();
+            var sandooghdar = Shop.LogIn();
             ForooshgahContext.LoggedInSandooghdar = ForooshgahContext.Sandooghdar.First(k => k.ID == 4);
             var doreh = ForooshgahContext.DorehMaliFaal.First();
             CloseDoreh(doreh);
             try
             {
+                // A cashier who goes back to the closed period in the same process changes their own row only.
+                ForooshgahContext.LoggedInSandooghdar = sandooghdar;
+                var settings = ForooshgahContext.DorehMaliUserSettings;
+                settings.DorehMaliJari = doreh.ID;
+                settings.Save();
                 MercuryContext.ResetSession();
+                ForooshgahContext.LoggedInSandooghdar = ForooshgahContext.Sandooghdar.First(k => k.ID == sandooghdar.ID);
+                Assert.False(ForooshgahContext.DorehMaliJariIsDorehMaliFaal());
+                ForooshgahContext.LoggedInSandooghdar = ForooshgahContext.Sandooghdar.First(k => k.ID == 4);
                 Assert.True(ForooshgahContext.DorehMaliJariIsDorehMaliFaal());
             }
             finally

@@ -297,6 +297,34 @@ namespace Forooshgah.Tests
             Assert.Equal(new[] { $"C 4 {m} 700", $"C 5 {h} 700", $"D 1 {h} 700", $"D 5 {h} 700" }, Vouchers(last));
         }
 
+        // REP-6: the bank-account turnover ends where its summary does: an income receipt's card and slip lines count once, a collected cheque counts.
+        [Fact]
+        public void BankTurnoverAgreesWithItsSummary()
+        {
+            var sandooghdar = Shop.LogIn();
+            var sayer = Shop.ShakhsHaghighi();
+            var hesab = Shop.HesabBanki();
+            var ejareh = Shop.DaryaftPardakht<Daryaft>(sandooghdar, sayer);
+            ejareh.NoeDaryaftPardakht = Noe(GoroohDaryaftPardakht.Daramad);
+            Shop.RadifDaryaftPardakht(ejareh, NoeVajh.Naghdi, 5000);
+            Shop.RadifDaryaftPardakht(ejareh, NoeVajh.DaryaftiKartKhan, 9000).DaryaftiKartKhan.KartKhan.HesabBanki = hesab;
+            Shop.RadifDaryaftPardakht(ejareh, NoeVajh.ElamiehVarizYaBardasht, 6000, hesab);
+            ejareh.Confirm();
+            var chek = ReceivedChek(sandooghdar, sayer, Shop.HesabBanki(), 30000);
+            var vagozari = new VagozariTransaction { HesabBanki = hesab, TarikhVagozari = MercuryContext.CurrentDate };
+            vagozari.AfterCreation();
+            vagozari.Chek = chek;
+            chek = Raise(chek, "Vagozari", vagozari);
+            var vosool = new VosoolTransaction { HesabBanki = hesab, TarikhVosool = MercuryContext.CurrentDate };
+            vosool.AfterCreation();
+            vosool.Chek = chek;
+            Raise(chek, "Vosool", vosool);
+            var rows = MercuryContext.CurrentSession.Query<MoroorGardeshMaliHesabBanki>().Where(m => m.HesabBankiID == hesab.ID).ToList();
+            var kholaseh = ForooshgahContext.KholasehMoroorGardeshMaliHesabBanki(MercuryContext.CurrentDate.Value.Date, MercuryContext.CurrentDate.Value, 1, hesab.ID).Single();
+            // Every movement here is a deposit, so the last running balance is the highest.
+            Assert.Equal((45000m, 45000m), (rows.Max(m => m.MandehTajamoeiPayanDoreh), kholaseh.MandehTajamoeiPayanDoreh));
+        }
+
         [Fact]
         public void BouncedAndReturnedChequesComeBackToTheTill()
         {
@@ -357,7 +385,9 @@ namespace Forooshgah.Tests
             pardakht.Confirm();
             sadereh = Shop.Reload(sadereh);
             Assert.Throws<KeyNotFoundException>(() => ((IEntityWithEvents)sadereh).GetEventsConditions()["Nothing"]);
-            sadereh = Raise(sadereh, "Esterdad", new EsterdadTransaction { Chek = sadereh, TarafMoghabel = taminKonandeh, TarikhEsterdad = MercuryContext.CurrentDate });
+            // The receipt that takes the own cheque back only reverses the payment, whatever the receipt settings.
+            Shop.SanadSettings(s => s.EzafehVariziPardakhtShavad = s.KasrAzTalabAutomatically = true, () =>
+                sadereh = Raise(sadereh, "Esterdad", new EsterdadTransaction { Chek = sadereh, TarafMoghabel = taminKonandeh, TarikhEsterdad = MercuryContext.CurrentDate }));
             Assert.Equal((VazeyatChek.MostaradShodeh, sandooghdar.ID), (sadereh.AkharinVazeyatChek.Value, sadereh.MahalChek.ID));
             Assert.Single(ForooshgahContext.Daryaft.Where(d => d.TarafMoghabelID == taminKonandeh.ID).ToList());
             Assert.Equal(new[] { "C 10  80", "C 4  120", $"D 1 {hesab.ID} 80", "D 7  120" }, Vouchers(last));

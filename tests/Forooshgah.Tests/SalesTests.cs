@@ -333,6 +333,31 @@ namespace Forooshgah.Tests
             Assert.Equal((VazeyatSefaresh.TasviehShodeh, false), (sefaresh.AkharinVazeyatSefaresh.Value, sefaresh.FactorAvailable));
         }
 
+        // SAL-9 with part of the order prepaid: the order's settled amount stays off the invoice's balance when the rest is paid.
+        [Fact]
+        public void PartPrepaidOrdersInvoiceIsSettledByTheRest()
+        {
+            Shop.LogIn();
+            var sefaresh = new Sefaresh();
+            sefaresh.AfterCreation();
+            sefaresh.Anbar = Shop.Anbar();
+            sefaresh.Moshtari = Shop.ShakhsHaghighi();
+            var radif = new RadifSefaresh();
+            sefaresh.Radifha.Add(radif);
+            radif.Kala = Shop.Kala(3000);
+            radif.Meghdar = 2;
+            sefaresh.Confirm();
+            var pishDaryaft = sefaresh.DaryaftGheyrNaghdi();
+            Shop.RadifDaryaftPardakht(pishDaryaft, NoeVajh.Naghdi, 4000);
+            pishDaryaft.Confirm();
+            var factor = ForooshgahContext.Sefaresh.Single(s => s.ID == sefaresh.ID).Factor();
+            factor.Confirm();
+            Assert.Equal((4000m, 2000m), (factor.MablaghTasviehSefaresh, factor.Mandeh));
+            factor.DaryaftNaghdi().Confirm();
+            factor = Shop.Reload(factor);
+            Assert.Equal((0m, VazeyatTasvieh.TasviehShodeh), (factor.Mandeh, factor.VazeyatTasvieh.Value));
+        }
+
         // SAL-10: an invoice with payment rows may not be suspended.
         [Fact]
         public void InvoiceWithPaymentRowsCannotBeSuspended()
