@@ -49,6 +49,24 @@ namespace Forooshgah.Tests
             return Shop.Reload(chek);
         }
 
+        /// <summary>The cheque deposited into the account (Vagozari), raised as the host does.</summary>
+        private static Chek Vagozari(Chek chek, HesabBanki hesab)
+        {
+            var vagozari = new VagozariTransaction { HesabBanki = hesab, TarikhVagozari = MercuryContext.CurrentDate };
+            vagozari.AfterCreation();
+            vagozari.Chek = chek;
+            return Raise(chek, "Vagozari", vagozari);
+        }
+
+        /// <summary>The deposited cheque collected into the account (Vosool), raised as the host does.</summary>
+        private static Chek Vosool(Chek chek, HesabBanki hesab)
+        {
+            var vosool = new VosoolTransaction { HesabBanki = hesab, TarikhVosool = MercuryContext.CurrentDate };
+            vosool.AfterCreation();
+            vosool.Chek = chek;
+            return Raise(chek, "Vosool", vosool);
+        }
+
         private static int LastSanadMali()
             => MercuryContext.CurrentSession.Query<SanadMali>().Select(s => s.ID).ToList().DefaultIfEmpty(0).Max();
 
@@ -281,15 +299,9 @@ namespace Forooshgah.Tests
             SanadMaliAutomatic(true);
             try
             {
-                var vagozari = new VagozariTransaction { HesabBanki = hesab, TarikhVagozari = MercuryContext.CurrentDate };
-                vagozari.AfterCreation();
-                vagozari.Chek = chek;
-                chek = Raise(chek, "Vagozari", vagozari);
+                chek = Vagozari(chek, hesab);
                 Assert.Equal((VazeyatChek.VagozarShodeh, hesab.ID), (chek.AkharinVazeyatChek.Value, chek.MahalChek.ID));
-                var vosool = new VosoolTransaction { HesabBanki = hesab, TarikhVosool = MercuryContext.CurrentDate };
-                vosool.AfterCreation();
-                vosool.Chek = chek;
-                chek = Raise(chek, "Vosool", vosool);
+                chek = Vosool(chek, hesab);
             }
             finally { SanadMaliAutomatic(false); }
             Assert.Equal((VazeyatChek.VosoolShodeh, hesab.ID), (chek.AkharinVazeyatChek.Value, chek.MahalChek.ID));
@@ -310,15 +322,7 @@ namespace Forooshgah.Tests
             Shop.RadifDaryaftPardakht(ejareh, NoeVajh.DaryaftiKartKhan, 9000).DaryaftiKartKhan.KartKhan.HesabBanki = hesab;
             Shop.RadifDaryaftPardakht(ejareh, NoeVajh.ElamiehVarizYaBardasht, 6000, hesab);
             ejareh.Confirm();
-            var chek = ReceivedChek(sandooghdar, sayer, Shop.HesabBanki(), 30000);
-            var vagozari = new VagozariTransaction { HesabBanki = hesab, TarikhVagozari = MercuryContext.CurrentDate };
-            vagozari.AfterCreation();
-            vagozari.Chek = chek;
-            chek = Raise(chek, "Vagozari", vagozari);
-            var vosool = new VosoolTransaction { HesabBanki = hesab, TarikhVosool = MercuryContext.CurrentDate };
-            vosool.AfterCreation();
-            vosool.Chek = chek;
-            Raise(chek, "Vosool", vosool);
+            Vosool(Vagozari(ReceivedChek(sandooghdar, sayer, Shop.HesabBanki(), 30000), hesab), hesab);
             var rows = MercuryContext.CurrentSession.Query<MoroorGardeshMaliHesabBanki>().Where(m => m.HesabBankiID == hesab.ID).ToList();
             var kholaseh = ForooshgahContext.KholasehMoroorGardeshMaliHesabBanki(MercuryContext.CurrentDate.Value.Date, MercuryContext.CurrentDate.Value, 1, hesab.ID).Single();
             // Every movement here is a deposit, so the last running balance is the highest.
@@ -335,10 +339,7 @@ namespace Forooshgah.Tests
             {
                 var chek = ReceivedChek(sandooghdar, moshtari, hesab, 90);
                 Assert.NotEmpty(chek.GetNonRaisableEventReason(eventName).Items);
-                var vagozari = new VagozariTransaction { HesabBanki = hesab, TarikhVagozari = MercuryContext.CurrentDate };
-                vagozari.AfterCreation();
-                vagozari.Chek = chek;
-                chek = Raise(chek, "Vagozari", vagozari);
+                chek = Vagozari(chek, hesab);
                 EntityObject transaction = eventName == "Bargasht"
                     ? new BargashtTransaction { Chek = chek, TarikhBargasht = MercuryContext.CurrentDate }
                     : new OdatTransaction { Chek = chek, TarikhOdat = MercuryContext.CurrentDate };
@@ -532,15 +533,7 @@ namespace Forooshgah.Tests
             var odat = Shop.FactorKharid(Shop.ShakhsHaghighi(), Shop.Anbar(), (Shop.Kala(2000), 1, 2000)).Confirmed().Odat();
             odat.Radifha.Single().Meghdar = 1;
             odat.Confirm();
-            var sefaresh = new Sefaresh();
-            sefaresh.AfterCreation();
-            sefaresh.Anbar = Shop.Anbar();
-            sefaresh.Moshtari = moshtari;
-            var radif = new RadifSefaresh();
-            sefaresh.Radifha.Add(radif);
-            radif.Kala = Shop.Kala(4000);
-            radif.Meghdar = 1;
-            sefaresh.Confirm();
+            var sefaresh = Shop.Sefaresh(Shop.Anbar(), moshtari, Shop.Kala(4000), 1).Confirmed();
             foreach (var (tasvieh, daryaft, mablagh) in new[] { (BargashtAzForoosh.TasviehGoroohi(new[] { bargasht }), false, 3000m), (OdatKharid.TasviehGoroohi(new[] { odat }), true, 2000m), (Sefaresh.TasviehGoroohi(new[] { sefaresh }), true, 4000m) })
             {
                 Assert.Equal((daryaft, mablagh), (tasvieh.ShouldCreateDaryaft, tasvieh.MablaghDastoorDaryaftPardakht));

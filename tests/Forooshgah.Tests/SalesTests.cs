@@ -309,14 +309,8 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             var kala = Shop.Kala(3000);
-            var sefaresh = new Sefaresh();
-            sefaresh.AfterCreation();
-            sefaresh.Anbar = anbar;
+            var sefaresh = Shop.Sefaresh(anbar, null, kala, 2);
             sefaresh.ShomarehMiz = 7;
-            var radif = new RadifSefaresh();
-            sefaresh.Radifha.Add(radif);
-            radif.Kala = kala;
-            radif.Meghdar = 2;
             sefaresh.Confirm();
             Assert.True(sefaresh.FactorAvailable);
             var daryaft = sefaresh.DaryaftNaghdi();
@@ -338,15 +332,7 @@ namespace Forooshgah.Tests
         public void PartPrepaidOrdersInvoiceIsSettledByTheRest()
         {
             Shop.LogIn();
-            var sefaresh = new Sefaresh();
-            sefaresh.AfterCreation();
-            sefaresh.Anbar = Shop.Anbar();
-            sefaresh.Moshtari = Shop.ShakhsHaghighi();
-            var radif = new RadifSefaresh();
-            sefaresh.Radifha.Add(radif);
-            radif.Kala = Shop.Kala(3000);
-            radif.Meghdar = 2;
-            sefaresh.Confirm();
+            var sefaresh = Shop.Sefaresh(Shop.Anbar(), Shop.ShakhsHaghighi(), Shop.Kala(3000), 2).Confirmed();
             var pishDaryaft = sefaresh.DaryaftGheyrNaghdi();
             Shop.RadifDaryaftPardakht(pishDaryaft, NoeVajh.Naghdi, 4000);
             pishDaryaft.Confirm();

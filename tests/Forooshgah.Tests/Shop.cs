@@ -107,6 +107,21 @@ namespace Forooshgah.Tests
             return factor;
         }
 
+        /// <summary>An order, not yet confirmed, to the customer (the default one when null) with one row of the goods and quantity.</summary>
+        public static Sefaresh Sefaresh(Anbar anbar, TarafHesab moshtari, Kala kala, decimal meghdar)
+        {
+            var sefaresh = new Sefaresh();
+            sefaresh.AfterCreation();
+            sefaresh.Anbar = anbar;
+            if (moshtari != null)
+                sefaresh.Moshtari = moshtari;
+            var radif = new RadifSefaresh();
+            sefaresh.Radifha.Add(radif);
+            radif.Kala = kala;
+            radif.Meghdar = meghdar;
+            return sefaresh;
+        }
+
         /// <summary>A purchase invoice, not yet confirmed, from the supplier with a row for each goods, quantity and unit price.</summary>
         public static FactorKharid FactorKharid(TarafHesab taminKonandeh, Anbar anbar, params (Kala kala, decimal meghdar, decimal bahayeVahed)[] radifha)
         {
