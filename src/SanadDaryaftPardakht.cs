@@ -229,6 +229,8 @@ namespace Forooshgah
               State = EntityState.Unchanged
             };
             daryaft.AfterCreation();
+            // The receipt only returns the surplus: it neither offsets open invoices nor refunds in turn.
+            daryaft.KasrAzTalabAutomatically = daryaft.EzafehVariziPardakhtShavad = false;
             RadifSanadDaryaftPardakht radif = new RadifSanadDaryaftPardakht()
             {
               NoeVajh = NoeVajh.Naghdi, Mablagh = Majmoo - Mablagh

@@ -514,6 +514,12 @@ FROM (SELECT t.ID, t.Nam, t.NamKhanevadegi, coalesce(t.DarsadPoorsant, 0)::numer
       WHERE t.Type = 'Karmand' AND t.Forooshandeh IS TRUE
       GROUP BY t.ID, t.Nam, t.NamKhanevadegi, t.DarsadPoorsant) x;
 
+-- The start of the fiscal period that holds az (or -infinity): movements count from there, and the opening
+-- balances of that period only, so that earlier periods are not counted twice.
+CREATE OR REPLACE FUNCTION dbo.MovementStart(az timestamp) RETURNS timestamp LANGUAGE sql STABLE AS $$
+  SELECT coalesce(max(d.TarikhShoro), '-infinity'::timestamp) FROM dbo.DorehMali d WHERE d.TarikhShoro <= az
+$$;
+
 -- REP-5: the party ledger. Debit (Bedehkar): sales invoices (Moshtari), purchase returns (TaminKonandeh), payments (TarafMoghabel),
 -- debit voucher lines; credit (Bestankar): sales returns, purchase invoices, receipts, credit voucher lines; opening balances
 -- (AvvalDorehTarafHesab, positive = debit) without a document. ID: 2 × document ID, 2 × line ID + 1, − opening ID.
@@ -556,6 +562,8 @@ FROM dbo.GozareshGardeshTarafHesab g
 WHERE g.TarafHesabID IS NOT NULL
 GROUP BY g.TarafHesabID, g.NoeSanad;
 
+-- A party's document totals; Mandeh is the balance of the party's last fiscal period (dbo.MovementStart of a row's date),
+-- that period's opening and movements, as the closing carried the earlier ones into it.
 DROP VIEW IF EXISTS dbo.AsnadTarafHesabView CASCADE;
 CREATE VIEW dbo.AsnadTarafHesabView AS
 SELECT t.ID, t.ID AS TarafHesabID, t.Nam, t.NamKhanevadegi, t.Telephone, t.TelephoneHamrah,
@@ -563,11 +571,13 @@ SELECT t.ID, t.ID AS TarafHesabID, t.Nam, t.NamKhanevadegi, t.Telephone, t.Telep
        round(sum(CASE WHEN g.Type = 'FactorKharid' THEN g.Bestankar ELSE 0 END))::int AS JamKharid,
        round(sum(CASE WHEN g.Type = 'Daryaft' THEN g.Bestankar ELSE 0 END))::int AS JamDaryaft,
        round(sum(CASE WHEN g.Type = 'Pardakht' THEN g.Bedehkar ELSE 0 END))::int AS JamPardakht,
-       round(sum(g.Bedehkar - g.Bestankar))::int AS Mandeh
-FROM dbo.GozareshGardeshTarafHesab g
+       round(sum(CASE WHEN g.Doreh = g.AkharinDoreh THEN g.Bedehkar - g.Bestankar ELSE 0 END))::int AS Mandeh
+FROM (SELECT g.*, dbo.MovementStart(g.Tarikh) AS Doreh, max(dbo.MovementStart(g.Tarikh)) OVER (PARTITION BY g.TarafHesabID) AS AkharinDoreh
+      FROM dbo.GozareshGardeshTarafHesab g) g
 JOIN dbo.TarafHesab t ON t.ID = g.TarafHesabID
 GROUP BY t.ID, t.Nam, t.NamKhanevadegi, t.Telephone, t.TelephoneHamrah;
 
+-- The balance runs per fiscal period (dbo.MovementStart of the row's date) from that period's opening.
 DROP VIEW IF EXISTS dbo.MoroorGardeshMaliTarafHesabView CASCADE;
 CREATE VIEW dbo.MoroorGardeshMaliTarafHesabView AS
 SELECT g.ID, g.TarafHesabID, trim(coalesce(t.Nam, '') || ' ' || coalesce(t.NamKhanevadegi, '')) AS OnvanTarafHesab, g.ShomarehSanad, g.NoeSanad,
@@ -575,7 +585,7 @@ SELECT g.ID, g.TarafHesabID, trim(coalesce(t.Nam, '') || ' ' || coalesce(t.NamKh
        (CASE WHEN g.AvvalDoreh THEN g.Bedehkar ELSE 0 END)::float8 AS BedehkariAvalDoreh, (CASE WHEN g.AvvalDoreh THEN g.Bestankar ELSE 0 END)::float8 AS BestankariAvalDoreh,
        (CASE WHEN g.AvvalDoreh THEN 0 ELSE g.Bestankar END)::float8 AS BestankariTeyDoreh, (CASE WHEN g.AvvalDoreh THEN 0 ELSE g.Bedehkar END)::float8 AS BedehkariTeyDoreh,
        to_char(g.Tarikh, 'YYYY/MM/DD') AS Tarikh, dbo.GozareshTarikhShamsi(g.Tarikh) AS TarikhShamsi,
-       sum(g.Bedehkar - g.Bestankar) OVER (PARTITION BY g.TarafHesabID ORDER BY g.AvvalDoreh DESC, g.Tarikh, g.SanadID, g.ID) AS MandehTajamoeiPayanDoreh,
+       sum(g.Bedehkar - g.Bestankar) OVER (PARTITION BY g.TarafHesabID, dbo.MovementStart(g.Tarikh) ORDER BY g.AvvalDoreh DESC, g.Tarikh, g.SanadID, g.ID) AS MandehTajamoeiPayanDoreh,
        g.SanadID, g.IsDaryaftPardakht
 FROM dbo.GozareshGardeshTarafHesab g
 JOIN dbo.TarafHesab t ON t.ID = g.TarafHesabID;
@@ -750,7 +760,8 @@ SELECT g.*, g.AvvalDoreh AS IsAvvalDoreh FROM dbo.GozareshGardeshTarafHesab g WH
 -- M_Bank: each bank account (HesabBanki). Receipts/payments whose first party is the account move their whole
 -- total; on other receipts/payments (neither party a bank account, not the hand-over to central cash, not a mirror
 -- that DaryaftPardakhtMortabet links to its source) deposit slip rows (ShomarehHesabMa) and, on receipts, card rows
--- (KartKhan.HesabBanki) move the row amount; collected cheques (VosoolTransaction) debit (received) or credit (issued) the account.
+-- (KartKhan.HesabBanki) move the row amount; collected cheques (VosoolTransaction) debit (received) or credit (issued) the account, unless a
+-- receipt/payment of an account carries the cheque and so has counted it.
 DROP VIEW IF EXISTS dbo.MovementHesabBankiView CASCADE;
 CREATE VIEW dbo.MovementHesabBankiView AS
 SELECT s.ID * 10 + 1 AS ID, s.TarafAvalID AS HesabBankiID, s.ID AS SanadID, s.NoeSanad, s.ShomarehSanad, s.Tarikh,
@@ -776,6 +787,8 @@ SELECT v.ID * 10 + 3, v.HesabBankiID, NULL, NULL, NULL, v.TarikhVosool, NULL, NU
        CASE WHEN c.IsDaryafti THEN c.Mablagh ELSE 0 END, CASE WHEN c.IsDaryafti THEN 0 ELSE c.Mablagh END, FALSE, FALSE
 FROM dbo.VosoolTransaction v JOIN dbo.Chek c ON c.ID = v.ChekID
 WHERE v.HesabBankiID IS NOT NULL
+  AND NOT EXISTS (SELECT 1 FROM dbo.RadifSanad r JOIN dbo.Sanad s ON s.ID = r.SanadID JOIN dbo.TarafHesab t ON t.ID = s.TarafAvalID AND t.Type = 'HesabBanki'
+                  WHERE r.ChekID = c.ID AND s.Type IN ('Daryaft', 'Pardakht') AND coalesce(s.State, 0) <> 13 AND s.ConfirmDate IS NOT NULL)
 UNION ALL
 SELECT -a.ID, a.HesabBankiID, NULL, NULL, NULL, d.TarikhShoro, NULL, a.DorehMaliID, NULL,
        greatest(a.Mablagh, 0), greatest(-a.Mablagh, 0), FALSE, TRUE
@@ -784,7 +797,8 @@ FROM dbo.AvvalDorehHesabBanki a JOIN dbo.DorehMali d ON d.ID = a.DorehMaliID;
 -- REP-6: bank accounts: the receipts / payments of an account (its TarafAval) and its opening balances as in
 -- dbo.MovementHesabBankiView, with its collected cheques; as there, lines count only where neither party is an account (a
 -- transfer's mirror receipt counts it) and not on a mirror; unlike there, card (KartKhan.HesabBankiID, first) and deposit slip
--- (ShomarehHesabMaID) lines of any type and on payments too count on the hand-over to central cash.
+-- (ShomarehHesabMaID) lines of any type but cheques and on payments too count on the hand-over to central cash. The
+-- balance runs per fiscal period (dbo.MovementStart of the row's date) from that period's opening.
 -- ID: 3 × document ID, 3 × line ID + 1, 3 × collection ID + 2, − opening ID.
 DROP VIEW IF EXISTS dbo.MoroorGardeshMaliHesabBankiView CASCADE;
 CREATE VIEW dbo.MoroorGardeshMaliHesabBankiView AS
@@ -792,7 +806,7 @@ SELECT x.ID, x.HesabBankiID, h.ShomarehHesabBanki AS OnvanHesabBanki, x.Shomareh
        (CASE WHEN x.IsAvvalDoreh THEN x.Bedehkar ELSE 0 END) AS BedehkariAvalDoreh, (CASE WHEN x.IsAvvalDoreh THEN x.Bestankar ELSE 0 END) AS BestankariAvalDoreh,
        (CASE WHEN x.IsAvvalDoreh THEN 0 ELSE x.Bestankar END) AS BestankariTeyDoreh, (CASE WHEN x.IsAvvalDoreh THEN 0 ELSE x.Bedehkar END) AS BedehkariTeyDoreh,
        to_char(x.Tarikh, 'YYYY/MM/DD') AS Tarikh, dbo.GozareshTarikhShamsi(x.Tarikh) AS TarikhShamsi,
-       sum(x.Bedehkar - x.Bestankar) OVER (PARTITION BY x.HesabBankiID ORDER BY NOT x.IsAvvalDoreh, x.Tarikh, x.SanadID, x.ID) AS MandehTajamoeiPayanDoreh,
+       sum(x.Bedehkar - x.Bestankar) OVER (PARTITION BY x.HesabBankiID, dbo.MovementStart(x.Tarikh) ORDER BY NOT x.IsAvvalDoreh, x.Tarikh, x.SanadID, x.ID) AS MandehTajamoeiPayanDoreh,
        x.SanadID, x.SanadID IS NOT NULL AS IsDaryaftPardakht
 FROM (SELECT CASE WHEN m.IsAvvalDoreh THEN m.ID WHEN m.SanadID IS NULL THEN 3 * (m.ID / 10) + 2 ELSE 3 * m.SanadID END AS ID,
              m.HesabBankiID, m.SanadID, m.ShomarehSanad, m.NoeSanad, m.Tarikh, m.Bedehkar, m.Bestankar, m.IsAvvalDoreh
@@ -804,14 +818,8 @@ FROM (SELECT CASE WHEN m.IsAvvalDoreh THEN m.ID WHEN m.SanadID IS NULL THEN 3 * 
       LEFT JOIN dbo.KartKhan kk ON kk.ID = r.KartKhanID
       LEFT JOIN dbo.TarafHesab b ON b.ID IN (s.TarafAvalID, s.TarafMoghabelID) AND b.Type = 'HesabBanki'
       WHERE s.Type IN ('Daryaft', 'Pardakht') AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13 AND b.ID IS NULL
-        AND s.DaryaftPardakhtMortabetID IS NULL AND coalesce(kk.HesabBankiID, r.ShomarehHesabMaID) IS NOT NULL) x
+        AND s.DaryaftPardakhtMortabetID IS NULL AND r.ChekID IS NULL AND coalesce(kk.HesabBankiID, r.ShomarehHesabMaID) IS NOT NULL) x
 JOIN dbo.TarafHesab h ON h.ID = x.HesabBankiID;
-
--- The start of the fiscal period that holds az (or -infinity): movements count from there, and the opening
--- balances of that period only, so that earlier periods are not counted twice.
-CREATE OR REPLACE FUNCTION dbo.MovementStart(az timestamp) RETURNS timestamp LANGUAGE sql STABLE AS $$
-  SELECT coalesce(max(d.TarikhShoro), '-infinity'::timestamp) FROM dbo.DorehMali d WHERE d.TarikhShoro <= az
-$$;
 
 -- Per cashier: opening debit/credit (before az, with the period's opening balance), debit/credit in [az, ta],
 -- cumulative balance at ta (debit positive).

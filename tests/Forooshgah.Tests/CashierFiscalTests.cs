@@ -154,6 +154,42 @@ namespace Forooshgah.Tests
             }
         }
 
+        // The turnover details run each period's balance from that period's opening, as the summaries do; a party's balance is its last period's.
+        [Fact]
+        public void TurnoverDetailsRunEachPeriodFromItsOpening()
+        {
+            // Closing a period carries every warehouse and party of the database: start from a fresh one.
+            DatabaseFixture.Recreate();
+            Shop.LogIn();
+            var moshtari = Shop.ShakhsHaghighi();
+            var bank = Shop.HesabBanki();
+            var doreh = ForooshgahContext.DorehMaliFaal.First();
+            var dirooz = MercuryContext.CurrentDate.Value.Date.AddDays(-1);
+            var factor = Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(3000), 1));
+            factor.Tarikh = dirooz;
+            factor.Confirm();
+            var daryaft = Shop.DaryaftPardakht<Daryaft>(bank, moshtari);
+            daryaft.Tarikh = dirooz;
+            Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 1000);
+            daryaft.Confirm();
+            try
+            {
+                CloseDoreh(doreh);
+                Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(5000), 1)).Confirm();
+                var session = MercuryContext.CurrentSession;
+                var taraf = session.Query<MoroorGardeshMaliTarafHesab>().Where(m => m.TarafHesabID == moshtari.ID).Select(m => m.MandehTajamoeiPayanDoreh).ToList();
+                Assert.Equal(new[] { 2000m, 2000m, 3000m, 7000m }, taraf.OrderBy(m => m));
+                Assert.Equal(7000, session.Query<AsnadTarafHesab>().Single(a => a.TarafHesabID == moshtari.ID).Mandeh);
+                Assert.Equal(new[] { 1000m, 1000m }, session.Query<MoroorGardeshMaliHesabBanki>().Where(m => m.HesabBankiID == bank.ID).Select(m => m.MandehTajamoeiPayanDoreh).ToList());
+            }
+            finally
+            {
+                doreh = ForooshgahContext.DorehMali.First(d => d.ID == doreh.ID);
+                if (doreh.Vaziyat == false)
+                    doreh.OpeningDorehMali();
+            }
+        }
+
         [Fact]
         public void ReopeningLastClosedPeriodRemovesTheNextOne()
         {

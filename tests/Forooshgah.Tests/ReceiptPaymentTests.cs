@@ -309,7 +309,7 @@ namespace Forooshgah.Tests
             Assert.Equal(new[] { $"C 4 {m} 700", $"C 5 {h} 700", $"D 1 {h} 700", $"D 5 {h} 700" }, Vouchers(last));
         }
 
-        // REP-6: the bank-account turnover ends where its summary does: an income receipt's card and slip lines count once, a collected cheque counts.
+        // REP-6: the bank-account turnover ends where its summary does: an income receipt's card and slip lines count once, a cheque counts once.
         [Fact]
         public void BankTurnoverAgreesWithItsSummary()
         {
@@ -323,10 +323,26 @@ namespace Forooshgah.Tests
             Shop.RadifDaryaftPardakht(ejareh, NoeVajh.ElamiehVarizYaBardasht, 6000, hesab);
             ejareh.Confirm();
             Vosool(Vagozari(ReceivedChek(sandooghdar, sayer, Shop.HesabBanki(), 30000), hesab), hesab);
-            var rows = MercuryContext.CurrentSession.Query<MoroorGardeshMaliHesabBanki>().Where(m => m.HesabBankiID == hesab.ID).ToList();
-            var kholaseh = ForooshgahContext.KholasehMoroorGardeshMaliHesabBanki(MercuryContext.CurrentDate.Value.Date, MercuryContext.CurrentDate.Value, 1, hesab.ID).Single();
-            // Every movement here is a deposit, so the last running balance is the highest.
-            Assert.Equal((45000m, 45000m), (rows.Max(m => m.MandehTajamoeiPayanDoreh), kholaseh.MandehTajamoeiPayanDoreh));
+            // A cheque counts once: when collected, or with the payment of the account itself that issues it.
+            Vosool(Vagozari(ReceivedChek(sandooghdar, sayer, hesab, 3000), hesab), hesab);
+            var azSandoogh = Shop.DaryaftPardakht<Pardakht>(sandooghdar, sayer);
+            var khodi = ChekRadif(azSandoogh, 7000, hesab);
+            azSandoogh.Confirm();
+            var azHesab = Shop.DaryaftPardakht<Pardakht>(hesab, sayer);
+            var sadereh = ChekRadif(azHesab, 2000, hesab);
+            azHesab.Confirm();
+            Assert.Equal((46000m, 46000m), Mandeh());
+            Vosool(Shop.Reload(khodi), hesab);
+            Vosool(Shop.Reload(sadereh), hesab);
+            Assert.Equal((39000m, 39000m), Mandeh());
+
+            // What the detail's rows add up to (its last running balance) and the summary's balance.
+            (decimal, decimal) Mandeh()
+            {
+                var rows = MercuryContext.CurrentSession.Query<MoroorGardeshMaliHesabBanki>().Where(m => m.HesabBankiID == hesab.ID).ToList();
+                var kholaseh = ForooshgahContext.KholasehMoroorGardeshMaliHesabBanki(MercuryContext.CurrentDate.Value.Date, MercuryContext.CurrentDate.Value, 1, hesab.ID).Single();
+                return (rows.Sum(m => m.BedehkariTeyDoreh - m.BestankariTeyDoreh), kholaseh.MandehTajamoeiPayanDoreh);
+            }
         }
 
         [Fact]
@@ -422,6 +438,28 @@ namespace Forooshgah.Tests
             Assert.Equal((0m, VazeyatTasvieh.TasviehShodeh), ForooshgahContext.FactorForoosh.Where(f => f.ID == factor.ID).Select(f => new { f.Mandeh, f.VazeyatTasvieh }).ToList().Select(f => (f.Mandeh, f.VazeyatTasvieh.Value)).Single());
             var bazgasht = ForooshgahContext.Pardakht.Where(p => p.TarafMoghabelID == moshtari.ID).ToList().Single();
             Assert.Equal((500m, sandooghdar.ID), (bazgasht.Majmoo, bazgasht.TarafAval.ID));
+        }
+
+        [Fact]
+        public void OverpaidReturnRefundsTheSurplusWithoutOffsettingOtherInvoices()
+        {
+            var sandooghdar = Shop.LogIn();
+            var moshtari = Shop.ShakhsHaghighi();
+            var anbar = Shop.Anbar();
+            var baz = Shop.FactorForoosh(anbar, moshtari, (Shop.Kala(110000), 1)).Confirmed();
+            var factor = Shop.FactorForoosh(anbar, moshtari, (Shop.Kala(45000), 1)).Confirmed();
+            factor.DaryaftNaghdi().Confirm();
+            var bargasht = factor.BargashtAzForoosh();
+            bargasht.Radifha[0].Meghdar = 1;
+            bargasht.Confirm();
+            Shop.SanadSettings(s => s.KasrAzTalabAutomatically = true, () =>
+            {
+                var pardakht = bargasht.PardakhtGheyrNaghdi();
+                Shop.RadifDaryaftPardakht(pardakht, NoeVajh.Naghdi, 50000);
+                pardakht.Confirm();
+            });
+            Assert.Equal(sandooghdar.ID, ForooshgahContext.Daryaft.Where(d => d.TarafMoghabelID == moshtari.ID && d.Majmoo == 5000).ToList().Single().TarafAval.ID);
+            Assert.Equal(110000, Shop.Reload(baz).Mandeh);
         }
 
         [Fact]
