@@ -148,9 +148,7 @@ namespace Forooshgah.Tests
             finally
             {
                 // Leaves the shared database with its period open again (see the next test).
-                doreh = ForooshgahContext.DorehMali.First(d => d.ID == doreh.ID);
-                if (doreh.Vaziyat == false)
-                    doreh.OpeningDorehMali();
+                Reopen(doreh);
             }
         }
 
@@ -184,9 +182,7 @@ namespace Forooshgah.Tests
             }
             finally
             {
-                doreh = ForooshgahContext.DorehMali.First(d => d.ID == doreh.ID);
-                if (doreh.Vaziyat == false)
-                    doreh.OpeningDorehMali();
+                Reopen(doreh);
             }
         }
 
@@ -415,6 +411,14 @@ namespace Forooshgah.Tests
             doreh.ClosingAvailable();
             DorehMali.ClosingDorehMali(doreh, jadid);
             return jadid;
+        }
+
+        /// <summary>Opens the period again if a test closed it.</summary>
+        private static void Reopen(DorehMali doreh)
+        {
+            doreh = ForooshgahContext.DorehMali.First(d => d.ID == doreh.ID);
+            if (doreh.Vaziyat == false)
+                doreh.OpeningDorehMali();
         }
 
         private static decimal MandehMarkazi(DorehMali doreh)
