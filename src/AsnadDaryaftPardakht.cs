@@ -41,7 +41,7 @@ namespace Forooshgah
             OnPropertyChanged("ShomarehSanad", oldValue, value);
 			// The document number is copied to the sister entity, so the pair always shows the
 			// same number. The other properties are not copied.
-			if (SisterEntity != null)
+			if (SisterEntity != null && AsnadDaryaftPardakhtSisterEntity.ShomarehSanad != value)
     			AsnadDaryaftPardakhtSisterEntity.ShomarehSanad = value;
     			}
         	}
