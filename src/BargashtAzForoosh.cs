@@ -73,7 +73,7 @@ namespace Forooshgah
             // A walk-in customer (IsMotefaregheh) has no account to carry a balance, so the refund
             // must be paid out in full at once: an empty payment, or one below Mandeh, is
             // rejected.
-            if (SanadDaryaftPardakht != null && Moshtari.IsMotefaregheh &&
+            if (SanadDaryaftPardakht != null && Moshtari != null && Moshtari.IsMotefaregheh &&
                 (SanadDaryaftPardakht.Radifha.Count == 0 || SanadDaryaftPardakht.Majmoo < Mandeh))
                 SetPropertyError("Mandeh", "مبلغ پرداختی به مشتری متفرقه نمی تواند از مانده فاکتور کمتر باشد");
             else
