@@ -35,13 +35,14 @@ namespace Forooshgah
         /// <returns></returns>
         public static DaftarchehAghsat Create(decimal mablagh, DateTime tarikh, Sanad sanadMortabet)
         {
-            // Only the date is copied onto the new booklet. The amount and related voucher
-            // arguments are not assigned here.
+            // The amount, date and related voucher are copied onto the new booklet.
             var entity = new DaftarchehAghsat();
             // AfterCreation runs before any property is set, so the values below are applied on
             // top of whatever it initialises.
             entity.AfterCreation();
+            entity.Mablagh = mablagh;
             entity.Tarikh = tarikh;
+            entity.SanadMortabet = sanadMortabet;
             return entity;
         }
 

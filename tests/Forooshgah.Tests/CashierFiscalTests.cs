@@ -315,10 +315,8 @@ namespace Forooshgah.Tests
             var emrooz = MercuryContext.CurrentDate.Value.Date;
             var daftarcheh = DaftarchehAghsat.Create(3000, emrooz, factor);
             Assert.Equal(emrooz, daftarcheh.Tarikh);
-            daftarcheh.Mablagh = 3000;
             daftarcheh.TedadAghsat = 2;
             daftarcheh.MablaghGhest = 1500;
-            daftarcheh.SanadMortabet = factor;
             for (int i = 1; i <= 2; i++)
             {
                 var ghest = new RadifGhest();
