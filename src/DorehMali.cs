@@ -32,10 +32,10 @@ namespace Forooshgah
 				if (mojoodiAnbarList.Count == 0)
 					return;
 				// Stock is carried over in batches of 200 goods IDs, one opening stock document
-				// per batch. The batch count is taken from the goods ID of the last stock row. For
+				// per batch. The batch count is taken from the highest goods ID among the stock rows. For
 				// example, a maximum ID of 450 gives batchCount 3, and the loop covers ranges
 				// (0,200], (200,400], (400,600] and onward.
-				int maxKalaID = mojoodiAnbarList.Last().Kala.ID;
+				int maxKalaID = mojoodiAnbarList.Max(mojoodiAnbar => mojoodiAnbar.Kala.ID);
 				batchCount = maxKalaID / step + 1;
 				for (int i = 0; i <= batchCount + 1; i++)
 				{
