@@ -446,7 +446,7 @@ namespace Forooshgah
                         {
                             // Matching is by KalaID only, so an item kept on any row counts as
                             // still present even if it had several rows before.
-                            if (!kalaIDs.Contains(r.KalaID))
+                            if (!kalaIDs.Contains(r.KalaID) && !removedKalaIDs.Contains(r.KalaID))
                                 removedKalaIDs.Add(r.KalaID);
                         }
                     );
@@ -458,19 +458,19 @@ namespace Forooshgah
                             .SingleOrDefault(
                                              kala => kala.ID == removedKalaIDs[i]
                                             );
-                        // SingleOrDefault throws if RadifGhabli holds more than one row for the
-                        // same item.
+                        // The earlier quantities of all RadifGhabli rows for the same item are
+                        // returned together.
                         SanadKala
                             .IncreaseMojoodi(
                                               k,
                                               typeof(RadifFactorForoosh),
                                               this.RadifGhabli
-                                                .SingleOrDefault
+                                                .Where
                                                 (
                                                     r => r.Kala.ID ==
                                                         removedKalaIDs[i]
                                                 )
-                                                .Meghdar,
+                                                .Sum(r => r.Meghdar),
                                               this.Anbar,
                                               false
                                              );

@@ -74,14 +74,14 @@ namespace Forooshgah.Tests
             Shop.LogIn();
             var anbar = Shop.Anbar();
             Kala kala1 = Shop.Kala(1000), kala2 = Shop.Kala(2000);
-            var factor = Shop.FactorForoosh(anbar, null, (kala1, 5), (kala2, 2));
+            var factor = Shop.FactorForoosh(anbar, null, (kala1, 5), (kala2, 2), (kala2, 1));
             factor.Confirm();
             factor = Shop.Reload(factor);
             factor.EditMode = true;
             factor.RadifGhabli = factor.Radifha.Cast<RadifSanadKala>().ToList();
             factor.Radifha.ForEach(radif => radif.MeghdarGhabli = radif.Meghdar);
             factor.Radifha.Single(radif => radif.KalaID == kala1.ID).Meghdar = 3;
-            factor.Radifha.Remove(factor.Radifha.Single(radif => radif.KalaID == kala2.ID));
+            factor.Radifha.Where(radif => radif.KalaID == kala2.ID).ToList().ForEach(radif => factor.Radifha.Remove(radif));
             factor.Confirm();
             Assert.Equal(-3, Shop.Mojoodi(kala1, anbar));
             Assert.Equal(0, Shop.Mojoodi(kala2, anbar));
