@@ -417,9 +417,9 @@ namespace Forooshgah
             }
 
             // A miscellaneous supplier must be paid in full. An empty payment document, or one
-            // whose total is below the remaining amount, is rejected. When a payment document
-            // exists, TaminKonandeh is dereferenced here without a null check.
-            if (SanadDaryaftPardakht != null && TaminKonandeh.IsMotefaregheh && (SanadDaryaftPardakht.Radifha.Count == 0 || SanadDaryaftPardakht.Majmoo < Mandeh))
+            // whose total is below the remaining amount, is rejected. With no supplier set, this
+            // rule does not apply.
+            if (SanadDaryaftPardakht != null && TaminKonandeh != null && TaminKonandeh.IsMotefaregheh && (SanadDaryaftPardakht.Radifha.Count == 0 || SanadDaryaftPardakht.Majmoo < Mandeh))
                 SetPropertyError(nameof(Mandeh), "مبلغ پرداختی به تامین کننده متفرقه نمی تواند از مانده فاکتور کمتر باشد");
             else SetPropertyError(nameof(Mandeh), null);
         }
