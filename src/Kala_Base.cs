@@ -860,9 +860,10 @@ namespace Forooshgah
 			{
 				// Recomputes the per-small-unit purchase price as price divided by the conversion
 				// factor. For example, Gheymat 120000 with ZaribTabdilVahed 12 gives 10000.
-				// Decimal division by an int factor of 0 throws DivideByZeroException, so the
-				// factor must stay non-zero whenever Gheymat, Vahed or the factor changes.
-				GheymatKharidBeVahedJoz = Gheymat / ZaribTabdilVahed;
+				// A factor of 0 skips the division and leaves the last computed per-unit price
+				// in place.
+				if (ZaribTabdilVahed != 0)
+					GheymatKharidBeVahedJoz = Gheymat / ZaribTabdilVahed;
 			}
 		}
 		
