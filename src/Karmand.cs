@@ -37,9 +37,8 @@ namespace Forooshgah
         private bool? _Sayer = false;
 
         /// <summary>
-        /// When DefaultDate is set, TarikhTaahol starts from it. Validate rejects a TarikhTaahol on
-        /// or after the current date, so a new record carrying today's default date fails until it
-        /// is changed.
+        /// When DefaultDate is set, TarikhTaahol starts from it. Validate rejects a TarikhTaahol
+        /// after the current date, so a new record carrying today's default date passes.
         /// </summary>
         public Karmand ()
         {
@@ -509,7 +508,7 @@ namespace Forooshgah
 			SetPropertyError("NamKhanevadegi", string.IsNullOrEmpty(NamKhanevadegi) ? "Required" : null);
 
 			SetPropertyError("TarikhTaahol",
-				TarikhTaahol >= MercuryContext.CurrentDate ? "تاریخ ازدواج نمی تواند از تاریخ جاری بزرگتر باشد." : null);
+				TarikhTaahol > MercuryContext.CurrentDate ? "تاریخ ازدواج نمی تواند از تاریخ جاری بزرگتر باشد." : null);
 
 			// Sayer excludes Sandooghdar and Forooshandeh, although Peyk may be combined with it.
 			// The error is cleared explicitly so that an earlier failure does not persist.
