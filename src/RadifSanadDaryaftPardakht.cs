@@ -29,7 +29,7 @@ namespace Forooshgah
 		{
 			if (name == "NoeVajh")
 			{
-				if (value.ToString() == "Chek")
+				if (Convert.ToString(value) == "Chek")
 				{
 					if (DaryaftPardakhtChek == null)
 					{
@@ -56,7 +56,7 @@ namespace Forooshgah
 
 				// Tested apart from the cheque branch, so picking one method always clears the
 				// other's detail object.
-				if (value.ToString() == "DaryaftiKartKhan")
+				if (Convert.ToString(value) == "DaryaftiKartKhan")
 				{
 					if (DaryaftiKartKhan == null)
 					{
