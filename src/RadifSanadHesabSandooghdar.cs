@@ -75,12 +75,11 @@ namespace Forooshgah
         }
         
         /// <summary>
-        /// Casts SanadMortabet, not the inherited Sanad, so it is null when no related document is
-        /// set and throws for any other document type.
+        /// Casts the inherited parent Sanad to its typed document.
         /// </summary>
         public virtual Forooshgah.SanadHesabSandooghdar SanadHesabSandooghdar
         {
-            get { return (Forooshgah.SanadHesabSandooghdar)SanadMortabet; }
+            get { return (Forooshgah.SanadHesabSandooghdar)Sanad; }
         }
         
 	
