@@ -327,11 +327,11 @@ namespace Forooshgah {
 		#endregion
 		
 		private void CalculateDarsadMaliat(){
-			this.DarsadMaliat = (this.Kala.MashmoolMaliat ==true)? ForooshgahContext.SanadSettings.DarsadMaliat : 0;
+			this.DarsadMaliat = (this.Kala != null && this.Kala.MashmoolMaliat ==true)? ForooshgahContext.SanadSettings.DarsadMaliat : 0;
 		}
 		
 		private void CalculateDarsadAvarez(){
-			this.DarsadAvarez = (this.Kala.MashmoolAvarez ==true)? ForooshgahContext.SanadSettings.DarsadAvarez : 0;
+			this.DarsadAvarez = (this.Kala != null && this.Kala.MashmoolAvarez ==true)? ForooshgahContext.SanadSettings.DarsadAvarez : 0;
 		}
 		
 		/// <summary>
