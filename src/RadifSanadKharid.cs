@@ -52,12 +52,13 @@ namespace Forooshgah
         {
             base.CalculateProperties(changedPropertyName);
             // Recomputes when Kala is set to non-null, Vahed is set to non-null, or BahayeVahed
-            // changes.
-            if ((changedPropertyName == "Kala" && Kala != null) || (changedPropertyName == "Vahed" && Vahed != null) || changedPropertyName == "BahayeVahed")
+            // changes, as long as Kala is set.
+            if (Kala != null && ((changedPropertyName == "Kala") || (changedPropertyName == "Vahed" && Vahed != null) || changedPropertyName == "BahayeVahed"))
             {
-                // Divides by the Kala's conversion factor, for example 120000 / 12 = 10000. Unlike
-                // the warehouse row total, the result is not passed through Round.
-                this.BahayeVahedBeVahedJoz = BahayeVahed / Kala.ZaribTabdilVahed;
+                // Divides by the Kala's conversion factor, for example 120000 / 12 = 10000; a factor
+                // of 0 counts as 1, as in the stock changes. Unlike the warehouse row total, the
+                // result is not passed through Round.
+                this.BahayeVahedBeVahedJoz = BahayeVahed / (Kala.ZaribTabdilVahed != 0 ? Kala.ZaribTabdilVahed : 1);
             }
         }
     }
