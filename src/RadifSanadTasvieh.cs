@@ -18,8 +18,8 @@ namespace Forooshgah {
 		/// customer or supplier.
 		/// </summary>
 		public override void OnPropertyChanged(string name) {
-            if (name == "Factor"){
-				// Factor is read without a null check, so setting Factor to null throws here.
+            if (name == "Factor" && this.Factor != null){
+				// Nothing is filled in when Factor is cleared to null.
 				this.MablaghTasviehAinFactor = this.Factor.Mandeh;
 				if(this.Sanad!=null && ((SanadTasvieh)this.Sanad).TarafMoghabel == null)
                 {
@@ -37,8 +37,8 @@ namespace Forooshgah {
 		public override void ValidateSemantics() {
 			base.ValidateSemantics();
 			// The amount settled against an invoice may not exceed its outstanding balance. An
-			// equal amount is allowed. This line needs Factor to be set.
-			SetPropertyError("MablaghTasviehAinFactor", this.MablaghTasviehAinFactor > this.Factor.Mandeh ? "مبلغ تسویه این فاکتور از مانده فاکتور نمی تواند بیشتر باشد." : null);
+			// equal amount is allowed. No error is set here when Factor is not set.
+			SetPropertyError("MablaghTasviehAinFactor", this.Factor != null && this.MablaghTasviehAinFactor > this.Factor.Mandeh ? "مبلغ تسویه این فاکتور از مانده فاکتور نمی تواند بیشتر باشد." : null);
 		}
 		#region Properties
 			[EntityPropertyInfo(Name="Factor", ManyToOneColumns="FactorID", OwnerRelation=true)]
