@@ -42,10 +42,13 @@ namespace Forooshgah
             {
                 object oldValue = _RadifSanadForoosh;
                 _RadifSanadForoosh = value;
-                // Unlike the other references, the ID is synced even while foreign keys are being
-                // written, and an unsaved parent gives an ID of 0.
-                if (_RadifSanadForoosh != null) RadifSanadForooshID = _RadifSanadForoosh.ID;
-                else RadifSanadForooshID = default(int?);
+                // Skipped while the framework writes foreign keys, so the loaded RadifSanadForooshID
+                // is kept.
+                if (!ForeignKeyInsertUpdate)
+                {
+                    if (_RadifSanadForoosh != null) RadifSanadForooshID = _RadifSanadForoosh.ID;
+                    else RadifSanadForooshID = default(int?);
+                }
                 OnPropertyChanged("RadifSanadForoosh", oldValue, value);
             }
 		}
