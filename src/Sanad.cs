@@ -204,9 +204,8 @@ namespace Forooshgah
 
 			if ((State == EntityState.Detached || State == EntityState.Persistent) && !IsClosed && SanadMaliatID == null)
 			{ 
-				// Reads LoggedInSandooghdar without a null check, so a logged-in cashier is
-				// required whenever this branch is reached.
-				if (!ForooshgahContext.LoggedInSandooghdar.IsSarparast && SandooghdarID != ForooshgahContext.LoggedInSandooghdar.ID)
+				// The own-documents rule applies only when a cashier is logged in.
+				if (ForooshgahContext.LoggedInSandooghdar != null && !ForooshgahContext.LoggedInSandooghdar.IsSarparast && SandooghdarID != ForooshgahContext.LoggedInSandooghdar.ID)
 					return false;
 				
 				// Sales invoices and purchase returns, warehouse documents with Voroodi of -1, and
@@ -315,13 +314,13 @@ namespace Forooshgah
 		
 		/// <summary>
 		/// Choosing a currency copies its current rate into NerkhArz. A later change to the
-		/// currency's rate does not alter documents already set. Setting Arz to null makes this
-		/// throw.
+		/// currency's rate does not alter documents already set. Setting Arz to null leaves the
+		/// rate as it is.
 		/// </summary>
 		protected override void CalculateProperties(string changedPropertyName)
 		{
 			base.CalculateProperties(changedPropertyName);
-			if (changedPropertyName == "Arz")
+			if (changedPropertyName == "Arz" && this.Arz != null)
 				NerkhArz = this.Arz.Nerkh;
 		}
 		
@@ -1195,9 +1194,9 @@ namespace Forooshgah
 			if (name == "Tarikh")
 			{
 				var tarikh = Tarikh;
-				// Assumes an active fiscal period exists. With none, FirstOrDefault yields null
-				// and reading TarikhPayan throws.
-				var tarikhPayan = ForooshgahContext.DorehMaliFaal.FirstOrDefault().TarikhPayan;
+				// With no active fiscal period there is no upper bound, and only the lower bound
+				// below applies.
+				var tarikhPayan = ForooshgahContext.DorehMaliFaal.FirstOrDefault()?.TarikhPayan;
 				if (tarikh > tarikhPayan)
 				{
 					MercuryContext.ShowMessage("تاريخ در محدوده سال مالي قرار ندارد، تاريخ آخرين روز سال مالي به عنوان تاريخ پيش فرض در نظر گرفته شده است");
