@@ -58,9 +58,8 @@ namespace Forooshgah
             // rows where the count differed from what was expected.
             if (newAnbarGardani.Dafe > 1)
             {
-                // Matches on Seri alone, with no warehouse filter, so Single throws if another
-                // warehouse has a sheet with the same Seri, or if none exists.
-                var sanadDafeAghabr = ForooshgahContext.SanadAnbarGardani.Single(anbarGardani => anbarGardani.Seri == newAnbarGardani.Seri - 1);
+                // Matches on Seri within this warehouse, so Single throws if none exists.
+                var sanadDafeAghabr = ForooshgahContext.SanadAnbarGardani.Single(anbarGardani => anbarGardani.Seri == newAnbarGardani.Seri - 1 && anbarGardani.AnbarID == anbar.ID);
                 var radifhaDafeAghabr = (ForooshgahContext.AnbarGardaniSettings.DafeBadFaghatKalahayeMoghayeratdar == true) ? sanadDafeAghabr.Radifha.Where(radif => radif.MojoodiAvalieh != radif.MojoodiShomareshShodeh).ToList() : sanadDafeAghabr.Radifha.ToList();
                 radifhaDafeAghabr.ForEach(radif =>
                 {
@@ -185,7 +184,7 @@ namespace Forooshgah
             {
                 using (var handler = new SessionHandler())
                 {
-                    var kalahaBadAzAnbarGardani = handler.Session.Query<ControlMojoodiBadAzAnbarGardani>().ToList();
+                    var kalahaBadAzAnbarGardani = handler.Session.Query<ControlMojoodiBadAzAnbarGardani>().Where(mojoodi => mojoodi.AnbarID == anbar.ID).ToList();
                     // A count above the booked stock goes to the SarakAnbarGardani document.
                     var kalahaMojoodioeKamtarShodeh = kalahaBadAzAnbarGardani.Where(mojoodi => mojoodi.MojoodiShomareshShodeh > mojoodi.Mojoodi).ToList();
                     // A count below the booked stock goes to the KasriAnbarGardani document.
@@ -202,7 +201,7 @@ namespace Forooshgah
                             var newRadif = new RadifSanadKala
                             {
                                 Kala = controlMojoodi.Kala,
-                                Meghdar = (decimal)Math.Abs(Math.Abs(controlMojoodi.Mojoodi) - Math.Abs(controlMojoodi.MojoodiShomareshShodeh))
+                                Meghdar = (decimal)Math.Abs(controlMojoodi.Mojoodi - controlMojoodi.MojoodiShomareshShodeh)
                             };
                             sarak.Radifha.Add(newRadif);
                         });
@@ -223,7 +222,7 @@ namespace Forooshgah
                             var newRadif = new RadifSanadKala
                             {
                                 Kala = controlMojoodi.Kala,
-                                Meghdar = (decimal)Math.Abs(Math.Abs(controlMojoodi.Mojoodi) - Math.Abs(controlMojoodi.MojoodiShomareshShodeh))
+                                Meghdar = (decimal)Math.Abs(controlMojoodi.Mojoodi - controlMojoodi.MojoodiShomareshShodeh)
                             };
                             kasri.Radifha.Add(newRadif);
                         });
@@ -253,9 +252,8 @@ namespace Forooshgah
             {
                 using (var handler = new SessionHandler())
                 {
-                    // Sheets are matched by the period digit only, not by warehouse, so sheets of
-                    // the same period in other warehouses match as well.
-                    var anbargardaniha = handler.Session.Query<SanadAnbarGardani>().Where(sanad => sanad.Seri.ToString().Substring(0, 1) == anbar.SeriAnbarGardani.ToString().Substring(0, 1)).ToList();
+                    // Sheets are matched by the period digit within this warehouse only.
+                    var anbargardaniha = handler.Session.Query<SanadAnbarGardani>().Where(sanad => sanad.AnbarID == anbar.ID && sanad.Seri.ToString().Substring(0, 1) == anbar.SeriAnbarGardani.ToString().Substring(0, 1)).ToList();
                     anbargardaniha.ForEach(sanad => handler.Session.Delete(sanad));
                     // Deletions are flushed before the warehouse is saved, and they run in their
                     // own session.

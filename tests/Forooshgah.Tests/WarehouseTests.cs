@@ -86,25 +86,36 @@ namespace Forooshgah.Tests
             var kasri = Shop.Kala(1000, 700);
             var sarak = Shop.Kala(1000, 700);
             var barabar = Shop.Kala(1000, 700);
+            var manfi = Shop.Kala(1000, 700);
             Slip(anbar, Noe("SarakAnbarGardani"), (kasri, 10), (sarak, 5), (barabar, 3));
+            Slip(anbar, Noe("KasriAnbarGardani"), (manfi, 2));
+            var digari = Shop.Anbar();
+            Slip(digari, Noe("SarakAnbarGardani"), (kasri, 5));
             DoDafe(() =>
             {
+                // Another warehouse counts at the same time.
+                SanadAnbarGardani.ShorooAnbarGardani(digari);
+                Count(SanadAnbarGardani.Create(digari), (kasri, 1));
                 SanadAnbarGardani.ShorooAnbarGardani(anbar);
                 Assert.Equal(10, anbar.SeriAnbarGardani);
                 var dafe1 = SanadAnbarGardani.Create(anbar);
                 Assert.Equal(11, dafe1.Seri);
-                Count(dafe1, (kasri, 8), (sarak, 6), (barabar, 3));
+                Count(dafe1, (kasri, 8), (sarak, 6), (barabar, 3), (manfi, 3));
                 var dafe2 = SanadAnbarGardani.Create(anbar);
                 Assert.Equal(12, dafe2.Seri);
                 Assert.Equal(8, dafe2.Radifha.Single(r => r.KalaDarAnbarGardaniID == kasri.ID).MojoodiAvalieh);
-                Count(dafe2, (kasri, 7), (sarak, 6), (barabar, 3));
+                Count(dafe2, (kasri, 7), (sarak, 6), (barabar, 3), (manfi, 3));
                 Assert.Throws<ValidationException>(() => SanadAnbarGardani.Create(anbar));
                 SanadAnbarGardani.PayanAnbarGardani(anbar);
             });
             Assert.Equal(7, Shop.Mojoodi(kasri, anbar));
             Assert.Equal(6, Shop.Mojoodi(sarak, anbar));
             Assert.Equal(3, Shop.Mojoodi(barabar, anbar));
+            Assert.Equal(3, Shop.Mojoodi(manfi, anbar));
             Assert.False(ForooshgahContext.Anbar.Single(a => a.ID == anbar.ID).DarhaleAnbargardani);
+            Assert.Equal(5, Shop.Mojoodi(kasri, digari));
+            SanadAnbarGardani.EnserafAzAnbarGardani(ForooshgahContext.Anbar.Single(a => a.ID == digari.ID));
+            Assert.Equal(2, ForooshgahContext.SanadAnbarGardani.Count(sanad => sanad.AnbarID == anbar.ID));
         }
 
         [Fact]
