@@ -185,7 +185,8 @@ namespace Forooshgah
             // This flag makes the payment's own BeforeSave set Mandeh to 0 and skip the
             // payment-side overpayment branch.
             pardakht.GeneratedBecauseOfEzafehVarizi = true;
-            SanadTasvieh.SanadPardakht = pardakht;
+            if (SanadTasvieh != null)
+              SanadTasvieh.SanadPardakht = pardakht;
             pardakht.Confirm();
           }
           else if (Majmoo < Mablagh)
