@@ -682,6 +682,8 @@ namespace Forooshgah
       public static decimal JamKolElamiehVarizYaBardasht { get; set; }
       public static EList<int> idSanadha { get; set; }
 
+      private EList<int> _idSanadha;
+
       #endregion
 
       #region Default constructor
@@ -724,9 +726,9 @@ namespace Forooshgah
          }
 
          // A settlement with every total at zero is rejected on Tarikh, so a date range with no
-         // open documents cannot be saved. Two of these totals are the static fields from the
-         // latest Create.
-         if (JamKolDaryaftiKartKhan == 0 && JamKolElamiehVarizYaBardasht == 0 && JamKolMabaleghChekHayeNazdSandoogh == 0 &&
+         // open documents cannot be saved. The card and deposit totals come from this
+         // settlement's own summary rows.
+         if (JamKholaseh(kholase => kholase.MablaghKart) == 0 && JamKholaseh(kholase => kholase.MablaghVariz) == 0 && JamKolMabaleghChekHayeNazdSandoogh == 0 &&
              JamKolMablaghNaghdDaryafti == 0 && JamKolMablaghNaghdPardakhti == 0 && JamKolMojoodiNaghdNazdSandoogh == 0 && JamKolTakhfifNaghdi == 0)
             SetPropertyError("Tarikh", "در این بازه تاریخی سندی برای تسویه وجود ندارد");
          else
@@ -762,26 +764,31 @@ namespace Forooshgah
       public override void AfterConfirm()
       {
          
-         // The hand-over payment is built from the static card and deposit totals set by the last
-         // call to Create, so Create must run for this same settlement before confirmation; a
-         // Create for another cashier in between would change these figures.
-         CreateSanadSandooghBeSandooghMarkazi(SandooghdarForooshgah, this, JamKolDaryaftiKartKhan, JamKolElamiehVarizYaBardasht);
+         // The hand-over payment is built from the card and deposit totals of this settlement's own
+         // summary rows.
+         CreateSanadSandooghBeSandooghMarkazi(SandooghdarForooshgah, this, JamKholaseh(kholase => kholase.MablaghKart), JamKholaseh(kholase => kholase.MablaghVariz));
          // SandooghBeSandooghMarkazi is always set by the call above, so the null check only
          // matters if that call is changed.
          if(SandooghBeSandooghMarkazi != null) SandooghBeSandooghMarkazi.Confirm();
 
          using (SessionHandler session = new SessionHandler())
          {
-            // The IDs come from the static idSanadha list filled by Create; if Create has not run
-            // in this process the list is null and this line throws. An empty list gives an empty
-            // string, and the update is then skipped.
-            string idSanads = String.Join(",", idSanadha.ToList());
+            // The IDs come from the list Create filled for this settlement, or else the static
+            // idSanadha list; if Create has not run in this process the list is null and this line
+            // throws. An empty list gives an empty string, and the update is then skipped.
+            string idSanads = String.Join(",", (_idSanadha ?? idSanadha).ToList());
             if(idSanads != "")
             session.Session.Execute("UPDATE Sanad Set SanadHesabSandooghdarID = " + this.ID + " Where ID in(" + idSanads + ")");
          }
          
          base.AfterConfirm();
          
+      }
+
+      private decimal JamKholaseh(Func<KholasehHesabSandooghdar, decimal> mablagh)
+      {
+         return Kholase.Where(kholaseh => kholaseh.OnvanNoeSanad == "سایر دریافت ها" || kholaseh.OnvanNoeSanad == "فاکتور فروش" || kholaseh.OnvanNoeSanad == "سفارش" || kholaseh.OnvanNoeSanad == "مرجوعی خرید").Sum(mablagh) -
+                Kholase.Where(kholaseh => kholaseh.OnvanNoeSanad == "سایر پرداخت ها" || kholaseh.OnvanNoeSanad == "برگشت از فروش" || kholaseh.OnvanNoeSanad == "فاکتور خرید").Sum(mablagh);
       }
 
 
@@ -836,10 +843,10 @@ namespace Forooshgah
                         .Where(sanad => sanad.SandooghdarID ==selectedSandooghdar.ID)
                         .ToList();
 
-            // The last settlement is found by cashier first name only, so two cashiers sharing a
-            // first name share this date. When there is none, TarikhAkharinTasvieh keeps the
+            // The last settlement is found by cashier full name, so two cashiers sharing a full
+            // name share this date. When there is none, TarikhAkharinTasvieh keeps the
             // constructor default.
-            var tarikhAkharinTasvieh = session.Session.Query<SanadHesabSandooghdar>().Where(hesabSandooghdar => hesabSandooghdar.NamSandooghdar == selectedSandooghdar.Nam).Max(sandooghdar => sandooghdar.Tarikh);
+            var tarikhAkharinTasvieh = session.Session.Query<SanadHesabSandooghdar>().Where(hesabSandooghdar => hesabSandooghdar.NamSandooghdar == selectedSandooghdar.Nam + " " + selectedSandooghdar.NamKhanevadegi).Max(sandooghdar => sandooghdar.Tarikh);
             
             if (tarikhAkharinTasvieh.HasValue)
                returnValue.TarikhAkharinTasvieh = tarikhAkharinTasvieh.Value;
@@ -958,6 +965,7 @@ namespace Forooshgah
 
             idSanadha = new EList<int>();
             asnadTasvieh.ToList().ForEach(sanad => idSanadha.Add(sanad.ID));
+            returnValue._idSanadha = idSanadha;
          }
 
          return returnValue;
@@ -1334,7 +1342,7 @@ namespace Forooshgah
       }
 
       /// <summary>
-      /// Deletion is allowed only when this settlement is found among the cashier's settlements in
+      /// Deletion is allowed only when this settlement is the last of the cashier's settlements in
       /// the active fiscal period, and when every cheque on its hand-over payment is still on hand,
       /// returned, bounced or issued.
       /// </summary>
@@ -1346,12 +1354,11 @@ namespace Forooshgah
 
          List<SanadHesabSandooghdar> sanads =
             ForooshgahContext.SanadHesabSandooghdarForList.Where(
-               sanad => sanad.SandooghdarForooshgahID == SandooghdarID && sanad.DorehMaliID == dorehMaliID && sanad.ID == ID).ToList();
+               sanad => sanad.SandooghdarForooshgahID == SandooghdarID && sanad.DorehMaliID == dorehMaliID).OrderBy(sanad => sanad.ID).ToList();
 
          if (sanads.Any())
          {
-            // The filter also matches on this ID, so at most this one record is found; Last then
-            // equals this record and the test only fails when nothing is found.
+            // Only the last of the cashier's settlements in the period may be deleted.
             if (sanads.Last().ID != ID) return false;            
          }
          else

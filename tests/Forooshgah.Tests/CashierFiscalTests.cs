@@ -17,9 +17,20 @@ namespace Forooshgah.Tests
             var daryaft = factor.DaryaftNaghdi();
             daryaft.Save();
             daryaft.Confirm();
+            var digari = Shop.LogIn();
+            var daryaftDigari = Shop.FactorForoosh(Shop.Anbar(), null, (Shop.Kala(1000), 1)).Confirmed().DaryaftNaghdi();
+            daryaftDigari.Save();
+            daryaftDigari.Confirm();
+            ForooshgahContext.LoggedInSandooghdar = sandooghdar;
 
-            var hesab = Close(sandooghdar);
+            // Another desk opens the other cashier's close-out before this one is confirmed.
+            MercuryContext.ResetSession();
+            var hesab = Create(sandooghdar);
+            Create(digari);
+            hesab.Confirm();
+            hesab.Close();
 
+            Assert.Equal((hesab.ID, null), (Closer(daryaft), Closer(daryaftDigari)));
             Assert.Equal(3000, hesab.JamKolMojoodiNaghdNazdSandoogh);
             Assert.Equal(3000, hesab.MablaghDaryaftiAzSandooghdar);
             var kholaseh = hesab.Kholase.Single(k => k.OnvanNoeSanad == "فاکتور فروش");
@@ -42,7 +53,7 @@ namespace Forooshgah.Tests
             daryaft.Save();
             daryaft.Confirm();
             MercuryContext.ResetSession();
-            var hesab = SanadHesabSandooghdar.Create(sandooghdar, MercuryContext.CurrentDate.Value.Date, MercuryContext.CurrentDate.Value, out _, out _, out _, out _, out _, out _, out _);
+            var hesab = Create(sandooghdar);
             Assert.Equal(2000, hesab.JamKolMojoodiNaghdNazdSandoogh);
             hesab.MablaghDaryaftiAzSandooghdar = 2100;
             error = Assert.Throws<System.ComponentModel.DataAnnotations.ValidationException>(() => hesab.Confirm());
@@ -100,9 +111,14 @@ namespace Forooshgah.Tests
             daryaft.Confirm();
             var hesab = Close(sandooghdar);
             Assert.Equal(hesab.ID, Closer(daryaft));
+            DaryaftChek(sandooghdar);
+            var badi = Close(sandooghdar);
 
+            // Only the cashier's last close-out may be cancelled.
             MercuryContext.ResetSession();
             hesab = ForooshgahContext.SanadHesabSandooghdarForList.Single(s => s.ID == hesab.ID);
+            Assert.False(hesab.DeleteAvailable());
+            ForooshgahContext.SanadHesabSandooghdarForList.Single(s => s.ID == badi.ID).DeleteSanadHesabSandooghdar();
             Assert.True(hesab.DeleteAvailable());
             hesab.DeleteSanadHesabSandooghdar();
 
@@ -427,11 +443,15 @@ namespace Forooshgah.Tests
         private static int? Closer(Sanad sanad)
             => ForooshgahContext.Sanad.Where(s => s.ID == sanad.ID).Select(s => s.SanadHesabSandooghdarID).Single();
 
+        /// <summary>The cashier's close-out from today's start to now, as the close-out screen builds it.</summary>
+        private static SanadHesabSandooghdar Create(Karmand sandooghdar)
+            => SanadHesabSandooghdar.Create(sandooghdar, MercuryContext.CurrentDate.Value.Date, MercuryContext.CurrentDate.Value, out _, out _, out _, out _, out _, out _, out _);
+
         /// <summary>In a new session (the close-out screen is opened later), closes the cashier's account from today's start to now as the host does: Create, then the Close command after Confirm.</summary>
         private static SanadHesabSandooghdar Close(Karmand sandooghdar)
         {
             MercuryContext.ResetSession();
-            var hesab = SanadHesabSandooghdar.Create(sandooghdar, MercuryContext.CurrentDate.Value.Date, MercuryContext.CurrentDate.Value, out _, out _, out _, out _, out _, out _, out _);
+            var hesab = Create(sandooghdar);
             hesab.Confirm();
             hesab.Close();
             return hesab;
