@@ -122,11 +122,12 @@ namespace Forooshgah
             // The base copy runs first, and the header fields are set on the target after it.
             base.Copy<TSourceRadif, TTargetRaif>(target, source, changeRadif);
             var sanad = target as SanadKharid;
-            sanad.TaminKonandeh = this.TaminKonandeh;
-            sanad.MablaghTakhfif = this.MablaghTakhfif;
-            sanad.KerayehHaml = this.KerayehHaml;
-            sanad.Arz = this.Arz;
-            sanad.NerkhArz = this.NerkhArz;
+            var sourceSanad = source as SanadKharid;
+            sanad.TaminKonandeh = sourceSanad.TaminKonandeh;
+            sanad.MablaghTakhfif = sourceSanad.MablaghTakhfif;
+            sanad.KerayehHaml = sourceSanad.KerayehHaml;
+            sanad.Arz = sourceSanad.Arz;
+            sanad.NerkhArz = sourceSanad.NerkhArz;
         }
 
         /// <summary>
