@@ -67,7 +67,7 @@ namespace Forooshgah {
 					break;
 				case 4:
 					tarikhShoro = PersianDateUtil.GetDate(sal + "/10/01");
-					tarikhPayan = PersianDateUtil.GetDate(sal + "/12/29");
+					tarikhPayan = PersianDateUtil.GetDate(sal + "/12/" + new System.Globalization.PersianCalendar().GetDaysInMonth(sal, 12));
 					break;
 			}
 		}
@@ -131,9 +131,9 @@ namespace Forooshgah {
 			File.Copy(Path.Combine(basicPath, "TTMS.mdb"), savingPath, true);
 			// Rows are written straight to the copy with no transaction. If an insert or
 			// conversion fails partway, the file keeps the rows written so far.
-			var oleDbConnection = new OleDbConnection("Provider=Microsoft.Jet.OleDb.4.0;" + "Data Source=" + savingPath);
-			oleDbConnection.Open();
+			using (var oleDbConnection = new OleDbConnection("Provider=Microsoft.Jet.OleDb.4.0;" + "Data Source=" + savingPath))
 			using (SessionHandler session = new SessionHandler()) {
+				oleDbConnection.Open();
 
 				session.Session.Connection.ExecuteReaderOnEachRow("Select * from dbo.MaliatForooshView Where SanadMaliatID = " + ID, reader => {
 					// OleDb binds "?" placeholders by position, not by name. The AddWithValue

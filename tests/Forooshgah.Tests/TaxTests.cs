@@ -54,7 +54,7 @@ namespace Forooshgah.Tests
         public void QuarterBoundsAreTheJalaliSeasons()
         {
             SanadMaliat.TarikhShorooPayanFasl(1403, 4, out var shoroo, out var payan);
-            Assert.Equal((new DateTime(2024, 12, 21), new DateTime(2025, 3, 19)), (shoroo, payan));
+            Assert.Equal((new DateTime(2024, 12, 21), new DateTime(2025, 3, 20)), (shoroo, payan));
             SanadMaliat.TarikhShorooPayanFasl(1403, 2, out shoroo, out payan);
             Assert.Equal((new DateTime(2024, 6, 21), new DateTime(2024, 9, 21)), (shoroo, payan));
             SanadMaliat.TarikhShorooPayanFasl(1403, 5, out shoroo, out payan);
