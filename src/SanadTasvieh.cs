@@ -402,14 +402,14 @@ namespace Forooshgah
 			base.Validate();
 
 			// All rows must refer to invoices whose runtime types share one base type name. The
-			// check reads Factor on every row, so a row with no invoice throws here.
-			if (Radifha.Count != 0 && Radifha.Distinct(KeyEqualityComparer<RadifSanadTasvieh>.CompareBy(radifTasvieh=>radifTasvieh.Factor.GetType().BaseType.Name)).Count() > 1)
+			// check reads Factor only on rows that have an invoice; rows without one are skipped.
+			if (Radifha.Count != 0 && Radifha.Where(radifTasvieh => radifTasvieh.Factor != null).Distinct(KeyEqualityComparer<RadifSanadTasvieh>.CompareBy(radifTasvieh=>radifTasvieh.Factor.GetType().BaseType.Name)).Count() > 1)
 				throw new ValidationException("تمامی اسناد باید از یک نوع باشند");
 
 			// Rows are compared by invoice ID; the same invoice appearing twice fails validation.
-			var RadifhaDistinct = Radifha.Distinct(KeyEqualityComparer<RadifSanadTasvieh>.CompareBy(radifTasvieh=>radifTasvieh.Factor.ID.ToString())).ToList();
+			var RadifhaDistinct = Radifha.Where(radifTasvieh => radifTasvieh.Factor != null).Distinct(KeyEqualityComparer<RadifSanadTasvieh>.CompareBy(radifTasvieh=>radifTasvieh.Factor.ID.ToString())).ToList();
 
-			if (RadifhaDistinct.Count != Radifha.Count)
+			if (RadifhaDistinct.Count != Radifha.Count(radifTasvieh => radifTasvieh.Factor != null))
 				throw new ValidationException("سند تکراری وجود دارد");
 		}
 	}
