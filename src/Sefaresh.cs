@@ -314,7 +314,7 @@ namespace Forooshgah
         /// <summary>کپی تخفیف های فاکتور به فاکتور فروش</summary>
         protected virtual void CopyTakhfifha(RadifFactorForoosh target, RadifSefaresh source)
         {
-            List<RadifTakhfif> Takhfifha = ForooshgahContext.RadifTakhfif(ID).ToList();
+            List<RadifTakhfif> Takhfifha = ForooshgahContext.RadifTakhfif(ID).Where(radifTakhfif => radifTakhfif.RadifSanadForooshID == source.ID).ToList();
 
             Takhfifha.ForEach(radifSource =>
             {
@@ -425,10 +425,10 @@ namespace Forooshgah
             }
 
 
-            // Moshtari is dereferenced without a null check whenever a receipt exists. A walk-in
+            // Moshtari is checked only when a receipt exists and a customer is set. A walk-in
             // customer must pay at least the remaining balance, and an empty receipt counts as
             // paying nothing.
-            if ((SanadDaryaftPardakht != null && Moshtari.IsMotefaregheh) && (SanadDaryaftPardakht.Radifha.Count == 0 || (SanadDaryaftPardakht.Majmoo < Mandeh)))
+            if ((SanadDaryaftPardakht != null && Moshtari != null && Moshtari.IsMotefaregheh) && (SanadDaryaftPardakht.Radifha.Count == 0 || (SanadDaryaftPardakht.Majmoo < Mandeh)))
                 SetPropertyError("Mandeh", "مبلغ دریافتی از مشتری متفرقه نمی تواند از مانده فاکتور کمتر باشد");
             else
                 SetPropertyError("Mandeh");
