@@ -73,7 +73,9 @@ namespace Forooshgah
 			sarak.NoeSanadAnbar = ForooshgahContext.NoeSanadAnbar.SingleOrDefault(noeSanadAnbar => noeSanadAnbar.Code == "SarakAnbarGardani");
 			sarak.Anbar = anbar;
 			// Items whose count equals stock fall into neither document.
-			tadilList.Where(tadil => ForooshgahContext.MojoodijAnbar.SingleOrDefault(mojoodi => mojoodi.KalaID == tadil.KalaID && mojoodi.AnbarID == anbar.ID).Mojoodi < tadil.MeghdarJadid)
+			tadilList.Where(
+				tadil => ForooshgahContext.MojoodijAnbar.SingleOrDefault(mojoodi => mojoodi.KalaID == tadil.KalaID && mojoodi.AnbarID == anbar.ID) != default
+					&& ForooshgahContext.MojoodijAnbar.SingleOrDefault(mojoodi => mojoodi.KalaID == tadil.KalaID && mojoodi.AnbarID == anbar.ID).Mojoodi < tadil.MeghdarJadid)
 				.ForEach(tadil => sarak.Radifha.Add(new RadifSanadKala
 				{
 					Kala = ForooshgahContext.Kala.SingleOrDefault(kala => kala.ID == tadil.KalaID),
