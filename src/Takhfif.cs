@@ -229,15 +229,15 @@ namespace Forooshgah
             }
             // At least one sale type must be linked; an empty list gives an error.
             this.SetPropertyError("NoeForooshha", NoeForooshha.Count == 0 ? "حداقل یکی از انواع فروش باید انتخاب شود" : null);
-            // AzTarikh is compared by date only against MercuryContext.CurrentDate, so today
-            // passes and yesterday fails.
+            // On a new discount, AzTarikh is compared by date only against
+            // MercuryContext.CurrentDate, so today passes and yesterday fails. A stored discount
+            // that has already started can still be edited.
             if (AzTarikh != null)
-                this.SetPropertyError("AzTarikh", (AzTarikh).Value.Date < MercuryContext.CurrentDate.Value.Date ? "از تاریخ نمی تواند از تاریخ روز کوچکتر باشد" : null);
-            // This second call writes the AzTarikh error again, so the past-date message from the
-            // check before it is replaced: cleared when AzTarikh is not after TaTarikh, or by this
-            // message when it is.
-            if (AzTarikh != null)
-                this.SetPropertyError("AzTarikh", TaTarikh != null && (AzTarikh).Value.Date > (TaTarikh).Value.Date  ? "از تاریخ نمی تواند از تا تاریخ بزرگتر باشد" : null);
+                this.SetPropertyError("AzTarikh", ID == 0 && (AzTarikh).Value.Date < MercuryContext.CurrentDate.Value.Date ? "از تاریخ نمی تواند از تاریخ روز کوچکتر باشد" : null);
+            // This second check writes the AzTarikh error only when AzTarikh is after TaTarikh, so
+            // the past-date message from the check before it is kept otherwise.
+            if (AzTarikh != null && TaTarikh != null && (AzTarikh).Value.Date > (TaTarikh).Value.Date)
+                this.SetPropertyError("AzTarikh", "از تاریخ نمی تواند از تا تاریخ بزرگتر باشد");
         }
         #endregion
     }
