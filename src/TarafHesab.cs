@@ -349,7 +349,7 @@ namespace Forooshgah
                     MercuryContext.CurrentDate.Value,
                     ID,
                     ForooshgahContext.ShobehUserSettings.ShobehJari);
-                if (MEs == null)
+                if (MEs == null || MEs.Count == 0)
                     return 0;
                 ForooshgahContext.EvictEntity(MEs);
                 // Reads only the first row of the list.
@@ -753,10 +753,10 @@ namespace Forooshgah
             AvvalDorehTarafHesab avvalDoreh = ForooshgahContext.AvvalDorehTarafHesabWithoutFetch.SingleOrDefault(avDoreh => avDoreh.TarafHesabID == ID);
             if (avvalDoreh != null)
             {
-                // Rewrites the record when the amount differs, or when the party is marked debtor
+                // Rewrites the record when the amount differs, or when the party is not marked debtor
                 // but the stored amount is positive. For example, with MandehAvvalDoreh 500, a
                 // debtor gets Mablagh 500 and a creditor gets -500.
-                if (MandehAvvalDoreh != avvalDoreh.Mablagh || (IsBedehkarAvvalDoreh == true && avvalDoreh.Mablagh > 0))
+                if (MandehAvvalDoreh != avvalDoreh.Mablagh || (IsBedehkarAvvalDoreh != true && avvalDoreh.Mablagh > 0))
                 {
                     avvalDoreh.Mablagh = IsBedehkarAvvalDoreh == true ? MandehAvvalDoreh : -MandehAvvalDoreh;
                     avvalDoreh.Save();

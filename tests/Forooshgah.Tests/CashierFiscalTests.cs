@@ -315,6 +315,12 @@ namespace Forooshgah.Tests
             var kholaseh = ForooshgahContext.KholasehMoroorGardeshMaliTarafHesab(doreh.TarikhShoro.Value, doreh.TarikhPayan.Value, 1).Single(k => k.TarafHesabID == moshtari.ID);
             Assert.Equal(800, kholaseh.BedehkariAvalDoreh);
             Assert.Equal(800, kholaseh.MandehTajamoeiPayanDoreh);
+            // Changing only the side rewrites the record too.
+            moshtari.IsBedehkarAvvalDoreh = false;
+            moshtari.Confirm();
+            Assert.Equal(-800, AvvalDoreh(moshtari));
+            moshtari.IsBedehkarAvvalDoreh = true;
+            moshtari.Confirm();
 
             Shop.FactorForoosh(Shop.Anbar(), moshtari, (Shop.Kala(100), 1)).Confirm();
             Assert.False(ForooshgahContext.Rahandazi);
