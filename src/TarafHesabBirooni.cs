@@ -252,7 +252,7 @@ namespace Forooshgah
 			// Only an explicit true turns the duplicate check on; false and null both clear the
 			// error.
 			if (ForooshgahContext.ValidationSettings.ControlTelephoneHamrahTekrari == true)
-				SetPropertyError("TelephoneHamrah", ForooshgahContext.TarafHesabBirooni.Count(tarafHesab => tarafHesab.TelephoneHamrah == TelephoneHamrah && (ID == 0 || tarafHesab.ID != ID) && tarafHesab.TelephoneHamrah != "") != 0 ? "تلفن همراه نمی تواند تکراری باشد." : null);
+				SetPropertyError("TelephoneHamrah", ForooshgahContext.TarafHesabBirooni.Count(tarafHesab => tarafHesab.TelephoneHamrah == TelephoneHamrah && (ID == 0 || tarafHesab.ID != ID) && tarafHesab.TelephoneHamrah != null && tarafHesab.TelephoneHamrah != "") != 0 ? "تلفن همراه نمی تواند تکراری باشد." : null);
 			else
 				SetPropertyError("TelephoneHamrah", null);
 		}
