@@ -163,11 +163,13 @@ namespace Forooshgah
         }
         /// <summary>
         /// Marks the cheque as collected in this bank account and stamps the status date with the
-        /// current date. Chek must not be null.
+        /// current date. Does nothing further when no cheque is set.
         /// </summary>
         public override void AfterConfirm()
         {
             base.AfterConfirm();
+            if (Chek == null)
+                return;
             Chek.MahalChek = HesabBanki;
             Chek.AkharinVazeyatChek = VazeyatChek.VosoolShodeh;
             Chek.TarikhAkharinVazeyatChek = MercuryContext.CurrentDate;
