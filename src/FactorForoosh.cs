@@ -875,7 +875,7 @@ namespace Forooshgah
             // A walk-in customer must pay at least the balance; other customers may leave a
             // balance only if FactorMandehDarSabtShavad is not false; MandehKol may never be
             // negative.
-            if (this.SanadDaryaftPardakht != null &&
+            if (this.SanadDaryaftPardakht != null && this.Moshtari != null &&
                 this.Moshtari.IsMotefaregheh &&
                 this.SanadDaryaftPardakht.Majmoo < this.Mandeh
                )
@@ -885,7 +885,7 @@ namespace Forooshgah
                     "مبلغ دریافتی از مشتری متفرقه نمی تواند از مانده فاکتور کمتر باشد"
                 );
             else if (
-                        this.SanadDaryaftPardakht != null &&
+                        this.SanadDaryaftPardakht != null && this.Moshtari != null &&
                         !this.Moshtari.IsMotefaregheh &&
                         ForooshgahContext.SanadSettings.FactorMandehDarSabtShavad == false &&
                         this.SanadDaryaftPardakht.Majmoo < this.Mandeh

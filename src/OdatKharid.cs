@@ -324,7 +324,7 @@ namespace Forooshgah
             // A miscellaneous supplier cannot be left with a balance: the amount received must
             // cover Mandeh in full, e.g. Mandeh 500 with 300 received is an error, and an empty
             // settlement also fails.
-            if (SanadDaryaftPardakht != null && TaminKonandeh.IsMotefaregheh && (SanadDaryaftPardakht.Radifha.Count == 0 || SanadDaryaftPardakht.Majmoo < Mandeh))
+            if (SanadDaryaftPardakht != null && TaminKonandeh != null && TaminKonandeh.IsMotefaregheh && (SanadDaryaftPardakht.Radifha.Count == 0 || SanadDaryaftPardakht.Majmoo < Mandeh))
                 SetPropertyError("Mandeh", "مبلغ دریافتی به تامین کننده متفرقه نمی تواند از مانده فاکتور کمتر باشد");
             else
                 SetPropertyError("Mandeh", (string)null);
