@@ -150,7 +150,7 @@ SELECT ID, SanadMaliatID, Radif, Onvan, Bargashti, MablaghGozaresh, JamMaliat, J
   NoeTarafHesab AS NoeForooshandeh, CodePosti, PishCodeShahrestan, Telephone, Adress, Nam, NamSherkatNamKhanevadegi,
   ShomarehEghtesadi, CodeMeli, NoeMaliat AS NoeMaliatKharidar, CodeOstan, CodeShahr, ShomarehSanad, TarikhShamsi
 FROM dbo.MaliatRadifView WHERE NoeFactor IN ('FactorKharid', 'OdatKharid');
--- ==== Purchases (issue 6) ====
+-- ==== Purchases ====
 -- The receipts and payments of an invoice (SanadKala.DaryaftPardakhts, FactorKharid.GetPreviewLists): one row per
 -- settlement row that names the invoice and per receipt or payment of that settlement. ID: twice the settlement
 -- row's ID, plus 1 for the payment side.
@@ -169,7 +169,7 @@ JOIN dbo.Sanad tasvieh ON tasvieh.ID = radif.SanadID AND tasvieh.Type = 'SanadTa
 CROSS JOIN (VALUES (0), (1)) AS side(Pardakht)
 JOIN dbo.Sanad sanad ON sanad.ID = CASE side.Pardakht WHEN 0 THEN tasvieh.SanadDaryaftID ELSE tasvieh.SanadPardakhtID END
 WHERE radif.Type = 'RadifSanadTasvieh' AND radif.FactorID IS NOT NULL;
--- ==== Reports (REP-1..REP-12, COM-1) ====
+-- ==== Reports ====
 -- Read-only views behind the report entities. Stock movements count only confirmed documents that are not
 -- cancelled (State 13 = Abtal); quantities of purchases and purchase returns are in warehouse units
 -- (× ZaribTabdilVahed, as SanadKala.IncreaseMojoodi/DecreaseMojoodi book them). Cost is Kala.GheymatMianginKharid.
@@ -201,7 +201,7 @@ LEFT JOIN dbo.NoeSanadAnbar n ON n.ID = s.NoeSanadAnbarID
 WHERE s.Type IN ('FactorForoosh', 'BargashtAzForoosh', 'FactorKharid', 'OdatKharid', 'SanadAnbar')
   AND s.ConfirmDate IS NOT NULL AND coalesce(s.State, 0) <> 13;
 
--- REP-1: documents and their lines.
+-- Documents and their lines.
 DROP VIEW IF EXISTS dbo.AsnadView CASCADE;
 CREATE VIEW dbo.AsnadView AS
 SELECT s.ID, s.ID AS SanadID, s.NoeSanad, s.ShomarehSanad::varchar AS ShomarehSanad, nf.Onvan AS NoeForoosh, s.Tarikh,
@@ -260,7 +260,7 @@ FROM dbo.Sanad t
 JOIN dbo.Sanad d ON d.ID IN (t.SanadDaryaftID, t.SanadPardakhtID)
 WHERE t.Type = 'SanadTasvieh';
 
--- REP-2: the Kardex. Per line: stock before (AvalDoreh) and after (Mojoodi) per product and warehouse; value of a line is
+-- The Kardex. Per line: stock before (AvalDoreh) and after (Mojoodi) per product and warehouse; value of a line is
 -- its amount for purchases and returns of purchases, else quantity × GheymatMianginKharid.
 DROP VIEW IF EXISTS dbo.GozareshKardexRadif CASCADE;
 CREATE VIEW dbo.GozareshKardexRadif AS
@@ -347,7 +347,7 @@ LEFT JOIN (SELECT KalaID, min(CASE WHEN Type = 'FactorKharid' THEN BahayeVahed E
            FROM dbo.GozareshGardeshKala GROUP BY KalaID) a ON a.KalaID = k.ID
 LEFT JOIN (SELECT KalaID, sum(Mojoodi) AS Mojoodi FROM dbo.MojoodiAnbar GROUP BY KalaID) m ON m.KalaID = k.ID;
 
--- REP-3: stock in and out per product (with its group), per product for the goods-to-warehouse list, warehouse slip lines.
+-- Stock in and out per product (with its group), per product for the goods-to-warehouse list, warehouse slip lines.
 DROP VIEW IF EXISTS dbo.VoroodiKhoroojiKalaView CASCADE;
 CREATE VIEW dbo.VoroodiKhoroojiKalaView AS
 SELECT k.ID, k.ID AS KalaID, k.GoroohID AS GoroohKalaID, round(coalesce(sum(greatest(g.Meghdar, 0)), 0))::int AS Voroodi,
@@ -373,7 +373,7 @@ JOIN dbo.Sanad s ON s.ID = r.SanadID
 JOIN dbo.Kala k ON k.ID = r.KalaID
 WHERE s.Type = 'SanadAnbar';
 
--- REP-4: stock-take rounds per warehouse, count period (Seri / 10) and fiscal period.
+-- Stock-take rounds per warehouse, count period (Seri / 10) and fiscal period.
 DROP VIEW IF EXISTS dbo.KholasehAsnadAnbarGardaniView CASCADE;
 CREATE VIEW dbo.KholasehAsnadAnbarGardaniView AS
 SELECT min(s.ID) AS ID, s.AnbarID,
@@ -386,7 +386,7 @@ JOIN dbo.Anbar a ON a.ID = s.AnbarID
 WHERE s.Type = 'SanadAnbarGardani'
 GROUP BY s.AnbarID, s.Seri / 10, s.DorehMaliID, a.DarhaleAnbarGardani, a.SeriAnbarGardani;
 
--- REP-8: profit. Cost of a sold line is its quantity × the product's GheymatMianginKharid (RadifSanadForoosh.MianginGheymatKharid
+-- Profit. Cost of a sold line is its quantity × the product's GheymatMianginKharid (RadifSanadForoosh.MianginGheymatKharid
 -- when set); profit = line amount (BahayeKol, already less the line discount) − cost. Per party: its invoices' profits less the
 -- profit given back by its sales returns (as dbo.SoodBeTafkikKalaView counts them).
 DROP VIEW IF EXISTS dbo.SoodBeTafkikFactorView CASCADE;
@@ -451,7 +451,7 @@ FROM (SELECT
   coalesce((SELECT sum(m.Mojoodi * coalesce(k.GheymatMianginKharid, 0)) FROM dbo.MojoodiAnbar m JOIN dbo.Kala k ON k.ID = m.KalaID), 0) AS MojoodiKalayePayanDoreh
 ) x;
 
--- REP-10: sales and purchases per party and product.
+-- Sales and purchases per party and product.
 DROP VIEW IF EXISTS dbo.TarafHesabKalaView CASCADE;
 CREATE VIEW dbo.TarafHesabKalaView AS
 SELECT min(RadifID) AS ID, TarafHesabID, KalaID,
@@ -463,13 +463,13 @@ FROM dbo.GozareshGardeshKala
 WHERE Type IN ('FactorForoosh', 'FactorKharid') AND TarafHesabID IS NOT NULL
 GROUP BY TarafHesabID, KalaID;
 
--- REP-11: each cheque with its amount, due date and the days left to it.
+-- Each cheque with its amount, due date and the days left to it.
 DROP VIEW IF EXISTS dbo.RaasChekView CASCADE;
 CREATE VIEW dbo.RaasChekView AS
 SELECT c.ID, coalesce(c.Mablagh, 0) AS Mablagh, c.Tarikh, (c.Tarikh::date - current_date)::bigint AS ModateChek
 FROM dbo.Chek c;
 
--- REP-12: products with their units, group and total stock; goods, services and parties in one search list.
+-- Products with their units, group and total stock; goods, services and parties in one search list.
 DROP VIEW IF EXISTS dbo.KalaView CASCADE;
 CREATE VIEW dbo.KalaView AS
 SELECT k.*, v.Onvan AS OnvanVahed, va.Onvan AS OnvanVahedAnbar, g.Onvan AS OnvanGoroohKala,
@@ -499,7 +499,7 @@ FROM (SELECT k.ID AS ResultId, k.Onvan, k.Code, v.Onvan AS VahedForoosh, va.Onva
       FROM dbo.TarafHesab t
       WHERE t.Type IN ('TarafHesabBirooni', 'ShakhsHaghighi', 'ShakhsHoghooghi')) x;
 
--- COM-1: salespeople (Karmand.Forooshandeh) with their confirmed sales and returns (SanadForoosh.Forooshandeh) and the
+-- Salespeople (Karmand.Forooshandeh) with their confirmed sales and returns (SanadForoosh.Forooshandeh) and the
 -- commission DarsadPoorsant percent of sales less returns.
 DROP VIEW IF EXISTS dbo.PoorsantView CASCADE;
 CREATE VIEW dbo.PoorsantView AS
@@ -520,7 +520,7 @@ CREATE OR REPLACE FUNCTION dbo.MovementStart(az timestamp) RETURNS timestamp LAN
   SELECT coalesce(max(d.TarikhShoro), '-infinity'::timestamp) FROM dbo.DorehMali d WHERE d.TarikhShoro <= az
 $$;
 
--- REP-5: the party ledger. Debit (Bedehkar): sales invoices (Moshtari), purchase returns (TaminKonandeh), payments (TarafMoghabel),
+-- The party ledger. Debit (Bedehkar): sales invoices (Moshtari), purchase returns (TaminKonandeh), payments (TarafMoghabel),
 -- debit voucher lines; credit (Bestankar): sales returns, purchase invoices, receipts, credit voucher lines; opening balances
 -- (AvvalDorehTarafHesab, positive = debit) without a document. ID: 2 × document ID, 2 × line ID + 1, − opening ID.
 DROP VIEW IF EXISTS dbo.GozareshGardeshTarafHesab CASCADE;
@@ -623,7 +623,7 @@ FROM dbo.RadifSanad r
 JOIN dbo.Kala k ON k.ID = r.KalaID
 LEFT JOIN dbo.VahedKala v ON v.ID = r.VahedID;
 
--- REP-7: a cashier's cash (the cash and cash-discount lines of the receipts and payments the cashier is TarafAval of), and the
+-- A cashier's cash (the cash and cash-discount lines of the receipts and payments the cashier is TarafAval of), and the
 -- received cheques still at the till (VazeyatChek.NazdSandoogh) with the cashier of the receipt that brought them in.
 DROP VIEW IF EXISTS dbo.MoroorGardeshMaliSandooghdarView CASCADE;
 CREATE VIEW dbo.MoroorGardeshMaliSandooghdarView AS
@@ -648,7 +648,7 @@ SELECT c.ID, c.ID AS ChekID,
 FROM dbo.Chek c
 WHERE c.AkharinVazeyatChek = 1;
 
--- REP-9: settlement of sales invoices. Cash and card shares of an invoice: the cash (Naghdi) and card (DaryaftiKartKhan) lines of
+-- Settlement of sales invoices. Cash and card shares of an invoice: the cash (Naghdi) and card (DaryaftiKartKhan) lines of
 -- the receipts of the settlements naming it, prorated by the amount each settlement settles of it; the rest (Mandeh) is credit
 -- debt (IsEtebari) or ordinary on-account debt. Per product, the invoice's shares are spread by the line's part of SarJam.
 DROP VIEW IF EXISTS dbo.TasviehFactorTarafHesabDetailView CASCADE;
@@ -751,7 +751,7 @@ SELECT -a.ID, a.SandooghID, NULL, NULL, NULL, d.TarikhShoro, NULL, a.DorehMaliID
        greatest(a.Mablagh, 0), greatest(-a.Mablagh, 0), TRUE
 FROM dbo.AvvalDorehSandoogh a JOIN dbo.DorehMali d ON d.ID = a.DorehMaliID;
 
--- M_Taraf: ledger of each party: the report ledger dbo.GozareshGardeshTarafHesab (REP-5) without its manual voucher rows
+-- M_Taraf: ledger of each party: the report ledger dbo.GozareshGardeshTarafHesab without its manual voucher rows
 -- (RadifSanadMali, ID 2 × line ID + 1), which the report counts, confirmed or not, and the summaries do not.
 DROP VIEW IF EXISTS dbo.MovementTarafHesabView CASCADE;
 CREATE VIEW dbo.MovementTarafHesabView AS
@@ -794,7 +794,7 @@ SELECT -a.ID, a.HesabBankiID, NULL, NULL, NULL, d.TarikhShoro, NULL, a.DorehMali
        greatest(a.Mablagh, 0), greatest(-a.Mablagh, 0), FALSE, TRUE
 FROM dbo.AvvalDorehHesabBanki a JOIN dbo.DorehMali d ON d.ID = a.DorehMaliID;
 
--- REP-6: bank accounts: the receipts / payments of an account (its TarafAval) and its opening balances as in
+-- Bank accounts: the receipts / payments of an account (its TarafAval) and its opening balances as in
 -- dbo.MovementHesabBankiView, with its collected cheques; as there, lines count only where neither party is an account (a
 -- transfer's mirror receipt counts it) and not on a mirror; unlike there, card (KartKhan.HesabBankiID, first) and deposit slip
 -- (ShomarehHesabMaID) lines of any type but cheques and on payments too count on the hand-over to central cash. The

@@ -309,7 +309,7 @@ namespace Forooshgah.Tests
             Assert.Equal(new[] { $"C 4 {m} 700", $"C 5 {h} 700", $"D 1 {h} 700", $"D 5 {h} 700" }, Vouchers(last));
         }
 
-        // REP-6: the bank-account turnover ends where its summary does: an income receipt's card and slip lines count once, a cheque counts once.
+        // The bank-account turnover ends where its summary does: an income receipt's card and slip lines count once, a cheque counts once.
         [Fact]
         public void BankTurnoverAgreesWithItsSummary()
         {

@@ -9,11 +9,11 @@ namespace Forooshgah.Tests
 {
     using ValidationException = System.ComponentModel.DataAnnotations.ValidationException;
 
-    /// <summary>Sales jobs SAL-1..SAL-11, tax TAX-1 and discounts DSC-1..DSC-3, run the way the host shell runs them.</summary>
+    /// <summary>Sales, tax and discount jobs, run the way the host shell runs them.</summary>
     [Collection("Database")]
     public class SalesTests
     {
-        // SAL-1, TAX-1: line and header totals, tax, rounding to 10^3, number, stock and last sale price.
+        // Line and header totals, tax, rounding to 10^3, number, stock and last sale price.
         [Fact]
         public void InvoiceIsTotalledTaxedRoundedNumberedAndLowersStockOnConfirm()
         {
@@ -67,7 +67,7 @@ namespace Forooshgah.Tests
             });
         }
 
-        // SAL-2: the caller keeps the previous rows and quantities; removed rows go back, changed rows are re-posted.
+        // The caller keeps the previous rows and quantities; removed rows go back, changed rows are re-posted.
         [Fact]
         public void EditedInvoiceRepostsItsStock()
         {
@@ -88,7 +88,7 @@ namespace Forooshgah.Tests
             Assert.Equal(3000, Shop.Reload(factor).SarJam);
         }
 
-        // SAL-3: a credit invoice may not take the customer's unsettled credit past the limit.
+        // A credit invoice may not take the customer's unsettled credit past the limit.
         [Fact]
         public void CreditSaleIsCheckedAgainstTheCreditLimit()
         {
@@ -117,7 +117,7 @@ namespace Forooshgah.Tests
             Assert.Equal(10000, Shop.Reload(moshtari).BedehiEtebari);
         }
 
-        // SAL-4: rows are repriced from the sale type; the price of that type is updated on confirm.
+        // Rows are repriced from the sale type; the price of that type is updated on confirm.
         [Fact]
         public void RowsArePricedFromTheSaleType()
         {
@@ -138,7 +138,7 @@ namespace Forooshgah.Tests
             Assert.Equal(3000, kala.GheymatForoosh);
         }
 
-        // SAL-5: ConfirmAndSave, then the returned receipt is saved and confirmed; it is listed on the invoice.
+        // ConfirmAndSave, then the returned receipt is saved and confirmed; it is listed on the invoice.
         [Fact]
         public void CashSettlementLinksReceiptToInvoice()
         {
@@ -156,7 +156,7 @@ namespace Forooshgah.Tests
             Assert.Equal(daryaft.ID, ForooshgahContext.SanadTasvieh.Single(t => t.ID == stored.DaryaftPardakhts[0].SanadTasviehID).SanadDaryaftID);
         }
 
-        // SAL-6: the empty receipt is linked to the invoice; the user fills a deposit-slip row and saves it.
+        // The empty receipt is linked to the invoice; the user fills a deposit-slip row and saves it.
         [Fact]
         public void NonCashSettlementLinksTheFilledReceipt()
         {
@@ -181,7 +181,7 @@ namespace Forooshgah.Tests
             Assert.Equal(NoeSanad.Daryaft, stored.DaryaftPardakhts[0].NoeSanad);
         }
 
-        // SAL-1 with an attached receipt set to offset automatically: the customer's open receipt settles the invoice.
+        // A sale with an attached receipt set to offset automatically: the customer's open receipt settles the invoice.
         [Fact]
         public void CustomersOpenReceiptIsOffsetAgainstTheNewInvoice()
         {
@@ -218,7 +218,7 @@ namespace Forooshgah.Tests
             Assert.Contains("مشتری متفرقه", error.Message);
         }
 
-        // SAL-7: a return from an invoice raises stock back and is refunded in cash.
+        // A return from an invoice raises stock back and is refunded in cash.
         [Fact]
         public void ReturnRaisesStockAndIsRefunded()
         {
@@ -252,7 +252,7 @@ namespace Forooshgah.Tests
             Assert.Equal(NoeSanad.Pardakht, stored.DaryaftPardakhts[0].NoeSanad);
         }
 
-        // SAL-7 under serial selling: the return saves the serial record its row names before the row is stored
+        // Under serial selling, the return saves the serial record its row names before the row is stored
         // (the invoice is only saved, so the serial record stays the goods' one stock row in that warehouse).
         [Fact]
         public void ReturnUnderSerialSellingSavesTheReturnedSerial()
@@ -272,7 +272,7 @@ namespace Forooshgah.Tests
             Assert.Equal(serial.ShomarehSerial, ForooshgahContext.MojoodijAnbar.Single(m => m.ID == serial.ID).ShomarehSerial);
         }
 
-        // SAL-8: the quote's rows and number go to a new invoice; the user enters the quantities sold.
+        // The quote's rows and number go to a new invoice; the user enters the quantities sold.
         [Fact]
         public void QuoteBecomesInvoice()
         {
@@ -302,7 +302,7 @@ namespace Forooshgah.Tests
             Assert.Equal(-2, Shop.Mojoodi(kala, anbar));
         }
 
-        // SAL-9: the prepaid order's settlement is carried to its invoice and the order is closed (it can't be invoiced again).
+        // The prepaid order's settlement is carried to its invoice and the order is closed (it can't be invoiced again).
         [Fact]
         public void OrderIsPrepaidAndInvoiced()
         {
@@ -327,7 +327,7 @@ namespace Forooshgah.Tests
             Assert.Equal((VazeyatSefaresh.TasviehShodeh, false), (sefaresh.AkharinVazeyatSefaresh.Value, sefaresh.FactorAvailable));
         }
 
-        // SAL-9 with part of the order prepaid: the order's settled amount stays off the invoice's balance when the rest is paid.
+        // With part of the order prepaid, the order's settled amount stays off the invoice's balance when the rest is paid.
         [Fact]
         public void PartPrepaidOrdersInvoiceIsSettledByTheRest()
         {
@@ -344,7 +344,7 @@ namespace Forooshgah.Tests
             Assert.Equal((0m, VazeyatTasvieh.TasviehShodeh), (factor.Mandeh, factor.VazeyatTasvieh.Value));
         }
 
-        // SAL-10: an invoice with payment rows may not be suspended.
+        // An invoice with payment rows may not be suspended.
         [Fact]
         public void InvoiceWithPaymentRowsCannotBeSuspended()
         {
@@ -364,7 +364,7 @@ namespace Forooshgah.Tests
             Assert.Equal("برای تعلیق هیچ پرداختی نباید وجود داشته باشد", factor.PropertyErrors["Mandeh"]);
         }
 
-        // SAL-11: a stored document reaches the cancel action as Persistent (the stand-in keeps it Unchanged in memory).
+        // A stored document reaches the cancel action as Persistent (the stand-in keeps it Unchanged in memory).
         [Fact]
         public void PaidWalkInInvoiceIsCancelledRefundedAndItsStockReturned()
         {
@@ -428,7 +428,7 @@ namespace Forooshgah.Tests
             }
         }
 
-        // SAL-11 for a named customer: the balance is cleared, nothing is paid out.
+        // Cancelling for a named customer: the balance is cleared, nothing is paid out.
         [Fact]
         public void UnpaidCreditInvoiceIsCancelledAndSettled()
         {
@@ -449,7 +449,7 @@ namespace Forooshgah.Tests
             Assert.Equal(0, Shop.Mojoodi(kala, anbar));
         }
 
-        // DSC-1: a dated per-product discount for the sale type is applied to the line; a manual percent wins.
+        // A dated per-product discount for the sale type is applied to the line; a manual percent wins.
         [Fact]
         public void DatedProductDiscountIsAppliedToSalesLines()
         {
@@ -491,7 +491,7 @@ namespace Forooshgah.Tests
             Assert.Contains("از تاریخ نمی تواند از تا تاریخ بزرگتر باشد", error.Message);
         }
 
-        // DSC-2: a manual line discount is capped by the user's MaxTakhfif, as percent or as amount.
+        // A manual line discount is capped by the user's MaxTakhfif, as percent or as amount.
         [Fact]
         public void ManualLineDiscountIsCappedForTheUser()
         {
@@ -523,7 +523,7 @@ namespace Forooshgah.Tests
             Assert.Empty(mablaghi.Radifha[0].PropertyErrors);
         }
 
-        // USR-5: the settings screen saves a user's discount cap through its own Save: it stays that user's.
+        // The settings screen saves a user's discount cap through its own Save: it stays that user's.
         [Fact]
         public void DiscountCapSavedThroughItsOwnSaveStaysTheUsers()
         {
@@ -539,7 +539,7 @@ namespace Forooshgah.Tests
             Assert.Equal((true, 5), (ForooshgahContext.TakhfifUserSettings.ControlMaxTakhfif, ForooshgahContext.TakhfifUserSettings.MaxTakhfif));
         }
 
-        // DSC-3: a whole-invoice discount by percent or amount is spread over the rows; it can be removed; it is capped.
+        // A whole-invoice discount by percent or amount is spread over the rows; it can be removed; it is capped.
         [Fact]
         public void WholeInvoiceDiscountIsSpreadCappedAndRemoved()
         {

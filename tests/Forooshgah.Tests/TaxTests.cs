@@ -12,7 +12,7 @@ using Xunit;
 namespace Forooshgah.Tests
 {
     /// <summary>
-    /// The quarterly tax report (TAX-2), its TTMS export (TAX-3) and its deletion (TAX-4). Each test uses its own quarter
+    /// The quarterly tax report, its TTMS export and its deletion. Each test uses its own quarter
     /// of the active fiscal year. The report takes only documents whose State column is Unchanged or that are closed
     /// into a cashier account; confirmed invoices are stored as New, so they are closed first (see Close).
     /// </summary>
@@ -204,7 +204,7 @@ namespace Forooshgah.Tests
         }
 
         /// <summary>
-        /// Closes the invoices into a cashier account document as the cashier close-out (CA-1, another job) leaves them:
+        /// Closes the invoices into a cashier account document as the cashier close-out (another job) leaves them:
         /// its document row and its statement <c>UPDATE Sanad Set SanadHesabSandooghdarID = ...</c>. The ambient session is
         /// then dropped, as the close-out ran apart.
         /// </summary>
