@@ -66,6 +66,6 @@ Console.WriteLine($"Total {factor.JamBahayeKol:0}, tax {factor.JamMaliat:0}, dut
 Console.WriteLine($"Received in cash {daryaft.Majmoo:0}; remaining balance {factor.Mandeh:0}");
 foreach (var kala in new[] { chai, ghand })
 {
-    var mojoodi = ForooshgahContext.MojoodijAnbar.Where(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID).Select(m => m.Mojoodi).ToList().Sum();
+    var mojoodi = ForooshgahContext.MojoodiAnbar.Where(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID).Select(m => m.Mojoodi).ToList().Sum();
     Console.WriteLine($"Stock of {kala.Onvan} in {anbar.Onvan}: {mojoodi:0.##}");
 }

@@ -28,7 +28,7 @@ namespace Forooshgah
 			ForooshgahContext.Anbar.ToList().ForEach(anbar =>
 			{
 				int fromKalaID = 0;
-				List<MojoodiAnbar> mojoodiAnbarList = ForooshgahContext.MojoodijAnbar.Where(mojoodiAnbar => mojoodiAnbar.AnbarID == anbar.ID).ToList();
+				List<MojoodiAnbar> mojoodiAnbarList = ForooshgahContext.MojoodiAnbar.Where(mojoodiAnbar => mojoodiAnbar.AnbarID == anbar.ID).ToList();
 				if (mojoodiAnbarList.Count == 0)
 					return;
 				// Stock is carried over in batches of 200 goods IDs, one opening stock document

@@ -405,7 +405,7 @@ namespace Forooshgah
                 if (tekrariha.Count() != 0)
                     SetPropertyError(nameof(Radifha), "سریال نمی تواند تکراری باشد");
 
-                else if (Radifha.Where(radif => radif.MojoodiAnbar != null).Count(radif => ForooshgahContext.MojoodijAnbar
+                else if (Radifha.Where(radif => radif.MojoodiAnbar != null).Count(radif => ForooshgahContext.MojoodiAnbar
                                                                                                         .Count(serial => serial.Kala.ID == radif.KalaID && serial.ShomarehSerial == radif.MojoodiAnbar.ShomarehSerial) != 0) != 0)
                     SetPropertyError(nameof(Radifha), "شماره سریال قبلاً ثبت شده است");
 
@@ -448,7 +448,7 @@ namespace Forooshgah
                 if (tekrariha.Count() != 0)
                     SetPropertyError(nameof(Radifha), "سریال نمی تواند تکراری باشد");
 
-                else if (Radifha.Where(radif => radif.MojoodiAnbar != null).Count(radif => ForooshgahContext.MojoodijAnbar
+                else if (Radifha.Where(radif => radif.MojoodiAnbar != null).Count(radif => ForooshgahContext.MojoodiAnbar
                                                                                                         .Count(mojoodiAnbar => mojoodiAnbar.Kala.ID == radif.KalaID && mojoodiAnbar.ShomarehSerial == radif.MojoodiAnbar.ShomarehSerial) != 0) != 0)
                     SetPropertyError(nameof(Radifha), "شماره سریال قبلاً ثبت شده است");
 

@@ -50,7 +50,7 @@ namespace Forooshgah
         public static IQueryable<Kala> Kala => Set<Kala>();
         public static IQueryable<Kala> KalaWithoutFetch => Set<Kala>();
         public static IQueryable<Karmand> Karmand => Set<Karmand>();
-        public static IQueryable<MojoodiAnbar> MojoodijAnbar => Set<MojoodiAnbar>();
+        public static IQueryable<MojoodiAnbar> MojoodiAnbar => Set<MojoodiAnbar>();
         public static IQueryable<NoeSanadAnbar> NoeSanadAnbar => Set<NoeSanadAnbar>();
         public static IQueryable<OdatKharid> OdatKharid => Set<OdatKharid>();
         public static IQueryable<Pardakht> Pardakht => Set<Pardakht>();

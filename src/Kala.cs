@@ -31,7 +31,7 @@ namespace Forooshgah
 			{
 				// Each read runs a new query. It returns only rows with a stock of exactly 1 where
 				// both the row and the product are sellable.
-				return ForooshgahContext.MojoodijAnbar.Where(mojoodiAnbar => mojoodiAnbar.Kala.ID == ID && mojoodiAnbar.Mojoodi == 1 && mojoodiAnbar.GhabelForoosh == true && mojoodiAnbar.Kala.GhabelForoosh == true).ToList();
+				return ForooshgahContext.MojoodiAnbar.Where(mojoodiAnbar => mojoodiAnbar.Kala.ID == ID && mojoodiAnbar.Mojoodi == 1 && mojoodiAnbar.GhabelForoosh == true && mojoodiAnbar.Kala.GhabelForoosh == true).ToList();
 			}
 		}
 		public virtual decimal MojoodiKol
@@ -40,7 +40,7 @@ namespace Forooshgah
 			{
 				// Rows are loaded before summing, so the total is computed in memory. A product
 				// with no stock rows gives 0.
-				return ForooshgahContext.MojoodijAnbar.Where(mojoodiAnbar => mojoodiAnbar.KalaID == ID)
+				return ForooshgahContext.MojoodiAnbar.Where(mojoodiAnbar => mojoodiAnbar.KalaID == ID)
 					.ToList()
 					.Sum(mojoodiAnbar => mojoodiAnbar.Mojoodi);
 			}

@@ -300,7 +300,7 @@ namespace Forooshgah
             {
                 // Only unsaved rows (ID == 0) are checked. Any existing row with the same KalaID
                 // and ShomarehSerial, in any Anbar, counts as a duplicate.
-                if (ID == 0 && ForooshgahContext.MojoodijAnbar.Count(mojoodiAnbar => mojoodiAnbar.Kala.ID == this.KalaID && mojoodiAnbar.ShomarehSerial == this.ShomarehSerial) != 0)
+                if (ID == 0 && ForooshgahContext.MojoodiAnbar.Count(mojoodiAnbar => mojoodiAnbar.Kala.ID == this.KalaID && mojoodiAnbar.ShomarehSerial == this.ShomarehSerial) != 0)
                 {
                     SetPropertyError("ShomarehSerial", "شماره سریال قبلاً ثبت شده است");
                 }

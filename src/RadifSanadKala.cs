@@ -461,7 +461,7 @@ namespace Forooshgah {
 		     MojoodiAnbar mojoodiAnbar = new MojoodiAnbar();
 		     if (MercuryContext.Persistence) {
 		         selectedKala = ForooshgahContext.Kala.SingleOrDefault(kala => kala.ID == this.KalaID);
-		         mojoodiAnbar = ForooshgahContext.MojoodijAnbar.SingleOrDefault(mojoodi => mojoodi.KalaID == this.Kala.ID && mojoodi.AnbarID == ((SanadKala)this.Sanad).AnbarID);
+		         mojoodiAnbar = ForooshgahContext.MojoodiAnbar.SingleOrDefault(mojoodi => mojoodi.KalaID == this.Kala.ID && mojoodi.AnbarID == ((SanadKala)this.Sanad).AnbarID);
 		     }
 		     else
 		         selectedKala = this.Kala;

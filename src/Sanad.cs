@@ -243,7 +243,7 @@ namespace Forooshgah
 					Radifha.ForEach(radifSanad =>
 					{
 						var radifSanadKala = (RadifSanadKala)radifSanad;
-						var mojoodiAnbarKala = ForooshgahContext.MojoodijAnbar.SingleOrDefault(mojoodiAnbar => mojoodiAnbar.KalaID == radifSanadKala.KalaID && mojoodiAnbar.AnbarID == ((SanadKala)this).Anbar.ID);
+						var mojoodiAnbarKala = ForooshgahContext.MojoodiAnbar.SingleOrDefault(mojoodiAnbar => mojoodiAnbar.KalaID == radifSanadKala.KalaID && mojoodiAnbar.AnbarID == ((SanadKala)this).Anbar.ID);
 
 						decimal mojoodi = 0;
 						if (mojoodiAnbarKala != null)

@@ -60,7 +60,7 @@ namespace Forooshgah
                 {
                     // SingleOrDefault throws if more than one stock row exists for this item and
                     // warehouse.
-                    var mojoodiAnbar = ForooshgahContext.MojoodijAnbar.SingleOrDefault(mojoodi =>mojoodi.KalaID==kala.ID && mojoodi.AnbarID == this.AnbarID);
+                    var mojoodiAnbar = ForooshgahContext.MojoodiAnbar.SingleOrDefault(mojoodi =>mojoodi.KalaID==kala.ID && mojoodi.AnbarID == this.AnbarID);
                     // With no stock row yet, a reset document changes nothing for this item; no
                     // row is created.
                     if (mojoodiAnbar != null)

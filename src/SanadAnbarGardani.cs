@@ -59,8 +59,8 @@ namespace Forooshgah
             if (newAnbarGardani.Dafe > 1)
             {
                 // Matches on Seri within this warehouse, so Single throws if none exists.
-                var sanadDafeAghabr = ForooshgahContext.SanadAnbarGardani.Single(anbarGardani => anbarGardani.Seri == newAnbarGardani.Seri - 1 && anbarGardani.AnbarID == anbar.ID);
-                var radifhaDafeAghabr = (ForooshgahContext.AnbarGardaniSettings.DafeBadFaghatKalahayeMoghayeratdar == true) ? sanadDafeAghabr.Radifha.Where(radif => radif.MojoodiAvalieh != radif.MojoodiShomareshShodeh).ToList() : sanadDafeAghabr.Radifha.ToList();
+                var sanadDafeGhabli = ForooshgahContext.SanadAnbarGardani.Single(anbarGardani => anbarGardani.Seri == newAnbarGardani.Seri - 1 && anbarGardani.AnbarID == anbar.ID);
+                var radifhaDafeAghabr = (ForooshgahContext.AnbarGardaniSettings.DafeBadFaghatKalahayeMoghayeratdar == true) ? sanadDafeGhabli.Radifha.Where(radif => radif.MojoodiAvalieh != radif.MojoodiShomareshShodeh).ToList() : sanadDafeGhabli.Radifha.ToList();
                 radifhaDafeAghabr.ForEach(radif =>
                 {
                     var newRadif = new RadifSanadAnbarGardani
@@ -186,17 +186,17 @@ namespace Forooshgah
                 {
                     var kalahaBadAzAnbarGardani = handler.Session.Query<ControlMojoodiBadAzAnbarGardani>().Where(mojoodi => mojoodi.AnbarID == anbar.ID).ToList();
                     // A count above the booked stock goes to the SarakAnbarGardani document.
-                    var kalahaMojoodioeKamtarShodeh = kalahaBadAzAnbarGardani.Where(mojoodi => mojoodi.MojoodiShomareshShodeh > mojoodi.Mojoodi).ToList();
+                    var kalahaSarak = kalahaBadAzAnbarGardani.Where(mojoodi => mojoodi.MojoodiShomareshShodeh > mojoodi.Mojoodi).ToList();
                     // A count below the booked stock goes to the KasriAnbarGardani document.
-                    var kalahaMojoodiextarAzkamtarShodeh = kalahaBadAzAnbarGardani.Where(mojoodi => mojoodi.MojoodiShomareshShodeh < mojoodi.Mojoodi).ToList();
+                    var kalahaKasri = kalahaBadAzAnbarGardani.Where(mojoodi => mojoodi.MojoodiShomareshShodeh < mojoodi.Mojoodi).ToList();
                     //Ferestadeh shodann sanad sarak
-                    if (kalahaMojoodioeKamtarShodeh.Count != 0)
+                    if (kalahaSarak.Count != 0)
                     {
                         var sarak = new SanadAnbar();
                         sarak.AfterCreation();
                         sarak.Anbar = anbar;
                         sarak.NoeSanadAnbar = handler.Session.Query<NoeSanadAnbar>().First(noeSanadAnbar => noeSanadAnbar.Code == "SarakAnbarGardani");
-                        kalahaMojoodioeKamtarShodeh.ForEach(controlMojoodi =>
+                        kalahaSarak.ForEach(controlMojoodi =>
                         {
                             var newRadif = new RadifSanadKala
                             {
@@ -211,13 +211,13 @@ namespace Forooshgah
                         sarak.Confirm();
                     }
                     //emsal baalaa baraye sanad kasri
-                    if (kalahaMojoodiextarAzkamtarShodeh.Count != 0)
+                    if (kalahaKasri.Count != 0)
                     {
                         var kasri = new SanadAnbar();
                         kasri.AfterCreation();
                         kasri.Anbar = anbar;
                         kasri.NoeSanadAnbar = handler.Session.Query<NoeSanadAnbar>().First(noeSanadAnbar => noeSanadAnbar.Code == "KasriAnbarGardani");
-                        kalahaMojoodiextarAzkamtarShodeh.ForEach(controlMojoodi =>
+                        kalahaKasri.ForEach(controlMojoodi =>
                         {
                             var newRadif = new RadifSanadKala
                             {

@@ -278,7 +278,7 @@ namespace Forooshgah
 		#endregion // SetBahayeVahedBaseOnNoeForoosh
 
 		#region Copy
-		protected override void Copy<TSourceRadif, TTargetRaif>(SanadKala target, SanadKala source, Action<TSourceRadif, TTargetRaif> changeRadif = null)
+		protected override void Copy<TSourceRadif, TTargetRadif>(SanadKala target, SanadKala source, Action<TSourceRadif, TTargetRadif> changeRadif = null)
 		{
 		#region Custom Code (Copy.Check)
 		#endregion // Custom Code (Copy.Check)

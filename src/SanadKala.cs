@@ -750,16 +750,16 @@ namespace Forooshgah
 			sanad.MasterUpdated = true;
 		}
 
-		protected virtual void Copy<TSourceRadif, TTargetRaif>(SanadKala target, SanadKala source, Action<TSourceRadif, TTargetRaif> changeRadif = null)
+		protected virtual void Copy<TSourceRadif, TTargetRadif>(SanadKala target, SanadKala source, Action<TSourceRadif, TTargetRadif> changeRadif = null)
 			where TSourceRadif : RadifSanadKala, new()
-		    where TTargetRaif : RadifSanadKala, new()
+		    where TTargetRadif : RadifSanadKala, new()
 		{
 			if (this.GetType() == typeof(Sefaresh))
 			{
 				target.Anbar = this.Anbar;
 				source.Radifha.OfType<TSourceRadif>().ToList().ForEach(radifSource =>
 				                                                       	{
-																			var radifTarget = new TTargetRaif() { };
+																			var radifTarget = new TTargetRadif() { };
 																			radifTarget.Initialize();
 																			radifTarget.Kala = radifSource.Kala;
 																			radifTarget.MojoodiAnbar = radifSource.MojoodiAnbar;
@@ -783,7 +783,7 @@ namespace Forooshgah
 				                           		target.Anbar = this.Anbar;
 				                           		source.Radifha.OfType<TSourceRadif>().ToList().ForEach(radifSource =>
 				                           		                                                       	{
-																											var radifTarget = new TTargetRaif() { };
+																											var radifTarget = new TTargetRadif() { };
 																											radifTarget.DisableCalculateProperties = true;
 																											radifTarget.Initialize();
 																											radifTarget.Kala = radifSource.Kala;
@@ -1182,7 +1182,7 @@ namespace Forooshgah
 		
 	  protected static void DecreaseMojoodi(Kala kala, Type type, decimal meghdar, Anbar anbar, bool useZaribTabdilVahed = false)
 		{
-			MojoodiAnbar mojoodi = ForooshgahContext.MojoodijAnbar.SingleOrDefault(s => s.Kala.ID == kala.ID && s.Anbar.ID == anbar.ID);
+			MojoodiAnbar mojoodi = ForooshgahContext.MojoodiAnbar.SingleOrDefault(s => s.Kala.ID == kala.ID && s.Anbar.ID == anbar.ID);
 			// If there is no stock row for this Kala in this warehouse, one is created at zero, so
 			// a first decrease makes stock negative instead of failing.
 			if (mojoodi == null)
@@ -1211,7 +1211,7 @@ namespace Forooshgah
 		
 	  protected static void IncreaseMojoodi(Kala kala, Type type, decimal meghdar, Anbar anbar, bool useZaribTabdilVahed = false, bool isEftetahieh = false)
 		{
-			MojoodiAnbar mojoodi = ForooshgahContext.MojoodijAnbar.SingleOrDefault(s => s.Kala.ID == kala.ID && s.Anbar.ID == anbar.ID);
+			MojoodiAnbar mojoodi = ForooshgahContext.MojoodiAnbar.SingleOrDefault(s => s.Kala.ID == kala.ID && s.Anbar.ID == anbar.ID);
 			if (mojoodi == null)
 				mojoodi = new MojoodiAnbar()
 					{
@@ -1238,7 +1238,7 @@ namespace Forooshgah
 			// Serial stock is matched by its own row ID, so First throws InvalidOperationException
 			// if the serial row is not in this warehouse. No unit conversion is applied here,
 			// whatever useZaribTabdilVahed says.
-			MojoodiAnbar mojoodiSerial = ForooshgahContext.MojoodijAnbar.First(s => s.Kala.ID == kala.ID && s.ID == serialID && s.AnbarID == anbar.ID);
+			MojoodiAnbar mojoodiSerial = ForooshgahContext.MojoodiAnbar.First(s => s.Kala.ID == kala.ID && s.ID == serialID && s.AnbarID == anbar.ID);
 				mojoodiSerial.Mojoodi += meghdar;
 			mojoodiSerial.Save();
 		}
@@ -1247,7 +1247,7 @@ namespace Forooshgah
 		{
 			// This has the same lookup rule as the serial increase, and it also skips unit
 			// conversion.
-			MojoodiAnbar mojoodiSerial =  ForooshgahContext.MojoodijAnbar.First(s => s.Kala.ID == kala.ID && s.ID == serialID && s.AnbarID == anbar.ID);
+			MojoodiAnbar mojoodiSerial =  ForooshgahContext.MojoodiAnbar.First(s => s.Kala.ID == kala.ID && s.ID == serialID && s.AnbarID == anbar.ID);
             mojoodiSerial.Mojoodi -= meghdar;
 			mojoodiSerial.Save();
 		}

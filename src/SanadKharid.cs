@@ -116,11 +116,11 @@ namespace Forooshgah
             Validate_Entity("TaminKonandeh", this.TaminKonandeh);
             base.Validate();
         }
-        protected override void Copy<TSourceRadif, TTargetRaif>(SanadKala target, SanadKala source,
-            Action<TSourceRadif, TTargetRaif> changeRadif = null)
+        protected override void Copy<TSourceRadif, TTargetRadif>(SanadKala target, SanadKala source,
+            Action<TSourceRadif, TTargetRadif> changeRadif = null)
         {
             // The base copy runs first, and the header fields are set on the target after it.
-            base.Copy<TSourceRadif, TTargetRaif>(target, source, changeRadif);
+            base.Copy<TSourceRadif, TTargetRadif>(target, source, changeRadif);
             var sanad = target as SanadKharid;
             var sourceSanad = source as SanadKharid;
             sanad.TaminKonandeh = sourceSanad.TaminKonandeh;

@@ -32,7 +32,7 @@ namespace Forooshgah
 			List<Kala> kalaWithoutSanad = new List<Kala>();
 			// Any item in tadilList with no stock record at all, in any warehouse, stops the whole
 			// adjustment before any document is created.
-			List<MojoodiAnbar> mojoodiAnbar = ForooshgahContext.MojoodijAnbar.ToList();
+			List<MojoodiAnbar> mojoodiAnbar = ForooshgahContext.MojoodiAnbar.ToList();
 			tadilList.ForEach(delegate(TadilMojoodiKala tadil)
 			{
 				if (mojoodiAnbar.Count(m => m.KalaID == tadil.KalaID) == 0)
@@ -54,12 +54,12 @@ namespace Forooshgah
 			kasri.Anbar = anbar;
 			// The null check skips items that have no stock record in this particular warehouse.
 			tadilList.Where(
-				tadil => ForooshgahContext.MojoodijAnbar.SingleOrDefault(mojoodi => mojoodi.KalaID == tadil.KalaID && mojoodi.AnbarID == anbar.ID) != default
-					&& ForooshgahContext.MojoodijAnbar.SingleOrDefault(mojoodi => mojoodi.KalaID == tadil.KalaID && mojoodi.AnbarID == anbar.ID).Mojoodi > tadil.MeghdarJadid)
+				tadil => ForooshgahContext.MojoodiAnbar.SingleOrDefault(mojoodi => mojoodi.KalaID == tadil.KalaID && mojoodi.AnbarID == anbar.ID) != default
+					&& ForooshgahContext.MojoodiAnbar.SingleOrDefault(mojoodi => mojoodi.KalaID == tadil.KalaID && mojoodi.AnbarID == anbar.ID).Mojoodi > tadil.MeghdarJadid)
 				.ForEach(tadil => kasri.Radifha.Add(new RadifSanadKala
 				{
 					Kala = ForooshgahContext.Kala.SingleOrDefault(kala => kala.ID == tadil.KalaID),
-					Meghdar = ForooshgahContext.MojoodijAnbar.SingleOrDefault(mojoodi => mojoodi.KalaID == tadil.KalaID && mojoodi.AnbarID == anbar.ID).Mojoodi - tadil.MeghdarJadid
+					Meghdar = ForooshgahContext.MojoodiAnbar.SingleOrDefault(mojoodi => mojoodi.KalaID == tadil.KalaID && mojoodi.AnbarID == anbar.ID).Mojoodi - tadil.MeghdarJadid
 				}));
 			// The document is confirmed only when it has at least one row, so a count with no
 			// shortages produces no document.
@@ -74,12 +74,12 @@ namespace Forooshgah
 			sarak.Anbar = anbar;
 			// Items whose count equals stock fall into neither document.
 			tadilList.Where(
-				tadil => ForooshgahContext.MojoodijAnbar.SingleOrDefault(mojoodi => mojoodi.KalaID == tadil.KalaID && mojoodi.AnbarID == anbar.ID) != default
-					&& ForooshgahContext.MojoodijAnbar.SingleOrDefault(mojoodi => mojoodi.KalaID == tadil.KalaID && mojoodi.AnbarID == anbar.ID).Mojoodi < tadil.MeghdarJadid)
+				tadil => ForooshgahContext.MojoodiAnbar.SingleOrDefault(mojoodi => mojoodi.KalaID == tadil.KalaID && mojoodi.AnbarID == anbar.ID) != default
+					&& ForooshgahContext.MojoodiAnbar.SingleOrDefault(mojoodi => mojoodi.KalaID == tadil.KalaID && mojoodi.AnbarID == anbar.ID).Mojoodi < tadil.MeghdarJadid)
 				.ForEach(tadil => sarak.Radifha.Add(new RadifSanadKala
 				{
 					Kala = ForooshgahContext.Kala.SingleOrDefault(kala => kala.ID == tadil.KalaID),
-					Meghdar = tadil.MeghdarJadid - ForooshgahContext.MojoodijAnbar.SingleOrDefault(mojoodi => mojoodi.KalaID == tadil.KalaID && mojoodi.AnbarID == anbar.ID).Mojoodi
+					Meghdar = tadil.MeghdarJadid - ForooshgahContext.MojoodiAnbar.SingleOrDefault(mojoodi => mojoodi.KalaID == tadil.KalaID && mojoodi.AnbarID == anbar.ID).Mojoodi
 				}));
 			if (sarak.Radifha.Count != 0)
 				sarak.Confirm();

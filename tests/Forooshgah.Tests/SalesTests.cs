@@ -269,7 +269,7 @@ namespace Forooshgah.Tests
             bargasht.Radifha[0].MojoodiAnbar = serial;
             Shop.SanadSettings(s => s.ForooshSeriali = true, () => bargasht.Save());
             Assert.NotEqual(0, serial.ID);
-            Assert.Equal(serial.ShomarehSerial, ForooshgahContext.MojoodijAnbar.Single(m => m.ID == serial.ID).ShomarehSerial);
+            Assert.Equal(serial.ShomarehSerial, ForooshgahContext.MojoodiAnbar.Single(m => m.ID == serial.ID).ShomarehSerial);
         }
 
         // The quote's rows and number go to a new invoice; the user enters the quantities sold.

@@ -196,6 +196,6 @@ namespace Forooshgah.Tests
         }
 
         public static decimal Mojoodi(Kala kala, Anbar anbar)
-            => ForooshgahContext.MojoodijAnbar.Where(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID).Select(m => m.Mojoodi).ToList().Sum();
+            => ForooshgahContext.MojoodiAnbar.Where(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID).Select(m => m.Mojoodi).ToList().Sum();
     }
 }

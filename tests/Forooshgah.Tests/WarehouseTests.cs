@@ -23,10 +23,10 @@ namespace Forooshgah.Tests
             Assert.Equal(6, Shop.Mojoodi(kala, anbar));
             var bedooneMojoodi = Shop.Kala(1000, 700);
             Slip(anbar, Noe(0), (kala, 25), (bedooneMojoodi, 3));
-            var mojoodi = ForooshgahContext.MojoodijAnbar.Single(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID);
+            var mojoodi = ForooshgahContext.MojoodiAnbar.Single(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID);
             Assert.Equal(25, mojoodi.Mojoodi);
             Assert.Equal(25, mojoodi.MojoodiAvvalDoreh);
-            Assert.False(ForooshgahContext.MojoodijAnbar.Any(m => m.KalaID == bedooneMojoodi.ID));
+            Assert.False(ForooshgahContext.MojoodiAnbar.Any(m => m.KalaID == bedooneMojoodi.ID));
         }
 
         [Fact]
@@ -65,7 +65,7 @@ namespace Forooshgah.Tests
             MercuryContext.CurrentSession.SaveSettings(omoomi);
             var eftetahiyeh = Slip(anbar, Noe("EftetahiyehAnbar"), (kala, 8));
             Assert.Equal(8000, eftetahiyeh.SarJam);
-            var mojoodi = ForooshgahContext.MojoodijAnbar.Single(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID);
+            var mojoodi = ForooshgahContext.MojoodiAnbar.Single(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID);
             Assert.Equal(8, mojoodi.Mojoodi);
             Assert.Equal(8, mojoodi.MojoodiAvvalDoreh);
             Assert.True(ForooshgahContext.SodoorAvvalDorehAvailable);
@@ -265,7 +265,7 @@ namespace Forooshgah.Tests
                 });
             });
             Serial(kala, anbar, "S1", 0).Save();
-            Assert.Equal(2, ForooshgahContext.MojoodijAnbar.Count(m => m.KalaID == kala.ID && m.ShomarehSerial == "S1"));
+            Assert.Equal(2, ForooshgahContext.MojoodiAnbar.Count(m => m.KalaID == kala.ID && m.ShomarehSerial == "S1"));
         }
 
         /// <summary>The host shell confirms a document only while neither it nor a row on its screen shows an error.</summary>
@@ -291,7 +291,7 @@ namespace Forooshgah.Tests
             var radif = new RadifFactorKharid();
             factor.Radifha.Add(radif);
             radif.Kala = kala;
-            radif.MojoodiAnbar = ForooshgahContext.MojoodijAnbar.Single(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID);
+            radif.MojoodiAnbar = ForooshgahContext.MojoodiAnbar.Single(m => m.KalaID == kala.ID && m.AnbarID == anbar.ID);
             radif.Meghdar = meghdar;
             return factor;
         }
