@@ -43,7 +43,6 @@ namespace Forooshgah
 					eftetahiyeh.AfterCreation();
 					eftetahiyeh.NoeSanadAnbar = ForooshgahContext.NoeSanadAnbar.SingleOrDefault(noeSanadAnbar => noeSanadAnbar.Code == "EftetahiyehAnbar");
 					eftetahiyeh.Anbar = anbar;
-					mojoodiAnbarList = mojoodiAnbarList.Where(list => true).ToList();
 					// Each row's quantity becomes the opening quantity for its goods in the new
 					// period. The goods are looked up again by ID from the context.
 					mojoodiAnbarList.Where(list => list.KalaID > fromKalaID && list.KalaID <= fromKalaID + step).ForEach(mojoodiAnbar =>

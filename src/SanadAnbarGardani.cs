@@ -201,7 +201,7 @@ namespace Forooshgah
                             var newRadif = new RadifSanadKala
                             {
                                 Kala = controlMojoodi.Kala,
-                                Meghdar = (decimal)Math.Abs(controlMojoodi.Mojoodi - controlMojoodi.MojoodiShomareshShodeh)
+                                Meghdar = Math.Abs(controlMojoodi.Mojoodi - controlMojoodi.MojoodiShomareshShodeh)
                             };
                             sarak.Radifha.Add(newRadif);
                         });
@@ -222,7 +222,7 @@ namespace Forooshgah
                             var newRadif = new RadifSanadKala
                             {
                                 Kala = controlMojoodi.Kala,
-                                Meghdar = (decimal)Math.Abs(controlMojoodi.Mojoodi - controlMojoodi.MojoodiShomareshShodeh)
+                                Meghdar = Math.Abs(controlMojoodi.Mojoodi - controlMojoodi.MojoodiShomareshShodeh)
                             };
                             kasri.Radifha.Add(newRadif);
                         });

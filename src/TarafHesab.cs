@@ -343,8 +343,7 @@ namespace Forooshgah
         {
             get
             {
-                List<MoshtarianEtebari> MEs = new List<MoshtarianEtebari>();
-                MEs = ForooshgahContext.MoshtarianEtebari(
+                List<MoshtarianEtebari> MEs = ForooshgahContext.MoshtarianEtebari(
                     ForooshgahContext.DorehMaliFaal.FirstOrDefault().TarikhShoro.Value,
                     MercuryContext.CurrentDate.Value,
                     ID,
