@@ -785,6 +785,10 @@ namespace Forooshgah
          
       }
 
+      /// <summary>
+      /// A total of the summary rows: what came in (other receipts, sales, orders, purchase
+      /// returns) less what went out (other payments, sales returns, purchases).
+      /// </summary>
       private decimal JamKholaseh(Func<KholasehHesabSandooghdar, decimal> mablagh)
       {
          return Kholase.Where(kholaseh => kholaseh.OnvanNoeSanad == "سایر دریافت ها" || kholaseh.OnvanNoeSanad == "فاکتور فروش" || kholaseh.OnvanNoeSanad == "سفارش" || kholaseh.OnvanNoeSanad == "مرجوعی خرید").Sum(mablagh) -
@@ -910,21 +914,8 @@ namespace Forooshgah
 
             // The card and deposit totals go into static fields, not onto the settlement, so they
             // are not stored with it and are only kept until the next Create.
-            JamKolDaryaftiKartKhan = returnValue.Kholase.Where(kholaseh => kholaseh.OnvanNoeSanad == "سایر دریافت ها").Sum(kholase => kholase.MablaghKart) -
-                                     returnValue.Kholase.Where(kholaseh => kholaseh.OnvanNoeSanad == "سایر پرداخت ها").Sum(kholase => kholase.MablaghKart) +
-                                     returnValue.Kholase.Where(kholaseh => kholaseh.OnvanNoeSanad == "فاکتور فروش").Sum(kholase => kholase.MablaghKart) +
-                                     returnValue.Kholase.Where(kholaseh => kholaseh.OnvanNoeSanad == "سفارش").Sum(kholase => kholase.MablaghKart) -
-                                     returnValue.Kholase.Where(kholaseh => kholaseh.OnvanNoeSanad == "برگشت از فروش").Sum(kholase => kholase.MablaghKart) -
-                                     returnValue.Kholase.Where(kholaseh => kholaseh.OnvanNoeSanad == "فاکتور خرید").Sum(kholase => kholase.MablaghKart) +
-                                     returnValue.Kholase.Where(kholaseh => kholaseh.OnvanNoeSanad == "مرجوعی خرید").Sum(kholase => kholase.MablaghKart);
-
-            JamKolElamiehVarizYaBardasht = returnValue.Kholase.Where(kholaseh => kholaseh.OnvanNoeSanad == "سایر دریافت ها").Sum(kholase => kholase.MablaghVariz) -
-                                           returnValue.Kholase.Where(kholaseh => kholaseh.OnvanNoeSanad == "سایر پرداخت ها").Sum(kholase => kholase.MablaghVariz) +
-                                           returnValue.Kholase.Where(kholaseh => kholaseh.OnvanNoeSanad == "فاکتور فروش").Sum(kholase => kholase.MablaghVariz) +
-                                           returnValue.Kholase.Where(kholaseh => kholaseh.OnvanNoeSanad == "سفارش").Sum(kholase => kholase.MablaghVariz) -
-                                           returnValue.Kholase.Where(kholaseh => kholaseh.OnvanNoeSanad == "برگشت از فروش").Sum(kholase => kholase.MablaghVariz) -
-                                           returnValue.Kholase.Where(kholaseh => kholaseh.OnvanNoeSanad == "فاکتور خرید").Sum(kholase => kholase.MablaghVariz) +
-                                           returnValue.Kholase.Where(kholaseh => kholaseh.OnvanNoeSanad == "مرجوعی خرید").Sum(kholase => kholase.MablaghVariz);
+            JamKolDaryaftiKartKhan = returnValue.JamKholaseh(kholase => kholase.MablaghKart);
+            JamKolElamiehVarizYaBardasht = returnValue.JamKholaseh(kholase => kholase.MablaghVariz);
 
             // Cash received adds only the inflow rows and cash paid adds only the outflow rows;
             // both are totals without sign.
