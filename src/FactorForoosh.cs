@@ -514,14 +514,14 @@ namespace Forooshgah
                                             radifSanad.Meghdar,
                                             this.Anbar
                                             );
-                            // Serial stock is removed only when serial selling is enabled and the
-                            // row has a MojoodiAnbar.
+                            // Serial stock takes only the change of quantity, and only when serial
+                            // selling is enabled and the row has a MojoodiAnbar.
                             if (ForooshgahContext.SanadSettings.ForooshSeriali == true &&
                                 radifSanad.MojoodiAnbar != null)
                                 SanadKala.DecreaseMojoodiInSerial(
                                             kala,
                                             radifSanad.Sanad.GetType(),
-                                            radifSanad.Meghdar,
+                                            radifSanad.Meghdar - radifSanad.MeghdarGhabli,
                                             radifSanad.MojoodiAnbar.ID,
                                             this.Anbar,
                                             false

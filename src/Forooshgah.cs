@@ -243,7 +243,8 @@ namespace Forooshgah
 			}
 			else
 			{
-				targetRadif.NoeVajh = sourceRadif.NoeVajh;
+				// A line the builder already typed (a transfer's cash line) keeps its kind.
+				targetRadif.NoeVajh = targetRadif.NoeVajh ?? sourceRadif.NoeVajh;
 				targetRadif.ShomarehHesabMa = sourceRadif.ShomarehHesabMa;
 				targetRadif.TarafHesab = sourceRadif.TarafHesab;
 				targetRadif.ShomarehMadrak =  sourceRadif.ShomarehMadrak;
@@ -382,12 +383,12 @@ namespace Forooshgah
 					if (Chek.IsDaryafti == null)
 						Chek.IsDaryafti = false;
 				
-				if (name == "Chek")
+				if (name == "Chek" && Chek != null)
 				{
 					CopyChekValueToDaryaftPardakhtChek();
 
-					// A handler is added on each Chek assignment and never removed, so an earlier
-					// cheque keeps copying its values into this line if it changes later.
+					// A handler is added on each Chek assignment and never removed, so a change to an
+					// earlier cheque copies the current cheque's values into this line again.
 					this.Chek.PropertyChanged += delegate(object sender, PropertyChangedEventArgs args)
 					{
 						CopyChekValueToDaryaftPardakhtChek();
@@ -397,10 +398,12 @@ namespace Forooshgah
 		}
 
 		/// <summary>
-		/// Amount, document number and our account number on this line always follow the cheque.
+		/// Amount, document number and our account number on this line always follow the cheque;
+		/// a line with its cheque cleared keeps them.
 		/// </summary>
 		private void CopyChekValueToDaryaftPardakhtChek()
 		{
+			if (Chek == null) return;
 			Mablagh = Chek.Mablagh;
 			ShomarehMadrak = Chek.ShomarehMadrak;
 			ShomarehHesabMa = Chek.ShomarehHesabChek;

@@ -774,9 +774,11 @@ namespace Forooshgah
          using (SessionHandler session = new SessionHandler())
          {
             // The IDs come from the list Create filled for this settlement, or else the static
-            // idSanadha list; if Create has not run in this process the list is null and this line
-            // throws. An empty list gives an empty string, and the update is then skipped.
-            string idSanads = String.Join(",", (_idSanadha ?? idSanadha).ToList());
+            // idSanadha list; a stored settlement confirmed after a restart builds them again from
+            // its cashier's documents since the last settlement up to its date. An empty list gives
+            // an empty string, and the update is then skipped.
+            string idSanads = String.Join(",", (_idSanadha ?? idSanadha ?? Create(SandooghdarForooshgah, TarikhAkharinTasvieh ?? DateTime.MinValue, Tarikh.Value,
+               out _, out _, out _, out _, out _, out _, out _)._idSanadha).ToList());
             if(idSanads != "")
             session.Session.Execute("UPDATE Sanad Set SanadHesabSandooghdarID = " + this.ID + " Where ID in(" + idSanads + ")");
          }

@@ -26,7 +26,7 @@ namespace Forooshgah.Tests
             // Another desk opens the other cashier's close-out before this one is confirmed.
             MercuryContext.ResetSession();
             var hesab = Create(sandooghdar);
-            Create(digari);
+            var hesabDigari = Create(digari);
             hesab.Confirm();
             hesab.Close();
 
@@ -40,6 +40,13 @@ namespace Forooshgah.Tests
             Assert.Equal(NoeSanad.SandooghBeSandooghMarkazi, tahvil.NoeSanad);
             Assert.Equal(3000, tahvil.MablaghNaghd);
             Assert.Equal(hesab.ID, Closer(factor));
+
+            // The other close-out is stored and confirmed after a restart, with no Create run since.
+            hesabDigari.Save();
+            SanadHesabSandooghdar.idSanadha = null;
+            hesabDigari = Shop.Reload(hesabDigari);
+            hesabDigari.Confirm();
+            Assert.Equal(hesabDigari.ID, Closer(daryaftDigari));
         }
 
         [Fact]

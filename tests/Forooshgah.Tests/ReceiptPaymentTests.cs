@@ -106,6 +106,11 @@ namespace Forooshgah.Tests
             var daryaft = Shop.DaryaftPardakht<Daryaft>(sandooghdar, Shop.ShakhsHaghighi());
             Shop.RadifDaryaftPardakht(daryaft, NoeVajh.Naghdi, 100);
             var chek = ChekRadif(daryaft, 50, hesab);
+            // The user clears the line's cheque, edits the cheque and picks it again.
+            var chekRadif = daryaft.Radifha.Single(r => r.NoeVajh == NoeVajh.Chek).DaryaftPardakhtChek;
+            chekRadif.Chek = null;
+            chek.SharhChek = "چک ویرایش شده";
+            chekRadif.Chek = chek;
             Shop.RadifDaryaftPardakht(daryaft, NoeVajh.DaryaftiKartKhan, 30).DaryaftiKartKhan.KartKhan.HesabBanki = hesab;
             Shop.RadifDaryaftPardakht(daryaft, NoeVajh.ElamiehVarizYaBardasht, 20, hesab);
             Shop.RadifDaryaftPardakht(daryaft, NoeVajh.TakhfifNaghdi, 10);
@@ -519,6 +524,13 @@ namespace Forooshgah.Tests
             Shop.RadifDaryaftPardakht(daramad, NoeVajh.Naghdi, 400);
             Shop.RadifDaryaftPardakht(daramad, NoeVajh.DaryaftiKartKhan, 300).DaryaftiKartKhan.KartKhan.HesabBanki = Shop.HesabBanki();
             daramad.Confirm();
+            // An income receipt between two accounts is mirrored with cash lines for its slip and cheque.
+            var mabda = Shop.HesabBanki();
+            var enteghal = Shop.DaryaftPardakht<Daryaft>(mabda, Shop.HesabBanki(), NoeSanad.HesabBeHesab);
+            enteghal.NoeDaryaftPardakht = daramad.NoeDaryaftPardakht;
+            Shop.RadifDaryaftPardakht(enteghal, NoeVajh.ElamiehVarizYaBardasht, 150, mabda);
+            ChekRadif(enteghal, 100, mabda);
+            enteghal.Confirm();
             var hazineh = Shop.DaryaftPardakht<Pardakht>(sandooghdar, sayer, NoeSanad.PardakhtBeSayer);
             hazineh.NoeDaryaftPardakht = Noe(GoroohDaryaftPardakht.Hazineh);
             Shop.RadifDaryaftPardakht(hazineh, NoeVajh.Naghdi, 300);
@@ -528,6 +540,8 @@ namespace Forooshgah.Tests
             Assert.Equal(700m, ForooshgahContext.Daryaft.First(d => d.ID == daramad.ID).Radifha.Sum(r => r.Mablagh));
             var sanadDaramad = ForooshgahContext.Pardakht.First(p => p.DaryaftPardakhtMortabetID == daramad.ID);
             Assert.Equal((NoeSanad.SanadDaramad, sayer.ID, sandooghdar.ID, 700m), (sanadDaramad.NoeSanad, sanadDaramad.TarafAval.ID, sanadDaramad.TarafMoghabel.ID, sanadDaramad.Majmoo));
+            var naghdi = ForooshgahContext.Pardakht.First(p => p.DaryaftPardakhtMortabetID == enteghal.ID).Radifha;
+            Assert.Equal((2, 250m), (naghdi.Count(r => r is Naghdi), naghdi.Sum(r => r.Mablagh)));
             var sanadHazineh = ForooshgahContext.Daryaft.First(d => d.DaryaftPardakhtMortabetID == hazineh.ID);
             Assert.Equal((NoeSanad.SanadHazineh, sayer.ID, sandooghdar.ID, 300m), (sanadHazineh.NoeSanad, sanadHazineh.TarafAval.ID, sanadHazineh.TarafMoghabel.ID, sanadHazineh.Majmoo));
         }

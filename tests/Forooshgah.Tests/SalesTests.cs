@@ -86,6 +86,27 @@ namespace Forooshgah.Tests
             Assert.Equal(-3, Shop.Mojoodi(kala1, anbar));
             Assert.Equal(0, Shop.Mojoodi(kala2, anbar));
             Assert.Equal(3000, Shop.Reload(factor).SarJam);
+
+            // Under serial selling, the edited quantity is reposted on the row's serial too
+            // (that serial is the goods' one stock row, so each sale takes its quantity off twice).
+            var kala3 = Shop.Kala(1000);
+            var serial = new MojoodiAnbar { Kala = kala3, Anbar = anbar, ShomarehSerial = "SN" + Shop.Next(), Mojoodi = 10, GhabelForoosh = true };
+            serial.Save();
+            Shop.SanadSettings(s => s.ForooshSeriali = true, () =>
+            {
+                factor = Shop.FactorForoosh(anbar, null, (kala3, 5m, serial));
+                factor.Confirm();
+                Assert.Equal(0, Shop.Mojoodi(kala3, anbar));
+                factor = Shop.Reload(factor);
+                factor.EditMode = true;
+                factor.RadifGhabli = factor.Radifha.Cast<RadifSanadKala>().ToList();
+                var radif = factor.Radifha.Single();
+                radif.MeghdarGhabli = radif.Meghdar;
+                radif.MojoodiAnbar = ForooshgahContext.MojoodiAnbar.Single(m => m.ID == serial.ID);
+                radif.Meghdar = 2;
+                factor.Confirm();
+            });
+            Assert.Equal(6, Shop.Mojoodi(kala3, anbar));
         }
 
         // A credit invoice may not take the customer's unsettled credit past the limit.
